@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using ShadowHuntLendOfCrystals;
 public class GameCanvas : MotherCanvas, IActionListener
 {
     public static string errIphone = string.Empty;

@@ -273,7 +273,7 @@ public class MainTab : AvMain {
     }
     public void update_cmx_Info(MainItem item) {
         if (isShowInfo) {
-            GameFont fNamepaint = AvMain.setTextColor(item.colorName, 1);
+            mFont fNamepaint = AvMain.setTextColor(item.colorName, 1);
             // Name width includes 8 px per rarity mark plus 5 px padding. It scrolls only when
             // this exceeds the panel width.
             int lenthname = item.nRare * 8 + fNamepaint.getWidth(item.namepaint) + 5;
