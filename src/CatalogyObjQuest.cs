@@ -15,7 +15,7 @@ public class CatalogyObjQuest
     public MainImage getImage(short id)
 	{
 		MainImage mainImage = null;
-		mainImage = ObjectData.getImageAll(10, (int)id, ObjectData.hashImageObjQuest);
+		mainImage = ObjectData.getImageAll(10, (short)id, ObjectData.hashImageObjQuest);
 		return mainImage;
 	}
     public int idCat;

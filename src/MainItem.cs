@@ -260,7 +260,7 @@ public class MainItem
       }
       if ((int) this.lv_upGradeItem <= 0)
         return;
-      sbyte colorUpgradeItem = AvMain.getColor_Item_Upgrade((int) this.lv_upGradeItem);
+      sbyte colorUpgradeItem = AvMain.getColor_Item_Upgrade((short) this.lv_upGradeItem);
       // Odd upgrade levels get two travelling lines and even levels get one. For example, level 3
       // gives 2 lines and level 4 gives 1.
       int nline = (int) this.lv_upGradeItem % 2 != 0 ? 2 : 1;
@@ -272,7 +272,7 @@ public class MainItem
       MainImage image = this.getImage();
       // Here the secondary icon is drawn only for stone potions, unlike paint, which draws it for
       // every potion.
-      if ((int) this.typeObject == 4 && Potion.isPotionStone((int) this.typePotion))
+      if ((int) this.typeObject == 4 && Potion.isPotionStone((sbyte) this.typePotion))
       {
         MainImage imageDakham = this.getImageDakham();
         if (imageDakham != null && imageDakham.img != null)
@@ -288,7 +288,7 @@ public class MainItem
         AvMain.setTextColor(color, 0).drawString(g, "" + (object) this.numPotion, x + MainTab.wItemCur / 2 - 2, y + MainTab.wItemCur / 2 - 9 - 2, 1);
       if ((int) this.lv_upGradeItem <= 0)
         return;
-      sbyte colorUpgradeItem = AvMain.getColor_Item_Upgrade((int) this.lv_upGradeItem);
+      sbyte colorUpgradeItem = AvMain.getColor_Item_Upgrade((short) this.lv_upGradeItem);
       int nline = (int) this.lv_upGradeItem % 2 != 0 ? 2 : 1;
       // Uses a fixed 16-pixel box for the effect instead of the slot width passed in.
       MainItem.paintUpgradeEffect(x + 1, y + 1, 16, nline, (int) colorUpgradeItem, g);
@@ -737,7 +737,7 @@ public class MainItem
         this.addInfoPrice((sbyte) -11, this.priceSellCoin + "", (sbyte) 5, 1, (sbyte) 0, 0);
       // The class line is added here and again further down when mInfoItem is set, so potions with
       // attributes show it twice.
-      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((int) this.idClass))
+      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((sbyte) this.idClass))
         this.addInfo(Lang.mClass[(int) this.idClass], (sbyte) 6, 0);
       string[] info1 = mFont.pixel_white.splitFontArray(info, MainTab.wInfo - 2);
       for (int index = 0; index < info1.Length; ++index)
@@ -747,7 +747,7 @@ public class MainItem
       // Without attribute data the tooltip stops after the description and the quantity.
       if (mInfoItem == null)
         return;
-      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((int) this.idClass))
+      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((sbyte) this.idClass))
         this.addInfo(Lang.mClass[(int) this.idClass], (sbyte) 6, 0);
       if ((int) this.lv_require > 0)
       {
@@ -768,7 +768,7 @@ public class MainItem
         }
         this.addInfo(str + Lang.Lv + "." + (object) this.lv_require, col, 0);
       }
-      if ((int) this.valueUse > 0 && Potion.isPotionStone((int) this.typePotion))
+      if ((int) this.valueUse > 0 && Potion.isPotionStone((sbyte) this.typePotion))
         this.addInfo(Lang.Cost + " " + this.valueUse + " " + Lang.enchant_point + ".", (sbyte) 6, 0);
       if (mInfoItem != null)
       {
@@ -788,7 +788,7 @@ public class MainItem
     {
       if ((int) this.priceSellCoin > 0)
         this.addInfoPrice((sbyte) -11, this.priceSellCoin + "", (sbyte) 5, 1, (sbyte) 0, 0);
-      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((int) this.idClass))
+      if ((int) this.idClass < 5 && (int) this.idClass > 0 && !Player.isClass((sbyte) this.idClass))
         this.addInfo(Lang.mClass[(int) this.idClass], (sbyte) 6, 0);
       string[] info = mFont.pixel_white.splitFontArray(this.description, MainTab.wInfo - 2);
       for (int index = 0; index < info.Length; ++index)

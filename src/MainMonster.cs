@@ -76,17 +76,17 @@ public class MainMonster : MainObject
 		// MonsterBoss.
 		if (catalogyMonster.typeBoss == 2)
 		{
-			MonsterBoss monsterBoss = new MonsterBoss((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (int)curLv, typePk);
+			MonsterBoss monsterBoss = new MonsterBoss((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (short)curLv, typePk);
 			monsterBoss.set_repspawn(typeAdd);
 			return monsterBoss;
 		}
 		if (CatalogyMonster.isMon_Fly(catalogyMonster.typeMove))
 		{
-			MonsterFly monsterFly = new MonsterFly((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (int)curLv, typePk);
+			MonsterFly monsterFly = new MonsterFly((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (short)curLv, typePk);
 			monsterFly.set_repspawn(typeAdd);
 			return monsterFly;
 		}
-		MonsterWalk monsterWalk = new MonsterWalk((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (int)curLv, typePk);
+		MonsterWalk monsterWalk = new MonsterWalk((short)catalogyMonster.idCat, id, catalogyMonster.typeBoss, catalogyMonster.typeMove, catalogyMonster.name, x, y, num, hp, 10, (short)curLv, typePk);
 		monsterWalk.set_repspawn(typeAdd);
 		return monsterWalk;
 	}
@@ -465,7 +465,7 @@ public class MainMonster : MainObject
 			}
 			else
 			{
-				imgEliteSkill = Skill_Info.getImage(4, (int)idIconSkill).img;
+				imgEliteSkill = Skill_Info.getImage(4, (short)idIconSkill).img;
 			}
 		}
 	}

@@ -74,7 +74,7 @@ public class MainSkill
 
 	public void paint(mGraphics g, int x, int y, int w)
 	{
-		Skill_Info.paintIcon(g, 4, x, y, w, (int)this.idIcon, this.isAutoUse);
+		Skill_Info.paintIcon(g, 4, x, y, w, (short)this.idIcon, this.isAutoUse);
 	}
 
 	/// <summary>

@@ -2430,7 +2430,7 @@ public class MonsterBoss : MainMonster {
 			// must stay below the frame count read in readBoss. Otherwise this indexing throws.
 			Frame frame = catalogyMonster.frameBoss[(int)this.mAction[num][this.f]];
 			for (int i = 0; i < frame.dx.Length; i++) {
-				ImageInfo imgInfo = catalogyMonster.getImgInfo((int)frame.idImg[i]);
+				ImageInfo imgInfo = catalogyMonster.getImgInfo((sbyte)frame.idImg[i]);
 				int type = 0;
 				int num2 = 1;
 				int anchor = global::mGraphics.TOP | global::mGraphics.LEFT;
@@ -2480,7 +2480,7 @@ public class MonsterBoss : MainMonster {
 		if (catalogyMonster == null) {
 			this.img = ObjectData.getImageAll(1, (int)this.idCatMonster, ObjectData.hashImageMonster);
 		} else {
-			this.img = ObjectData.getImageAll(1, (int)catalogyMonster.id_paint, ObjectData.hashImageMonster);
+			this.img = ObjectData.getImageAll(1, (short)catalogyMonster.id_paint, ObjectData.hashImageMonster);
 		}
 		int num = this.Action;
 		if (num > this.mAction.Length - 1) {

@@ -184,7 +184,7 @@ public class MsgConfig : MsgDialog
 			isChanged = true;
 		}
 		// Wraps or clamps idSelect to 0..sizeOption-1 before it indexes mpos.
-		this.idSelect = AvMain.resetSelect(this.idSelect, this.sizeOption - 1, isChanged: false);
+		this.idSelect = AvMain.resetSelect(this.idSelect, this.sizeOption - 1, isreset: false);
 		if (isChanged)
 		{
 			// Scrolls so the selected row stays visible.
@@ -362,7 +362,7 @@ public class MsgConfig : MsgDialog
 			mVector cmd = new mVector();
 			iCommand cmdN = new iCommand(Lang.exit, 11, this);
 			cmd.addElement(cmdN);
-			GameCanvas.Start_Normal_DiaLog(Lang.pcSizeNoti, cmd);
+			GameCanvas.Start_Normal_DiaLog(Lang.pcSizeNoti, cmd, false, false);
 		}
 		// Rebuild the snapshot so paint shows the toggled states.
 		if (GameCanvas.isPc())

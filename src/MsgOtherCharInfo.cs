@@ -592,7 +592,7 @@ public class MsgOtherCharInfo : MsgDialog
 				// An item is placed by its own slot index, not by its position in the list.
 				int x = mposEquip[(int)mainItem.idPaintEquip][0];
 				int y = mposEquip[(int)mainItem.idPaintEquip][1];
-				mainItem.paint(g, x, y, wItem, paintImgItem: true, paintQuant: true);
+				mainItem.paint(g, x, y, wItem, isPaintbg: true, isPaintnum: true);
 			}
 		}
 		for (int l = 0; l < numH; l++)

@@ -1393,7 +1393,7 @@ public class ReadMessenge : AvMain
 				// own.
 				string str = mFont.replace(text, "\n", string.Empty);
 				long tTime = GameCanvas.timeNow;
-				ChatDetail.setClanText(idChat, Player.vecChatSystem, ChatDetail.TYPE_TEXT, -1, clName, str, tTime, MainTab.wPaintInTab, typechat, 0, AvMain.color_black_light);
+				ChatDetail.setClanText((short)idChat, Player.vecChatSystem, ChatDetail.TYPE_TEXT, -1, clName, str, tTime, MainTab.wPaintInTab, typechat, 0, AvMain.color_black_light);
 				GameCanvas.tab_Chat_System.setList();
 			}
 			else if (type == text_mess)

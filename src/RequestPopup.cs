@@ -448,11 +448,11 @@ public class RequestPopup : AvMain
         {
             case 0:
                 // The id casts below are int widenings of the short id.
-                GlobalService.gI().accept_pvp((int)this.id);
+                GlobalService.gI().accept_pvp((short)this.id);
                 this.isRemove = true;
                 break;
             case 1:
-                GlobalService.gI().cancel_pvp((int)this.id);
+                GlobalService.gI().cancel_pvp((short)this.id);
                 this.isRemove = true;
                 break;
             case 2:
@@ -468,7 +468,7 @@ public class RequestPopup : AvMain
                 // vecRequest_sellItem.
                 if (this.item != null)
                 {
-                    GlobalService.gI().sellItem(this.typeInven, (int)this.item.typeObject, (int)this.item.idSlot, (int)subIndex);
+                    GlobalService.gI().sellItem(this.typeInven, (sbyte)this.item.typeObject, (short)this.item.idSlot, (int)subIndex);
                 }
                 this.removeVec_id(this.vecRequest_sellItem, RequestPopup.TYPE_SELLITEM, this.id);
                 break;
@@ -476,35 +476,35 @@ public class RequestPopup : AvMain
                 this.isRemove = true;
                 if (this.item != null)
                 {
-                    GlobalService.gI().buyItem((int)this.id, (int)this.item.idTemplate);
+                    GlobalService.gI().buyItem((short)this.id, (short)this.item.idTemplate);
                 }
                 break;
             case 6:
                 this.isRemove = true;
                 if (this.item != null)
                 {
-                    GlobalService.gI().buyItemCloak((int)this.id, (int)this.item.idTemplate, 12);
+                    GlobalService.gI().buyItemCloak((short)this.id, (short)this.item.idTemplate, 12);
                 }
                 break;
             case 7:
                 this.isRemove = true;
                 if (this.item != null)
                 {
-                    GlobalService.gI().buyItemCloak((int)this.id, (int)this.item.idTemplate, 11);
+                    GlobalService.gI().buyItemCloak((short)this.id, (short)this.item.idTemplate, 11);
                 }
                 break;
             case 8:
                 this.isRemove = true;
                 if (this.item != null)
                 {
-                    GlobalService.gI().remove_Item((sbyte)this.id, (int)this.item.typeObject, (int)this.item.idSlot);
+                    GlobalService.gI().remove_Item((sbyte)this.id, (sbyte)this.item.typeObject, (short)this.item.idSlot);
                 }
                 break;
             case 9:
                 this.isRemove = true;
                 if (this.item != null)
                 {
-                    GlobalService.gI().useItem((sbyte)this.id, (int)this.item.typeObject, (int)this.item.idSlot);
+                    GlobalService.gI().useItem((sbyte)this.id, (sbyte)this.item.typeObject, (short)this.item.idSlot);
                 }
                 break;
             case 10:
@@ -512,11 +512,11 @@ public class RequestPopup : AvMain
                 GlobalService.gI().quest(4, this.id);
                 break;
             case 11:
-                GlobalService.gI().notify_mess(6, (int)this.id, 0);
+                GlobalService.gI().notify_mess(6, (short)this.id, 0);
                 this.isRemove = true;
                 break;
             case 12:
-                GlobalService.gI().notify_mess(6, (int)this.id, 1);
+                GlobalService.gI().notify_mess(6, (short)this.id, 1);
                 this.isRemove = true;
                 break;
             case 13:
@@ -528,7 +528,7 @@ public class RequestPopup : AvMain
                 this.isRemove = true;
                 break;
             case 15:
-                GlobalService.gI().enchantStone((int)this.id, (int)this.item.idSlot);
+                GlobalService.gI().enchantStone((short)this.id, (short)this.item.idSlot);
                 this.isRemove = true;
                 break;
             case 16:

@@ -112,7 +112,7 @@ public class Tab_Quest : MainTab {
 
     public override void updatePointer() {
         base.updatePointer();
-        if (GameCanvas.isPoint(MainTab.xPaintInTab, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab)) {
+        if (GameCanvas.isPoint(MainTab.xPaintInTab, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab, 0)) {
             list.update_Pos_UP_DOWN();
         }
 
@@ -122,7 +122,7 @@ public class Tab_Quest : MainTab {
                 c.updatePointer();
             }
         }
-        if (GameCanvas.isPointSelect(xQuest, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab)) {
+        if (GameCanvas.isPointSelect(xQuest, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab, 0)) {
             int _py = 0;
 
             // The accept-able group is tested first because it sits below the active group, so any
@@ -252,7 +252,7 @@ public class Tab_Quest : MainTab {
             // The selected row skips its normal background and corner mark; paint draws it
             // highlighted at ySelect instead.
             if (j != mainSelect - begin) {
-                AvMain.paintRect_Item(g, x, iy, wQuest, hQuest, 0);
+                AvMain.paintRect_Item(g, x, iy, wQuest, hQuest, 0, false, 0);
                 if (ql.typeMainSub == 1 || ql.typeMainSub == 5) {
                     g.drawImage(AvMain.imgMain_Corner, x + wQuest - AvMain.imgMain_Corner.getWidth(), iy + hQuest - AvMain.imgMain_Corner.getHeight() - 1, 0);
                 } else {
@@ -277,7 +277,7 @@ public class Tab_Quest : MainTab {
         g.setClip(MainTab.xPaintInTab, MainTab.yPaintInTab + 2, MainTab.wPaintInTab, MainTab.hPaintInTab - 2);
         g.translate(0, -list.cmx);
         if (questCur != null) {
-            AvMain.paintRect_Item(g, xQuest, ySelect, wQuest, hQuest, 0, true);
+            AvMain.paintRect_Item(g, xQuest, ySelect, wQuest, hQuest, 0, true, 0);
         }
 
         paintQuest(g, vecMain, xQuest, yQuest, 0);

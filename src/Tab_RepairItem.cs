@@ -290,8 +290,8 @@ public class Tab_RepairItem : MainTab {
                 c.updatePointer();
             }
         }
-        if (GameCanvas.isPointSelect(xPaintInTab, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab)) {
-            if (GameCanvas.isPoint(xItemMain, yItemMain, wItem, wItem)) {
+        if (GameCanvas.isPointSelect(xPaintInTab, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab, 0)) {
+            if (GameCanvas.isPoint(xItemMain, yItemMain, wItem, wItem, 0)) {
                 mainSelect = 0;//item
                 select_0 = 0;//item
                 getItemCurNew(false);

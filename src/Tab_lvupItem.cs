@@ -112,7 +112,7 @@ public class Tab_lvupItem : MainTab {
 	public Tab_lvupItem (string name) : base()
 	{
 		this.isShowHanhTrang = true;
-		this.indexIconTab = (byte)7;
+		this.indexIconTab = (sbyte)7;
 		base.typeTab = (sbyte)11;
 		base.nameTab = name;
 		this.list = new ListNew(MainTab.xPaintInTab, MainTab.yPaintInTab, MainTab.wPaintInTab, MainTab.hPaintInTab, 0, 0, 10, true);
@@ -269,7 +269,7 @@ public class Tab_lvupItem : MainTab {
 							{
 								MainItem mainItem3 = mainItem2;
 								short numPotion = mainItem3.numPotion;
-								mainItem3.numPotion = numPotion - 1;
+								mainItem3.numPotion = (short)(numPotion - 1);
 							}
 							if (mainItem2.numPotion > 0)
 							{
@@ -1742,7 +1742,7 @@ public class Tab_lvupItem : MainTab {
 							{
 								MainItem mainItem2 = mainItem;
 								short numPotion = mainItem2.numPotion;
-								mainItem2.numPotion = numPotion - 1;
+								mainItem2.numPotion = (short)(numPotion - 1);
 								this.setItemMain(j, mainItem);
 								if (mainItem.numPotion == 0)
 								{
@@ -1769,7 +1769,7 @@ public class Tab_lvupItem : MainTab {
 							flag2 = true;
 							MainItem mainItem4 = mainItem;
 							short numPotion2 = mainItem4.numPotion;
-							mainItem4.numPotion = numPotion2 - 1;
+							mainItem4.numPotion = (short)(numPotion2 - 1);
 							this.setItemMain(2, mainItem);
 							this.getTiLeThanhCong();
 							for (int l = 0; l < Tab_lvupItem.vecAuto.size(); l++)
@@ -1786,7 +1786,7 @@ public class Tab_lvupItem : MainTab {
 							flag3 = true;
 							MainItem mainItem6 = mainItem;
 							short numPotion3 = mainItem6.numPotion;
-							mainItem6.numPotion = numPotion3 - 1;
+							mainItem6.numPotion = (short)(numPotion3 - 1);
 							this.setItemMain(3, mainItem);
 							this.getTiLeThanhCong();
 							for (int m = 0; m < Tab_lvupItem.vecAuto.size(); m++)

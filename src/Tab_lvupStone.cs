@@ -473,7 +473,7 @@ public class Tab_lvupStone : MainTab
 				{
 					int num = MainTab.xPaintInTab + MainTab.w2Box;
 					int num2 = yMoney + hBar + MainTab.w2Box + w2c;
-					mainItem.paint(g, num + i % MAXnumwBox * (wItem + MainTab.w2Box), num2 + i / MAXnumwBox * (wItem + MainTab.w2Box), wItem, isSetPosShowInfo: true, isShowSlot: true);
+					mainItem.paint(g, num + i % MAXnumwBox * (wItem + MainTab.w2Box), num2 + i / MAXnumwBox * (wItem + MainTab.w2Box), wItem, isPaintbg: true, isPaintnum: true);
 				}
 			}
 		}
@@ -495,7 +495,7 @@ public class Tab_lvupStone : MainTab
 			// flying stars are drawn.
 			if (itemMain != null && !isPaintEff && itemMain[l] != null)
 			{
-				itemMain[l].paint(g, num5, num6, wItem, isSetPosShowInfo: true, isShowSlot: true);
+				itemMain[l].paint(g, num5, num6, wItem, isPaintbg: true, isPaintnum: true);
 			}
 			if (l == 4 || l == 5)
 			{
@@ -1929,7 +1929,7 @@ public class Tab_lvupStone : MainTab
 				checkItem = true;
 				if (pauseAuto)
 				{
-					GameCanvas.Start_Normal_DiaLog(t, cmd, isChat: false, isScr: false);
+					GameCanvas.Start_Normal_DiaLog(t, cmd, isCmdClose: false, isClose: false);
 				}
 				tickAuto = 0;
 				break;

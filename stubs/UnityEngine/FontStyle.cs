@@ -1,0 +1,11 @@
+// Stands in for the Unity engine's FontStyle (not the engine).
+namespace UnityEngine
+{
+    public enum FontStyle
+    {
+        Normal = 0,
+        Bold = 1,
+        Italic = 2,
+        BoldAndItalic = 3
+    }
+}
