@@ -1063,7 +1063,7 @@ public class AnimateEffect : MainEffect
 				if (point.dis > 0)
 				{
 					point.update_not_f();
-					point.dis -= point.vy;
+					point.dis -= (int)point.vy;
 				}
 				else if (GameCanvas.gameTick % 15 == 0)
 				{

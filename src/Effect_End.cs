@@ -2767,7 +2767,7 @@ public class Effect_End : MainEffect
 				break;
 			case 147:
 			{
-				AvMain.paint_MainTab(g, x - 25, y - 5, 50, 30, 0, 0, 0, isPaintCopy: true);
+				AvMain.paint_MainTab(g, x - 25, y - 5, 50, 30, 0, 0, 0, isPaintDarkBg: true);
 				// Remaining whole seconds. At zero or below, the two images slide by ftam instead
 				// of showing a number.
 				long secondsLeft = time - GameCanvas.timeNow;

@@ -1674,7 +1674,7 @@ public class Effect_Skill : MainEffect {
                         frame = fSpeed;
                     }
                     this.vy++;
-                    this.x += vx;
+                    this.x += (int)vx;
                     this.y += vy;
                 }
                 break;
@@ -3553,7 +3553,7 @@ public class Effect_Skill : MainEffect {
                             }
                         }
                     }
-                    blade.y += blade.vy;
+                    blade.y += (int)blade.vy;
                 }
                 if (blade.x == blade.toX) {
                     blade.vy = 0;
@@ -4774,8 +4774,8 @@ public class Effect_Skill : MainEffect {
                 // Near the target, a meteor about to enter a block is snapped to the top of that
                 // tile and explodes there.
                 if (CRes.abs(meteor.x - meteor.toX) < 20 && CRes.abs(meteor.y - meteor.toY) < 20
-                        && GameCanvas.loadmap.isBlock(meteor.x + meteor.vx, meteor.y + meteor.vy)) {
-                    int yTile = (meteor.y + meteor.vy) / LoadMap.wTile;
+                        && GameCanvas.loadmap.isBlock(meteor.x + (int)meteor.vx, meteor.y + (int)meteor.vy)) {
+                    int yTile = (meteor.y + (int)meteor.vy) / LoadMap.wTile;
                     meteor.y = yTile * LoadMap.wTile;
                     meteor.vy = 0;
                     meteor.f = meteor.fRe;

@@ -1945,8 +1945,8 @@ public class Effect_Spec : MainEffect{
 			// Within 20 pixels of its target, a meteor that would enter a blocking tile is snapped
 			// to that tile's top and explodes there instead of at toY.
 			if(CRes.abs(objEF.x - objEF.toX) < 20 && CRes.abs(objEF.y - objEF.toY) < 20){
-				if(GameCanvas.loadmap.isBlock(objEF.x + objEF.vx, objEF.y + objEF.vy)){
-					int toyy = (objEF.y + objEF.vy)/LoadMap.wTile;
+				if(GameCanvas.loadmap.isBlock(objEF.x + (int)objEF.vx, objEF.y + (int)objEF.vy)){
+					int toyy = (objEF.y + (int)objEF.vy)/LoadMap.wTile;
 						objEF.y = toyy*LoadMap.wTile;
 						objEF.vy = 0;
 						objEF.f = objEF.fRe;

@@ -135,7 +135,7 @@ public class Fish {
                         case 2: {
                             int width4 = imgSmall_Fish.getWidth();
                             int height3 = imgSmall_Fish.getHeight();
-                            imgSmall_Fish.image.getHeight();
+                            imgSmall_Fish.getHeight();
                             // Followers are placed to the left of the lead fish because this
                             // orientation faces the other way. The x offsets are the negation of
                             // those in case 0.

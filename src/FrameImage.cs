@@ -53,6 +53,15 @@ public class FrameImage
 
     public void drawFrame(int idx, int x, int y, int trans, int anchor, mGraphics g)
     {
+        this.drawFrame_cutwh(idx, x, y, 0, 0, trans, anchor, g);
+    }
+
+    /// <summary>
+    /// Draws frame idx less cutW pixels on its right and cutH at its bottom; anchor places what is
+    /// left, so with BOTTOM the cut frame still stands on y.
+    /// </summary>
+    public void drawFrame_cutwh(int idx, int x, int y, int cutW, int cutH, int trans, int anchor, mGraphics g)
+    {
         if (this.imgFrame == null && this.idEffect >= 0)
         {
             this.loadEffect();
@@ -61,7 +70,7 @@ public class FrameImage
         {
             return;
         }
-        g.drawRegion(this.imgFrame, 0, idx * this.frameHeight, this.frameWidth, this.frameHeight, trans, x, y, anchor);
+        g.drawRegion(this.imgFrame, 0, idx * this.frameHeight, this.frameWidth - cutW, this.frameHeight - cutH, trans, x, y, anchor);
     }
 
     public void drawFrame(int idx, int x, int y, int trans, mGraphics g)

@@ -184,6 +184,50 @@ public class GameMidlet : MIDlet, IActionListener
         GlobalService.gI().sendGPS();
     }
 
+    /// <summary>
+    /// Buys the gem pack productId through the store's billing. A paid purchase goes to the server
+    /// (handleAllMessage); the server's PURCHASE_MESSAGE reply ends the store's waiting dialog
+    /// (ReadMessenge.inapp) and comes to handleMessage. An unpaid one sends nothing, and the
+    /// waiting dialog ends on its own time limit.
+    /// </summary>
+    public static void makePurchase(string productId)
+    {
+        if (Purchasing.Buy(productId) == null)
+        {
+            mSystem.println("purchase not paid: " + productId);
+            return;
+        }
+        GameMidlet.handleAllMessage();
+    }
+
+    /// <summary>
+    /// Hands each paid purchase that the billing still holds to the server (PURCHASE_MESSAGE 9)
+    /// and finishes it with the billing. While the session is not connected they stay with the
+    /// billing for the next call; the store screen makes one when it opens.
+    /// </summary>
+    public static void handleAllMessage()
+    {
+        if (!Session_ME.gI().isConnected())
+        {
+            return;
+        }
+        Purchasing.Receipt[] receipts = Purchasing.GetUnfinished();
+        for (int i = 0; i < receipts.Length; i++)
+        {
+            GlobalService.gI().inapp_andr(receipts[i].productId, receipts[i].token, receipts[i].orderId);
+            Purchasing.Finish(receipts[i]);
+        }
+    }
+
+    /// <summary>
+    /// The server's PURCHASE_MESSAGE reply to a purchase: a text for the player, shown in a
+    /// dialog with only a close button.
+    /// </summary>
+    public static void handleMessage(Message msg)
+    {
+        GameCanvas.Start_Normal_Only_CmdClose_DiaLog(msg.reader().readUTF(), false);
+    }
+
     public static GameCanvas gameCanvas;
 
     public static GameMidlet instance;

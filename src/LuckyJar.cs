@@ -175,7 +175,7 @@ public class LuckyJar
 						// vy grows by one each frame, so the fall speeds up until it is clamped at
 						// the frame bottom.
 						point.vy++;
-						point.y += point.vy;
+						point.y += (int)point.vy;
 						if (point.y >= this.yp + this.h)
 						{
 							point.y = this.yp + this.h;
@@ -438,4 +438,16 @@ public class LuckyJar
 	/// Same NPC value looked up in the constructor.
 	/// </summary>
 	public static sbyte IDTEM_NPC_LUCKYJAR = 57;
+
+	/// <summary>
+	/// Most jars in one round: PaintInfoGameScreen makes 6 captcha buttons, one a jar and the last
+	/// the quit button.
+	/// </summary>
+	public const sbyte MAX_GOODJAR = 5;
+
+	/// <summary>
+	/// Skill template the player strikes a jar with: the basic melee skill, a default skill that
+	/// every class holds in Skill_Info.vec_Active_Skill.
+	/// </summary>
+	public const short _ID_SKILL = 1000;
 }

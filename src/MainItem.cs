@@ -396,7 +396,7 @@ public class MainItem
 
     public void chatSell_Item(int idSlot)
     {
-      GameCanvas.subDialog = GameCanvas.Start_Input_Dialog(Lang.chatsell_inputPrice + " " + this.name + " (" + Lang.chatsell_rangePrice + " " + Lang.xu + ")", (ICommandListener) new iCommand(InputDialog.cmdSendCoinChatSell.caption, InputDialog.cmdSendCoinChatSell.indexMenu, idSlot), true, Lang.chatSell, 8);
+      GameCanvas.subDialog = GameCanvas.Start_Input_Dialog(Lang.chatsell_inputPrice + " " + this.name + " (" + Lang.chatsell_rangePrice + " " + Lang.xu + ")", (iCommand) new iCommand(InputDialog.cmdSendCoinChatSell.caption, InputDialog.cmdSendCoinChatSell.indexMenu, idSlot), true, Lang.chatSell, 8);
     }
 
     public void chatSell_Potion(int idSlot, int num)
@@ -406,7 +406,7 @@ public class MainItem
       {
         new TField(Lang.NumItem + " <=" + (object) num, TField.INPUT_TYPE_NUMERIC),
         new TField(Lang.chatsell_inputPrice, TField.INPUT_TYPE_NUMERIC)
-      }, Lang.chatSell, (ICommandListener) iCommand, "*" + Lang.price + " (" + Lang.chatsell_rangePrice + " " + Lang.xu + ")");
+      }, Lang.chatSell, (iCommand) iCommand, "*" + Lang.price + " (" + Lang.chatsell_rangePrice + " " + Lang.xu + ")");
     }
 
     public virtual void Use_Item(sbyte typeShop)

@@ -20,6 +20,12 @@ public class MainSkill
 	public bool isAutoUse;
 	public mVector vecPos = new mVector("MainSkill vecpos");
 
+	/// <summary>
+	/// Request type for active skill templates that Skill_Info.getSkill_idTem asks the server for
+	/// when missing, the 3 that ReadMessenge and PaintInfoGameScreen pass.
+	/// </summary>
+	public const sbyte SKILL_NORMAL_PAINT = 3;
+
 	public MainSkill(short idTemplate)
 	{
 		this.idTemplate = idTemplate;

@@ -2092,7 +2092,7 @@ public class MapBackGround
 				{
 					int x = xFix;
 					int y = yFix - deltamaxY;
-					if (GameScreen.setIsInScreen(x, y, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					if (GameScreen.setIsInScreen(x, y, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						// Picks a frame from a vertical strip of nFrame frames. The frame advances
 						// once every tickFrame updates of f. With f 45, tickFrame 20 and nFrame 2,
@@ -2125,13 +2125,13 @@ public class MapBackGround
 						}
 						for (int i = 0; i < numfill; i++)
 						{
-							if (GameScreen.setIsInScreen(x2, y2, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+							if (GameScreen.setIsInScreen(x2, y2, imgBg[si].getWidth(), imgBg[si].getHeight()))
 							{
 								g.drawRegion(imgBg[si], 0, f / tickFrame % nFrame * bgH[si] / nFrame, bgW[si], bgH[si] / nFrame, 0, x2, y2 + i * (bgH[si] / nFrame), mGraphics.BOTTOM | mGraphics.LEFT);
 							}
 						}
 					}
-					else if (GameScreen.setIsInScreen(x2, y2, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					else if (GameScreen.setIsInScreen(x2, y2, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						g.drawRegion(imgBg[si], 0, f / tickFrame % nFrame * bgH[si] / nFrame, bgW[si], bgH[si] / nFrame, 0, x2, y2, mGraphics.BOTTOM | mGraphics.LEFT);
 					}
@@ -2188,7 +2188,7 @@ public class MapBackGround
 				{
 					int x = xFix;
 					int y = yFix - deltamaxY;
-					if (GameScreen.setIsInScreen(x, y, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					if (GameScreen.setIsInScreen(x, y, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						g.drawRegion(imgBg[si], 0, frametam / nFrame2 % nFrame * bgH[si] / nFrame, bgW[si], bgH[si] / nFrame, 0, x, y, mGraphics.BOTTOM | mGraphics.LEFT);
 					}
@@ -2216,13 +2216,13 @@ public class MapBackGround
 						}
 						for (int i = 0; i < numfill; i++)
 						{
-							if (GameScreen.setIsInScreen(x2, y2, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+							if (GameScreen.setIsInScreen(x2, y2, imgBg[si].getWidth(), imgBg[si].getHeight()))
 							{
 								g.drawRegion(imgBg[si], 0, frametam / nFrame2 % nFrame * bgH[si] / nFrame, bgW[si], bgH[si] / nFrame, 0, x2, y2 + i * (bgH[si] / nFrame), mGraphics.BOTTOM | mGraphics.LEFT);
 							}
 						}
 					}
-					else if (GameScreen.setIsInScreen(x2, y2, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					else if (GameScreen.setIsInScreen(x2, y2, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						g.drawRegion(imgBg[si], 0, frametam / nFrame2 % nFrame * bgH[si] / nFrame, bgW[si], bgH[si] / nFrame, 0, x2, y2, mGraphics.BOTTOM | mGraphics.LEFT);
 					}
@@ -2305,7 +2305,7 @@ public class MapBackGround
 					}
 					if (p.f % updTime == 0)
 					{
-						p.x -= p.vx;
+						p.x -= (int)p.vx;
 					}
 					// The parallax shift is added here rather than subtracted as in
 					// paintBgLayer_new. The drift in p.x and the camera term are combined.
@@ -2316,7 +2316,7 @@ public class MapBackGround
 					{
 						anch = 0;
 					}
-					if (GameScreen.setIsInScreen(x, y, imgBg[p.frame].image.getWidth(), imgBg[p.frame].image.getHeight()))
+					if (GameScreen.setIsInScreen(x, y, imgBg[p.frame].getWidth(), imgBg[p.frame].getHeight()))
 					{
 						g.drawImage(imgBg[p.frame], x, y, anch);
 					}
@@ -2367,7 +2367,7 @@ public class MapBackGround
 					{
 						anch = 0;
 					}
-					if (GameScreen.setIsInScreen(x, y, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					if (GameScreen.setIsInScreen(x, y, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						g.drawImage(imgBg[si], x, y, anch);
 					}
@@ -2422,7 +2422,7 @@ public class MapBackGround
 					{
 						anch = 0;
 					}
-					if (GameScreen.setIsInScreen(x, y, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+					if (GameScreen.setIsInScreen(x, y, imgBg[si].getWidth(), imgBg[si].getHeight()))
 					{
 						g.drawImage(imgBg[si], x, y, anch);
 					}
@@ -2471,7 +2471,7 @@ public class MapBackGround
 						// Copies are stacked downward from y, each one a full image height lower
 						// than the last.
 						int hp = y + i * bgH[si];
-						if (GameScreen.setIsInScreen(x, hp, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+						if (GameScreen.setIsInScreen(x, hp, imgBg[si].getWidth(), imgBg[si].getHeight()))
 						{
 							g.drawImage(imgBg[si], x, hp, anch);
 						}
@@ -2542,7 +2542,7 @@ public class MapBackGround
 				}
 				int x = xpaint + dx_Img[si];
 				int y = yLayer[layer] + dy_Img[si] - deltamaxY;
-				if (GameScreen.setIsInScreen(x, y, imgBg[si].image.getWidth(), imgBg[si].image.getHeight()))
+				if (GameScreen.setIsInScreen(x, y, imgBg[si].getWidth(), imgBg[si].getHeight()))
 				{
 					g.drawRegion(imgBg[si], 0, 0, bgW[si], bgH[si], trans, x, y, mGraphics.BOTTOM | mGraphics.LEFT);
 				}
@@ -2594,12 +2594,12 @@ public class MapBackGround
 					}
 					for (int j = 0; j < p.ftam; j++)
 					{
-						if (GameScreen.setIsInScreen(p.x + dx_Img[p.frame] + j * dx_Img[p.frame + 1], p.y + bgH[p.frame] + j * bgH[p.frame + 1] - 3 - deltaMaxY, imgBg[p.frame + 1].image.getWidth(), imgBg[p.frame + 1].image.getHeight()))
+						if (GameScreen.setIsInScreen(p.x + dx_Img[p.frame] + j * dx_Img[p.frame + 1], p.y + bgH[p.frame] + j * bgH[p.frame + 1] - 3 - deltaMaxY, imgBg[p.frame + 1].getWidth(), imgBg[p.frame + 1].getHeight()))
 						{
 							g.drawImage(imgBg[p.frame + 1], p.x + dx_Img[p.frame] + j * dx_Img[p.frame + 1], p.y + bgH[p.frame] + j * bgH[p.frame + 1] - 3 - deltaMaxY, 0);
 						}
 					}
-					if (GameScreen.setIsInScreen(p.x, p.y - deltaMaxY, imgBg[p.frame].image.getWidth(), imgBg[p.frame].image.getHeight()))
+					if (GameScreen.setIsInScreen(p.x, p.y - deltaMaxY, imgBg[p.frame].getWidth(), imgBg[p.frame].getHeight()))
 					{
 						g.drawImage(imgBg[p.frame], p.x, p.y - deltaMaxY, 0);
 					}
@@ -2616,12 +2616,12 @@ public class MapBackGround
 					}
 					for (int j = 0; j < p.ftam; j++)
 					{
-						if (GameScreen.setIsInScreen(p.x - (j + 1) * dx_Img[p.frame + 1], p.y - j * bgH[p.frame + 1], imgBg[p.frame + 1].image.getWidth(), imgBg[p.frame + 1].image.getHeight()))
+						if (GameScreen.setIsInScreen(p.x - (j + 1) * dx_Img[p.frame + 1], p.y - j * bgH[p.frame + 1], imgBg[p.frame + 1].getWidth(), imgBg[p.frame + 1].getHeight()))
 						{
 							g.drawImage(imgBg[p.frame + 1], p.x - (j + 1) * dx_Img[p.frame + 1], p.y - j * bgH[p.frame + 1], mGraphics.BOTTOM | mGraphics.LEFT);
 						}
 					}
-					if (GameScreen.setIsInScreen(p.x, p.y, imgBg[p.frame].image.getWidth(), imgBg[p.frame].image.getHeight()))
+					if (GameScreen.setIsInScreen(p.x, p.y, imgBg[p.frame].getWidth(), imgBg[p.frame].getHeight()))
 					{
 						g.drawImage(imgBg[p.frame], p.x, p.y, 0);
 					}

@@ -108,14 +108,15 @@ public class Menu : AvMain
     }
 
     /// <summary>
-    /// Pointer handling: a drag scrolls the entries, a press highlights the entry under it.
+    /// Pointer handling: a drag scrolls the entries; in a direct menu a press highlights the entry
+    /// under it.
     /// </summary>
     public void updateMenu()
     {
         this.list.moveCamera();
         this.list.update_Pos_UP_DOWN();
         int index = this.getIndexAtPointer();
-        if (GameCanvas.isPointerDown[0] && !GameCanvas.isPointerMove[0] && index >= 0)
+        if (this.isDirect && GameCanvas.isPointerDown[0] && !GameCanvas.isPointerMove[0] && index >= 0)
         {
             this.idSelect = index;
         }

@@ -2478,7 +2478,7 @@ public class MonsterBoss : MainMonster {
 	private void paint_frame(mGraphics g) {
 		CatalogyMonster catalogyMonster = MainMonster.getCatalogyMonster(this.idCatMonster);
 		if (catalogyMonster == null) {
-			this.img = ObjectData.getImageAll(1, (int)this.idCatMonster, ObjectData.hashImageMonster);
+			this.img = ObjectData.getImageAll(1, (short)this.idCatMonster, ObjectData.hashImageMonster);
 		} else {
 			this.img = ObjectData.getImageAll(1, (short)catalogyMonster.id_paint, ObjectData.hashImageMonster);
 		}

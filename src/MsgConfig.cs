@@ -462,8 +462,8 @@ public class MsgConfig : MsgDialog
 
 	public override void paint(mGraphics g)
 	{
-		AvMain.paint_MainTab(g, this.xDia, this.yDia, this.wDia, this.hDia, 0, 6, 19, isClose: true);
-		AvMain.paintTabName(g, this.xDia, this.yDia - 5, this.wDia, Lang.setting);
+		AvMain.paint_MainTab(g, this.xDia, this.yDia, this.wDia, this.hDia, 0, 6, 19, isPaintDarkBg: true);
+		AvMain.paintTabName(g, this.xDia, this.yDia - 5, this.wDia, Lang.setting, 0);
 		if (GameCanvas.isTouch || GameCanvas.isTouchAndKey())
 		{
 			this.cmdClose.paintImage(g, this.cmdClose.xCmd, this.cmdClose.yCmd, 1);
@@ -520,7 +520,7 @@ public class MsgConfig : MsgDialog
 		{
 			// The hit box is the 10x10 checkbox, shifted by the list scroll. Clearing
 			// isPointerDown stops one tap from toggling twice.
-			if (GameCanvas.isPoint(this.mpos[i][0], this.mpos[i][1] - this.list.cmx, 10, 10) && GameCanvas.isPointerDown[0])
+			if (GameCanvas.isPoint(this.mpos[i][0], this.mpos[i][1] - this.list.cmx, 10, 10, 0) && GameCanvas.isPointerDown[0])
 			{
 				this.idSelect = i;
 				this.setSelect();

@@ -66,7 +66,7 @@ public class MsgOtherCharInfo : MsgDialog
 		{
 			cmdClose.setPosBtn(MotherCanvas.w - iCommand.wButtonCmd - 1, MotherCanvas.h - iCommand.hButtonCmd - 1, iCommand.wButtonCmd, iCommand.hButtonCmd, Lang.close);
 		}
-		listInfo = new ListNew(xInfo, yInfo + GameCanvas.hText + 5, wInfo, hDia - (GameCanvas.hText + 5), 0, 0, 35, numRowInTab: true);
+		listInfo = new ListNew(xInfo, yInfo + GameCanvas.hText + 5, wInfo, hDia - (GameCanvas.hText + 5), 0, 0, 35, updateKey: true);
 		if (itemCur != null)
 		{
 			setListTabInfo(itemCur.hItemInfo, hDia, 1);
@@ -358,7 +358,7 @@ public class MsgOtherCharInfo : MsgDialog
 
 	public override void paint(mGraphics g)
 	{
-		AvMain.paint_MainTab(g, xDia, yDia, wDia, hDia, 0, 5, 25, toclose: true);
+		AvMain.paint_MainTab(g, xDia, yDia, wDia, hDia, 0, 5, 25, isPaintDarkBg: true);
 		AvMain.paintTabName(g, xDia - 5, yDia - 5, wDia + 10, nameShow, 0);
 		// The box is drawn 2 pixels up and to the left of the first slot to leave a border.
 		paintEquipbox(g, mposEquip[0][0] - 2, mposEquip[0][1] - 2, numwEquip, numhEquip);
@@ -446,7 +446,7 @@ public class MsgOtherCharInfo : MsgDialog
 	public void paintInfo(mGraphics g, MainItem itemCur, mVector infoSS, int x, int y, int w, int h)
 	{
 		GameCanvas.resetTrans(g);
-		AvMain.paint_MainTab(g, x, y, w, h, 1, hDia / wItem - 1, wItem + w2cmd, toclose: true);
+		AvMain.paint_MainTab(g, x, y, w, h, 1, hDia / wItem - 1, wItem + w2cmd, isPaintDarkBg: true);
 		if (itemCur == null)
 		{
 			return;

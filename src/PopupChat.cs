@@ -303,7 +303,7 @@ public class PopupChat : AvMain
 						int num7 = x + mPosItem[l][0];
 						int num8 = num + mPosItem[l][1];
 						// Items are drawn with their slot frame on top.
-						mainItem.paint(g, num7, num8, mImage.getImageWidth(AvMain.imgTab[4].image), paintImgItem: true, paintQuant: true);
+						mainItem.paint(g, num7, num8, mImage.getImageWidth(AvMain.imgTab[4].image), isPaintbg: true, isPaintnum: true);
 						g.drawImage(AvMain.imgTab[4], num7, num8, 0);
 					}
 				}

@@ -5,8 +5,8 @@ using System;
 /// of Lang.mQuickMenu, each with its icon from fraQuickMenu, that slides in from the left edge as
 /// the sub dialog. xEff is how far it is still out of the screen (-wUni hidden, 0 open); the game
 /// screen's left side moves right by wUni + xEff while it shows. Up and down or a tap pick an
-/// entry, fire or the tap opens what the entry names; the soft keys, a tap outside or isClose
-/// slide it away.
+/// entry, fire or the tap opens what the entry names (closing the menu at once); the soft keys, a
+/// tap outside or setting isClose slide it away.
 /// </summary>
 public class QuickMenu : MainDialog
 {

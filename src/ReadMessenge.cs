@@ -11,6 +11,11 @@ public class ReadMessenge : AvMain
 	public const sbyte CAT_PLAYER = 0;
 	public const sbyte CAT_OTHER_PLAYER = 1;
 	/// <summary>
+	/// Object type of the drop a captcha answer makes (Player.setActionCaptcha): the answers are
+	/// potion-type items (type 4), which Item_Drop draws from their own image.
+	/// </summary>
+	public const sbyte BAN_GIAI_TRU_THU = 4;
+	/// <summary>
 	/// Holds a skill message that arrived before the skill data for the player's class;
 	/// updateReadSkill replays it once that data is present.
 	/// </summary>

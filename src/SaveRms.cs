@@ -692,6 +692,27 @@ public class SaveRms
     {
     }
 
+    /// <summary>
+    /// Saves err as the error text of kind type, under the record that loadErr (type 0) to
+    /// loadErr5 (type 5) read back into GameCanvas.errIphone to errIphoneRenPnt.
+    /// </summary>
+    public static void saveErrIphone(int type, string err)
+    {
+        string[] names = new string[] { "Err_run", "Err_Update", "Err_Render", "Err_cmd", "Err_upd", "Err_pnt" };
+        ByteArrayOutputStream bystrem = new ByteArrayOutputStream();
+        DataOutputStream dis = new DataOutputStream(bystrem);
+        try
+        {
+            dis.writeUTF(err);
+            GameMidlet.saveRMS(names[type], bystrem.toByteArray());
+            dis.close();
+        }
+        catch (System.Exception e)
+        {
+            mSystem.printlnErr(e.StackTrace);
+        }
+    }
+
     public static void saveLvScr(bool isX2)
     {
         try

@@ -346,7 +346,7 @@ public class Tab_Quest : MainTab {
             xSelect = xQuest + MainTab.wPaintInTab;
             ySelect = yQuest + mainSelect * (hQuest + h2q) + iplus1 * (fpaint.getHeight() + 2);
             if (questCur != null) {
-                setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true));
+                setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true), 0);
             }
         }
     }
@@ -365,7 +365,7 @@ public class Tab_Quest : MainTab {
         }
         if (_questCur != null) {
             questCur = _questCur;
-            setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true));
+            setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true), 0);
         } else {
             questCur = null;
         }
@@ -381,7 +381,7 @@ public class Tab_Quest : MainTab {
     public override void setPosInfo() {
         base.setPosInfo();
         if (questCur != null) {
-            setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true));
+            setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true), 0);
         }
         setPosInfo(xSelect + hQuest + hQuest / 2, ySelect + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hQuest + hQuest / 2);
 

@@ -64,7 +64,7 @@ public class Tab_Shop : MainTabShop
 		case 2:
 		{
 			short num = this.idShop;
-			Item item = this.itemCur;
+			MainItem item = this.itemCur;
 			GameCanvas.Start_Waiting_DiaLog(Lang.pleaseWaiting, false);
 			GlobalService.gI().buyItem(num, item.idTemplate);
 			GameCanvas.end_Dialog("Tab_Shop commandPointer 2");
@@ -79,7 +79,7 @@ public class Tab_Shop : MainTabShop
 		case 4:
 		{
 			short num2 = this.idShop;
-			Item item2 = this.itemCur;
+			MainItem item2 = this.itemCur;
 			GameCanvas.Start_Waiting_DiaLog(Lang.pleaseWaiting, false);
 			GlobalService.gI().buyPotion(num2, item2.idTemplate, subIndex);
 			GameCanvas.end_Dialog("Tab_Shop commandPointer 4");

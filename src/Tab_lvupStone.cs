@@ -1473,7 +1473,7 @@ public class Tab_lvupStone : MainTab
 						continue;
 					}
 					Point point = new Point();
-					point.id = j;
+					point.id = (short)j;
 					point.x = mposItem[j][0] + wItem / 2;
 					point.y = mposItem[j][1] + wItem / 2;
 					point.fraImgEff = new FrameImage(27);

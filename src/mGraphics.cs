@@ -248,7 +248,7 @@ public class mGraphics
     /// </summary>
     public void drawRegion(mImage img, int srcX, int srcY, int w, int h, int transform, int x, int y, int anchor)
     {
-        if (img == null || img.image == null)
+        if (img == null || img.image == null || w <= 0 || h <= 0)
         {
             return;
         }

@@ -49,6 +49,11 @@ public class mVector
         return this.list[0];
     }
 
+    public object lastElement()
+    {
+        return this.list[this.list.Count - 1];
+    }
+
     /// <summary>
     /// The index of the first element equal to o, or -1.
     /// </summary>

@@ -21,9 +21,14 @@ namespace UnityEngine
         /// </summary>
         public static List<Entry> entries = new List<Entry>();
 
+        /// <summary>
+        /// Clears the entries and, as the engine does when a GUI pass begins, the GUI's groups,
+        /// matrix and colour.
+        /// </summary>
         public static void NewFrame()
         {
             DrawRecord.entries.Clear();
+            GUI.reset();
         }
     }
 }

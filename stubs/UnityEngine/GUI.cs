@@ -65,6 +65,13 @@ namespace UnityEngine
             GUI.record(position, null, text);
         }
 
+        internal static void reset()
+        {
+            GUI.groups.Clear();
+            GUI.matrix = Matrix4x4.identity;
+            GUI.color = Color.white;
+        }
+
         /// <summary>
         /// Top-left corner of the innermost group in GUI space.
         /// </summary>
