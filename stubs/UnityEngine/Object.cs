@@ -6,10 +6,6 @@ namespace UnityEngine
     {
         public string name = string.Empty;
 
-        public static void Destroy(Object obj)
-        {
-        }
-
         public static implicit operator bool(Object obj)
         {
             return obj is not null;
