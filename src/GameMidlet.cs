@@ -187,14 +187,18 @@ public class GameMidlet : MIDlet, IActionListener
     /// <summary>
     /// Buys the gem pack productId through the store's billing. A paid purchase goes to the server
     /// (handleAllMessage); the server's PURCHASE_MESSAGE reply ends the store's waiting dialog
-    /// (ReadMessenge.inapp) and comes to handleMessage. An unpaid one sends nothing, and the
-    /// waiting dialog ends on its own time limit.
+    /// (ReadMessenge.inapp) and comes to handleMessage. An unpaid one sends nothing: the billing's
+    /// answer comes the same way, as a PURCHASE_MESSAGE of the device's own that says the purchase
+    /// failed.
     /// </summary>
     public static void makePurchase(string productId)
     {
         if (Purchasing.Buy(productId) == null)
         {
             mSystem.println("purchase not paid: " + productId);
+            Message failed = new Message(Cmd_Message.PURCHASE_MESSAGE);
+            failed.writer().writeUTF(Lang.notiInappFalse);
+            Session_ME.gI().post(new Message(Cmd_Message.PURCHASE_MESSAGE, failed.getData()));
             return;
         }
         GameMidlet.handleAllMessage();

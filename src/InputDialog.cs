@@ -25,6 +25,11 @@ public class InputDialog : MainDialog
     private const sbyte CMD_SERVER = 8;
 
     /// <summary>
+    /// Registers the "new play" account with the first two fields, name and password (QuickMenu).
+    /// </summary>
+    private const sbyte CMD_REGISTER = 9;
+
+    /// <summary>
     /// Templates for the requests this dialog can send: callers copy caption and indexMenu (and put
     /// an item slot in subIndex). initCmd builds them once Lang is loaded.
     /// </summary>
@@ -353,6 +358,10 @@ public class InputDialog : MainDialog
             }
             break;
         }
+        case InputDialog.CMD_REGISTER:
+            GlobalService.gI().register(this.getText(0), this.getText(1));
+            this.close();
+            break;
         case InputDialog.CMD_SERVER:
         {
             string[] texts = new string[this.tfs.Length];

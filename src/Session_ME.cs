@@ -173,6 +173,18 @@ public class Session_ME : ISession
     }
 
     /// <summary>
+    /// Queues a message that comes from this device rather than the server (the billing's answer
+    /// to a purchase), to be handled as the server's are, on the next update.
+    /// </summary>
+    public void post(Message msg)
+    {
+        lock (this.lockObj)
+        {
+            this.events.Enqueue(x => x.onMessage(msg));
+        }
+    }
+
+    /// <summary>
     /// The background thread: connects, then reads frames until the connection ends.
     /// </summary>
     private void run(string host, int port, int gen)

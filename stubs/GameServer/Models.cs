@@ -87,6 +87,17 @@ namespace GameServer
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;
+
+        /// <summary>
+        /// Menu: the day the login gifts' cycle began, the days of it claimed, missed days claimed
+        /// since; activity points; the location the client last told (GPS).
+        /// </summary>
+        public System.DateTime giftStart;
+        public List<int> giftsClaimed = new List<int>();
+        public int giftMakeups;
+        public int activityPoints;
+        public string longitude;
+        public string latitude;
     }
 
     /// <summary>
