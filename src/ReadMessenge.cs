@@ -136,6 +136,8 @@ public class ReadMessenge : AvMain
 	public const sbyte MAINCHAR_LV_MAINSTORY = 2;
 	public const sbyte MAINCHAR_CUT_SCENE = 3;
 	public const sbyte MAINCHAR_HOAT_DONG_POINT = 4;
+	public const sbyte MAINCHAR_DAILY_INFO = 5;
+	public const sbyte MAINCHAR_DAILY_COUNT = 6;
 	public const sbyte BENTAU_START = 0;
 	public const sbyte BENTAU_END = 1;
 	public const sbyte BENTAU_FASTER = 2;
@@ -5846,6 +5848,14 @@ public class ReadMessenge : AvMain
                 short hoatdongpoint = 0;
                 hoatdongpoint = msg.reader().readShort();
                 GameScreen.player.hoatdongPoint = hoatdongpoint;
+            }
+            else if (typeUp == ReadMessenge.MAINCHAR_DAILY_INFO)
+            {
+                this.createDailyInfo(msg);
+            }
+            else if (typeUp == ReadMessenge.MAINCHAR_DAILY_COUNT)
+            {
+                this.udpCountDailyInfo(msg);
             }
         }
 		catch (System.Exception ex)

@@ -17,6 +17,24 @@ namespace GameServer
         public int maxMakeups;
         public List<PackData> packs;
         public List<int> flute;
+        public List<List<ActivityData>> activities;
+    }
+
+    /// <summary>
+    /// A task of the day's activities (ReadMessenge.createDailyInfo): when, what, whom to ask,
+    /// whether in a party, how many times, where (-1 nowhere), and its reward.
+    /// </summary>
+    public class ActivityData
+    {
+        public string time;
+        public string name;
+        public string content;
+        public string npc;
+        public int party;
+        public int max;
+        public int map;
+        public int coin;
+        public int gem;
     }
 
     public class GiftData
@@ -52,13 +70,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// After entering the world: the login gifts, the activity points, and a request for the
-        /// client's location.
+        /// After entering the world: the login gifts, the activity points and tasks, and a request
+        /// for the client's location.
         /// </summary>
         private void enterWorldMenu(Connection c)
         {
             c.send(Replies.giftList(this.world.data.menu, c.character, this.giftDay(c.character)));
             c.send(Replies.activityPoints(c.character));
+            c.send(Replies.activities(this.world.data.menu, c.character));
             c.send(new Message(Cmd_Message.GPS));
         }
 

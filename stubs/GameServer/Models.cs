@@ -90,12 +90,13 @@ namespace GameServer
 
         /// <summary>
         /// Menu: the day the login gifts' cycle began, the days of it claimed, missed days claimed
-        /// since; activity points; the location the client last told (GPS).
+        /// since; activity points and how many times each task of the day is done; the location the client last told (GPS).
         /// </summary>
         public System.DateTime giftStart;
         public List<int> giftsClaimed = new List<int>();
         public int giftMakeups;
         public int activityPoints;
+        public List<int> activityCounts = new List<int>();
         public string longitude;
         public string latitude;
     }

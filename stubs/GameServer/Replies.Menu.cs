@@ -82,6 +82,41 @@ namespace GameServer
         }
 
         /// <summary>
+        /// ReadMessenge.mainCharInfo_update, MAINCHAR_DAILY_INFO (createDailyInfo): the tasks of
+        /// each day of the week, with how many times the character has done each, and rewards
+        /// (coins, gems, silver, then no potions and no items).
+        /// </summary>
+        public static Message activities(MenuFile menu, Character c)
+        {
+            Message m = new Message(Cmd_Message.ME_UPDATE_INFO);
+            DataOutputStream o = m.writer();
+            o.writeByte(ReadMessenge.MAINCHAR_DAILY_INFO);
+            o.writeByte(menu.activities.Count);
+            foreach (List<ActivityData> day in menu.activities)
+            {
+                o.writeByte(day.Count);
+                for (int i = 0; i < day.Count; i++)
+                {
+                    ActivityData a = day[i];
+                    o.writeUTF(a.time);
+                    o.writeUTF(a.name);
+                    o.writeUTF(a.content);
+                    o.writeUTF(a.npc);
+                    o.writeByte(a.party);
+                    o.writeByte(i < c.activityCounts.Count ? c.activityCounts[i] : 0);
+                    o.writeByte(a.max);
+                    o.writeByte(a.map);
+                    o.writeInt(a.coin);
+                    o.writeShort(a.gem);
+                    o.writeShort(0);
+                    o.writeByte(0);
+                    o.writeByte(0);
+                }
+            }
+            return m;
+        }
+
+        /// <summary>
         /// ReadMessenge.listmap_xaphu: the maps one may fly to, then the server's index.
         /// </summary>
         public static Message flightMaps(List<int> maps)
