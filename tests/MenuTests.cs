@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The in-game menu and what it opens: settings, register, exit, the daily gift, the top-up,
+    /// the activities, the flute and the location; through Main and the player program's input,
+    /// against the server stand-in on 127.0.0.1:19187.
+    /// </summary>
+    public class MenuTests : IDisposable
+    {
+        private readonly Server server;
+
+        private readonly string dataDir = Path.Combine(Path.GetTempPath(), "menu-" + Guid.NewGuid());
+
+        private Engine engine;
+
+        public MenuTests()
+        {
+            this.server = new Server(Server.DEFAULT_PORT);
+            this.server.Start();
+        }
+
+        public void Dispose()
+        {
+            this.server.Stop();
+        }
+
+        /// <summary>
+        /// Starts the program afresh on the test's own records, up to the login screen.
+        /// </summary>
+        private void start()
+        {
+            Session_ME.gI().close();
+            GameMidlet.isStartGame = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", this.dataDir);
+            this.engine = new Engine();
+            this.engine.Start();
+            Assert.NotNull(this.waitForText(Lang.setting, 900));
+        }
+
+        /// <summary>
+        /// Runs frames until the last frame drew the text; its "x y", or null after maxFrames.
+        /// </summary>
+        private string waitForText(string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                this.engine.Frame();
+                string at = this.find(text);
+                if (at != null)
+                {
+                    return at;
+                }
+            }
+            return null;
+        }
+
+        private string find(string text)
+        {
+            foreach (string line in this.engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    return parts[0] + " " + parts[1];
+                }
+            }
+            return null;
+        }
+
+        private bool waitUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                this.engine.Frame();
+            }
+            return done();
+        }
+
+        private void click(string at)
+        {
+            Assert.NotNull(at);
+            this.engine.Run("click " + at);
+            this.engine.Run("wait 2");
+        }
+
+        private void clickText(string text)
+        {
+            this.click(this.waitForText(text, 100));
+        }
+
+        /// <summary>
+        /// Logs in with the name and password typed on the login screen and plays the account's
+        /// first character.
+        /// </summary>
+        private void enterWorld(string user, string pass)
+        {
+            this.clickText(Lang.daco_TK);
+            this.engine.Run("click 140 262");
+            this.engine.Run("wait 2");
+            this.engine.Run("type " + user);
+            this.engine.Run("click 140 310");
+            this.engine.Run("wait 2");
+            this.engine.Run("type " + pass);
+            this.clickText(Lang.ok);
+            this.clickText(user);
+            Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
+            int id;
+            lock (this.server.world)
+            {
+                id = this.server.world.account(user).characters[0].id;
+            }
+            GlobalService.gI().selectChar(id);
+            Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == id, 300));
+            this.engine.Run("wait 20");
+        }
+
+        /// <summary>
+        /// A character on the account, made by the server's own rule.
+        /// </summary>
+        private Character makeCharacter(string user, string name)
+        {
+            lock (this.server.world)
+            {
+                Assert.Null(this.server.world.createCharacter(this.server.world.account(user), name, 1, out Character made));
+                return made;
+            }
+        }
+
+        /// <summary>
+        /// Opens the in-game menu with its HUD button and picks the entry by keys.
+        /// </summary>
+        private void menu(string entry)
+        {
+            PaintInfoGameScreen.cmd_QuickMenu.perform();
+            Assert.True(this.waitUntil(() => this.find(Lang.mQuickMenu[1]) != null, 40));
+            int index = Array.IndexOf(Lang.mQuickMenu, entry);
+            int row = 0;
+            for (int i = 0; i < index; i++)
+            {
+                if (this.find(Lang.mQuickMenu[i]) != null || (i > 8 && i != 15))
+                {
+                    row++;
+                }
+            }
+            for (int i = 0; i < row; i++)
+            {
+                this.engine.Run("key DownArrow");
+            }
+            this.engine.Run("key Return");
+            this.engine.Run("wait 10");
+        }
+
+        private Character character(string name)
+        {
+            lock (this.server.world)
+            {
+                return this.server.world.accounts.SelectMany(a => a.characters).First(c => c.name == name);
+            }
+        }
+
+        [Fact]
+        public void SettingsAreSavedInRmsAndInForceAfterARestart()
+        {
+            this.start();
+            this.clickText(Lang.setting);
+            Assert.IsType<MsgConfig>(GameCanvas.currentDialog);
+            bool pick = GameScreen.isPickRare;
+            // The check boxes of auto-pick, music and sound, then the hp threshold's field.
+            this.click("506 144");
+            this.click("506 300");
+            this.click("506 330");
+            this.click("470 178");
+            this.engine.Run("key Backspace");
+            this.engine.Run("key Backspace");
+            this.engine.Run("type 55");
+            this.engine.Run("key F2");
+            this.engine.Run("wait 2");
+            Assert.Null(GameCanvas.currentDialog);
+            sbyte[] saved = Rms.loadRMS("MAIN_CONFIG");
+            Assert.Equal(new sbyte[] { (sbyte)(pick ? 0 : 1), 55, 40, 0, 0, 1, 0 }, saved);
+
+            // As a new program: the defaults, then what the records hold.
+            GameScreen.isPickRare = pick;
+            MsgConfig.perHP = 70;
+            mSound.isMusic = true;
+            mSound.isSound = true;
+            this.start();
+            Assert.Equal(!pick, GameScreen.isPickRare);
+            Assert.False(mSound.isMusic);
+            Assert.False(mSound.isSound);
+            this.clickText(Lang.setting);
+            Assert.NotNull(this.waitForText("55", 10));
+            Assert.NotNull(this.find("40"));
+        }
+    }
+}
