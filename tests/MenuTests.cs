@@ -134,17 +134,18 @@ namespace Tests
         }
 
         /// <summary>
-        /// Opens the in-game menu with its HUD button and picks the entry by keys.
+        /// Opens the in-game menu with its HUD button and picks the entry by keys, counting the
+        /// rows shown before it (registering only for a guest, the clan in one, dismount mounted).
         /// </summary>
         private void menu(string entry)
         {
-            PaintInfoGameScreen.cmd_QuickMenu.perform();
-            Assert.True(this.waitUntil(() => this.find(Lang.mQuickMenu[1]) != null, 40));
+            this.click("10 54");
+            Assert.True(this.waitUntil(() => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
             int index = Array.IndexOf(Lang.mQuickMenu, entry);
             int row = 0;
             for (int i = 0; i < index; i++)
             {
-                if (this.find(Lang.mQuickMenu[i]) != null || (i > 8 && i != 15))
+                if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
                 {
                     row++;
                 }
@@ -198,6 +199,40 @@ namespace Tests
             this.clickText(Lang.setting);
             Assert.NotNull(this.waitForText("55", 10));
             Assert.NotNull(this.find("40"));
+        }
+
+        [Fact]
+        public void RegisteringTheGuestAccountSavesItAndItLogsInNextTime()
+        {
+            Account guest;
+            lock (this.server.world)
+            {
+                guest = this.server.world.createTemporaryAccount();
+            }
+            this.makeCharacter(guest.user, "Guesty");
+            this.start();
+            this.enterWorld(guest.user, guest.password);
+            Assert.Equal(LoginScreen.typeACC_ao, LoginScreen.typeAcc);
+            this.menu(Lang.mQuickMenu[0]);
+            Assert.IsType<InputDialog>(GameCanvas.subDialog);
+            this.engine.Run("type hero77");
+            this.engine.Run("key DownArrow");
+            this.engine.Run("type pass77");
+            this.engine.Run("key Return");
+            Assert.NotNull(this.waitForText("Registered as hero77.", 100));
+            lock (this.server.world)
+            {
+                Assert.Same(guest, this.server.world.account("hero77"));
+                Assert.Equal("pass77", guest.password);
+                Assert.False(guest.temporary);
+            }
+            Assert.Equal(1, LoginScreen.typeAcc);
+
+            // The next run offers the registered account, and it logs in.
+            this.start();
+            this.clickText("hero77");
+            Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
+            Assert.Equal(1, LoginScreen.typeAcc);
         }
     }
 }
