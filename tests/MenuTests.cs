@@ -234,5 +234,29 @@ namespace Tests
             Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
             Assert.Equal(1, LoginScreen.typeAcc);
         }
+
+        [Fact]
+        public void ExitLogsOutToTheLoginScreenAndTheProgramEndsThroughGameMidlet()
+        {
+            this.makeCharacter("player", "Leaver");
+            this.start();
+            this.enterWorld("player", "secret");
+            this.menu(Lang.mQuickMenu[6]);
+            Assert.NotNull(this.find(Lang.hoithoat));
+            this.clickText(Lang.exit);
+            Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.loginScr, 40));
+            Assert.True(this.waitUntil(() => { lock (this.server.world) { return this.server.world.players.Count == 0; } }, 40));
+            Assert.False(this.engine.stopped);
+
+            // The program ends where the code ends it: the settings' screen size notice.
+            this.clickText(Lang.setting);
+            for (int i = 0; i < 8; i++)
+            {
+                this.engine.Run("key DownArrow");
+            }
+            this.engine.Run("key Return");
+            this.clickText(Lang.exit);
+            Assert.True(this.engine.stopped);
+        }
     }
 }
