@@ -258,5 +258,44 @@ namespace Tests
             this.clickText(Lang.exit);
             Assert.True(this.engine.stopped);
         }
+
+        [Fact]
+        public void TheDailyGiftClaimsTodayAndAMissedDay()
+        {
+            // Fourth day of the cycle; the first claimed, the second and third missed.
+            Character ch = this.makeCharacter("player", "Gifted");
+            lock (this.server.world)
+            {
+                ch.giftStart = DateTime.Today.AddDays(-3);
+                ch.giftsClaimed.Add(0);
+            }
+            int coin = ch.coin;
+            int gem = ch.gem;
+            MenuFile gifts = this.server.world.data.menu;
+            this.start();
+            this.enterWorld("player", "secret");
+            this.menu(Lang.mQuickMenu[13]);
+            Assert.Same(GameCanvas.giftloginScr, GameCanvas.currentScreen);
+            Assert.NotNull(this.find(Lang.Day + " 7"));
+            this.clickText(Lang.nhan);
+            Assert.True(this.waitUntil(() => this.find(Lang.nhan) == null, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(new[] { 0, 3 }, ch.giftsClaimed);
+                Assert.Equal(coin + gifts.gifts[3].count, ch.coin);
+            }
+            this.clickText(Lang.nhanBoSung);
+            this.clickText(Lang.ok);
+            Assert.True(this.waitUntil(() => { lock (this.server.world) { return ch.giftsClaimed.Count == 3; } }, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(1, ch.giftsClaimed[2]);
+                Assert.Equal(gem - gifts.makeupCost, ch.gem);
+                Assert.Equal(coin + gifts.gifts[3].count + gifts.gifts[1].count, ch.coin);
+            }
+            // The third day is still missed, so the claim of a missed day stays offered.
+            this.engine.Run("wait 5");
+            Assert.NotNull(this.find(Lang.nhanBoSung));
+        }
     }
 }
