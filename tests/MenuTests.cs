@@ -297,5 +297,41 @@ namespace Tests
             this.engine.Run("wait 5");
             Assert.NotNull(this.find(Lang.nhanBoSung));
         }
+
+        [Fact]
+        public void TopUpShowsThePacksAndAnUnpaidPurchaseAddsNoGems()
+        {
+            Character ch = this.makeCharacter("player", "Buyer");
+            int gem = ch.gem;
+            this.start();
+            this.enterWorld("player", "secret");
+            this.menu(Lang.mQuickMenu[14]);
+            Assert.Same(GameCanvas.inAppScr, GameCanvas.currentScreen);
+            Assert.Equal(Lang.google_listGems.Length, InAppScr.vecInApp.size());
+            Assert.Equal(Lang.google_listGems[0][0], ((Point)InAppScr.vecInApp.elementAt(0)).name);
+            this.clickText(Lang.buy);
+            Assert.NotNull(this.waitForText(Lang.notiInappFalse, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(gem, ch.gem);
+            }
+
+            // Paid, by the test's own call: the server adds the pack's gems.
+            this.clickText(Lang.close);
+            UnityEngine.Purchasing.SetPaidForTest(true);
+            try
+            {
+                this.clickText(Lang.buy);
+                Assert.NotNull(this.waitForText("You got 25 gems.", 40));
+            }
+            finally
+            {
+                UnityEngine.Purchasing.SetPaidForTest(false);
+            }
+            lock (this.server.world)
+            {
+                Assert.Equal(gem + 25, ch.gem);
+            }
+        }
     }
 }
