@@ -333,5 +333,25 @@ namespace Tests
                 Assert.Equal(gem + 25, ch.gem);
             }
         }
+
+        [Fact]
+        public void ActivitiesShowTheServersTasksAndPoints()
+        {
+            Character ch = this.makeCharacter("player", "Busy");
+            lock (this.server.world)
+            {
+                ch.activityPoints = 35;
+                ch.activityCounts.AddRange(new[] { 4, 1 });
+            }
+            this.start();
+            this.enterWorld("player", "secret");
+            Assert.Equal(35, GameScreen.player.hoatdongPoint);
+            this.menu(Lang.mQuickMenu[17]);
+            Assert.Same(GameCanvas.tabDailyScr, GameCanvas.currentScreen);
+            Assert.NotNull(this.find("Hunt snails"));
+            Assert.NotNull(this.find("4/10"));
+            Assert.NotNull(this.find("Guard the village"));
+            Assert.NotNull(this.find("1/1"));
+        }
     }
 }
