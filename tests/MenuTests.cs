@@ -353,5 +353,26 @@ namespace Tests
             Assert.NotNull(this.find("Guard the village"));
             Assert.NotNull(this.find("1/1"));
         }
+
+        [Fact]
+        public void TheFluteOffersTheServersMapsAndTheClientTellsItsLocation()
+        {
+            Character ch = this.makeCharacter("player", "Flyer");
+            UnityEngine.Location.latitude = 21.0285f;
+            UnityEngine.Location.longitude = 105.8542f;
+            this.start();
+            this.enterWorld("player", "secret");
+            // Asked on entering the world, the client answers from the location service.
+            Assert.True(this.waitUntil(() => { lock (this.server.world) { return ch.latitude != null; } }, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal("21.0285", ch.latitude);
+                Assert.Equal("105.8542", ch.longitude);
+            }
+            WorldMap.idMap_canMove = null;
+            this.menu(Lang.mQuickMenu[12]);
+            Assert.True(this.waitUntil(() => GameCanvas.currentScreen == GameCanvas.worldmap, 40));
+            Assert.Equal(this.server.world.data.menu.flute.Select(x => (short)x), WorldMap.idMap_canMove);
+        }
     }
 }
