@@ -167,6 +167,52 @@ namespace Tests
         }
 
         [Fact]
+        public void EveryEntryOfTheInGameMenuOpensWhatItNames()
+        {
+            this.makeCharacter("player", "Menus");
+            this.start();
+            this.enterWorld("player", "secret");
+            Func<bool>[] opened = new Func<bool>[Lang.mQuickMenu.Length];
+            opened[1] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && this.find(Lang.mQuickMenu[1]) != null;
+            opened[2] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && this.find(Lang.mQuickMenu[2]) != null;
+            opened[3] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && this.find(Lang.mQuickMenu[3]) != null;
+            opened[4] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && this.find(Lang.mQuickMenu[4]) != null;
+            opened[5] = () => ChatTextField.isShow;
+            opened[6] = () => this.find(Lang.hoithoat) != null;
+            opened[7] = () => GameCanvas.currentDialog is MsgConfig;
+            opened[9] = () => this.find(Lang.donthave + " " + Lang.friend) != null;
+            opened[10] = () => GameCanvas.menuCur.isShowMenu;
+            opened[11] = () => GameCanvas.currentScreen == GameCanvas.tabChatScr;
+            opened[12] = () => GameCanvas.currentScreen == GameCanvas.worldmap;
+            opened[13] = () => GameCanvas.currentScreen == GameCanvas.giftloginScr;
+            opened[14] = () => GameCanvas.currentScreen == GameCanvas.inAppScr;
+            opened[16] = () => GameCanvas.currentScreen == GameCanvas.worldmap;
+            opened[17] = () => GameCanvas.currentScreen == GameCanvas.tabDailyScr;
+            for (int i = 0; i < opened.Length; i++)
+            {
+                if (opened[i] == null)
+                {
+                    continue;
+                }
+                this.menu(Lang.mQuickMenu[i]);
+                Assert.True(this.waitUntil(opened[i], 40), Lang.mQuickMenu[i]);
+                // Back to the game for the next entry.
+                GameCanvas.currentDialog = null;
+                GameCanvas.subDialog = null;
+                GameCanvas.menuCur.isShowMenu = false;
+                ChatTextField.isShow = false;
+                GameCanvas.game.Show();
+                this.engine.Run("wait 2");
+            }
+            // Registering is for a guest, the clan for a member, getting off for a rider.
+            this.click("10 54");
+            this.engine.Run("wait 10");
+            Assert.Null(this.find(Lang.mQuickMenu[0]));
+            Assert.Null(this.find(Lang.mQuickMenu[8]));
+            Assert.NotNull(this.find(Lang.mQuickMenu[9]));
+        }
+
+        [Fact]
         public void SettingsAreSavedInRmsAndInForceAfterARestart()
         {
             this.start();
