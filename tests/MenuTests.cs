@@ -28,7 +28,20 @@ namespace Tests
 
         public void Dispose()
         {
+            Session_ME.gI().close();
+            MenuTests.forgetAccount();
             this.server.Stop();
+        }
+
+        /// <summary>
+        /// The account a program's records hold is read into statics, which outlive one run in
+        /// this process: a new run starts with none, as a new process would.
+        /// </summary>
+        private static void forgetAccount()
+        {
+            LoginScreen.username = string.Empty;
+            LoginScreen.password = string.Empty;
+            LoginScreen.typeAcc = 0;
         }
 
         /// <summary>
@@ -37,6 +50,7 @@ namespace Tests
         private void start()
         {
             Session_ME.gI().close();
+            MenuTests.forgetAccount();
             GameMidlet.isStartGame = false;
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", this.dataDir);
             this.engine = new Engine();
