@@ -273,6 +273,19 @@ namespace Tests
             this.start();
             this.enterWorld(guest.user, guest.password);
             Assert.Equal(LoginScreen.typeACC_ao, LoginScreen.typeAcc);
+            // A name that is taken is refused, and the account stays a guest's.
+            this.menu(Lang.mQuickMenu[0]);
+            Assert.IsType<InputDialog>(GameCanvas.subDialog);
+            this.engine.Run("type player");
+            this.engine.Run("key DownArrow");
+            this.engine.Run("type pass77");
+            this.engine.Run("key Return");
+            Assert.NotNull(this.waitForText("The user name player is taken.", 100));
+            lock (this.server.world)
+            {
+                Assert.True(guest.temporary);
+            }
+            this.clickText(Lang.ok);
             this.menu(Lang.mQuickMenu[0]);
             Assert.IsType<InputDialog>(GameCanvas.subDialog);
             this.engine.Run("type hero77");
@@ -353,9 +366,20 @@ namespace Tests
                 Assert.Equal(gem - gifts.makeupCost, ch.gem);
                 Assert.Equal(coin + gifts.gifts[3].count + gifts.gifts[1].count, ch.coin);
             }
-            // The third day is still missed, so the claim of a missed day stays offered.
+            // The third day is still missed, so its claim stays offered; without gems it is refused.
             this.engine.Run("wait 5");
-            Assert.NotNull(this.find(Lang.nhanBoSung));
+            lock (this.server.world)
+            {
+                ch.gem = gifts.makeupCost - 1;
+            }
+            this.clickText(Lang.nhanBoSung);
+            this.clickText(Lang.ok);
+            Assert.NotNull(this.waitForText("Not enough gems.", 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(3, ch.giftsClaimed.Count);
+                Assert.Equal(gifts.makeupCost - 1, ch.gem);
+            }
         }
 
         [Fact]
