@@ -90,7 +90,8 @@ namespace GameServer
 
         /// <summary>
         /// Menu: the day the login gifts' cycle began, the days of it claimed, missed days claimed
-        /// since; activity points and how many times each task of the day is done; the location the client last told (GPS).
+        /// since; activity points and how many times each task of the day is done; the location
+        /// the client last told (GPS).
         /// </summary>
         public System.DateTime giftStart;
         public List<int> giftsClaimed = new List<int>();
