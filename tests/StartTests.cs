@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityPlayer;
 using Xunit;
 
@@ -10,47 +8,27 @@ namespace Tests
     /// </summary>
     public class StartTests
     {
-        /// <summary>
-        /// Runs frames until the last frame drew the text, at most maxFrames of them; returns its
-        /// "x y" in screen pixels, or null.
-        /// </summary>
-        private static string waitForText(Engine engine, string text, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                engine.Frame();
-                foreach (string line in engine.Run("screen").Split('\n'))
-                {
-                    string[] parts = line.TrimEnd('\r').Split(' ', 3);
-                    if (parts.Length == 3 && parts[2] == text)
-                    {
-                        return parts[0] + " " + parts[1];
-                    }
-                }
-            }
-            return null;
-        }
-
         [Fact]
         public void WithNoServerTheRetryOfTheConnectionDialogOpensTheLoginScreen()
         {
+            Fresh.run(typeof(StartTests), nameof(StartTests.retryOpensLogin));
+        }
+
+        public static void retryOpensLogin()
+        {
             // No server listens on the client's port here; the records go to a folder of the test's own.
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid()));
-            Engine engine = new Engine();
-            engine.Start();
-            Assert.NotNull(waitForText(engine, Lang.connectfail.Split('\n')[0], 600));
-            string retry = waitForText(engine, Lang.again, 10);
+            Engine engine = Play.start("start");
+            Assert.NotNull(Play.waitForText(engine, Lang.connectfail.Split('\n')[0], 600));
+            string retry = Play.waitForText(engine, Lang.again, 10);
             Assert.NotNull(retry);
             engine.Run("click " + retry);
-            for (int i = 0; i < 600 && GameCanvas.currentScreen != GameCanvas.loginScr; i++)
-            {
-                engine.Frame();
-            }
+            Play.waitForScreen(engine, GameCanvas.loginScr, 600);
             Assert.Same(GameCanvas.loginScr, GameCanvas.currentScreen);
             engine.Frame();
             string screen = engine.Run("screen");
             Assert.Contains(Lang.daco_TK, screen);
             Assert.Contains(Lang.choimoi, screen);
+            Session_ME.gI().close();
         }
     }
 }

@@ -1,0 +1,278 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The server and account jobs, each from the program's start through the player program,
+    /// against the server stand-in on the client's own port. Each body runs in a fresh copy of the
+    /// program (Fresh.run) with a server of its own.
+    /// </summary>
+    public class AccountTests
+    {
+        [Fact]
+        public void StartLoadsTheServersDataAndShowsTheLoginScreen()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.start));
+        }
+
+        [Fact]
+        public void NewPlayRegistersATemporaryAccountLogsInAndOpensCharacterCreation()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.newPlay));
+        }
+
+        [Fact]
+        public void AWrongPasswordGetsTheNoticeAndTheRightOneLogsIn()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.logInWithPassword));
+        }
+
+        [Fact]
+        public void CreatingACharacterRunsTheCutSceneAndTheFightThenEntersTheWorld()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.createCharacter));
+        }
+
+        [Fact]
+        public void SelectingACharacterFromTheListPlaysIt()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.selectCharacter));
+        }
+
+        [Fact]
+        public void EnteringTheWorldShowsTheMapWithThePlayerTheNpcAndAMonster()
+        {
+            Fresh.run(typeof(AccountTests), nameof(AccountTests.enterWorld));
+        }
+
+        public static void start()
+        {
+            AccountTests.withServer(server =>
+            {
+                Engine engine = AccountTests.startToLogin("account-start");
+                Assert.Same(GameCanvas.loginScr, GameCanvas.currentScreen);
+                Assert.NotNull(Play.find(engine, Lang.choimoi));
+                // The tables came from the server: its monster templates, the cut scene's included.
+                Assert.Equal(server.world.data.monsters.monsters.Count, MainObject.VecCatalogyMonSter.size());
+                Assert.NotNull(MainMonster.getCatalogyMonster(9));
+            });
+        }
+
+        public static void newPlay()
+        {
+            AccountTests.withServer(server =>
+            {
+                Engine engine = AccountTests.startToLogin("account-newplay");
+                Play.click(engine, Play.waitForText(engine, Lang.choimoi, 100));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.createCharScr, 600));
+                lock (server.world)
+                {
+                    Account made = server.world.accounts.Single(a => a.temporary);
+                    Assert.Equal(made.user, LoginScreen.username);
+                    Assert.Empty(made.characters);
+                }
+            });
+        }
+
+        public static void logInWithPassword()
+        {
+            AccountTests.withServer(server =>
+            {
+                Engine engine = AccountTests.startToLogin("account-login");
+                AccountTests.logIn(engine, "player", "wrong");
+                Assert.NotNull(Play.waitForText(engine, "Wrong user name or password.", 300));
+                Assert.Same(GameCanvas.loginScr, GameCanvas.currentScreen);
+                // Close the notice, open the form again and put the right password in.
+                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+                Play.click(engine, Play.waitForText(engine, Lang.doi_TK_khac, 100));
+                Play.click(engine, Play.waitForText(engine, "*****", 100));
+                for (int i = 0; i < 5; i++)
+                {
+                    engine.Run("key Backspace");
+                }
+                engine.Run("type secret");
+                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+                Play.click(engine, Play.waitForText(engine, "player", 100));
+                // The seed account has no character yet.
+                Assert.True(Play.waitForScreen(engine, GameCanvas.createCharScr, 600));
+            });
+        }
+
+        public static void createCharacter()
+        {
+            AccountTests.withServer(server =>
+            {
+                Engine engine = AccountTests.startToLogin("account-create");
+                Play.click(engine, Play.waitForText(engine, Lang.choimoi, 100));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.createCharScr, 600));
+                Account account;
+                lock (server.world)
+                {
+                    account = server.world.accounts.Single(a => a.temporary);
+                }
+                // The cut scene ends on the choice of a hero (one is picked already); the choice
+                // opens the name.
+                Play.click(engine, Play.waitForText(engine, Lang.select, 3000));
+                string done = Play.waitForText(engine, Lang.done, 300);
+                Assert.NotNull(done);
+                // An empty name sends nothing.
+                Play.click(engine, done);
+                engine.Run("wait 20");
+                lock (server.world)
+                {
+                    Assert.Empty(account.characters);
+                }
+                engine.Run("type hero");
+                Play.click(engine, done);
+                int cls = CreateChar.other_Player[GameCanvas.createCharScr.selected_Char].idClass;
+                for (int i = 0; i < 100 && AccountTests.count(server, account) == 0; i++)
+                {
+                    engine.Frame();
+                }
+                Character hero;
+                lock (server.world)
+                {
+                    hero = account.characters.Single();
+                }
+                Assert.Equal("hero", hero.name);
+                Assert.Equal(cls, hero.classId);
+                // The scripted fight: walk up to the rival in focus and strike until the story
+                // takes over and the world opens.
+                for (int i = 0; i < 600 && GameCanvas.currentScreen != GameCanvas.game; i++)
+                {
+                    MainObject rival = GameScreen.objFocus;
+                    if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && Math.Abs(rival.x - GameScreen.player.x) > 80)
+                    {
+                        string key = rival.x > GameScreen.player.x ? "RightArrow" : "LeftArrow";
+                        engine.Run("down " + key);
+                        engine.Run("wait 3");
+                        engine.Run("up " + key);
+                    }
+                    else
+                    {
+                        engine.Run("key Alpha1");
+                        engine.Run("wait 4");
+                    }
+                }
+                Assert.Same(GameCanvas.game, GameCanvas.currentScreen);
+                Assert.NotNull(Play.waitForText(engine, "hero", 200));
+                Assert.Same(hero, AccountTests.inWorld(server, "hero"));
+                Assert.Equal(hero.x, GameScreen.player.x);
+                Assert.Equal(hero.y, GameScreen.player.y);
+            });
+        }
+
+        public static void selectCharacter()
+        {
+            AccountTests.withServer(server =>
+            {
+                AccountTests.giveCharacter(server, "player", "alice", 3);
+                Engine engine = AccountTests.startToLogin("account-select");
+                AccountTests.logIn(engine, "player", "secret");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
+                Assert.NotNull(Play.waitForText(engine, "alice", 100));
+                Play.click(engine, Play.waitForText(engine, Lang.choose, 100));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                Assert.NotNull(AccountTests.inWorld(server, "alice"));
+                Assert.Equal("alice", GameScreen.player.name);
+            });
+        }
+
+        public static void enterWorld()
+        {
+            AccountTests.withServer(server =>
+            {
+                AccountTests.giveCharacter(server, "player", "bob", 1);
+                Engine engine = AccountTests.startToLogin("account-world");
+                AccountTests.logIn(engine, "player", "secret");
+                Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                Assert.NotNull(Play.waitForText(engine, "bob", 200));
+                Character bob = AccountTests.inWorld(server, "bob");
+                MapData map = server.world.data.map(bob.map);
+                Assert.NotNull(Play.find(engine, map.npcs[0].name));
+                Assert.Equal(map.id, GameCanvas.loadmap.idMap);
+                Assert.Equal(bob.x, GameScreen.player.x);
+                Assert.Equal(bob.y, GameScreen.player.y);
+                Assert.True(GameScreen.vecplayers.getIndexOf(GameScreen.player) >= 0);
+                Assert.True(Enumerable.Range(0, GameScreen.vecplayers.size()).Any(i => GameScreen.vecplayers.elementAt(i) is MainMonster));
+                // Skills, bag and attributes arrived.
+                Assert.Equal(bob.skills.Count, Player.vecSkill_Active.size());
+                Assert.Equal(bob.coin, Player.Chestcoin);
+                Assert.Equal(bob.potions.Count + bob.items.Count + bob.questItems.Count, Player.vecInventory.size());
+                Assert.True(MainObject.vecAllInfo.size() > 0);
+            });
+        }
+
+        /// <summary>
+        /// Runs the body with a server of the test's own on the client's port, then closes the
+        /// client's connection and stops the server.
+        /// </summary>
+        private static void withServer(Action<Server> body)
+        {
+            Server server = new Server(Server.DEFAULT_PORT);
+            server.Start();
+            try
+            {
+                body(server);
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Starts the program and waits for the login screen's buttons.
+        /// </summary>
+        private static Engine startToLogin(string name)
+        {
+            Engine engine = Play.start(name);
+            Assert.NotNull(Play.waitForText(engine, Lang.daco_TK, 1200));
+            return engine;
+        }
+
+        /// <summary>
+        /// From the login screen: "have an account", the name (the form opens on it), the
+        /// password, Ok, then the button that now carries the name.
+        /// </summary>
+        private static void logIn(Engine engine, string user, string password)
+        {
+            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 100));
+            engine.Run("type " + user);
+            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
+            engine.Run("type " + password);
+            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+            Play.click(engine, Play.waitForText(engine, user, 100));
+        }
+
+        private static void giveCharacter(Server server, string user, string name, int classId)
+        {
+            lock (server.world)
+            {
+                Assert.Null(server.world.createCharacter(server.world.account(user), name, classId, out Character made));
+            }
+        }
+
+        private static int count(Server server, Account account)
+        {
+            lock (server.world)
+            {
+                return account.characters.Count;
+            }
+        }
+
+        private static Character inWorld(Server server, string name)
+        {
+            lock (server.world)
+            {
+                return server.world.players.Select(c => c.character).FirstOrDefault(c => c.name == name);
+            }
+        }
+    }
+}
