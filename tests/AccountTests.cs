@@ -126,7 +126,10 @@ namespace Tests
                 {
                     Assert.Empty(account.characters);
                 }
+                // The click on Done left the name field: click into it, then type.
+                Play.click(engine, (CreateChar.tfname.x * mGraphics.zoomLevel) + " " + (CreateChar.tfname.y * mGraphics.zoomLevel));
                 engine.Run("type hero");
+                Assert.NotNull(Play.find(engine, "hero"));
                 Play.click(engine, done);
                 int cls = CreateChar.other_Player[GameCanvas.createCharScr.selected_Char].idClass;
                 for (int i = 0; i < 100 && AccountTests.count(server, account) == 0; i++)
