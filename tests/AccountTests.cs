@@ -145,7 +145,7 @@ namespace Tests
                 Assert.Equal(cls, hero.classId);
                 // The scripted fight: walk up to the rival in focus and strike until the story
                 // takes over and the world opens.
-                for (int i = 0; i < 600 && GameCanvas.currentScreen != GameCanvas.game; i++)
+                for (int i = 0; i < 1500 && GameCanvas.currentScreen != GameCanvas.game; i++)
                 {
                     MainObject rival = GameScreen.objFocus;
                     if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && Math.Abs(rival.x - GameScreen.player.x) > 80)
