@@ -87,6 +87,11 @@ namespace GameServer
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;
+
+        /// <summary>
+        /// Ids of the characters on its friend list.
+        /// </summary>
+        public List<int> friends = new List<int>();
     }
 
     /// <summary>

@@ -299,5 +299,21 @@ namespace GameServer
             File.WriteAllText(path + ".tmp", JsonSerializer.Serialize(f, GameData.Json));
             File.Move(path + ".tmp", path, true);
         }
+
+        /// <summary>
+        /// The character of that id on any account, or null.
+        /// </summary>
+        public Character character(int id)
+        {
+            foreach (Account a in this.accounts)
+            {
+                Character c = a.characters.Find(x => x.id == id);
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
     }
 }

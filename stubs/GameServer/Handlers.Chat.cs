@@ -1,0 +1,117 @@
+// Stands in for the game's server, and is not it: chat (map, world, private) and friends, answered
+// from the players in the world and the characters' friend lists.
+using System;
+
+namespace GameServer
+{
+    public partial class Handlers
+    {
+        /// <summary>
+        /// PLAYER_CHAT's kinds as GlobalService.player_chat writes them.
+        /// </summary>
+        public const sbyte CHAT_MAP = 0;
+
+        public const sbyte CHAT_WORLD = 1;
+
+        public const sbyte CHAT_PRIVATE = 3;
+
+        private void registerChat()
+        {
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, this.chat);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND, this.friends);
+        }
+
+        /// <summary>
+        /// PLAYER_CHAT: the text, its kind, and for a private chat the name of whom it is for. Map
+        /// chat goes to everyone on the speaker's map (the speaker too, as its bubble), world chat
+        /// to everyone in the world, a private line to the one player named (the writer's client
+        /// keeps its own line).
+        /// </summary>
+        private void chat(Connection c, DataInputStream r)
+        {
+            string text = r.readUTF();
+            sbyte type = r.readByte();
+            if (!c.inWorld || text.Trim().Length == 0)
+            {
+                return;
+            }
+            Character me = c.character;
+            if (type == Handlers.CHAT_MAP)
+            {
+                foreach (Connection p in this.world.players.FindAll(p => p.character.map == me.map))
+                {
+                    p.send(Replies.mapChat(me, text));
+                }
+            }
+            else if (type == Handlers.CHAT_WORLD)
+            {
+                foreach (Connection p in this.world.players)
+                {
+                    p.send(Replies.worldChat(me, text));
+                }
+            }
+            else if (type == Handlers.CHAT_PRIVATE)
+            {
+                string to = r.readUTF();
+                Connection p = this.world.players.Find(x => string.Equals(x.character.name, to, StringComparison.OrdinalIgnoreCase));
+                if (p == null)
+                {
+                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, to + " is not online."));
+                    return;
+                }
+                p.send(Replies.privateChat(me, text));
+            }
+        }
+
+        /// <summary>
+        /// GLOBAL_LIST_FRIEND: add (23) or remove (24) the character of that id; each is answered
+        /// with the change. Any other action sends the whole list.
+        /// </summary>
+        private void friends(Connection c, DataInputStream r)
+        {
+            sbyte action = r.readByte();
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character me = c.character;
+            if (action == Replies.FRIEND_ADD)
+            {
+                Character other = this.world.character(r.readInt());
+                if (other == null || other == me)
+                {
+                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No such player."));
+                    return;
+                }
+                if (!me.friends.Contains(other.id))
+                {
+                    me.friends.Add(other.id);
+                    this.world.save();
+                }
+                c.send(Replies.friend(this.world, other));
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, other.name + " is now your friend."));
+            }
+            else if (action == Replies.FRIEND_REMOVE)
+            {
+                int id = r.readInt();
+                if (me.friends.Remove(id))
+                {
+                    this.world.save();
+                }
+                c.send(Replies.friendRemoved(id));
+            }
+            else
+            {
+                c.send(Replies.friends(this.world, me));
+            }
+        }
+
+        /// <summary>
+        /// What a character entering the world is told of its chat: its friends.
+        /// </summary>
+        private void enterWorldChat(Connection c)
+        {
+            c.send(Replies.friends(this.world, c.character));
+        }
+    }
+}

@@ -1,0 +1,144 @@
+// Stands in for the game's server, and is not it: the chat and friend replies, laid out as the
+// client's readers (ReadMessenge, named at each method) read them.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public static partial class Replies
+    {
+        /// <summary>
+        /// GLOBAL_LIST_FRIEND's kinds (ReadMessenge.LISTPLAYER_FRIEND_SUB_*).
+        /// </summary>
+        public const sbyte FRIEND_ALL = 21;
+
+        public const sbyte FRIEND_ONE = 22;
+
+        public const sbyte FRIEND_ADD = 23;
+
+        public const sbyte FRIEND_REMOVE = 24;
+
+        /// <summary>
+        /// The server's clock in milliseconds, as Templates.clock gives it.
+        /// </summary>
+        private static long now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        /// <summary>
+        /// ReadMessenge.chat type 0: the speaker's kind (a player), its id and the text, shown as
+        /// its bubble.
+        /// </summary>
+        public static Message mapChat(Character from, string text)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT);
+            DataOutputStream o = m.writer();
+            o.writeByte(0);
+            o.writeByte(0);
+            o.writeInt(from.id);
+            o.writeUTF(text);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.readChatWorld: the speaker's id and name, the text, the colour of its
+        /// rank in a clan (0: none) and the time.
+        /// </summary>
+        public static Message worldChat(Character from, string text)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT);
+            DataOutputStream o = m.writer();
+            o.writeByte(1);
+            o.writeInt(from.id);
+            o.writeUTF(from.name);
+            o.writeUTF(text);
+            o.writeByte(0);
+            Replies.writeLong(o, Replies.now());
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.readChatInbox: whose conversation it is (id, name), who wrote the line (the
+        /// same player), the text, the rank colour (0) and the time.
+        /// </summary>
+        public static Message privateChat(Character from, string text)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT);
+            DataOutputStream o = m.writer();
+            o.writeByte(3);
+            o.writeInt(from.id);
+            o.writeUTF(from.name);
+            o.writeInt(from.id);
+            o.writeUTF(from.name);
+            o.writeUTF(text);
+            o.writeByte(0);
+            Replies.writeLong(o, Replies.now());
+            return m;
+        }
+
+        private static void writeLong(DataOutputStream o, long v)
+        {
+            o.writeInt((int)(v >> 32));
+            o.writeInt((int)v);
+        }
+
+        /// <summary>
+        /// ReadMessenge.listFriend, the whole list (21): each friend as readListFriend reads it.
+        /// </summary>
+        public static Message friends(World w, Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND);
+            DataOutputStream o = m.writer();
+            List<Character> list = new List<Character>();
+            foreach (int id in c.friends)
+            {
+                Character f = w.character(id);
+                if (f != null)
+                {
+                    list.Add(f);
+                }
+            }
+            o.writeByte(Replies.FRIEND_ALL);
+            o.writeShort(list.Count);
+            foreach (Character f in list)
+            {
+                Replies.friendEntry(o, w, f);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.listFriend, one friend added or changed (22).
+        /// </summary>
+        public static Message friend(World w, Character f)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND);
+            m.writer().writeByte(Replies.FRIEND_ONE);
+            Replies.friendEntry(m.writer(), w, f);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.listFriend, one friend gone (24).
+        /// </summary>
+        public static Message friendRemoved(int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND);
+            m.writer().writeByte(Replies.FRIEND_REMOVE);
+            m.writer().writeInt(id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.readListFriend: id, level, name, online (1) or not (0).
+        /// </summary>
+        private static void friendEntry(DataOutputStream o, World w, Character f)
+        {
+            o.writeInt(f.id);
+            o.writeShort(f.level);
+            o.writeUTF(f.name);
+            o.writeByte(w.players.Exists(p => p.character == f) ? 1 : 0);
+        }
+    }
+}
