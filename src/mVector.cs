@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The J2ME Vector: an ordered, growable list of objects. An index out of range throws
-/// System.ArgumentOutOfRangeException.
+/// The J2ME Vector: an ordered, growable list of objects. elementAt gives null for an index out of
+/// range, as the game's callers expect (ChatDetail.chatClanPaint reads the row before the first);
+/// the other methods throw System.ArgumentOutOfRangeException for one.
 /// </summary>
 public class mVector
 {
@@ -41,6 +42,10 @@ public class mVector
 
     public object elementAt(int index)
     {
+        if (index < 0 || index >= this.list.Count)
+        {
+            return null;
+        }
         return this.list[index];
     }
 
