@@ -5975,6 +5975,7 @@ public class ReadMessenge : AvMain
                 InfoMemList news = new InfoMemList(idSenderFirst);
 				news.name = iml.name;
 				news.vecChat = iml.vecChat;
+				news.setNotiChat(true);
 				Player.vecChatInbox.removeElement(iml);
 				Player.vecChatInbox.insertElementAt(news, 0);
 			}
