@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using GameServer;
+using java.io;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Chat, friends, other players' info and lists, from the program's start through the player
+    /// program, against the server stand-in. The other player, Bob, plays on a connection of his
+    /// own (RawClient) and enters the world first, so Alice sees him on the map.
+    /// </summary>
+    public class ChatTests : IDisposable
+    {
+        private readonly Server server;
+
+        private readonly RawClient bob;
+
+        private readonly Character alice;
+
+        private readonly Character bobCharacter;
+
+        public ChatTests()
+        {
+            this.server = new Server(Server.DEFAULT_PORT);
+            lock (this.server.world)
+            {
+                World w = this.server.world;
+                Assert.Null(w.createCharacter(w.account("player"), "Alice", 1, out this.alice));
+                w.accounts.Add(new Account { user = "bob", password = "pw" });
+                Assert.Null(w.createCharacter(w.account("bob"), "Bob", 2, out this.bobCharacter));
+                // Beside Alice, not on her.
+                this.bobCharacter.x += 60;
+            }
+            this.server.Start();
+            this.bob = new RawClient();
+            this.bob.enterWorld(this.server, "bob", "pw", this.bobCharacter.id);
+        }
+
+        public void Dispose()
+        {
+            this.bob.Dispose();
+            this.server.Stop();
+        }
+
+        /// <summary>
+        /// Starts the program afresh, logs in as player / secret through the login screen, plays
+        /// the first character and waits for the map.
+        /// </summary>
+        private static Engine enterWorld()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "chat-" + Guid.NewGuid()));
+            GameMidlet.isStartGame = false;
+            Session_ME.gI().close();
+            Engine engine = new Engine();
+            engine.Start();
+            click(engine, waitForText(engine, Lang.daco_TK, 1200));
+            TField user = GameCanvas.loginScr.tfusername;
+            TField pass = GameCanvas.loginScr.tfpassword;
+            click(engine, (user.x + 10) * 2 + " " + (user.y + 4) * 2);
+            engine.Run("type player");
+            click(engine, (pass.x + 10) * 2 + " " + (pass.y + 4) * 2);
+            engine.Run("type secret");
+            click(engine, waitForText(engine, Lang.ok, 20));
+            click(engine, waitForText(engine, "player", 200));
+            Assert.True(waitForScreen(engine, GameCanvas.selectCharScr, 200));
+            engine.Run("wait 2");
+            engine.Run("key F1");
+            Assert.True(waitForScreen(engine, GameCanvas.game, 400));
+            Assert.NotNull(waitForText(engine, "Bob", 100));
+            return engine;
+        }
+
+        private static string waitForText(Engine engine, string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                engine.Frame();
+                foreach (string line in engine.Run("screen").Split('\n'))
+                {
+                    string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                    if (parts.Length == 3 && parts[2] == text)
+                    {
+                        return parts[0] + " " + parts[1];
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static bool waitForScreen(Engine engine, MainScreen screen, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && GameCanvas.currentScreen != screen; i++)
+            {
+                engine.Frame();
+            }
+            return GameCanvas.currentScreen == screen;
+        }
+
+        private static void click(Engine engine, string at)
+        {
+            Assert.NotNull(at);
+            string[] xy = at.Split(' ');
+            engine.Run("click " + (int.Parse(xy[0]) + 4) + " " + (int.Parse(xy[1]) + 4));
+            engine.Run("wait 2");
+        }
+
+        /// <summary>
+        /// Taps the game screen's chat field, types the line and sends it with Enter.
+        /// </summary>
+        private static void say(Engine engine, string text)
+        {
+            TField tf = GameScreen.infoGame.tfChat;
+            click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
+            engine.Run("type " + text);
+            engine.Run("key Return");
+        }
+
+        /// <summary>
+        /// Whether a chat of the kind (after the sub-command) that Bob received carries the text.
+        /// </summary>
+        private DataInputStream bobHeard(sbyte type)
+        {
+            return this.bob.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, r => r.readByte() == type);
+        }
+
+        [Fact]
+        public void MapChatShowsAsBubblesAndQSwitchesToWorldChat()
+        {
+            Engine engine = enterWorld();
+            say(engine, "hello");
+            Assert.NotNull(waitForText(engine, "hello", 40));
+            DataInputStream heard = this.bobHeard(0);
+            Assert.NotNull(heard);
+            Assert.Equal(0, heard.readByte());
+            Assert.Equal(this.alice.id, heard.readInt());
+            Assert.Equal("hello", heard.readUTF());
+            this.bob.chat("hi Alice", 0, null);
+            Assert.NotNull(waitForText(engine, "hi Alice", 40));
+
+            engine.Run("key Q");
+            Assert.NotNull(waitForText(engine, Lang.chatWorld, 10));
+            say(engine, "hi world");
+            Assert.NotNull(waitForText(engine, "hi world", 40));
+            heard = this.bobHeard(1);
+            Assert.NotNull(heard);
+            Assert.Equal(this.alice.id, heard.readInt());
+            Assert.Equal("Alice", heard.readUTF());
+            Assert.Equal("hi world", heard.readUTF());
+            this.bob.chat("hi all", 1, null);
+            Assert.NotNull(waitForText(engine, "hi all", 40));
+        }
+    }
+}

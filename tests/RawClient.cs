@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
+using GameServer;
+using java.io;
+
+namespace Tests
+{
+    /// <summary>
+    /// A second player beside the program: a plain client on its own connection that frames
+    /// messages as Session_ME does (command, 2-byte length, payload) with the project's Message, and
+    /// keeps what the server sends it.
+    /// </summary>
+    public sealed class RawClient : IDisposable
+    {
+        private readonly TcpClient tcp;
+
+        private readonly NetworkStream stream;
+
+        private readonly List<Message> received = new List<Message>();
+
+        public RawClient()
+        {
+            this.tcp = new TcpClient("127.0.0.1", Server.DEFAULT_PORT);
+            this.stream = this.tcp.GetStream();
+            Thread reader = new Thread(this.read);
+            reader.IsBackground = true;
+            reader.Start();
+        }
+
+        /// <summary>
+        /// Logs in and plays the character, then waits (a bounded while) until the server has it
+        /// in the world.
+        /// </summary>
+        public void enterWorld(Server server, string user, string password, int characterId)
+        {
+            Message login = new Message(Cmd_Message.LOGIN);
+            login.writer().writeUTF(user);
+            login.writer().writeUTF(password);
+            this.send(login);
+            Message select = new Message(Cmd_Message.CHAR_LIST);
+            select.writer().writeInt(characterId);
+            this.send(select);
+            for (int i = 0; i < 100; i++)
+            {
+                lock (server.world)
+                {
+                    if (server.world.players.Exists(c => c.character != null && c.character.id == characterId))
+                    {
+                        return;
+                    }
+                }
+                Thread.Sleep(20);
+            }
+            throw new InvalidOperationException(user + " did not enter the world");
+        }
+
+        /// <summary>
+        /// PLAYER_CHAT as GlobalService.player_chat writes it.
+        /// </summary>
+        public void chat(string text, sbyte type, string to)
+        {
+            Message m = new Message(Cmd_Message.SUB_COMMAND_MAP);
+            m.writer().writeByte(Cmd_Message.PLAYER_CHAT);
+            m.writer().writeUTF(text);
+            m.writer().writeByte(type);
+            if (to != null)
+            {
+                m.writer().writeUTF(to);
+            }
+            this.send(m);
+        }
+
+        public void send(Message m)
+        {
+            sbyte[] data = m.getData();
+            byte[] frame = new byte[3 + data.Length];
+            frame[0] = (byte)m.command;
+            frame[1] = (byte)(data.Length >> 8);
+            frame[2] = (byte)data.Length;
+            Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+            this.stream.Write(frame, 0, frame.Length);
+        }
+
+        /// <summary>
+        /// The first message received so far, or within about a second, of the command and
+        /// sub-command for which accept holds, its reader past the sub-command; null if none came.
+        /// Messages looked at are used up.
+        /// </summary>
+        public DataInputStream waitFor(sbyte command, sbyte sub, Func<DataInputStream, bool> accept)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                lock (this.received)
+                {
+                    while (this.received.Count > 0)
+                    {
+                        Message m = this.received[0];
+                        this.received.RemoveAt(0);
+                        if (m.command == command && m.reader().readByte() == sub && accept(m.reader()))
+                        {
+                            return m.reader();
+                        }
+                    }
+                }
+                Thread.Sleep(20);
+            }
+            return null;
+        }
+
+        private void read()
+        {
+            byte[] head = new byte[3];
+            try
+            {
+                while (true)
+                {
+                    this.stream.ReadExactly(head, 0, 3);
+                    int length = (head[1] << 8) | head[2];
+                    byte[] body = new byte[length];
+                    this.stream.ReadExactly(body, 0, length);
+                    sbyte[] data = new sbyte[length];
+                    Buffer.BlockCopy(body, 0, data, 0, length);
+                    lock (this.received)
+                    {
+                        this.received.Add(new Message((sbyte)head[0], data));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // Closed.
+            }
+        }
+
+        public void Dispose()
+        {
+            this.tcp.Close();
+        }
+    }
+}
