@@ -152,5 +152,73 @@ namespace Tests
             this.bob.chat("hi all", 1, null);
             Assert.NotNull(waitForText(engine, "hi all", 40));
         }
+
+        /// <summary>
+        /// Taps the close button at the tabs' top right corner, back to the map.
+        /// </summary>
+        private static void closeTabs(Engine engine)
+        {
+            iCommand close = MainTab.cmdClose;
+            click(engine, close.xCmd * 2 + " " + close.yCmd * 2);
+            Assert.True(waitForScreen(engine, GameCanvas.game, 10));
+        }
+
+        /// <summary>
+        /// Taps Bob, who stands beside Alice on the map: the first tap walks her over, the second
+        /// opens his menu.
+        /// </summary>
+        private static void openBobsMenu(Engine engine)
+        {
+            string at = waitForText(engine, "Bob", 10);
+            string[] xy = at.Split(' ');
+            string body = xy[0] + " " + (int.Parse(xy[1]) + 40);
+            click(engine, body);
+            engine.Run("wait 40");
+            click(engine, body);
+            Assert.NotNull(waitForText(engine, Lang.addFriend, 20));
+        }
+
+        [Fact]
+        public void PrivateChatFromThePlayerMenuAndAnUnreadLineInTheInbox()
+        {
+            Engine engine = enterWorld();
+            openBobsMenu(engine);
+            click(engine, waitForText(engine, Lang.inbox, 5));
+            Assert.Same(GameCanvas.tabShopScr, GameCanvas.currentScreen);
+            Assert.Equal("Bob", GameCanvas.tab_ChatInbox.nameTab);
+            TField tf = GameCanvas.tab_ChatInbox.tfChat;
+            click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
+            engine.Run("type hi Bob");
+            // The typed line hides the field's own "chat" text: what is left is the send button.
+            click(engine, waitForText(engine, Lang.chat, 5));
+            Assert.NotNull(waitForText(engine, "hi Bob", 20));
+            DataInputStream heard = this.bobHeard(3);
+            Assert.NotNull(heard);
+            Assert.Equal(this.alice.id, heard.readInt());
+            Assert.Equal("Alice", heard.readUTF());
+            heard.readInt();
+            heard.readUTF();
+            Assert.Equal("hi Bob", heard.readUTF());
+
+            // Bob answers while Alice reads elsewhere: the inbox shows his line and keeps him marked
+            // unread at the top, from the second line on too.
+            closeTabs(engine);
+            this.bob.chat("first", 3, "Alice");
+            this.bob.chat("second", 3, "Alice");
+            engine.Run("wait 10");
+            InfoMemList entry = (InfoMemList)Player.vecChatInbox.elementAt(0);
+            Assert.Equal(this.bobCharacter.id, entry.id);
+            Assert.True(entry.isNotiChat);
+            Assert.True(GameCanvas.tab_Mem_ChatInbox.ispaint_Noti);
+            // The alert of his line along the bottom opens the chat screen on the inbox.
+            Assert.NotNull(waitForText(engine, ": first", 100));
+            engine.Run("click 500 470");
+            Assert.True(waitForScreen(engine, GameCanvas.tabChatScr, 10));
+            Assert.Same(GameCanvas.tab_Mem_ChatInbox, GameCanvas.tabChatScr.tabCurrent);
+
+            // To someone not online, a notice.
+            this.bob.chat("anyone?", 3, "Nobody");
+            Assert.NotNull(this.bob.waitFor(Cmd_Message.NOTIFY_MESSAGE, Replies.NOTICE_MESSAGE, r => r.readUTF() == "Nobody is not online."));
+        }
     }
 }
