@@ -220,5 +220,37 @@ namespace Tests
             this.bob.chat("anyone?", 3, "Nobody");
             Assert.NotNull(this.bob.waitFor(Cmd_Message.NOTIFY_MESSAGE, Replies.NOTICE_MESSAGE, r => r.readUTF() == "Nobody is not online."));
         }
+
+        [Fact]
+        public void AddingAFriendFromThePlayerMenuListsHimAndUnfriendingRemovesHim()
+        {
+            Engine engine = enterWorld();
+            openBobsMenu(engine);
+            click(engine, waitForText(engine, Lang.addFriend, 5));
+            Assert.NotNull(waitForText(engine, "friend.", 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(new[] { this.bobCharacter.id }, this.alice.friends);
+            }
+
+            // The quick menu's friends open the list; his row's menu unfriends him.
+            iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
+            click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
+            // The menu slides in from the left.
+            engine.Run("wait 10");
+            click(engine, waitForText(engine, Lang.friend, 10));
+            Assert.True(waitForScreen(engine, GameCanvas.listplayerScr, 10));
+            Assert.NotNull(waitForText(engine, "Lv.1", 5));
+            click(engine, waitForText(engine, "Bob", 5));
+            click(engine, waitForText(engine, Lang.select, 5));
+            click(engine, waitForText(engine, Lang.huyKetban, 5));
+            engine.Run("wait 10");
+            Assert.Null(waitForText(engine, "Lv.1", 5));
+            Assert.Equal(0, Player.vecFriend.size());
+            lock (this.server.world)
+            {
+                Assert.Empty(this.alice.friends);
+            }
+        }
     }
 }
