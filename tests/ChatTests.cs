@@ -90,6 +90,19 @@ namespace Tests
             return null;
         }
 
+        private static string find(Engine engine, string text)
+        {
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    return parts[0] + " " + parts[1];
+                }
+            }
+            return null;
+        }
+
         private static bool waitForScreen(Engine engine, MainScreen screen, int maxFrames)
         {
             for (int i = 0; i < maxFrames && GameCanvas.currentScreen != screen; i++)
@@ -251,6 +264,32 @@ namespace Tests
             {
                 Assert.Empty(this.alice.friends);
             }
+        }
+
+        [Fact]
+        public void InformationFromThePlayerMenuShowsWhatHeWears()
+        {
+            Engine engine = enterWorld();
+            openBobsMenu(engine);
+            click(engine, waitForText(engine, Lang.thongTin, 5));
+            Assert.NotNull(waitForText(engine, "Lv.1", 40));
+            Assert.IsType<MsgOtherCharInfo>(GameCanvas.currentDialog);
+            int maxHp;
+            OwnedItem weapon;
+            OwnedItem shirt;
+            lock (this.server.world)
+            {
+                maxHp = this.server.world.attributes(this.bobCharacter)[World.ATTR_HP];
+                weapon = this.bobCharacter.equipment[3];
+                shirt = this.bobCharacter.equipment[1];
+            }
+            Assert.NotNull(find(engine, maxHp + "/" + maxHp));
+            // The grid's first slot, the weapon's (ReadMessenge.setSlotEquip), shows first; a tap on
+            // the second shows his shirt.
+            Assert.NotNull(find(engine, this.server.world.data.item(weapon.template).name));
+            int[] slot = MsgOtherCharInfo.mposEquip[1];
+            click(engine, (slot[0] + 6) * 2 + " " + (slot[1] + 6) * 2);
+            Assert.NotNull(waitForText(engine, this.server.world.data.item(shirt.template).name, 10));
         }
     }
 }

@@ -19,6 +19,22 @@ namespace GameServer
         {
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, this.chat);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND, this.friends);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_INFO_DIALOG, this.playerInfo);
+        }
+
+        /// <summary>
+        /// GLOBAL_PLAYER_INFO_DIALOG: the id of the character to show; answered with what it is and
+        /// wears.
+        /// </summary>
+        private void playerInfo(Connection c, DataInputStream r)
+        {
+            Character other = this.world.character(r.readInt());
+            if (other == null)
+            {
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No such player."));
+                return;
+            }
+            c.send(Replies.playerInfo(this.world, other));
         }
 
         /// <summary>

@@ -140,5 +140,44 @@ namespace GameServer
             o.writeUTF(f.name);
             o.writeByte(w.players.Exists(p => p.character == f) ? 1 : 0);
         }
+
+        /// <summary>
+        /// ReadMessenge.otherPlayer_Dialoginfo: id, name, max hp, hp, level, parts, no clan (-1),
+        /// then what it wears and its fashion (none), each as readUpdateItemEquip reads it here:
+        /// as wornItem, without the expiry, which this reader does not ask for.
+        /// </summary>
+        public static Message playerInfo(World w, Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_INFO_DIALOG);
+            DataOutputStream o = m.writer();
+            o.writeInt(c.id);
+            o.writeUTF(c.name);
+            o.writeInt(w.attributes(c)[World.ATTR_HP]);
+            o.writeInt(c.hp);
+            o.writeShort(c.level);
+            Replies.parts(o, c.parts);
+            o.writeShort(-1);
+            o.writeByte(c.equipment.Length);
+            foreach (OwnedItem item in c.equipment)
+            {
+                if (item == null)
+                {
+                    o.writeShort(-1);
+                    continue;
+                }
+                o.writeShort(item.template);
+                Replies.itemAttributes(o, item);
+                o.writeByte(0);
+                o.writeByte(0);
+                o.writeByte(0);
+                o.writeByte(0);
+            }
+            o.writeByte(Character.FASHION_SLOTS);
+            for (int i = 0; i < Character.FASHION_SLOTS; i++)
+            {
+                o.writeShort(-1);
+            }
+            return m;
+        }
     }
 }
