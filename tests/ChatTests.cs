@@ -291,5 +291,51 @@ namespace Tests
             click(engine, (slot[0] + 6) * 2 + " " + (slot[1] + 6) * 2);
             Assert.NotNull(waitForText(engine, this.server.world.data.item(shirt.template).name, 10));
         }
+
+        [Fact]
+        public void TheSystemChatsGiftIsClaimedOnceIntoTheMoney()
+        {
+            Engine engine = enterWorld();
+            int coin;
+            GameData.SystemChatData gift = this.server.world.data.chat.system[0];
+            lock (this.server.world)
+            {
+                coin = this.alice.coin;
+            }
+            // The quick menu's inbox entry, below the fold: the arrows scroll to it.
+            iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
+            click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
+            engine.Run("wait 10");
+            for (int i = 0; i < 15 && find(engine, Lang.mQuickMenu[11]) == null; i++)
+            {
+                engine.Run("key DownArrow");
+            }
+            engine.Run("wait 5");
+            click(engine, find(engine, Lang.mQuickMenu[11]));
+            Assert.True(waitForScreen(engine, GameCanvas.tabChatScr, 10));
+            // The third tab of the strip is the system chat's.
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            click(engine, (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + 2 * row + row / 2) * 2);
+            Assert.Same(GameCanvas.tab_Chat_System, GameCanvas.tabChatScr.tabCurrent);
+            string first = gift.text.Split(' ')[0];
+            click(engine, waitForText(engine, first + " " + gift.text.Split(' ')[1], 10));
+            click(engine, waitForText(engine, Lang.nhan, 10));
+            Assert.NotNull(waitForText(engine, "Gift received!", 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(coin + gift.coin, this.alice.coin);
+                Assert.Contains(gift.id, this.alice.claimedSystemChats);
+            }
+            Assert.Equal(coin + gift.coin, Player.Chestcoin);
+            Assert.Equal(0, Player.vecChatSystem.size());
+
+            // A second claim of the same gift gives nothing more.
+            GlobalService.gI().chatSystem_NhanThuong((short)gift.id);
+            engine.Run("wait 10");
+            lock (this.server.world)
+            {
+                Assert.Equal(coin + gift.coin, this.alice.coin);
+            }
+        }
     }
 }

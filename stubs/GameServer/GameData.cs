@@ -388,6 +388,12 @@ namespace GameServer
         public ImagesFile images;
         public MapsFile maps;
         public ClassesFile classes;
+        /// <summary>
+        /// The system chat's messages, each with a gift that every character may claim once.
+        /// </summary>
+        public class SystemChatData { public int id; public string text; public int coin; public int gem; }
+        public class ChatFile { public List<SystemChatData> system; }
+        public ChatFile chat;
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
@@ -412,6 +418,7 @@ namespace GameServer
             d.images = GameData.read<ImagesFile>(folder, "images.json");
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
+            d.chat = GameData.read<ChatFile>(folder, "chat.json");
             return d;
         }
 

@@ -20,6 +20,35 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, this.chat);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_FRIEND, this.friends);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_INFO_DIALOG, this.playerInfo);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHAT_SYSTEM, this.systemChat);
+        }
+
+        /// <summary>
+        /// GLOBAL_CHAT_SYSTEM: claiming (5) the gift of the message of that id. The gift goes to the
+        /// character's money, with the reward popup; the message leaves its system chat.
+        /// </summary>
+        private void systemChat(Connection c, DataInputStream r)
+        {
+            sbyte action = r.readByte();
+            if (action != Replies.SYSTEM_CHAT_GIFT || !c.inWorld)
+            {
+                return;
+            }
+            short id = r.readShort();
+            Character me = c.character;
+            GameData.SystemChatData chat = this.world.data.chat.system.Find(x => x.id == id);
+            if (chat == null || me.claimedSystemChats.Contains(id))
+            {
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Already claimed."));
+                return;
+            }
+            me.claimedSystemChats.Add(id);
+            me.coin += chat.coin;
+            me.gem += chat.gem;
+            this.world.save();
+            c.send(Replies.money(me));
+            c.send(Replies.reward("Gift received!", chat.coin, chat.gem));
+            c.send(Replies.systemChatRemoved(id));
         }
 
         /// <summary>
@@ -123,11 +152,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// What a character entering the world is told of its chat: its friends.
+        /// What a character entering the world is told of its chat: its friends and the system
+        /// messages whose gift it has not claimed.
         /// </summary>
         private void enterWorldChat(Connection c)
         {
             c.send(Replies.friends(this.world, c.character));
+            c.send(Replies.systemChats(this.world.data.chat.system.FindAll(x => !c.character.claimedSystemChats.Contains(x.id))));
         }
     }
 }

@@ -92,6 +92,10 @@ namespace GameServer
         /// Ids of the characters on its friend list.
         /// </summary>
         public List<int> friends = new List<int>();
+        /// <summary>
+        /// Ids of the system chat messages whose gift it has claimed.
+        /// </summary>
+        public List<int> claimedSystemChats = new List<int>();
     }
 
     /// <summary>

@@ -179,5 +179,88 @@ namespace GameServer
             }
             return m;
         }
+
+        /// <summary>
+        /// GLOBAL_CHAT_SYSTEM's actions (ReadMessenge.CHATSYSTEM_*), and a message's kind that has
+        /// a gift to claim (ChatDetail.TYPE_CHAT_SYSTEM_NHANQUA), which is also the claim request.
+        /// </summary>
+        public const sbyte SYSTEM_CHAT_ALL = 0;
+
+        public const sbyte SYSTEM_CHAT_REMOVE = 2;
+
+        public const sbyte SYSTEM_CHAT_GIFT = 5;
+
+        /// <summary>
+        /// ReadMessenge.chatSytem, the whole list: each message as readChatSystem reads one with a
+        /// gift: its kind, id, from the system (-1), text, time, then the gift's money, coin (1)
+        /// and gem (0), as the icons it picks for them (13 is the gem's, as in readVecItem).
+        /// </summary>
+        public static Message systemChats(List<GameData.SystemChatData> chats)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHAT_SYSTEM);
+            DataOutputStream o = m.writer();
+            o.writeByte(Replies.SYSTEM_CHAT_ALL);
+            o.writeShort(chats.Count);
+            foreach (GameData.SystemChatData chat in chats)
+            {
+                o.writeByte(Replies.SYSTEM_CHAT_GIFT);
+                o.writeShort(chat.id);
+                o.writeInt(-1);
+                o.writeUTF(chat.text);
+                Replies.writeLong(o, Replies.now());
+                o.writeByte(2);
+                o.writeByte(0);
+                o.writeShort(0);
+                o.writeByte(1);
+                o.writeInt(chat.coin);
+                o.writeByte(0);
+                o.writeShort(0);
+                o.writeByte(0);
+                o.writeInt(chat.gem);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.chatSytem: the message of that id is gone.
+        /// </summary>
+        public static Message systemChatRemoved(int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHAT_SYSTEM);
+            m.writer().writeByte(Replies.SYSTEM_CHAT_REMOVE);
+            m.writer().writeShort(id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.server_reward: the text, then readVecItem's coin, gem, the third money (0),
+        /// no potions and no items.
+        /// </summary>
+        public static Message reward(string text, int coin, int gem)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_SERVER_REWARD);
+            DataOutputStream o = m.writer();
+            o.writeUTF(text);
+            o.writeInt(coin);
+            o.writeShort(gem);
+            o.writeShort(0);
+            o.writeByte(0);
+            o.writeByte(0);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.update_Money for the player's own money (0): coin, gem, battle points.
+        /// </summary>
+        public static Message money(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_UPDATE_MONEY);
+            DataOutputStream o = m.writer();
+            o.writeByte(0);
+            o.writeInt(c.coin);
+            o.writeInt(c.gem);
+            o.writeInt(c.pvpPoint);
+            return m;
+        }
     }
 }
