@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GameServer;
 using java.io;
 using UnityPlayer;
@@ -12,112 +11,80 @@ namespace Tests
     /// program, against the server stand-in. The other player, Bob, plays on a connection of his
     /// own (RawClient) and enters the world first, so Alice sees him on the map.
     /// </summary>
-    public class ChatTests : IDisposable
+    public class ChatTests
     {
-        private readonly Server server;
-
-        private readonly RawClient bob;
-
-        private readonly Character alice;
-
-        private readonly Character bobCharacter;
-
-        public ChatTests()
+        [Fact]
+        public void MapChatShowsAsBubblesAndQSwitchesToWorldChat()
         {
-            this.server = new Server(Server.DEFAULT_PORT);
-            lock (this.server.world)
-            {
-                World w = this.server.world;
-                Assert.Null(w.createCharacter(w.account("player"), "Alice", 1, out this.alice));
-                w.accounts.Add(new Account { user = "bob", password = "pw" });
-                Assert.Null(w.createCharacter(w.account("bob"), "Bob", 2, out this.bobCharacter));
-                // Beside Alice, not on her.
-                this.bobCharacter.x += 60;
-            }
-            this.server.Start();
-            this.bob = new RawClient();
-            this.bob.enterWorld(this.server, "bob", "pw", this.bobCharacter.id);
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.mapAndWorldChat));
         }
 
-        public void Dispose()
+        [Fact]
+        public void PrivateChatFromThePlayerMenuAndAnUnreadLineInTheInbox()
         {
-            this.bob.Dispose();
-            this.server.Stop();
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.privateChat));
+        }
+
+        [Fact]
+        public void AddingAFriendFromThePlayerMenuListsHimAndUnfriendingRemovesHim()
+        {
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.friends));
+        }
+
+        [Fact]
+        public void InformationFromThePlayerMenuShowsWhatHeWears()
+        {
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.playerInfo));
+        }
+
+        [Fact]
+        public void TheSystemChatsGiftIsClaimedOnceIntoTheMoney()
+        {
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.systemChatGift));
         }
 
         /// <summary>
-        /// Starts the program afresh, logs in as player / secret through the login screen, plays
-        /// the first character and waits for the map.
+        /// The two players in the village: Bob, on his own connection, enters first, beside where
+        /// Alice will stand; then the program starts, logs in as player / secret through the login
+        /// screen and plays Alice. The body gets the program, Bob's connection and the server with
+        /// both characters; then all is closed.
         /// </summary>
-        private static Engine enterWorld()
+        private static void withPlayers(Action<Engine, RawClient, Server, Character, Character> body)
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "chat-" + Guid.NewGuid()));
-            GameMidlet.isStartGame = false;
-            Session_ME.gI().close();
-            Engine engine = new Engine();
-            engine.Start();
-            click(engine, waitForText(engine, Lang.daco_TK, 1200));
-            TField user = GameCanvas.loginScr.tfusername;
-            TField pass = GameCanvas.loginScr.tfpassword;
-            click(engine, (user.x + 10) * 2 + " " + (user.y + 4) * 2);
-            engine.Run("type player");
-            click(engine, (pass.x + 10) * 2 + " " + (pass.y + 4) * 2);
-            engine.Run("type secret");
-            click(engine, waitForText(engine, Lang.ok, 20));
-            click(engine, waitForText(engine, "player", 200));
-            Assert.True(waitForScreen(engine, GameCanvas.selectCharScr, 200));
-            engine.Run("wait 2");
-            engine.Run("key F1");
-            Assert.True(waitForScreen(engine, GameCanvas.game, 400));
-            Assert.NotNull(waitForText(engine, "Bob", 100));
-            return engine;
-        }
-
-        private static string waitForText(Engine engine, string text, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
+            Server server = new Server(Server.DEFAULT_PORT);
+            Character alice;
+            Character bob;
+            lock (server.world)
             {
-                engine.Frame();
-                foreach (string line in engine.Run("screen").Split('\n'))
-                {
-                    string[] parts = line.TrimEnd('\r').Split(' ', 3);
-                    if (parts.Length == 3 && parts[2] == text)
-                    {
-                        return parts[0] + " " + parts[1];
-                    }
-                }
+                World w = server.world;
+                Assert.Null(w.createCharacter(w.account("player"), "Alice", 1, out alice));
+                w.accounts.Add(new Account { user = "bob", password = "pw" });
+                Assert.Null(w.createCharacter(w.account("bob"), "Bob", 2, out bob));
+                bob.x += 60;
             }
-            return null;
-        }
-
-        private static string find(Engine engine, string text)
-        {
-            foreach (string line in engine.Run("screen").Split('\n'))
+            server.Start();
+            RawClient other = new RawClient();
+            try
             {
-                string[] parts = line.TrimEnd('\r').Split(' ', 3);
-                if (parts.Length == 3 && parts[2] == text)
-                {
-                    return parts[0] + " " + parts[1];
-                }
+                other.enterWorld(server, "bob", "pw", bob.id);
+                Engine engine = Play.start("chat");
+                Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
+                engine.Run("type player");
+                Play.click(engine, Play.waitForText(engine, Lang.password, 100));
+                engine.Run("type secret");
+                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+                Play.click(engine, Play.waitForText(engine, "player", 100));
+                Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                Assert.NotNull(Play.waitForText(engine, "Bob", 200));
+                body(engine, other, server, alice, bob);
             }
-            return null;
-        }
-
-        private static bool waitForScreen(Engine engine, MainScreen screen, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && GameCanvas.currentScreen != screen; i++)
+            finally
             {
-                engine.Frame();
+                other.Dispose();
+                Session_ME.gI().close();
+                server.Stop();
             }
-            return GameCanvas.currentScreen == screen;
-        }
-
-        private static void click(Engine engine, string at)
-        {
-            Assert.NotNull(at);
-            string[] xy = at.Split(' ');
-            engine.Run("click " + (int.Parse(xy[0]) + 4) + " " + (int.Parse(xy[1]) + 4));
-            engine.Run("wait 2");
         }
 
         /// <summary>
@@ -126,44 +93,45 @@ namespace Tests
         private static void say(Engine engine, string text)
         {
             TField tf = GameScreen.infoGame.tfChat;
-            click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
+            Play.click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
             engine.Run("type " + text);
             engine.Run("key Return");
         }
 
         /// <summary>
-        /// Whether a chat of the kind (after the sub-command) that Bob received carries the text.
+        /// The next chat of the kind that Bob received, its reader past the kind; null if none came.
         /// </summary>
-        private DataInputStream bobHeard(sbyte type)
+        private static DataInputStream heard(RawClient bob, sbyte type)
         {
-            return this.bob.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, r => r.readByte() == type);
+            return bob.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, r => r.readByte() == type);
         }
 
-        [Fact]
-        public void MapChatShowsAsBubblesAndQSwitchesToWorldChat()
+        public static void mapAndWorldChat()
         {
-            Engine engine = enterWorld();
-            say(engine, "hello");
-            Assert.NotNull(waitForText(engine, "hello", 40));
-            DataInputStream heard = this.bobHeard(0);
-            Assert.NotNull(heard);
-            Assert.Equal(0, heard.readByte());
-            Assert.Equal(this.alice.id, heard.readInt());
-            Assert.Equal("hello", heard.readUTF());
-            this.bob.chat("hi Alice", 0, null);
-            Assert.NotNull(waitForText(engine, "hi Alice", 40));
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
+            {
+                say(engine, "hello");
+                Assert.NotNull(Play.waitForText(engine, "hello", 40));
+                DataInputStream heard = ChatTests.heard(bob, 0);
+                Assert.NotNull(heard);
+                Assert.Equal(0, heard.readByte());
+                Assert.Equal(alice.id, heard.readInt());
+                Assert.Equal("hello", heard.readUTF());
+                bob.chat("hi Alice", 0, null);
+                Assert.NotNull(Play.waitForText(engine, "hi Alice", 40));
 
-            engine.Run("key Q");
-            Assert.NotNull(waitForText(engine, Lang.chatWorld, 10));
-            say(engine, "hi world");
-            Assert.NotNull(waitForText(engine, "hi world", 40));
-            heard = this.bobHeard(1);
-            Assert.NotNull(heard);
-            Assert.Equal(this.alice.id, heard.readInt());
-            Assert.Equal("Alice", heard.readUTF());
-            Assert.Equal("hi world", heard.readUTF());
-            this.bob.chat("hi all", 1, null);
-            Assert.NotNull(waitForText(engine, "hi all", 40));
+                engine.Run("key Q");
+                Assert.NotNull(Play.waitForText(engine, Lang.chatWorld, 10));
+                say(engine, "hi world");
+                Assert.NotNull(Play.waitForText(engine, "hi world", 40));
+                heard = ChatTests.heard(bob, 1);
+                Assert.NotNull(heard);
+                Assert.Equal(alice.id, heard.readInt());
+                Assert.Equal("Alice", heard.readUTF());
+                Assert.Equal("hi world", heard.readUTF());
+                bob.chat("hi all", 1, null);
+                Assert.NotNull(Play.waitForText(engine, "hi all", 40));
+            });
         }
 
         /// <summary>
@@ -172,8 +140,8 @@ namespace Tests
         private static void closeTabs(Engine engine)
         {
             iCommand close = MainTab.cmdClose;
-            click(engine, close.xCmd * 2 + " " + close.yCmd * 2);
-            Assert.True(waitForScreen(engine, GameCanvas.game, 10));
+            Play.click(engine, close.xCmd * 2 + " " + close.yCmd * 2);
+            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 10));
         }
 
         /// <summary>
@@ -182,160 +150,164 @@ namespace Tests
         /// </summary>
         private static void openBobsMenu(Engine engine)
         {
-            string at = waitForText(engine, "Bob", 10);
+            string at = Play.waitForText(engine, "Bob", 10);
             string[] xy = at.Split(' ');
             string body = xy[0] + " " + (int.Parse(xy[1]) + 40);
-            click(engine, body);
+            Play.click(engine, body);
             engine.Run("wait 40");
-            click(engine, body);
-            Assert.NotNull(waitForText(engine, Lang.addFriend, 20));
+            Play.click(engine, body);
+            Assert.NotNull(Play.waitForText(engine, Lang.addFriend, 20));
         }
 
-        [Fact]
-        public void PrivateChatFromThePlayerMenuAndAnUnreadLineInTheInbox()
+        public static void privateChat()
         {
-            Engine engine = enterWorld();
-            openBobsMenu(engine);
-            click(engine, waitForText(engine, Lang.inbox, 5));
-            Assert.Same(GameCanvas.tabShopScr, GameCanvas.currentScreen);
-            Assert.Equal("Bob", GameCanvas.tab_ChatInbox.nameTab);
-            TField tf = GameCanvas.tab_ChatInbox.tfChat;
-            click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
-            engine.Run("type hi Bob");
-            // The typed line hides the field's own "chat" text: what is left is the send button.
-            click(engine, waitForText(engine, Lang.chat, 5));
-            Assert.NotNull(waitForText(engine, "hi Bob", 20));
-            DataInputStream heard = this.bobHeard(3);
-            Assert.NotNull(heard);
-            Assert.Equal(this.alice.id, heard.readInt());
-            Assert.Equal("Alice", heard.readUTF());
-            heard.readInt();
-            heard.readUTF();
-            Assert.Equal("hi Bob", heard.readUTF());
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
+            {
+                openBobsMenu(engine);
+                Play.click(engine, Play.waitForText(engine, Lang.inbox, 5));
+                Assert.Same(GameCanvas.tabShopScr, GameCanvas.currentScreen);
+                Assert.Equal("Bob", GameCanvas.tab_ChatInbox.nameTab);
+                TField tf = GameCanvas.tab_ChatInbox.tfChat;
+                Play.click(engine, (tf.x + 10) * 2 + " " + (tf.y + 4) * 2);
+                engine.Run("type hi Bob");
+                // The typed line hides the field's own "chat" text: what is left is the send button.
+                Play.click(engine, Play.waitForText(engine, Lang.chat, 5));
+                Assert.NotNull(Play.waitForText(engine, "hi Bob", 20));
+                DataInputStream heard = ChatTests.heard(bob, 3);
+                Assert.NotNull(heard);
+                Assert.Equal(alice.id, heard.readInt());
+                Assert.Equal("Alice", heard.readUTF());
+                heard.readInt();
+                heard.readUTF();
+                Assert.Equal("hi Bob", heard.readUTF());
 
-            // Bob answers while Alice reads elsewhere: the inbox shows his line and keeps him marked
-            // unread at the top, from the second line on too.
-            closeTabs(engine);
-            this.bob.chat("first", 3, "Alice");
-            this.bob.chat("second", 3, "Alice");
-            engine.Run("wait 10");
-            InfoMemList entry = (InfoMemList)Player.vecChatInbox.elementAt(0);
-            Assert.Equal(this.bobCharacter.id, entry.id);
-            Assert.True(entry.isNotiChat);
-            Assert.True(GameCanvas.tab_Mem_ChatInbox.ispaint_Noti);
-            // The alert of his line along the bottom opens the chat screen on the inbox.
-            Assert.NotNull(waitForText(engine, ": first", 100));
-            engine.Run("click 500 470");
-            Assert.True(waitForScreen(engine, GameCanvas.tabChatScr, 10));
-            Assert.Same(GameCanvas.tab_Mem_ChatInbox, GameCanvas.tabChatScr.tabCurrent);
+                // Bob answers while Alice reads elsewhere: the inbox shows his line and keeps him marked
+                // unread at the top, from the second line on too.
+                closeTabs(engine);
+                bob.chat("first", 3, "Alice");
+                bob.chat("second", 3, "Alice");
+                engine.Run("wait 10");
+                InfoMemList entry = (InfoMemList)Player.vecChatInbox.elementAt(0);
+                Assert.Equal(bobCharacter.id, entry.id);
+                Assert.True(entry.isNotiChat);
+                Assert.True(GameCanvas.tab_Mem_ChatInbox.ispaint_Noti);
+                // The alert of his line along the bottom opens the chat screen on the inbox.
+                Assert.NotNull(Play.waitForText(engine, ": first", 100));
+                engine.Run("click 500 470");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.tabChatScr, 10));
+                Assert.Same(GameCanvas.tab_Mem_ChatInbox, GameCanvas.tabChatScr.tabCurrent);
 
-            // To someone not online, a notice.
-            this.bob.chat("anyone?", 3, "Nobody");
-            Assert.NotNull(this.bob.waitFor(Cmd_Message.NOTIFY_MESSAGE, Replies.NOTICE_MESSAGE, r => r.readUTF() == "Nobody is not online."));
+                // To someone not online, a notice.
+                bob.chat("anyone?", 3, "Nobody");
+                Assert.NotNull(bob.waitFor(Cmd_Message.NOTIFY_MESSAGE, Replies.NOTICE_MESSAGE, r => r.readUTF() == "Nobody is not online."));
+            });
         }
 
-        [Fact]
-        public void AddingAFriendFromThePlayerMenuListsHimAndUnfriendingRemovesHim()
+        public static void friends()
         {
-            Engine engine = enterWorld();
-            openBobsMenu(engine);
-            click(engine, waitForText(engine, Lang.addFriend, 5));
-            Assert.NotNull(waitForText(engine, "friend.", 40));
-            lock (this.server.world)
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
             {
-                Assert.Equal(new[] { this.bobCharacter.id }, this.alice.friends);
-            }
+                openBobsMenu(engine);
+                Play.click(engine, Play.waitForText(engine, Lang.addFriend, 5));
+                Assert.NotNull(Play.waitForText(engine, "friend.", 40));
+                lock (server.world)
+                {
+                    Assert.Equal(new[] { bobCharacter.id }, alice.friends);
+                }
 
-            // The quick menu's friends open the list; his row's menu unfriends him.
-            iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
-            click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
-            // The menu slides in from the left.
-            engine.Run("wait 10");
-            click(engine, waitForText(engine, Lang.friend, 10));
-            Assert.True(waitForScreen(engine, GameCanvas.listplayerScr, 10));
-            Assert.NotNull(waitForText(engine, "Lv.1", 5));
-            click(engine, waitForText(engine, "Bob", 5));
-            click(engine, waitForText(engine, Lang.select, 5));
-            click(engine, waitForText(engine, Lang.huyKetban, 5));
-            engine.Run("wait 10");
-            Assert.Null(waitForText(engine, "Lv.1", 5));
-            Assert.Equal(0, Player.vecFriend.size());
-            lock (this.server.world)
-            {
-                Assert.Empty(this.alice.friends);
-            }
+                // The quick menu's friends open the list; his row's menu unfriends him.
+                iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
+                Play.click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
+                // The menu slides in from the left.
+                engine.Run("wait 10");
+                Play.click(engine, Play.waitForText(engine, Lang.friend, 10));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.listplayerScr, 10));
+                Assert.NotNull(Play.waitForText(engine, "Lv.1", 5));
+                Play.click(engine, Play.waitForText(engine, "Bob", 5));
+                Play.click(engine, Play.waitForText(engine, Lang.select, 5));
+                Play.click(engine, Play.waitForText(engine, Lang.huyKetban, 5));
+                engine.Run("wait 10");
+                Assert.Null(Play.waitForText(engine, "Lv.1", 5));
+                Assert.Equal(0, Player.vecFriend.size());
+                lock (server.world)
+                {
+                    Assert.Empty(alice.friends);
+                }
+            });
         }
 
-        [Fact]
-        public void InformationFromThePlayerMenuShowsWhatHeWears()
+        public static void playerInfo()
         {
-            Engine engine = enterWorld();
-            openBobsMenu(engine);
-            click(engine, waitForText(engine, Lang.thongTin, 5));
-            Assert.NotNull(waitForText(engine, "Lv.1", 40));
-            Assert.IsType<MsgOtherCharInfo>(GameCanvas.currentDialog);
-            int maxHp;
-            OwnedItem weapon;
-            OwnedItem shirt;
-            lock (this.server.world)
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
             {
-                maxHp = this.server.world.attributes(this.bobCharacter)[World.ATTR_HP];
-                weapon = this.bobCharacter.equipment[3];
-                shirt = this.bobCharacter.equipment[1];
-            }
-            Assert.NotNull(find(engine, maxHp + "/" + maxHp));
-            // The grid's first slot, the weapon's (ReadMessenge.setSlotEquip), shows first; a tap on
-            // the second shows his shirt.
-            Assert.NotNull(find(engine, this.server.world.data.item(weapon.template).name));
-            int[] slot = MsgOtherCharInfo.mposEquip[1];
-            click(engine, (slot[0] + 6) * 2 + " " + (slot[1] + 6) * 2);
-            Assert.NotNull(waitForText(engine, this.server.world.data.item(shirt.template).name, 10));
+                openBobsMenu(engine);
+                Play.click(engine, Play.waitForText(engine, Lang.thongTin, 5));
+                Assert.NotNull(Play.waitForText(engine, "Lv.1", 40));
+                Assert.IsType<MsgOtherCharInfo>(GameCanvas.currentDialog);
+                int maxHp;
+                OwnedItem weapon;
+                OwnedItem shirt;
+                lock (server.world)
+                {
+                    maxHp = server.world.attributes(bobCharacter)[World.ATTR_HP];
+                    weapon = bobCharacter.equipment[3];
+                    shirt = bobCharacter.equipment[1];
+                }
+                Assert.NotNull(Play.find(engine, maxHp + "/" + maxHp));
+                // The grid's first slot, the weapon's (ReadMessenge.setSlotEquip), shows first; a tap on
+                // the second shows his shirt.
+                Assert.NotNull(Play.find(engine, server.world.data.item(weapon.template).name));
+                int[] slot = MsgOtherCharInfo.mposEquip[1];
+                Play.click(engine, (slot[0] + 6) * 2 + " " + (slot[1] + 6) * 2);
+                Assert.NotNull(Play.waitForText(engine, server.world.data.item(shirt.template).name, 10));
+            });
         }
 
-        [Fact]
-        public void TheSystemChatsGiftIsClaimedOnceIntoTheMoney()
+        public static void systemChatGift()
         {
-            Engine engine = enterWorld();
-            int coin;
-            GameData.SystemChatData gift = this.server.world.data.chat.system[0];
-            lock (this.server.world)
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
             {
-                coin = this.alice.coin;
-            }
-            // The quick menu's inbox entry, below the fold: the arrows scroll to it.
-            iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
-            click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
-            engine.Run("wait 10");
-            for (int i = 0; i < 15 && find(engine, Lang.mQuickMenu[11]) == null; i++)
-            {
-                engine.Run("key DownArrow");
-            }
-            engine.Run("wait 5");
-            click(engine, find(engine, Lang.mQuickMenu[11]));
-            Assert.True(waitForScreen(engine, GameCanvas.tabChatScr, 10));
-            // The third tab of the strip is the system chat's.
-            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
-            click(engine, (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + 2 * row + row / 2) * 2);
-            Assert.Same(GameCanvas.tab_Chat_System, GameCanvas.tabChatScr.tabCurrent);
-            string first = gift.text.Split(' ')[0];
-            click(engine, waitForText(engine, first + " " + gift.text.Split(' ')[1], 10));
-            click(engine, waitForText(engine, Lang.nhan, 10));
-            Assert.NotNull(waitForText(engine, "Gift received!", 40));
-            lock (this.server.world)
-            {
-                Assert.Equal(coin + gift.coin, this.alice.coin);
-                Assert.Contains(gift.id, this.alice.claimedSystemChats);
-            }
-            Assert.Equal(coin + gift.coin, Player.Chestcoin);
-            Assert.Equal(0, Player.vecChatSystem.size());
+                int coin;
+                GameData.SystemChatData gift = server.world.data.chat.system[0];
+                lock (server.world)
+                {
+                    coin = alice.coin;
+                }
+                // The quick menu's inbox entry, below the fold: the arrows scroll to it.
+                iCommand quick = PaintInfoGameScreen.cmd_QuickMenu;
+                Play.click(engine, quick.xCmd * 2 + " " + (quick.yCmd * 2 + 8));
+                engine.Run("wait 10");
+                for (int i = 0; i < 15 && Play.find(engine, Lang.mQuickMenu[11]) == null; i++)
+                {
+                    engine.Run("key DownArrow");
+                }
+                engine.Run("wait 5");
+                Play.click(engine, Play.find(engine, Lang.mQuickMenu[11]));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.tabChatScr, 10));
+                // The third tab of the strip is the system chat's.
+                int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+                Play.click(engine, (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + 2 * row + row / 2) * 2);
+                Assert.Same(GameCanvas.tab_Chat_System, GameCanvas.tabChatScr.tabCurrent);
+                string first = gift.text.Split(' ')[0];
+                Play.click(engine, Play.waitForText(engine, first + " " + gift.text.Split(' ')[1], 10));
+                Play.click(engine, Play.waitForText(engine, Lang.nhan, 10));
+                Assert.NotNull(Play.waitForText(engine, "Gift received!", 40));
+                lock (server.world)
+                {
+                    Assert.Equal(coin + gift.coin, alice.coin);
+                    Assert.Contains(gift.id, alice.claimedSystemChats);
+                }
+                Assert.Equal(coin + gift.coin, Player.Chestcoin);
+                Assert.Equal(0, Player.vecChatSystem.size());
 
-            // A second claim of the same gift gives nothing more.
-            GlobalService.gI().chatSystem_NhanThuong((short)gift.id);
-            engine.Run("wait 10");
-            lock (this.server.world)
-            {
-                Assert.Equal(coin + gift.coin, this.alice.coin);
-            }
+                // A second claim of the same gift gives nothing more.
+                GlobalService.gI().chatSystem_NhanThuong((short)gift.id);
+                engine.Run("wait 10");
+                lock (server.world)
+                {
+                    Assert.Equal(coin + gift.coin, alice.coin);
+                }
+            });
         }
     }
 }
