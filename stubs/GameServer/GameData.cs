@@ -389,6 +389,12 @@ namespace GameServer
         public MapsFile maps;
         public ClassesFile classes;
         public MenuFile menu;
+        /// <summary>
+        /// The system chat's messages, each with a gift that every character may claim once.
+        /// </summary>
+        public class SystemChatData { public int id; public string text; public int coin; public int gem; }
+        public class ChatFile { public List<SystemChatData> system; }
+        public ChatFile chat;
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
@@ -414,6 +420,7 @@ namespace GameServer
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
             d.menu = GameData.read<MenuFile>(folder, "menu.json");
+            d.chat = GameData.read<ChatFile>(folder, "chat.json");
             return d;
         }
 
