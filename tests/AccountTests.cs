@@ -148,7 +148,9 @@ namespace Tests
                 for (int i = 0; i < 1500 && GameCanvas.currentScreen != GameCanvas.game; i++)
                 {
                     MainObject rival = GameScreen.objFocus;
-                    if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && Math.Abs(rival.x - GameScreen.player.x) > 80)
+                    // Walk up to the rival, or turn to face it when it has got behind.
+                    bool behind = rival != null && (rival.x > GameScreen.player.x) != (GameScreen.player.Direction == 0);
+                    if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && (Math.Abs(rival.x - GameScreen.player.x) > 80 || behind))
                     {
                         string key = rival.x > GameScreen.player.x ? "RightArrow" : "LeftArrow";
                         engine.Run("down " + key);
@@ -161,7 +163,7 @@ namespace Tests
                         engine.Run("wait 4");
                     }
                 }
-                Assert.Same(GameCanvas.game, GameCanvas.currentScreen);
+                Assert.True(GameCanvas.currentScreen == GameCanvas.game, "still on " + GameCanvas.currentScreen + ", player at " + GameScreen.player.x + " facing " + GameScreen.player.Direction + ", rival " + (GameScreen.objFocus == null ? "none" : GameScreen.objFocus.x + " hp " + GameScreen.objFocus.hp));
                 Assert.NotNull(Play.waitForText(engine, "hero", 200));
                 Assert.Same(hero, AccountTests.inWorld(server, "hero"));
                 Assert.Equal(hero.x, GameScreen.player.x);
