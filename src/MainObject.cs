@@ -724,11 +724,12 @@ public class MainObject
     }
 
     /// <summary>
-    /// The object with this id and type on the map, or null.
+    /// The object with this id and type in the map's list (GameScreen.vecplayers), or null; the
+    /// player counts only once it is in the list (ReadMessenge.mainCharInfo adds it when not).
     /// </summary>
     public static MainObject get_Object(int ID, int typeObject)
     {
-        return GameScreen.findCharInMap(ID, typeObject);
+        return MainObject.get_Object_vec(ID, typeObject, GameScreen.vecplayers);
     }
 
     public static MainObject get_Object_vec(int ID, int typeObject, mVector vec)

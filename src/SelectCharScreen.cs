@@ -26,7 +26,7 @@ public class SelectCharScreen : MainScreen
 
 	public iCommand cmdPlay;
 
-	private Player ofocus;
+	private Other_Players ofocus;
 
 	public SelectCharScreen()
 	{
@@ -87,7 +87,7 @@ public class SelectCharScreen : MainScreen
 	{
 		base.update();
 		// selected is kept in range by updatekey, so this reads the highlighted player each frame.
-		ofocus = (Player)vecChar.elementAt(selected);
+		ofocus = (Other_Players)vecChar.elementAt(selected);
 		if (ofocus != null)
 		{
 			// Centres the camera on the focused player by offsetting with half the canvas size.
@@ -105,7 +105,7 @@ public class SelectCharScreen : MainScreen
 		GameCanvas.loadmap.paint(g, false);
 		for (int j = 0; j < vecChar.size(); j++)
 		{
-			Player player = (Player)vecChar.elementAt(j);
+			Other_Players player = (Other_Players)vecChar.elementAt(j);
 			if (player != null)
 			{
 				player.update();
@@ -163,7 +163,7 @@ public class SelectCharScreen : MainScreen
 		MapBackGround.loadBg(0, 0);
 		for (int i = 0; i < vecChar.size(); i++)
 		{
-			Player player = (Player)vecChar.elementAt(i);
+			Other_Players player = (Other_Players)vecChar.elementAt(i);
 			if (player != null)
 			{
 				// Slot i gets row i of mPosPlayer, so the vector order decides on-screen

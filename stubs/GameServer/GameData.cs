@@ -389,6 +389,8 @@ namespace GameServer
         public MapsFile maps;
         public ClassesFile classes;
 
+        public MapPlayFile play;
+
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
             IncludeFields = true,
@@ -412,6 +414,7 @@ namespace GameServer
             d.images = GameData.read<ImagesFile>(folder, "images.json");
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
+            d.play = GameData.read<MapPlayFile>(folder, "mapplay.json");
             return d;
         }
 

@@ -101,5 +101,24 @@ namespace GameServer
         public int hp;
         public int maxHp;
         public int level;
+        /// <summary>
+        /// When a dead monster comes back (Environment.TickCount64); 0 while it lives.
+        /// </summary>
+        public long respawnAt;
+    }
+
+    /// <summary>
+    /// Something lying on a map to be picked up: coins (kind 0, count the amount), a potion (1) or
+    /// an item (2), as ReadMessenge.readItem_Drop's kinds; position in pixels.
+    /// </summary>
+    public class Drop
+    {
+        public int id;
+        public int kind;
+        public int template;
+        public int count;
+        public int x;
+        public int y;
+        public int owner;
     }
 }

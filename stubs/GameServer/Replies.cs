@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public static class Replies
+    public static partial class Replies
     {
         /// <summary>
         /// NOTIFY_MESSAGE type 0: a dialog with an OK button (ReadMessenge.notify_mess).
@@ -25,6 +25,11 @@ namespace GameServer
         /// The big pictures (ObjectData.IMAGE_TYPE_BIG) travel as LOAD_IMAGE_BIG.
         /// </summary>
         public const int IMAGE_TYPE_BIG = 30;
+
+        /// <summary>
+        /// The overpower bar's size (Player.overpowerMax).
+        /// </summary>
+        public const int OVERPOWER_MAX = 100;
 
         public static Message sub(sbyte command, sbyte sub)
         {
@@ -129,8 +134,9 @@ namespace GameServer
             o.writeInt(c.pvpPoint);
             o.writeByte(0);
             o.writeShort(0);
-            // The overpower cap and points (levelMainStory, levelCanNhan), which this world lacks.
-            o.writeShort(0);
+            // The overpower cap and points (levelMainStory, levelCanNhan): nothing gives points in
+            // this world, but the cap is never 0, as the client's HUD divides by it.
+            o.writeShort(Replies.OVERPOWER_MAX);
             o.writeShort(0);
             o.writeByte(c.maxInventory);
             o.writeByte(c.maxChest);
@@ -240,7 +246,7 @@ namespace GameServer
         /// ReadMessenge.readPlayer. The two shorts after the gender, which it names wpid and Lv,
         /// go to the Other_Players constructor as x and y, so they carry the position.
         /// </summary>
-        private static void player(DataOutputStream o, World w, Character c)
+        public static void player(DataOutputStream o, World w, Character c)
         {
             o.writeInt(c.id);
             o.writeUTF(c.name);
@@ -259,7 +265,7 @@ namespace GameServer
         /// ReadMessenge.monsterInfo: id, template, tile, hp, max hp, then the three values that
         /// MainMonster.createMonster takes as pk type (-1: none), level and appearance (-2: plain).
         /// </summary>
-        private static void monster(DataOutputStream o, Monster mon)
+        public static void monster(DataOutputStream o, Monster mon)
         {
             o.writeShort(mon.id);
             o.writeShort(mon.template);

@@ -14,6 +14,8 @@ namespace GameServer
     {
         public MapData data;
         public List<Monster> monsters = new List<Monster>();
+        public List<Drop> drops = new List<Drop>();
+        public int lastDrop;
     }
 
     public class World

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Play on the map, from the program's start through the player program's input, against the
+    /// server stand-in on the client's port.
+    /// </summary>
+    public class MapTests : IDisposable
+    {
+        private readonly Server server;
+
+        private Engine engine;
+
+        private Character hero;
+
+        public MapTests()
+        {
+            this.server = new Server(Server.DEFAULT_PORT);
+            this.server.Start();
+        }
+
+        public void Dispose()
+        {
+            this.server.Stop();
+        }
+
+        private static string find(Engine engine, string text)
+        {
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    return parts[0] + " " + parts[1];
+                }
+            }
+            return null;
+        }
+
+        private static string waitForText(Engine engine, string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                engine.Frame();
+                string at = MapTests.find(engine, text);
+                if (at != null)
+                {
+                    return at;
+                }
+            }
+            return null;
+        }
+
+        private void click(string at)
+        {
+            string[] xy = at.Split(' ');
+            this.engine.Run("click " + (int.Parse(xy[0]) + 4) + " " + (int.Parse(xy[1]) + 4));
+            this.engine.Run("wait 2");
+        }
+
+        private bool until(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                this.engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Gives the account "player" a character standing at x on the village's ground, starts
+        /// the program afresh, logs in, chooses the character and waits for the map.
+        /// </summary>
+        private void enterWorld(int x)
+        {
+            lock (this.server.world)
+            {
+                Account a = this.server.world.account("player");
+                a.characters.Clear();
+                Assert.Null(this.server.world.createCharacter(a, "Hero", 1, out this.hero));
+                this.hero.x = x;
+            }
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid()));
+            GameMidlet.isStartGame = false;
+            Session_ME.gI().close();
+            this.engine = new Engine();
+            this.engine.Start();
+            this.click(MapTests.waitForText(this.engine, Lang.daco_TK, 600));
+            this.engine.Run("type player");
+            this.click(MapTests.find(this.engine, Lang.password));
+            this.engine.Run("type secret");
+            this.click(MapTests.find(this.engine, "Ok"));
+            this.click(MapTests.waitForText(this.engine, "player", 300));
+            this.click(MapTests.waitForText(this.engine, Lang.select, 300));
+            Assert.True(this.until(() => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == this.hero.id, 300));
+            this.engine.Run("wait 10");
+        }
+
+        [Fact]
+        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            this.enterWorld(136);
+            this.engine.Run("down RightArrow");
+            this.engine.Run("wait 10");
+            this.engine.Run("up RightArrow");
+            Assert.True(GameScreen.player.x > 136);
+            this.engine.Run("key UpArrow");
+            this.engine.Run("wait 2");
+            Assert.True(GameScreen.player.y < 256);
+            Assert.True(this.until(() => GameScreen.player.y == 256 && !GameScreen.player.inAir, 60));
+            this.engine.Run("wait 10");
+            lock (this.server.world)
+            {
+                Assert.Equal(GameScreen.player.x, this.hero.x);
+                Assert.Equal(256, this.hero.y);
+            }
+        }
+    }
+}
