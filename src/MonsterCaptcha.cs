@@ -175,7 +175,7 @@ public class MonsterCaptcha : MainMonster
 					vMax = 5;
 					for (int i = 0; i < vecItemDrop.size(); i++)
 					{
-						Item_Drop item_Drop = (Item_Drop)vecItemDrop.elementAt(0);
+						Item_Drop item_Drop = (Item_Drop)vecItemDrop.elementAt(i);
 						// Items that are still falling (non-zero vx or vy) are skipped until they
 						// land.
 						if (item_Drop.vx != 0 || item_Drop.vy != 0)
