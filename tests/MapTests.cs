@@ -76,13 +76,13 @@ namespace Tests
         /// Gives the account "player" a character standing at x on the village's ground, starts
         /// the program afresh, logs in, chooses the character and waits for the map.
         /// </summary>
-        private void enterWorld(int x)
+        private void enterWorld(int x, int classId = 1)
         {
             lock (this.server.world)
             {
                 Account a = this.server.world.account("player");
                 a.characters.Clear();
-                Assert.Null(this.server.world.createCharacter(a, "Hero", 1, out this.hero));
+                Assert.Null(this.server.world.createCharacter(a, "Hero", classId, out this.hero));
                 this.hero.x = x;
             }
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid()));
@@ -119,6 +119,57 @@ namespace Tests
                 Assert.Equal(GameScreen.player.x, this.hero.x);
                 Assert.Equal(256, this.hero.y);
             }
+        }
+
+        private Monster snail()
+        {
+            return this.server.world.maps[1].monsters[0];
+        }
+
+        private MainObject snailOnScreen()
+        {
+            return MainObject.get_Object(this.snail().id, Replies.OBJ_MONSTER);
+        }
+
+        /// <summary>
+        /// The archer's shot (the space bar, hotkey PC5) until the snail is hit, at most some times.
+        /// </summary>
+        private void shootUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 8 && !done(); i++)
+            {
+                this.engine.Run("key Space");
+                this.engine.Run("wait 15");
+            }
+        }
+
+        [Fact]
+        public void AShotHurtsTheMonsterAndItHitsBack()
+        {
+            this.enterWorld(640, 2);
+            this.shootUntil(() => this.snailOnScreen().hp < this.snailOnScreen().maxHp);
+            lock (this.server.world)
+            {
+                Assert.True(this.snail().hp < this.snail().maxHp);
+                Assert.Equal(this.snail().hp, this.snailOnScreen().hp);
+                Assert.True(this.hero.hp < this.server.world.attributes(this.hero)[World.ATTR_HP]);
+            }
+            Assert.True(this.until(() => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 20));
+        }
+
+        [Fact]
+        public void TheMonsterDiesDropsAndComesBack()
+        {
+            this.enterWorld(640, 2);
+            this.shootUntil(() => this.snailOnScreen().hp == 0);
+            Assert.Equal(0, this.snailOnScreen().hp);
+            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(2, this.server.world.maps[1].drops.Count);
+                Assert.True(this.hero.exp > 0);
+            }
+            Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
         }
     }
 }
