@@ -171,5 +171,24 @@ namespace Tests
             }
             Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
         }
+
+        [Fact]
+        public void WalkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            this.enterWorld(640, 2);
+            int coin = this.hero.coin;
+            this.shootUntil(() => this.snailOnScreen().hp == 0);
+            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            this.engine.Run("down RightArrow");
+            bool picked = this.until(() => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 60);
+            this.engine.Run("up RightArrow");
+            Assert.True(picked);
+            lock (this.server.world)
+            {
+                Assert.Equal(coin + 15, this.hero.coin);
+                Assert.Equal(6, this.hero.potions.Find(p => p.template == 0).count);
+            }
+            Assert.True(this.until(() => GameScreen.vecplayers.size() == 3, 40));
+        }
     }
 }
