@@ -76,7 +76,7 @@ namespace Tests
         /// Gives the account "player" a character standing at x on the village's ground, starts
         /// the program afresh, logs in, chooses the character and waits for the map.
         /// </summary>
-        private void enterWorld(int x, int classId = 1)
+        private void enterWorld(int x, int classId = 1, int map = 1, int hp = 0)
         {
             lock (this.server.world)
             {
@@ -84,6 +84,8 @@ namespace Tests
                 a.characters.Clear();
                 Assert.Null(this.server.world.createCharacter(a, "Hero", classId, out this.hero));
                 this.hero.x = x;
+                this.hero.map = map;
+                this.hero.hp = hp > 0 ? hp : this.hero.hp;
             }
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid()));
             GameMidlet.isStartGame = false;
@@ -189,6 +191,38 @@ namespace Tests
                 Assert.Equal(6, this.hero.potions.Find(p => p.template == 0).count);
             }
             Assert.True(this.until(() => GameScreen.vecplayers.size() == 3, 40));
+        }
+
+        [Fact]
+        public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            this.enterWorld(330, 2, 2, 1);
+            this.shootUntil(() => GameScreen.player.isDie);
+            Assert.True(GameScreen.player.isDie);
+            string gem = MapTests.waitForText(this.engine, Lang.hoisinhgem, 100);
+            Assert.NotNull(gem);
+            Assert.NotNull(MapTests.find(this.engine, Lang.velang.Split('\n')[0]));
+            int gems = this.hero.gem;
+            this.engine.Run("wait 25");
+            this.click(gem);
+            Assert.True(this.until(() => !GameScreen.player.isDie, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(gems - 1, this.hero.gem);
+                Assert.Equal(this.server.world.attributes(this.hero)[World.ATTR_HP], this.hero.hp);
+                this.hero.hp = 1;
+            }
+            this.shootUntil(() => GameScreen.player.isDie);
+            string village = MapTests.waitForText(this.engine, Lang.velang.Split('\n')[0], 100);
+            Assert.NotNull(village);
+            this.engine.Run("wait 25");
+            this.click(village);
+            Assert.True(this.until(() => GameCanvas.loadmap.idMap == 1 && !GameScreen.player.isDie && GameCanvas.currentScreen == GameCanvas.game, 100));
+            lock (this.server.world)
+            {
+                Assert.Equal(1, this.hero.map);
+                Assert.True(this.hero.hp > 1);
+            }
         }
     }
 }
