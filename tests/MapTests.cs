@@ -42,6 +42,17 @@ namespace Tests
             return null;
         }
 
+        private static int count(Engine engine, string text)
+        {
+            int n = 0;
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                n += parts.Length == 3 && parts[2] == text ? 1 : 0;
+            }
+            return n;
+        }
+
         private static string waitForText(Engine engine, string text, int maxFrames)
         {
             for (int i = 0; i < maxFrames; i++)
@@ -116,11 +127,68 @@ namespace Tests
             Assert.True(GameScreen.player.y < 256);
             Assert.True(this.until(() => GameScreen.player.y == 256 && !GameScreen.player.inAir, 60));
             this.engine.Run("wait 10");
+            int kept;
             lock (this.server.world)
             {
                 Assert.Equal(GameScreen.player.x, this.hero.x);
                 Assert.Equal(256, this.hero.y);
+                kept = this.hero.x;
             }
+            // A move off the map is not kept: the server puts the player back (PLAYER_RESET_POINT).
+            GameScreen.player.x = -40;
+            GlobalService.gI().player_move(-40, 256, 0);
+            Assert.True(this.until(() => GameScreen.player.x == kept, 20));
+            lock (this.server.world)
+            {
+                Assert.Equal(kept, this.hero.x);
+            }
+        }
+
+        /// <summary>
+        /// A second account with a character on the village's ground at x.
+        /// </summary>
+        private Character otherCharacter(int x)
+        {
+            lock (this.server.world)
+            {
+                Account a = this.server.world.account("friend");
+                if (a == null)
+                {
+                    a = new Account { user = "friend", password = "pw" };
+                    this.server.world.accounts.Add(a);
+                }
+                a.characters.Clear();
+                Assert.Null(this.server.world.createCharacter(a, "Buddy", 3, out Character c));
+                c.x = x;
+                return c;
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            this.enterWorld(136);
+            Character buddy = this.otherCharacter(200);
+            MainObject other;
+            using (Bot bot = new Bot())
+            {
+                bot.enter("friend", "pw", buddy.id);
+                Assert.NotNull(MapTests.waitForText(this.engine, "Buddy", 40));
+                other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
+                Assert.IsType<Other_Players>(other);
+                bot.move(156, 256);
+                Assert.True(this.until(() => other.x == 156, 60));
+                string at = (other.x - MainScreen.cameraMain.xCam) * 2 + " " + (other.y - 8 - MainScreen.cameraMain.yCam) * 2;
+                this.engine.Run("click " + at);
+                this.engine.Run("wait 2");
+                Assert.Same(other, GameScreen.objFocus);
+                int entries = MapTests.count(this.engine, Lang.inbox);
+                this.engine.Run("click " + at);
+                this.engine.Run("wait 5");
+                // The player menu: its entries include the inbox, beside the HUD's.
+                Assert.True(MapTests.count(this.engine, Lang.inbox) > entries);
+            }
+            Assert.True(this.until(() => GameScreen.vecplayers.getIndexOf(other) < 0, 40));
         }
 
         private Monster snail()
