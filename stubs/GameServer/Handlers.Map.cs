@@ -59,7 +59,7 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_DIE, this.deathInfo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.NOTIFY_RESPAWN, this.respawn);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MONSTER_INFO, this.monsterInfo);
-            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OTHER_PLAYER_INFO, this.playerInfo);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OTHER_PLAYER_INFO, this.mapPlayerInfo);
             this.mapTimer = new Timer(_ =>
             {
                 lock (this.world)
@@ -138,7 +138,7 @@ namespace GameServer
                     if (!now2.Contains(p))
                     {
                         seen.Remove(p);
-                        c.send(Replies.remove(p.character.id, Replies.OBJ_PLAYER));
+                        c.send(Replies.objRemove(p.character.id, Replies.OBJ_PLAYER));
                     }
                 }
             }
@@ -220,7 +220,7 @@ namespace GameServer
             {
                 ch.mp -= lv.mana;
                 damage += lv.attributes.Find(v => v.id == 2)?.value ?? 0;
-                c.send(Replies.hpMp(Replies.MP, -lv.mana, ch.mp, ch.id, Replies.OBJ_PLAYER));
+                c.send(Replies.mapHpMp(Replies.MP, -lv.mana, ch.mp, ch.id, Replies.OBJ_PLAYER));
             }
             GameMap map = this.world.maps[ch.map];
             List<Monster> hit = map.monsters.FindAll(m => ids.Contains(m.id) && m.respawnAt == 0 && Math.Abs(m.x * World.TILE - ch.x) <= range + this.play.attackSlack);
@@ -290,7 +290,7 @@ namespace GameServer
             damage = Math.Min(damage, ch.hp);
             ch.hp -= damage;
             this.toMap(ch.map, Replies.attack(Replies.OBJ_MONSTER, m.id, 0, new List<(sbyte, int, int, int)> { (Replies.OBJ_PLAYER, ch.id, damage, ch.hp) }, ch.x, ch.y), null);
-            c.send(Replies.hpMp(Replies.HP, -damage, ch.hp, ch.id, Replies.OBJ_PLAYER));
+            c.send(Replies.mapHpMp(Replies.HP, -damage, ch.hp, ch.id, Replies.OBJ_PLAYER));
             if (ch.hp == 0)
             {
                 this.deaths[ch] = Environment.TickCount64;
@@ -441,7 +441,7 @@ namespace GameServer
         /// <summary>
         /// OTHER_PLAYER_INFO: a player of the map that the client does not know.
         /// </summary>
-        private void playerInfo(Connection c, DataInputStream r)
+        private void mapPlayerInfo(Connection c, DataInputStream r)
         {
             r.readByte();
             int id = r.readInt();

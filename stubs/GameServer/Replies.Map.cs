@@ -73,7 +73,7 @@ namespace GameServer
         /// <summary>
         /// ReadMessenge.update_hp_mp: which, the change, the new value, and whose.
         /// </summary>
-        public static Message hpMp(sbyte which, int change, int value, int id, sbyte kind)
+        public static Message mapHpMp(sbyte which, int change, int value, int id, sbyte kind)
         {
             Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_UPDATE_HP_MP);
             DataOutputStream o = m.writer();
@@ -221,7 +221,7 @@ namespace GameServer
         /// <summary>
         /// ReadMessenge.objRemove: the id and kind of what leaves.
         /// </summary>
-        public static Message remove(int id, sbyte kind)
+        public static Message objRemove(int id, sbyte kind)
         {
             Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_REMOVE);
             m.writer().writeInt(id);
