@@ -292,5 +292,24 @@ namespace Tests
                 Assert.True(this.hero.hp > 1);
             }
         }
+
+        [Fact]
+        public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            this.enterWorld(136);
+            Character buddy = this.otherCharacter(156);
+            using (Bot bot = new Bot())
+            {
+                bot.enter("friend", "pw", buddy.id);
+                Assert.NotNull(MapTests.waitForText(this.engine, "Buddy", 40));
+                bot.challenge(this.hero.id, 100);
+                Assert.True(this.until(() => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));
+                this.engine.Run("wait 20");
+                string ok = MapTests.find(this.engine, Lang.ok);
+                Assert.NotNull(ok);
+                this.click(ok);
+                Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
+            }
+        }
     }
 }

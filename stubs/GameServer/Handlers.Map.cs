@@ -60,6 +60,8 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.NOTIFY_RESPAWN, this.respawn);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MONSTER_INFO, this.monsterInfo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OTHER_PLAYER_INFO, this.mapPlayerInfo);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_FLAG, this.pkFlag);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PVP, this.pvp);
             this.mapTimer = new Timer(_ =>
             {
                 lock (this.world)
@@ -202,6 +204,10 @@ namespace GameServer
                 if (type == Replies.OBJ_MONSTER)
                 {
                     ids.Add(id);
+                }
+                else if (type == Replies.OBJ_PLAYER && c.inWorld)
+                {
+                    this.duelHit(c, id);
                 }
             }
             Character ch = c.character;
@@ -450,6 +456,130 @@ namespace GameServer
             {
                 c.send(Replies.otherPlayer(this.world, p.character));
             }
+        }
+
+        /// <summary>
+        /// PLAYER_FLAG 0: the PK flag (-1 none), shown to all on the map.
+        /// </summary>
+        private void pkFlag(Connection c, DataInputStream r)
+        {
+            if (r.readByte() != 0 || !c.inWorld)
+            {
+                return;
+            }
+            sbyte flag = r.readByte();
+            if (flag < -1 || flag >= Handlers.PK_FLAGS)
+            {
+                return;
+            }
+            c.character.pkFlag = flag;
+            this.toMap(c.character.map, Replies.pkFlag(c.character), null);
+        }
+
+        /// <summary>
+        /// The PK flags that there are (AvMain.fraPk's frames by three).
+        /// </summary>
+        public const int PK_FLAGS = 8;
+
+        /// <summary>
+        /// Challenges made and not yet answered, by id: who, whom, for how many coins.
+        /// </summary>
+        private readonly Dictionary<int, (Connection from, Connection to, int stake)> challenges = new Dictionary<int, (Connection, Connection, int)>();
+
+        private int lastChallenge;
+
+        /// <summary>
+        /// The duels under way: each side's other side and the stake.
+        /// </summary>
+        public readonly Dictionary<Connection, (Connection other, int stake)> duels = new Dictionary<Connection, (Connection, int)>();
+
+        /// <summary>
+        /// GLOBAL_PVP 0: a challenge (0) of a player on the map for a stake both can pay, which
+        /// the other side sees as a popup; its acceptance (1), which starts the duel; its
+        /// refusal (2), which the challenger is told of.
+        /// </summary>
+        private void pvp(Connection c, DataInputStream r)
+        {
+            if (r.readByte() != 0 || !c.inWorld)
+            {
+                return;
+            }
+            sbyte action = r.readByte();
+            if (action == 0)
+            {
+                int id = r.readInt();
+                short stake = r.readShort();
+                Connection to = this.onMap(c.character.map, c).Find(p => p.character.id == id);
+                if (to == null || stake <= 0 || c.character.coin < stake || to.character.coin < stake || this.duels.ContainsKey(c) || this.duels.ContainsKey(to))
+                {
+                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, "The challenge can't be made."));
+                    return;
+                }
+                this.challenges[++this.lastChallenge] = (c, to, stake);
+                to.send(Replies.challenge(this.lastChallenge, c.character.name + " challenges you for " + stake + " coins."));
+                return;
+            }
+            short key = r.readShort();
+            if (!this.challenges.TryGetValue(key, out (Connection from, Connection to, int stake) ch) || ch.to != c)
+            {
+                return;
+            }
+            this.challenges.Remove(key);
+            if (action == 1 && this.world.players.Contains(ch.from) && !this.duels.ContainsKey(ch.from) && !this.duels.ContainsKey(c))
+            {
+                this.duels[ch.from] = (c, ch.stake);
+                this.duels[c] = (ch.from, ch.stake);
+                foreach (Connection p in new[] { ch.from, c })
+                {
+                    p.send(Replies.pvp(ReadMessenge.SUB_THACHDAU_ACCEPT));
+                    Message start = Replies.pvp(ReadMessenge.SUB_THACHDAU_TIME_START);
+                    start.writer().writeByte(3);
+                    p.send(start);
+                }
+            }
+            else if (action == 2)
+            {
+                ch.from.send(Replies.notice(Replies.NOTICE_MESSAGE, c.character.name + " refused the challenge."));
+            }
+        }
+
+        /// <summary>
+        /// A duel's blow: the loser is left at 1 hp and pays the stake; the winner gains a pvp
+        /// point.
+        /// </summary>
+        private void duelHit(Connection c, int targetId)
+        {
+            if (!this.duels.TryGetValue(c, out (Connection other, int stake) duel) || duel.other.character.id != targetId)
+            {
+                return;
+            }
+            Character me = c.character;
+            Character other = duel.other.character;
+            int damage = Math.Max(1, this.world.attributes(me)[2] - this.world.attributes(other)[3] / 2);
+            damage = Math.Min(damage, other.hp - 1);
+            other.hp -= damage;
+            this.toMap(me.map, Replies.attack(Replies.OBJ_PLAYER, me.id, 0, new List<(sbyte, int, int, int)> { (Replies.OBJ_PLAYER, other.id, damage, other.hp) }, other.x, other.y), null);
+            duel.other.send(Replies.mapHpMp(Replies.HP, -damage, other.hp, other.id, Replies.OBJ_PLAYER));
+            if (other.hp > 1)
+            {
+                return;
+            }
+            this.duels.Remove(c);
+            this.duels.Remove(duel.other);
+            int stake = Math.Min(duel.stake, other.coin);
+            other.coin -= stake;
+            me.coin += stake;
+            me.pvpPoint++;
+            Message won = Replies.pvp(ReadMessenge.SUB_THACHDAU_RESUILT);
+            won.writer().writeByte(1);
+            c.send(won);
+            Message lost = Replies.pvp(ReadMessenge.SUB_THACHDAU_RESUILT);
+            lost.writer().writeByte(2);
+            duel.other.send(lost);
+            c.send(Replies.pvpPoints(me));
+            c.send(Replies.inventory(this.world.data, me));
+            duel.other.send(Replies.inventory(this.world.data, other));
+            this.world.save();
         }
     }
 }

@@ -83,6 +83,10 @@ namespace GameServer
         /// How far the main story has gone (Player.levelMainStory).
         /// </summary>
         public int storyLevel;
+        /// <summary>
+        /// The PK flag shown over the character (-1: none).
+        /// </summary>
+        public int pkFlag = -1;
 
         public const int EQUIPMENT_SLOTS = 8;
 

@@ -228,5 +228,50 @@ namespace GameServer
             m.writer().writeByte(kind);
             return m;
         }
+
+        /// <summary>
+        /// ReadMessenge.pk_flag 0: whose flag, and which.
+        /// </summary>
+        public static Message pkFlag(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_FLAG);
+            m.writer().writeByte(0);
+            m.writer().writeInt(c.id);
+            m.writer().writeByte(c.pkFlag);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.pvp_request: the challenge group (0) and the step; the caller writes what
+        /// the step carries.
+        /// </summary>
+        public static Message pvp(sbyte step)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PVP);
+            m.writer().writeByte(ReadMessenge.SUB_GLOBAL_PVP_THACHDAU);
+            m.writer().writeByte(step);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.pvp_request 0: the challenge's id (the popup's) and its text.
+        /// </summary>
+        public static Message challenge(int id, string text)
+        {
+            Message m = Replies.pvp(ReadMessenge.SUB_THACHDAU_REQUEST);
+            m.writer().writeShort(id);
+            m.writer().writeUTF(text);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.update_pvp_point.
+        /// </summary>
+        public static Message pvpPoints(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_UPDATE_PVP);
+            m.writer().writeInt(c.pvpPoint);
+            return m;
+        }
     }
 }

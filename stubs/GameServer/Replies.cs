@@ -129,7 +129,7 @@ namespace GameServer
             o.writeInt(att[World.ATTR_MP]);
             // The pk flag, pk points, pvp points, then the cooldown increase and reduction, which
             // nothing gives in this world.
-            o.writeByte(0);
+            o.writeByte(c.pkFlag);
             o.writeShort(c.pkPoint);
             o.writeInt(c.pvpPoint);
             o.writeByte(0);
@@ -254,7 +254,7 @@ namespace GameServer
             o.writeByte(c.gender);
             o.writeShort(c.x);
             o.writeShort(c.y);
-            o.writeByte(0);
+            o.writeByte(c.pkFlag);
             o.writeShort(c.pkPoint);
             Replies.parts(o, c.parts);
             o.writeInt(w.attributes(c)[World.ATTR_HP]);
