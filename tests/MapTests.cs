@@ -311,5 +311,21 @@ namespace Tests
                 Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
             }
         }
+
+        [Fact]
+        public void CollectingAQuestObjectPutsItsItemInTheBag()
+        {
+            this.enterWorld(470);
+            Assert.True(this.until(() => MainObject.get_Object(1, 7) != null, 20));
+            MainObject herb = MainObject.get_Object(1, 7);
+            string at = (herb.x - MainScreen.cameraMain.xCam) * 2 + " " + (herb.y - 8 - MainScreen.cameraMain.yCam) * 2;
+            this.engine.Run("click " + at);
+            this.engine.Run("wait 2");
+            Assert.Same(herb, GameScreen.objFocus);
+            this.engine.Run("click " + at);
+            Assert.True(this.until(() => GameScreen.player.isPaint_collectBar, 10));
+            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.questItems.Exists(q => q.template == 1 && q.count == 1); } }, 100));
+            Assert.True(this.until(() => herb.isDie, 10));
+        }
     }
 }

@@ -21,6 +21,22 @@ namespace GameServer
         public int pickUpRange;
         public int attackSlack;
         public List<DropData> drops = new List<DropData>();
+        public List<ObjectData> objects = new List<ObjectData>();
+
+        /// <summary>
+        /// A quest object (objquests.json's template) on a map's tile, and the quest item that
+        /// collecting it gives.
+        /// </summary>
+        public class ObjectData
+        {
+            public int id;
+            public int map;
+            public int template;
+            public int x;
+            public int y;
+            public int questItem;
+            public int respawnSeconds;
+        }
 
         public class DamageData
         {
@@ -61,6 +77,7 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MONSTER_INFO, this.monsterInfo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OTHER_PLAYER_INFO, this.mapPlayerInfo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_FLAG, this.pkFlag);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_PICK_OBJ, this.collect);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PVP, this.pvp);
             this.mapTimer = new Timer(_ =>
             {
@@ -111,6 +128,16 @@ namespace GameServer
                     }
                 }
             }
+            foreach (int id in new List<int>(this.collected.Keys))
+            {
+                MapPlayFile.ObjectData o = this.play.objects.Find(x => x.id == id);
+                if (now >= this.collected[id] + o.respawnSeconds * 1000L)
+                {
+                    this.collected.Remove(id);
+                    this.toMap(o.map, Replies.questObjectGone(ReadMessenge.SUB_REMOVE_OBJ, id), null);
+                    this.toMap(o.map, Replies.questObjects(new List<MapPlayFile.ObjectData> { o }), null);
+                }
+            }
             foreach (Connection c in new List<Connection>(this.shown.Keys))
             {
                 if (!this.world.players.Contains(c))
@@ -122,9 +149,10 @@ namespace GameServer
             {
                 if (!this.shown.TryGetValue(c, out HashSet<Connection> seen))
                 {
-                    // Those on the map when it came were in its CHANGE_MAP.
+                    // Those on the map when it came were in its CHANGE_MAP; its quest objects come now.
                     seen = new HashSet<Connection>(this.onMap(c.character.map, c));
                     this.shown[c] = seen;
+                    c.send(Replies.questObjects(this.play.objects.FindAll(o => o.map == c.character.map && !this.collected.ContainsKey(o.id))));
                     continue;
                 }
                 List<Connection> now2 = this.onMap(c.character.map, c);
@@ -579,6 +607,62 @@ namespace GameServer
             c.send(Replies.pvpPoints(me));
             c.send(Replies.inventory(this.world.data, me));
             duel.other.send(Replies.inventory(this.world.data, other));
+            this.world.save();
+        }
+
+        /// <summary>
+        /// Quest objects collected, with when; they come back after their time.
+        /// </summary>
+        private readonly Dictionary<int, long> collected = new Dictionary<int, long>();
+
+        /// <summary>
+        /// When each player began collecting which object.
+        /// </summary>
+        private readonly Dictionary<Connection, (int id, long at)> collecting = new Dictionary<Connection, (int, long)>();
+
+        /// <summary>
+        /// PLAYER_PICK_OBJ: collecting a quest object began (0), was cancelled (1) or is done (2).
+        /// Done after the object's collecting time, it is gone from the map for a while and the
+        /// bag gains its quest item.
+        /// </summary>
+        private void collect(Connection c, DataInputStream r)
+        {
+            sbyte type = r.readByte();
+            int id = r.readInt();
+            MapPlayFile.ObjectData o = this.play.objects.Find(x => x.id == id);
+            if (!c.inWorld || o == null || o.map != c.character.map || this.collected.ContainsKey(id))
+            {
+                return;
+            }
+            long now = Environment.TickCount64;
+            if (type == 0 && Math.Abs(o.x * World.TILE + World.TILE / 2 - c.character.x) <= this.play.pickUpRange)
+            {
+                this.collecting[c] = (id, now);
+                c.send(Replies.collecting(0, id));
+                return;
+            }
+            if (!this.collecting.TryGetValue(c, out (int id, long at) began) || began.id != id)
+            {
+                return;
+            }
+            this.collecting.Remove(c);
+            int time = this.world.data.objQuests.objQuests.Find(x => x.id == o.template).time * 100;
+            if (type != 2 || now < began.at + time - 500)
+            {
+                c.send(Replies.collecting(1, id));
+                return;
+            }
+            this.collected[id] = now;
+            this.toMap(o.map, Replies.questObjectGone(ReadMessenge.SUB_DIE_OBJ, id), null);
+            Character ch = c.character;
+            OwnedStack stack = ch.questItems.Find(q => q.template == o.questItem);
+            if (stack == null)
+            {
+                stack = new OwnedStack { slot = Handlers.freeSlot(ch), template = o.questItem };
+                ch.questItems.Add(stack);
+            }
+            stack.count++;
+            c.send(Replies.inventory(this.world.data, ch));
             this.world.save();
         }
     }

@@ -273,5 +273,53 @@ namespace GameServer
             m.writer().writeInt(c.pvpPoint);
             return m;
         }
+
+        /// <summary>
+        /// ReadMessenge.add_obj_map 0: each object's id, template, tile, no bird, no name, no
+        /// effect, no gem to pay, alive.
+        /// </summary>
+        public static Message questObjects(List<MapPlayFile.ObjectData> objects)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.ADD_OBJECT_IN_MAP);
+            DataOutputStream o = m.writer();
+            o.writeByte(ReadMessenge.SUB_ADD_OBJ);
+            o.writeByte(objects.Count);
+            foreach (MapPlayFile.ObjectData q in objects)
+            {
+                o.writeInt(q.id);
+                o.writeInt(q.template);
+                o.writeShort(q.x);
+                o.writeShort(q.y);
+                o.writeByte(0);
+                o.writeUTF(string.Empty);
+                o.writeShort(-1);
+                o.writeShort(0);
+                o.writeByte(0);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.add_obj_map 1 (removed) or 2 (collected, shown dead): the object's id.
+        /// </summary>
+        public static Message questObjectGone(sbyte how, int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.ADD_OBJECT_IN_MAP);
+            m.writer().writeByte(how);
+            m.writer().writeInt(id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.pick_objQuest: 0 the object is being collected, 1 no longer.
+        /// </summary>
+        public static Message collecting(sbyte type, int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_PICK_OBJ);
+            m.writer().writeByte(type);
+            m.writer().writeInt(id);
+            m.writer().writeByte(7);
+            return m;
+        }
     }
 }
