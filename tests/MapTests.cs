@@ -87,7 +87,7 @@ namespace Tests
         /// Gives the account "player" a character standing at x on the village's ground, starts
         /// the program afresh, logs in, chooses the character and waits for the map.
         /// </summary>
-        private void enterWorld(int x, int classId = 1, int map = 1, int hp = 0)
+        private void enterWorld(int x, int classId = 1, int map = 1, int hp = 0, Action<Character> also = null)
         {
             lock (this.server.world)
             {
@@ -97,6 +97,7 @@ namespace Tests
                 this.hero.x = x;
                 this.hero.map = map;
                 this.hero.hp = hp > 0 ? hp : this.hero.hp;
+                also?.Invoke(this.hero);
             }
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid()));
             GameMidlet.isStartGame = false;
@@ -326,6 +327,21 @@ namespace Tests
             Assert.True(this.until(() => GameScreen.player.isPaint_collectBar, 10));
             Assert.True(this.until(() => { lock (this.server.world) { return this.hero.questItems.Exists(q => q.template == 1 && q.count == 1); } }, 100));
             Assert.True(this.until(() => herb.isDie, 10));
+        }
+
+        [Fact]
+        public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; });
+            Assert.True(this.until(() => ServerBuff.vecBuff.size() == 1 && GameScreen.player.isMount && GameScreen.player.overpowerPoint == Replies.OVERPOWER_MAX, 20));
+            iCommand overpower = PaintInfoGameScreen.cmd_Overpower;
+            this.engine.Run("click " + (overpower.xCmd + 4) * 2 + " " + (overpower.yCmd + 4) * 2);
+            Assert.True(this.until(() => GameScreen.player.isOverPower, 20));
+            lock (this.server.world)
+            {
+                Assert.Equal(0, this.hero.overpower);
+            }
+            Assert.True(this.until(() => !GameScreen.player.isOverPower, 120));
         }
     }
 }

@@ -22,6 +22,29 @@ namespace GameServer
         public int attackSlack;
         public List<DropData> drops = new List<DropData>();
         public List<ObjectData> objects = new List<ObjectData>();
+        public int overpowerPerHit;
+        public int overpowerSeconds;
+        public MountData mount;
+        public List<BuffData> serverBuffs = new List<BuffData>();
+
+        /// <summary>
+        /// How a mount is drawn (MainObject.setMount's width and parts).
+        /// </summary>
+        public class MountData
+        {
+            public int width;
+            public List<int> parts = new List<int>();
+        }
+
+        /// <summary>
+        /// A buff the whole server has now (ServerBuff): its kind, icon and length.
+        /// </summary>
+        public class BuffData
+        {
+            public int type;
+            public int image;
+            public int seconds;
+        }
 
         /// <summary>
         /// A quest object (objquests.json's template) on a map's tile, and the quest item that
@@ -78,6 +101,8 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OTHER_PLAYER_INFO, this.mapPlayerInfo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_FLAG, this.pkFlag);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_PICK_OBJ, this.collect);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MOUNT, this.dismount);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_OVERPOWER, this.overpower);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PVP, this.pvp);
             this.mapTimer = new Timer(_ =>
             {
@@ -128,6 +153,17 @@ namespace GameServer
                     }
                 }
             }
+            foreach (Connection c in new List<Connection>(this.overpowered.Keys))
+            {
+                if (now >= this.overpowered[c])
+                {
+                    this.overpowered.Remove(c);
+                    if (this.world.players.Contains(c))
+                    {
+                        this.toMap(c.character.map, Replies.overpower(ReadMessenge.OVERPOWER_DEACTIVE, c.character.id), null);
+                    }
+                }
+            }
             foreach (int id in new List<int>(this.collected.Keys))
             {
                 MapPlayFile.ObjectData o = this.play.objects.Find(x => x.id == id);
@@ -153,6 +189,15 @@ namespace GameServer
                     seen = new HashSet<Connection>(this.onMap(c.character.map, c));
                     this.shown[c] = seen;
                     c.send(Replies.questObjects(this.play.objects.FindAll(o => o.map == c.character.map && !this.collected.ContainsKey(o.id))));
+                    foreach (MapPlayFile.BuffData b in this.play.serverBuffs)
+                    {
+                        c.send(Replies.serverBuff(b));
+                    }
+                    c.send(Replies.overpowerPoints(c.character));
+                    foreach (Connection p in this.onMap(c.character.map, null).FindAll(p => p.character.mount >= 0))
+                    {
+                        c.send(Replies.mount(p.character, this.play.mount));
+                    }
                     continue;
                 }
                 List<Connection> now2 = this.onMap(c.character.map, c);
@@ -161,6 +206,10 @@ namespace GameServer
                     if (seen.Add(p))
                     {
                         c.send(Replies.otherPlayer(this.world, p.character));
+                        if (p.character.mount >= 0)
+                        {
+                            c.send(Replies.mount(p.character, this.play.mount));
+                        }
                     }
                 }
                 foreach (Connection p in new List<Connection>(seen))
@@ -249,7 +298,7 @@ namespace GameServer
             {
                 return;
             }
-            int damage = this.world.attributes(ch)[2];
+            int damage = this.world.attributes(ch)[2] * (this.overpowered.ContainsKey(c) ? 2 : 1);
             if (lv != null)
             {
                 ch.mp -= lv.mana;
@@ -265,6 +314,11 @@ namespace GameServer
             foreach (Monster m in hit)
             {
                 m.hp = Math.Max(0, m.hp - damage);
+            }
+            if (!this.overpowered.ContainsKey(c) && ch.overpower < Replies.OVERPOWER_MAX)
+            {
+                ch.overpower = Math.Min(Replies.OVERPOWER_MAX, ch.overpower + this.play.overpowerPerHit);
+                c.send(Replies.overpowerPoints(ch));
             }
             this.toMap(ch.map, Replies.attack(Replies.OBJ_PLAYER, ch.id, skill, hit.ConvertAll(m => (Replies.OBJ_MONSTER, m.id, damage, m.hp)), hit[0].x * World.TILE, hit[0].y * World.TILE), null);
             foreach (Monster m in hit)
@@ -663,6 +717,42 @@ namespace GameServer
             }
             stack.count++;
             c.send(Replies.inventory(this.world.data, ch));
+            this.world.save();
+        }
+
+        /// <summary>
+        /// Players in overpower (their blows do double damage), until when.
+        /// </summary>
+        private readonly Dictionary<Connection, long> overpowered = new Dictionary<Connection, long>();
+
+        /// <summary>
+        /// GLOBAL_PLAYER_OVERPOWER: with a full bar, overpower for a while, shown to all on the
+        /// map; the bar empties.
+        /// </summary>
+        private void overpower(Connection c, DataInputStream r)
+        {
+            if (!c.inWorld || c.character.overpower < Replies.OVERPOWER_MAX || this.overpowered.ContainsKey(c))
+            {
+                return;
+            }
+            c.character.overpower = 0;
+            this.overpowered[c] = Environment.TickCount64 + this.play.overpowerSeconds * 1000L;
+            Message m = Replies.overpower(ReadMessenge.OVERPOWER_ACTIVE, c.character.id);
+            m.writer().writeShort(this.play.overpowerSeconds * 10);
+            this.toMap(c.character.map, m, null);
+        }
+
+        /// <summary>
+        /// MOUNT 1: gets off the mount, before all on the map.
+        /// </summary>
+        private void dismount(Connection c, DataInputStream r)
+        {
+            if (r.readByte() != ReadMessenge.MOUNT_REMOVE || !c.inWorld || c.character.mount < 0)
+            {
+                return;
+            }
+            c.character.mount = -1;
+            this.toMap(c.character.map, Replies.dismount(c.character), null);
             this.world.save();
         }
     }

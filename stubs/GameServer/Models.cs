@@ -87,6 +87,12 @@ namespace GameServer
         /// The PK flag shown over the character (-1: none).
         /// </summary>
         public int pkFlag = -1;
+        /// <summary>
+        /// Overpower points (the bar, full at Replies.OVERPOWER_MAX) and the mount ridden (-1:
+        /// none).
+        /// </summary>
+        public int overpower;
+        public int mount = -1;
 
         public const int EQUIPMENT_SLOTS = 8;
 

@@ -321,5 +321,72 @@ namespace GameServer
             m.writer().writeByte(7);
             return m;
         }
+
+        /// <summary>
+        /// ReadMessenge.overpower 0: the player's points.
+        /// </summary>
+        public static Message overpowerPoints(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_OVERPOWER);
+            m.writer().writeByte(ReadMessenge.OVERPOWER_MY_POINT);
+            m.writer().writeShort(c.overpower);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.overpower 1 (on, the caller adds its length in tenths of a second) or 2
+        /// (off): whose.
+        /// </summary>
+        public static Message overpower(sbyte step, int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_OVERPOWER);
+            m.writer().writeByte(step);
+            m.writer().writeInt(id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.serverBuff 0: the kind, its icon and its length in seconds.
+        /// </summary>
+        public static Message serverBuff(MapPlayFile.BuffData b)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_SERVER_BUFF);
+            m.writer().writeByte(ReadMessenge.SERVERBUFF_ADD);
+            m.writer().writeShort(b.type);
+            m.writer().writeShort(b.image);
+            m.writer().writeShort(b.seconds);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.mount 0: whose, then the mount, its width and parts.
+        /// </summary>
+        public static Message mount(Character c, MapPlayFile.MountData d)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MOUNT);
+            DataOutputStream o = m.writer();
+            o.writeByte(ReadMessenge.MOUNT_ADD);
+            o.writeInt(c.id);
+            o.writeByte(Replies.OBJ_PLAYER);
+            o.writeShort(c.mount);
+            o.writeByte(d.width);
+            foreach (int p in d.parts)
+            {
+                o.writeByte(p);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.mount 1: whose.
+        /// </summary>
+        public static Message dismount(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.MOUNT);
+            m.writer().writeByte(ReadMessenge.MOUNT_REMOVE);
+            m.writer().writeInt(c.id);
+            m.writer().writeByte(Replies.OBJ_PLAYER);
+            return m;
+        }
     }
 }
