@@ -835,8 +835,6 @@ public class MainObject
         objTo.Lv = objFrom.Lv;
         objTo.hp = objFrom.hp;
         objTo.maxHp = objFrom.maxHp;
-        objTo.mp = objFrom.mp;
-        objTo.maxMp = objFrom.maxMp;
         objTo.setDir(objFrom.Direction);
         objTo.typePK = objFrom.typePK;
         objTo.clan = objFrom.clan;
