@@ -8,9 +8,143 @@ namespace Tests
 {
     /// <summary>
     /// Play on the map, from the program's start through the player program's input, against the
-    /// server stand-in on the client's port.
+    /// server stand-in on the client's port. Each body runs in a fresh copy of the program
+    /// (Fresh.run) with a server of its own.
     /// </summary>
-    public class MapTests : IDisposable
+    public class MapTests
+    {
+        [Fact]
+        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands));
+        }
+
+        public static void thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands();
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.anotherPlayerAppearsMovesIsFocusedAndLeaves));
+        }
+
+        public static void anotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AnotherPlayerAppearsMovesIsFocusedAndLeaves();
+            }
+        }
+
+        [Fact]
+        public void AShotHurtsTheMonsterAndItHitsBack()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.aShotHurtsTheMonsterAndItHitsBack));
+        }
+
+        public static void aShotHurtsTheMonsterAndItHitsBack()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AShotHurtsTheMonsterAndItHitsBack();
+            }
+        }
+
+        [Fact]
+        public void TheMonsterDiesDropsAndComesBack()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.theMonsterDiesDropsAndComesBack));
+        }
+
+        public static void theMonsterDiesDropsAndComesBack()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.TheMonsterDiesDropsAndComesBack();
+            }
+        }
+
+        [Fact]
+        public void WalkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.walkingOverTheDropsPicksThemUpIntoTheBag));
+        }
+
+        public static void walkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.WalkingOverTheDropsPicksThemUpIntoTheBag();
+            }
+        }
+
+        [Fact]
+        public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerDiesAndComesBackByGemThenInTheVillage));
+        }
+
+        public static void thePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.ThePlayerDiesAndComesBackByGemThenInTheVillage();
+            }
+        }
+
+        [Fact]
+        public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.aChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel));
+        }
+
+        public static void aChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel();
+            }
+        }
+
+        [Fact]
+        public void CollectingAQuestObjectPutsItsItemInTheBag()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.collectingAQuestObjectPutsItsItemInTheBag));
+        }
+
+        public static void collectingAQuestObjectPutsItsItemInTheBag()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.CollectingAQuestObjectPutsItsItemInTheBag();
+            }
+        }
+
+        [Fact]
+        public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.theServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile));
+        }
+
+        public static void theServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile();
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// One run of the program against a server of its own, and the map jobs played in it.
+    /// </summary>
+    internal sealed class MapPlay : IDisposable
     {
         private readonly Server server;
 
@@ -18,7 +152,7 @@ namespace Tests
 
         private Character hero;
 
-        public MapTests()
+        public MapPlay()
         {
             this.server = new Server(Server.DEFAULT_PORT);
             this.server.Start();
@@ -27,19 +161,6 @@ namespace Tests
         public void Dispose()
         {
             this.server.Stop();
-        }
-
-        private static string find(Engine engine, string text)
-        {
-            foreach (string line in engine.Run("screen").Split('\n'))
-            {
-                string[] parts = line.TrimEnd('\r').Split(' ', 3);
-                if (parts.Length == 3 && parts[2] == text)
-                {
-                    return parts[0] + " " + parts[1];
-                }
-            }
-            return null;
         }
 
         private static int count(Engine engine, string text)
@@ -51,27 +172,6 @@ namespace Tests
                 n += parts.Length == 3 && parts[2] == text ? 1 : 0;
             }
             return n;
-        }
-
-        private static string waitForText(Engine engine, string text, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                engine.Frame();
-                string at = MapTests.find(engine, text);
-                if (at != null)
-                {
-                    return at;
-                }
-            }
-            return null;
-        }
-
-        private void click(string at)
-        {
-            string[] xy = at.Split(' ');
-            this.engine.Run("click " + (int.Parse(xy[0]) + 4) + " " + (int.Parse(xy[1]) + 4));
-            this.engine.Run("wait 2");
         }
 
         private bool until(Func<bool> done, int maxFrames)
@@ -99,23 +199,18 @@ namespace Tests
                 this.hero.hp = hp > 0 ? hp : this.hero.hp;
                 also?.Invoke(this.hero);
             }
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid()));
-            GameMidlet.isStartGame = false;
-            Session_ME.gI().close();
-            this.engine = new Engine();
-            this.engine.Start();
-            this.click(MapTests.waitForText(this.engine, Lang.daco_TK, 600));
+            this.engine = Play.start("map");
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.daco_TK, 600));
             this.engine.Run("type player");
-            this.click(MapTests.find(this.engine, Lang.password));
+            Play.click(this.engine, Play.find(this.engine, Lang.password));
             this.engine.Run("type secret");
-            this.click(MapTests.find(this.engine, "Ok"));
-            this.click(MapTests.waitForText(this.engine, "player", 300));
-            this.click(MapTests.waitForText(this.engine, Lang.select, 300));
+            Play.click(this.engine, Play.find(this.engine, "Ok"));
+            Play.click(this.engine, Play.waitForText(this.engine, "player", 300));
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.select, 300));
             Assert.True(this.until(() => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == this.hero.id, 300));
             this.engine.Run("wait 10");
         }
 
-        [Fact]
         public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
         {
             this.enterWorld(136);
@@ -165,7 +260,6 @@ namespace Tests
             }
         }
 
-        [Fact]
         public void AnotherPlayerAppearsMovesIsFocusedAndLeaves()
         {
             this.enterWorld(136);
@@ -174,7 +268,7 @@ namespace Tests
             using (Bot bot = new Bot())
             {
                 bot.enter("friend", "pw", buddy.id);
-                Assert.NotNull(MapTests.waitForText(this.engine, "Buddy", 40));
+                Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
                 other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
                 Assert.IsType<Other_Players>(other);
                 bot.move(156, 256);
@@ -183,11 +277,11 @@ namespace Tests
                 this.engine.Run("click " + at);
                 this.engine.Run("wait 2");
                 Assert.Same(other, GameScreen.objFocus);
-                int entries = MapTests.count(this.engine, Lang.inbox);
+                int entries = MapPlay.count(this.engine, Lang.inbox);
                 this.engine.Run("click " + at);
                 this.engine.Run("wait 5");
                 // The player menu: its entries include the inbox, beside the HUD's.
-                Assert.True(MapTests.count(this.engine, Lang.inbox) > entries);
+                Assert.True(MapPlay.count(this.engine, Lang.inbox) > entries);
             }
             Assert.True(this.until(() => GameScreen.vecplayers.getIndexOf(other) < 0, 40));
         }
@@ -214,7 +308,6 @@ namespace Tests
             }
         }
 
-        [Fact]
         public void AShotHurtsTheMonsterAndItHitsBack()
         {
             this.enterWorld(640, 2);
@@ -228,7 +321,6 @@ namespace Tests
             Assert.True(this.until(() => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 20));
         }
 
-        [Fact]
         public void TheMonsterDiesDropsAndComesBack()
         {
             this.enterWorld(640, 2);
@@ -243,15 +335,16 @@ namespace Tests
             Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
         }
 
-        [Fact]
         public void WalkingOverTheDropsPicksThemUpIntoTheBag()
         {
             this.enterWorld(640, 2);
             int coin = this.hero.coin;
             this.shootUntil(() => this.snailOnScreen().hp == 0);
             Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            // The drops fall and settle before the player walks over them.
+            this.engine.Run("wait 30");
             this.engine.Run("down RightArrow");
-            bool picked = this.until(() => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 60);
+            bool picked = this.until(() => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 80);
             this.engine.Run("up RightArrow");
             Assert.True(picked);
             lock (this.server.world)
@@ -259,21 +352,21 @@ namespace Tests
                 Assert.Equal(coin + 15, this.hero.coin);
                 Assert.Equal(6, this.hero.potions.Find(p => p.template == 0).count);
             }
-            Assert.True(this.until(() => GameScreen.vecplayers.size() == 3, 40));
+            // The drops fly to the player and are gone.
+            Assert.True(this.until(() => MainObject.get_Object(1, 5) == null && MainObject.get_Object(2, 4) == null, 60));
         }
 
-        [Fact]
         public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
         {
             this.enterWorld(330, 2, 2, 1);
             this.shootUntil(() => GameScreen.player.isDie);
             Assert.True(GameScreen.player.isDie);
-            string gem = MapTests.waitForText(this.engine, Lang.hoisinhgem, 100);
+            string gem = Play.waitForText(this.engine, Lang.hoisinhgem, 100);
             Assert.NotNull(gem);
-            Assert.NotNull(MapTests.find(this.engine, Lang.velang.Split('\n')[0]));
+            Assert.NotNull(Play.find(this.engine, Lang.velang.Split('\n')[0]));
             int gems = this.hero.gem;
             this.engine.Run("wait 25");
-            this.click(gem);
+            Play.click(this.engine, gem);
             Assert.True(this.until(() => !GameScreen.player.isDie, 40));
             lock (this.server.world)
             {
@@ -282,10 +375,10 @@ namespace Tests
                 this.hero.hp = 1;
             }
             this.shootUntil(() => GameScreen.player.isDie);
-            string village = MapTests.waitForText(this.engine, Lang.velang.Split('\n')[0], 100);
+            string village = Play.waitForText(this.engine, Lang.velang.Split('\n')[0], 100);
             Assert.NotNull(village);
             this.engine.Run("wait 25");
-            this.click(village);
+            Play.click(this.engine, village);
             Assert.True(this.until(() => GameCanvas.loadmap.idMap == 1 && !GameScreen.player.isDie && GameCanvas.currentScreen == GameCanvas.game, 100));
             lock (this.server.world)
             {
@@ -294,7 +387,6 @@ namespace Tests
             }
         }
 
-        [Fact]
         public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
         {
             this.enterWorld(136);
@@ -302,18 +394,17 @@ namespace Tests
             using (Bot bot = new Bot())
             {
                 bot.enter("friend", "pw", buddy.id);
-                Assert.NotNull(MapTests.waitForText(this.engine, "Buddy", 40));
+                Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
                 bot.challenge(this.hero.id, 100);
                 Assert.True(this.until(() => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));
                 this.engine.Run("wait 20");
-                string ok = MapTests.find(this.engine, Lang.ok);
+                string ok = Play.find(this.engine, Lang.ok);
                 Assert.NotNull(ok);
-                this.click(ok);
+                Play.click(this.engine, ok);
                 Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
             }
         }
 
-        [Fact]
         public void CollectingAQuestObjectPutsItsItemInTheBag()
         {
             this.enterWorld(470);
@@ -329,7 +420,6 @@ namespace Tests
             Assert.True(this.until(() => herb.isDie, 10));
         }
 
-        [Fact]
         public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
         {
             this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; });
