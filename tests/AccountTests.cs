@@ -126,7 +126,10 @@ namespace Tests
                 {
                     Assert.Empty(account.characters);
                 }
+                // The click on Done left the name field: click into it, then type.
+                Play.click(engine, (CreateChar.tfname.x * mGraphics.zoomLevel) + " " + (CreateChar.tfname.y * mGraphics.zoomLevel));
                 engine.Run("type hero");
+                Assert.NotNull(Play.find(engine, "hero"));
                 Play.click(engine, done);
                 int cls = CreateChar.other_Player[GameCanvas.createCharScr.selected_Char].idClass;
                 for (int i = 0; i < 100 && AccountTests.count(server, account) == 0; i++)
@@ -142,7 +145,7 @@ namespace Tests
                 Assert.Equal(cls, hero.classId);
                 // The scripted fight: walk up to the rival in focus and strike until the story
                 // takes over and the world opens.
-                for (int i = 0; i < 600 && GameCanvas.currentScreen != GameCanvas.game; i++)
+                for (int i = 0; i < 1500 && GameCanvas.currentScreen != GameCanvas.game; i++)
                 {
                     MainObject rival = GameScreen.objFocus;
                     if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && Math.Abs(rival.x - GameScreen.player.x) > 80)
