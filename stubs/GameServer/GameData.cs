@@ -396,6 +396,8 @@ namespace GameServer
         public class ChatFile { public List<SystemChatData> system; }
         public ChatFile chat;
 
+        public MapPlayFile play;
+
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
             IncludeFields = true,
@@ -421,6 +423,7 @@ namespace GameServer
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
             d.menu = GameData.read<MenuFile>(folder, "menu.json");
             d.chat = GameData.read<ChatFile>(folder, "chat.json");
+            d.play = GameData.read<MapPlayFile>(folder, "mapplay.json");
             return d;
         }
 

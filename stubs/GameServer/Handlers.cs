@@ -34,6 +34,7 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerMenu();
             this.registerChat();
+            this.registerMap();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)

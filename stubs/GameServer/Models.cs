@@ -83,6 +83,16 @@ namespace GameServer
         /// How far the main story has gone (Player.levelMainStory).
         /// </summary>
         public int storyLevel;
+        /// <summary>
+        /// The PK flag shown over the character (-1: none).
+        /// </summary>
+        public int pkFlag = -1;
+        /// <summary>
+        /// Overpower points (the bar, full at Replies.OVERPOWER_MAX) and the mount ridden (-1:
+        /// none).
+        /// </summary>
+        public int overpower;
+        public int mount = -1;
 
         public const int EQUIPMENT_SLOTS = 8;
 
@@ -121,5 +131,24 @@ namespace GameServer
         public int hp;
         public int maxHp;
         public int level;
+        /// <summary>
+        /// When a dead monster comes back (Environment.TickCount64); 0 while it lives.
+        /// </summary>
+        public long respawnAt;
+    }
+
+    /// <summary>
+    /// Something lying on a map to be picked up: coins (kind 0, count the amount), a potion (1) or
+    /// an item (2), as ReadMessenge.readItem_Drop's kinds; position in pixels.
+    /// </summary>
+    public class Drop
+    {
+        public int id;
+        public int kind;
+        public int template;
+        public int count;
+        public int x;
+        public int y;
+        public int owner;
     }
 }

@@ -129,7 +129,7 @@ namespace GameServer
             o.writeInt(att[World.ATTR_MP]);
             // The pk flag, pk points, pvp points, then the cooldown increase and reduction, which
             // nothing gives in this world.
-            o.writeByte(0);
+            o.writeByte(c.pkFlag);
             o.writeShort(c.pkPoint);
             o.writeInt(c.pvpPoint);
             o.writeByte(0);
@@ -246,7 +246,7 @@ namespace GameServer
         /// ReadMessenge.readPlayer. The two shorts after the gender, which it names wpid and Lv,
         /// go to the Other_Players constructor as x and y, so they carry the position.
         /// </summary>
-        private static void player(DataOutputStream o, World w, Character c)
+        public static void player(DataOutputStream o, World w, Character c)
         {
             o.writeInt(c.id);
             o.writeUTF(c.name);
@@ -254,7 +254,7 @@ namespace GameServer
             o.writeByte(c.gender);
             o.writeShort(c.x);
             o.writeShort(c.y);
-            o.writeByte(0);
+            o.writeByte(c.pkFlag);
             o.writeShort(c.pkPoint);
             Replies.parts(o, c.parts);
             o.writeInt(w.attributes(c)[World.ATTR_HP]);
@@ -265,7 +265,7 @@ namespace GameServer
         /// ReadMessenge.monsterInfo: id, template, tile, hp, max hp, then the three values that
         /// MainMonster.createMonster takes as pk type (-1: none), level and appearance (-2: plain).
         /// </summary>
-        private static void monster(DataOutputStream o, Monster mon)
+        public static void monster(DataOutputStream o, Monster mon)
         {
             o.writeShort(mon.id);
             o.writeShort(mon.template);

@@ -1,0 +1,437 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Play on the map, from the program's start through the player program's input, against the
+    /// server stand-in on the client's port. Each body runs in a fresh copy of the program
+    /// (Fresh.run) with a server of its own.
+    /// </summary>
+    public class MapTests
+    {
+        [Fact]
+        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands));
+        }
+
+        public static void thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands();
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.anotherPlayerAppearsMovesIsFocusedAndLeaves));
+        }
+
+        public static void anotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AnotherPlayerAppearsMovesIsFocusedAndLeaves();
+            }
+        }
+
+        [Fact]
+        public void AShotHurtsTheMonsterAndItHitsBack()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.aShotHurtsTheMonsterAndItHitsBack));
+        }
+
+        public static void aShotHurtsTheMonsterAndItHitsBack()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AShotHurtsTheMonsterAndItHitsBack();
+            }
+        }
+
+        [Fact]
+        public void TheMonsterDiesDropsAndComesBack()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.theMonsterDiesDropsAndComesBack));
+        }
+
+        public static void theMonsterDiesDropsAndComesBack()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.TheMonsterDiesDropsAndComesBack();
+            }
+        }
+
+        [Fact]
+        public void WalkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.walkingOverTheDropsPicksThemUpIntoTheBag));
+        }
+
+        public static void walkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.WalkingOverTheDropsPicksThemUpIntoTheBag();
+            }
+        }
+
+        [Fact]
+        public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerDiesAndComesBackByGemThenInTheVillage));
+        }
+
+        public static void thePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.ThePlayerDiesAndComesBackByGemThenInTheVillage();
+            }
+        }
+
+        [Fact]
+        public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.aChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel));
+        }
+
+        public static void aChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel();
+            }
+        }
+
+        [Fact]
+        public void CollectingAQuestObjectPutsItsItemInTheBag()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.collectingAQuestObjectPutsItsItemInTheBag));
+        }
+
+        public static void collectingAQuestObjectPutsItsItemInTheBag()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.CollectingAQuestObjectPutsItsItemInTheBag();
+            }
+        }
+
+        [Fact]
+        public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.theServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile));
+        }
+
+        public static void theServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile();
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// One run of the program against a server of its own, and the map jobs played in it.
+    /// </summary>
+    internal sealed class MapPlay : IDisposable
+    {
+        private readonly Server server;
+
+        private Engine engine;
+
+        private Character hero;
+
+        public MapPlay()
+        {
+            this.server = new Server(Server.DEFAULT_PORT);
+            this.server.Start();
+        }
+
+        public void Dispose()
+        {
+            this.server.Stop();
+        }
+
+        private static int count(Engine engine, string text)
+        {
+            int n = 0;
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                n += parts.Length == 3 && parts[2] == text ? 1 : 0;
+            }
+            return n;
+        }
+
+        private bool until(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                this.engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Gives the account "player" a character standing at x on the village's ground, starts
+        /// the program afresh, logs in, chooses the character and waits for the map.
+        /// </summary>
+        private void enterWorld(int x, int classId = 1, int map = 1, int hp = 0, Action<Character> also = null)
+        {
+            lock (this.server.world)
+            {
+                Account a = this.server.world.account("player");
+                a.characters.Clear();
+                Assert.Null(this.server.world.createCharacter(a, "Hero", classId, out this.hero));
+                this.hero.x = x;
+                this.hero.map = map;
+                this.hero.hp = hp > 0 ? hp : this.hero.hp;
+                also?.Invoke(this.hero);
+            }
+            this.engine = Play.start("map");
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.daco_TK, 600));
+            this.engine.Run("type player");
+            Play.click(this.engine, Play.find(this.engine, Lang.password));
+            this.engine.Run("type secret");
+            Play.click(this.engine, Play.find(this.engine, "Ok"));
+            Play.click(this.engine, Play.waitForText(this.engine, "player", 300));
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.select, 300));
+            Assert.True(this.until(() => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == this.hero.id, 300));
+            this.engine.Run("wait 10");
+        }
+
+        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        {
+            this.enterWorld(136);
+            this.engine.Run("down RightArrow");
+            this.engine.Run("wait 10");
+            this.engine.Run("up RightArrow");
+            Assert.True(GameScreen.player.x > 136);
+            this.engine.Run("key UpArrow");
+            this.engine.Run("wait 2");
+            Assert.True(GameScreen.player.y < 256);
+            Assert.True(this.until(() => GameScreen.player.y == 256 && !GameScreen.player.inAir, 60));
+            this.engine.Run("wait 10");
+            int kept;
+            lock (this.server.world)
+            {
+                Assert.Equal(GameScreen.player.x, this.hero.x);
+                Assert.Equal(256, this.hero.y);
+                kept = this.hero.x;
+            }
+            // A move off the map is not kept: the server puts the player back (PLAYER_RESET_POINT).
+            GameScreen.player.x = -40;
+            GlobalService.gI().player_move(-40, 256, 0);
+            Assert.True(this.until(() => GameScreen.player.x == kept, 20));
+            lock (this.server.world)
+            {
+                Assert.Equal(kept, this.hero.x);
+            }
+        }
+
+        /// <summary>
+        /// A second account with a character on the village's ground at x.
+        /// </summary>
+        private Character otherCharacter(int x)
+        {
+            lock (this.server.world)
+            {
+                Account a = this.server.world.account("friend");
+                if (a == null)
+                {
+                    a = new Account { user = "friend", password = "pw" };
+                    this.server.world.accounts.Add(a);
+                }
+                a.characters.Clear();
+                Assert.Null(this.server.world.createCharacter(a, "Buddy", 3, out Character c));
+                c.x = x;
+                return c;
+            }
+        }
+
+        public void AnotherPlayerAppearsMovesIsFocusedAndLeaves()
+        {
+            this.enterWorld(136);
+            Character buddy = this.otherCharacter(200);
+            MainObject other;
+            using (Bot bot = new Bot())
+            {
+                bot.enter("friend", "pw", buddy.id);
+                Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
+                other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
+                Assert.IsType<Other_Players>(other);
+                bot.move(156, 256);
+                Assert.True(this.until(() => other.x == 156, 60));
+                string at = (other.x - MainScreen.cameraMain.xCam) * 2 + " " + (other.y - 8 - MainScreen.cameraMain.yCam) * 2;
+                this.engine.Run("click " + at);
+                this.engine.Run("wait 2");
+                Assert.Same(other, GameScreen.objFocus);
+                int entries = MapPlay.count(this.engine, Lang.inbox);
+                this.engine.Run("click " + at);
+                this.engine.Run("wait 5");
+                // The player menu: its entries include the inbox, beside the HUD's.
+                Assert.True(MapPlay.count(this.engine, Lang.inbox) > entries);
+            }
+            Assert.True(this.until(() => GameScreen.vecplayers.getIndexOf(other) < 0, 40));
+        }
+
+        private Monster snail()
+        {
+            return this.server.world.maps[1].monsters[0];
+        }
+
+        private MainObject snailOnScreen()
+        {
+            return MainObject.get_Object(this.snail().id, Replies.OBJ_MONSTER);
+        }
+
+        /// <summary>
+        /// The archer's shot (the space bar, hotkey PC5) until the snail is hit, at most some times.
+        /// </summary>
+        private void shootUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 8 && !done(); i++)
+            {
+                this.engine.Run("key Space");
+                this.engine.Run("wait 15");
+            }
+        }
+
+        public void AShotHurtsTheMonsterAndItHitsBack()
+        {
+            this.enterWorld(640, 2);
+            this.shootUntil(() => this.snailOnScreen().hp < this.snailOnScreen().maxHp);
+            lock (this.server.world)
+            {
+                Assert.True(this.snail().hp < this.snail().maxHp);
+                Assert.Equal(this.snail().hp, this.snailOnScreen().hp);
+                Assert.True(this.hero.hp < this.server.world.attributes(this.hero)[World.ATTR_HP]);
+            }
+            Assert.True(this.until(() => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 20));
+        }
+
+        public void TheMonsterDiesDropsAndComesBack()
+        {
+            this.enterWorld(640, 2);
+            this.shootUntil(() => this.snailOnScreen().hp == 0);
+            Assert.Equal(0, this.snailOnScreen().hp);
+            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(2, this.server.world.maps[1].drops.Count);
+                Assert.True(this.hero.exp > 0);
+            }
+            Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
+        }
+
+        public void WalkingOverTheDropsPicksThemUpIntoTheBag()
+        {
+            this.enterWorld(640, 2);
+            int coin = this.hero.coin;
+            this.shootUntil(() => this.snailOnScreen().hp == 0);
+            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            // The drops fall and settle before the player walks over them.
+            this.engine.Run("wait 30");
+            this.engine.Run("down RightArrow");
+            bool picked = this.until(() => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 80);
+            this.engine.Run("up RightArrow");
+            Assert.True(picked);
+            lock (this.server.world)
+            {
+                Assert.Equal(coin + 15, this.hero.coin);
+                Assert.Equal(6, this.hero.potions.Find(p => p.template == 0).count);
+            }
+            // The drops fly to the player and are gone.
+            Assert.True(this.until(() => MainObject.get_Object(1, 5) == null && MainObject.get_Object(2, 4) == null, 60));
+        }
+
+        public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
+        {
+            this.enterWorld(330, 2, 2, 1);
+            this.shootUntil(() => GameScreen.player.isDie);
+            Assert.True(GameScreen.player.isDie);
+            string gem = Play.waitForText(this.engine, Lang.hoisinhgem, 100);
+            Assert.NotNull(gem);
+            Assert.NotNull(Play.find(this.engine, Lang.velang.Split('\n')[0]));
+            int gems = this.hero.gem;
+            this.engine.Run("wait 25");
+            Play.click(this.engine, gem);
+            Assert.True(this.until(() => !GameScreen.player.isDie, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(gems - 1, this.hero.gem);
+                Assert.Equal(this.server.world.attributes(this.hero)[World.ATTR_HP], this.hero.hp);
+                this.hero.hp = 1;
+            }
+            this.shootUntil(() => GameScreen.player.isDie);
+            string village = Play.waitForText(this.engine, Lang.velang.Split('\n')[0], 100);
+            Assert.NotNull(village);
+            this.engine.Run("wait 25");
+            Play.click(this.engine, village);
+            Assert.True(this.until(() => GameCanvas.loadmap.idMap == 1 && !GameScreen.player.isDie && GameCanvas.currentScreen == GameCanvas.game, 100));
+            lock (this.server.world)
+            {
+                Assert.Equal(1, this.hero.map);
+                Assert.True(this.hero.hp > 1);
+            }
+        }
+
+        public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
+        {
+            this.enterWorld(136);
+            Character buddy = this.otherCharacter(156);
+            using (Bot bot = new Bot())
+            {
+                bot.enter("friend", "pw", buddy.id);
+                Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
+                bot.challenge(this.hero.id, 100);
+                Assert.True(this.until(() => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));
+                this.engine.Run("wait 20");
+                string ok = Play.find(this.engine, Lang.ok);
+                Assert.NotNull(ok);
+                Play.click(this.engine, ok);
+                Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
+            }
+        }
+
+        public void CollectingAQuestObjectPutsItsItemInTheBag()
+        {
+            this.enterWorld(470);
+            Assert.True(this.until(() => MainObject.get_Object(1, 7) != null, 20));
+            MainObject herb = MainObject.get_Object(1, 7);
+            string at = (herb.x - MainScreen.cameraMain.xCam) * 2 + " " + (herb.y - 8 - MainScreen.cameraMain.yCam) * 2;
+            this.engine.Run("click " + at);
+            this.engine.Run("wait 2");
+            Assert.Same(herb, GameScreen.objFocus);
+            this.engine.Run("click " + at);
+            Assert.True(this.until(() => GameScreen.player.isPaint_collectBar, 10));
+            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.questItems.Exists(q => q.template == 1 && q.count == 1); } }, 100));
+            Assert.True(this.until(() => herb.isDie, 10));
+        }
+
+        public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
+        {
+            this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; });
+            Assert.True(this.until(() => ServerBuff.vecBuff.size() == 1 && GameScreen.player.isMount && GameScreen.player.overpowerPoint == Replies.OVERPOWER_MAX, 20));
+            iCommand overpower = PaintInfoGameScreen.cmd_Overpower;
+            this.engine.Run("click " + (overpower.xCmd + 4) * 2 + " " + (overpower.yCmd + 4) * 2);
+            Assert.True(this.until(() => GameScreen.player.isOverPower, 20));
+            lock (this.server.world)
+            {
+                Assert.Equal(0, this.hero.overpower);
+            }
+            Assert.True(this.until(() => !GameScreen.player.isOverPower, 120));
+        }
+    }
+}
