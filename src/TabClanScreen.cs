@@ -342,7 +342,7 @@ public class Tab_Clan_Home : MainTab
 			}
 			break;
 		case 4:
-			if (Player.Chestcoin > 0)
+			if (Player.Chestgem > 0)
 			{
 				setDonateGem();
 			}

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Handlers
+    public partial class Handlers
     {
         public delegate void Handler(Connection c, DataInputStream r);
 
@@ -32,6 +32,7 @@ namespace GameServer
             this.on(Cmd_Message.CREATE_CHAR, 0, this.createChar);
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
+            this.registerClan();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -334,6 +335,7 @@ namespace GameServer
             c.send(Replies.skills(ch));
             c.send(Replies.inventory(this.world.data, ch));
             c.send(Replies.attributes(this.world, ch));
+            this.clanEnterWorld(c);
         }
 
         /// <summary>

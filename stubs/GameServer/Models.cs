@@ -102,4 +102,50 @@ namespace GameServer
         public int maxHp;
         public int level;
     }
+    /// <summary>
+    /// A clan: its members with their ranks (0 head, 1 deputy, 2 elder, 3 warrior), its funds,
+    /// its chat and its history (where join requests wait), and the players it has invited.
+    /// </summary>
+    public class Clan
+    {
+        public int id;
+        public string name;
+        public string shortName;
+        public string slogan = string.Empty;
+        public int level = 1;
+        public int xp;
+        public int maxMembers = 20;
+        public int color = 1;
+        public int coin;
+        public int gem;
+        public List<ClanMember> members = new List<ClanMember>();
+        public List<ClanLine> chat = new List<ClanLine>();
+        public List<ClanLine> history = new List<ClanLine>();
+        public List<int> invited = new List<int>();
+        public int lastLine;
+    }
+
+    public class ClanMember
+    {
+        public int id;
+        public int rank;
+        /// <summary>
+        /// Dedication: what the member has given, now and in all.
+        /// </summary>
+        public int points;
+        public int allPoints;
+    }
+
+    /// <summary>
+    /// A line of clan chat or history: who wrote it (-1 the system), what, when (ms since 1970);
+    /// a join request names the character asking.
+    /// </summary>
+    public class ClanLine
+    {
+        public int id;
+        public int from;
+        public string text;
+        public long time;
+        public int asker = -1;
+    }
 }

@@ -299,5 +299,10 @@ namespace GameServer
             File.WriteAllText(path + ".tmp", JsonSerializer.Serialize(f, GameData.Json));
             File.Move(path + ".tmp", path, true);
         }
+
+        /// <summary>
+        /// The clans, kept in memory only.
+        /// </summary>
+        public readonly List<Clan> clans = new List<Clan>();
     }
 }
