@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The clan, from the program's start, through Main and the player program's input, against
+    /// the server stand-in's clans.
+    /// </summary>
+    public class ClanTests
+    {
+        private Server server;
+
+        private Engine engine;
+
+        private Character hero;
+
+        private Clan clan;
+
+        /// <summary>
+        /// Positions ("x y", screen pixels) of the texts the last frame drew that equal text.
+        /// </summary>
+        private List<string> find(string text)
+        {
+            List<string> at = new List<string>();
+            foreach (string line in this.engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    at.Add(parts[0] + " " + parts[1]);
+                }
+            }
+            return at;
+        }
+
+        /// <summary>
+        /// Runs frames until the last frame drew the text, at most maxFrames; the last place it was
+        /// drawn (buttons are drawn twice, their shadow first), or null.
+        /// </summary>
+        private string waitForText(string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                this.engine.Frame();
+                List<string> at = this.find(text);
+                if (at.Count > 0)
+                {
+                    return at[at.Count - 1];
+                }
+            }
+            return null;
+        }
+
+        private bool waitFor(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                this.engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Clicks the text once it shows, then lets two frames pass.
+        /// </summary>
+        private void click(string text)
+        {
+            string at = this.waitForText(text, 100);
+            Assert.True(at != null, "no " + text + " on the screen");
+            this.engine.Run("click " + at);
+            this.engine.Run("wait 2");
+        }
+
+        private T locked<T>(Func<T> read)
+        {
+            lock (this.server.world)
+            {
+                return read();
+            }
+        }
+
+        /// <summary>
+        /// Starts the server with the account's character Hero, head of the clan Wolves [WLF], and
+        /// the program; logs in and plays Hero.
+        /// </summary>
+        private void enterWorld()
+        {
+            this.server = new Server(GameServer.Server.DEFAULT_PORT);
+            World w = this.server.world;
+            w.createCharacter(w.account("player"), "Hero", 1, out this.hero);
+            this.clan = new Clan { id = 7, name = "Wolves", shortName = "WLF", slogan = "Run together" };
+            this.clan.members.Add(new ClanMember { id = this.hero.id, rank = 0 });
+            w.clans.Add(this.clan);
+            this.server.Start();
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "clan-" + Guid.NewGuid()));
+            this.engine = new Engine();
+            this.engine.Start();
+            this.click(Lang.daco_TK);
+            this.engine.Run("type player");
+            this.click(Lang.password);
+            this.engine.Run("type secret");
+            this.click(Lang.ok);
+            this.click("player");
+            this.click(Lang.select);
+            Assert.NotNull(this.waitForText("[WLF] Hero", 300));
+        }
+
+        /// <summary>
+        /// The in-game menu (the triangle at the left), then its clan entry.
+        /// </summary>
+        private void openClan()
+        {
+            iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
+            this.engine.Run("click " + (menu.xCmd + menu.wBtn / 2) * 2 + " " + (menu.yCmd + menu.hBtn / 2) * 2);
+            // It slides in and scrolls to its entry: let it settle.
+            this.engine.Run("wait 10");
+            this.click(Lang.mQuickMenu[8]);
+            Assert.True(this.waitFor(() => GameCanvas.currentScreen == GameCanvas.tabClanScr, 20));
+        }
+
+        [Fact]
+        public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
+        {
+            this.enterWorld();
+            try
+            {
+                this.openClan();
+                Assert.NotNull(this.waitForText("[WLF] Wolves", 50));
+                Assert.NotNull(this.waitForText(Lang.owner + ": Hero", 5));
+                Assert.NotNull(this.waitForText("Run together", 5));
+
+                this.click(Lang.slogan);
+                this.engine.Run("type Hunt at dawn");
+                this.click(Lang.change);
+                Assert.NotNull(this.waitForText("Hunt at dawn", 50));
+                Assert.Equal("Hunt at dawn", this.locked(() => this.clan.slogan));
+
+                // All the coin first: the gem donation then must look at the gems.
+                this.click(Lang.donate);
+                this.click(Lang.xu);
+                this.engine.Run("type 500");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Clancoin == 500 && Player.Chestcoin == 0, 50));
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                Assert.NotNull(this.waitForText(Lang.donateGemText.Split('\n')[0], 20));
+                this.engine.Run("type 7");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Clangem == 7 && Player.Chestgem == 3, 50));
+                Assert.Equal((500, 7, 0, 3), this.locked(() => (this.clan.coin, this.clan.gem, this.hero.coin, this.hero.gem)));
+                Assert.Equal(500 + 700, this.locked(() => this.clan.members[0].allPoints));
+            }
+            finally
+            {
+                this.server.Stop();
+            }
+        }
+    }
+}
