@@ -22,6 +22,11 @@ namespace Tests
         private Clan clan;
 
         /// <summary>
+        /// A character of another account, not in the world.
+        /// </summary>
+        private Character mira;
+
+        /// <summary>
         /// Positions ("x y", screen pixels) of the texts the last frame drew that equal text.
         /// </summary>
         private List<string> find(string text)
@@ -86,15 +91,23 @@ namespace Tests
 
         /// <summary>
         /// Starts the server with the account's character Hero, head of the clan Wolves [WLF], and
-        /// the program; logs in and plays Hero.
+        /// Mira of another account, a warrior of the clan when miraRank is 3, and the program;
+        /// logs in and plays Hero.
         /// </summary>
-        private void enterWorld()
+        private void enterWorld(int miraRank)
         {
             this.server = new Server(GameServer.Server.DEFAULT_PORT);
             World w = this.server.world;
             w.createCharacter(w.account("player"), "Hero", 1, out this.hero);
+            Account friend = new Account { user = "friend", password = "secret" };
+            w.accounts.Add(friend);
+            w.createCharacter(friend, "Mira", 2, out this.mira);
             this.clan = new Clan { id = 7, name = "Wolves", shortName = "WLF", slogan = "Run together" };
             this.clan.members.Add(new ClanMember { id = this.hero.id, rank = 0 });
+            if (miraRank >= 0)
+            {
+                this.clan.members.Add(new ClanMember { id = this.mira.id, rank = miraRank });
+            }
             w.clans.Add(this.clan);
             this.server.Start();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "clan-" + Guid.NewGuid()));
@@ -123,10 +136,69 @@ namespace Tests
             Assert.True(this.waitFor(() => GameCanvas.currentScreen == GameCanvas.tabClanScr, 20));
         }
 
+        /// <summary>
+        /// The tab of the clan screen at index (Home, Members, Chat, History), by a tap on the
+        /// strip of tabs at the left.
+        /// </summary>
+        private void openTab(int index)
+        {
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            this.engine.Run("click " + (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + row * index + row / 2) * 2);
+            Assert.True(this.waitFor(() => GameCanvas.tabClanScr.idSelect == index, 10));
+            this.engine.Run("wait 5");
+        }
+
+        /// <summary>
+        /// The rank caption drawn under Mira's name in the members tab.
+        /// </summary>
+        private bool miraShownAs(string caption)
+        {
+            string[] name = this.find("Mira")[0].Split(' ');
+            return this.find(caption).Exists(at => at.Split(' ')[0] == name[0] && int.Parse(at.Split(' ')[1]) > int.Parse(name[1]));
+        }
+
+        [Fact]
+        public void MembersAreListedRaisedLoweredAndSentAway()
+        {
+            this.enterWorld(3);
+            try
+            {
+                this.openClan();
+                this.openTab(1);
+                Assert.NotNull(this.waitForText("Hero", 20));
+                Assert.NotNull(this.waitForText(Lang.clan_chiensi, 5));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.phongchuc);
+                this.click(Lang.clan_tocpho);
+                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_tocpho), 50));
+                Assert.Equal(1, this.locked(() => this.clan.members[1].rank));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.giangchuc);
+                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_chiensi), 50));
+                Assert.Equal(3, this.locked(() => this.clan.members[1].rank));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.duoi);
+                Assert.NotNull(this.waitForText(Lang.duoiNoti + " Mira ?", 20));
+                this.click(Lang.duoi);
+                Assert.True(this.waitFor(() => this.find("Mira").Count == 0, 50));
+                Assert.Equal(new[] { this.hero.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+            }
+            finally
+            {
+                this.server.Stop();
+            }
+        }
+
         [Fact]
         public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
         {
-            this.enterWorld();
+            this.enterWorld(-1);
             try
             {
                 this.openClan();
