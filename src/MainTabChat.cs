@@ -2,7 +2,7 @@
 /// Base of the chat tabs you can write in: world chat (type 1), clan chat (2) and a private chat
 /// with one player (3, idObjChat and the tab name being that player). The messages are drawn as in
 /// MainTab_ChatDetail, with a text field under them; Enter or the chat command sends the line with
-/// GlobalService.player_chat of the tab's type.
+/// GlobalService.player_chat of the tab's type, or Clan_CMD CLAN_CHAT for the clan's.
 /// </summary>
 public class MainTabChat : MainTab
 {
@@ -327,12 +327,17 @@ public class MainTabChat : MainTab
     }
 
     /// <summary>
-    /// Sends the typed line as a chat of this tab's type and empties the field.
+    /// Sends the typed line as a chat of this tab's type (the clan's as its own request) and
+    /// empties the field.
     /// </summary>
     private void doSendChat()
     {
         string text = this.tfChat.getText().Trim();
-        if (text.Length > 0)
+        if (text.Length > 0 && this.typeChat == 2)
+        {
+            GlobalService.gI().Clan_CMD(ReadMessenge.CLAN_CHAT, text, 0, 0);
+        }
+        else if (text.Length > 0)
         {
             GlobalService.gI().player_chat(text, this.typeChat, this.nameTab, this.idObjChat);
         }

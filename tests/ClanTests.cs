@@ -92,9 +92,9 @@ namespace Tests
         /// <summary>
         /// Starts the server with the account's character Hero, head of the clan Wolves [WLF], and
         /// Mira of another account, a warrior of the clan when miraRank is 3, and the program;
-        /// logs in and plays Hero.
+        /// logs in and plays Hero. setup adds to the world before the server starts.
         /// </summary>
-        private void enterWorld(int miraRank)
+        private void enterWorld(int miraRank, Action setup = null)
         {
             this.server = new Server(GameServer.Server.DEFAULT_PORT);
             World w = this.server.world;
@@ -109,6 +109,7 @@ namespace Tests
                 this.clan.members.Add(new ClanMember { id = this.mira.id, rank = miraRank });
             }
             w.clans.Add(this.clan);
+            setup?.Invoke();
             this.server.Start();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "clan-" + Guid.NewGuid()));
             this.engine = new Engine();
@@ -188,6 +189,35 @@ namespace Tests
                 this.click(Lang.duoi);
                 Assert.True(this.waitFor(() => this.find("Mira").Count == 0, 50));
                 Assert.Equal(new[] { this.hero.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+            }
+            finally
+            {
+                this.server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ClanChatShowsWhatWasSaidAndSendsALine()
+        {
+            this.enterWorld(3, () =>
+            {
+                this.clan.chat.Add(new ClanLine { id = 1, from = this.mira.id, text = "Anyone hunting?", time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 60000 });
+                this.clan.lastLine = 1;
+            });
+            try
+            {
+                this.openClan();
+                this.openTab(2);
+                Assert.NotNull(this.waitForText("Mira", 20));
+                Assert.NotNull(this.waitForText("hunting?", 5));
+
+                TField field = GameCanvas.tabClan_Chat.tfChat;
+                this.engine.Run("click " + (field.x + 10) * 2 + " " + (field.y + field.height / 2) * 2);
+                this.engine.Run("wait 2");
+                this.engine.Run("type Hello wolves");
+                this.click(Lang.chat);
+                Assert.NotNull(this.waitForText("Hello wolves", 50));
+                Assert.Equal((this.hero.id, "Hello wolves"), this.locked(() => (this.clan.chat[1].from, this.clan.chat[1].text)));
             }
             finally
             {
