@@ -226,6 +226,45 @@ namespace Tests
         }
 
         [Fact]
+        public void HistoryShowsJoinRequestsThatAreAcceptedAndRefused()
+        {
+            Character tom = null;
+            this.enterWorld(-1, () =>
+            {
+                this.server.world.createCharacter(this.server.world.account("friend"), "Tom", 3, out tom);
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                this.clan.history.Add(new ClanLine { id = 1, from = -1, text = "Hero founded the clan.", time = now - 120000 });
+                this.clan.history.Add(new ClanLine { id = 2, from = this.mira.id, asker = this.mira.id, text = "Mira asks to join.", time = now - 60000 });
+                this.clan.history.Add(new ClanLine { id = 3, from = tom.id, asker = tom.id, text = "Tom asks to join.", time = now - 30000 });
+                this.clan.lastLine = 3;
+            });
+            try
+            {
+                this.openClan();
+                this.openTab(3);
+                Assert.NotNull(this.waitForText(Lang.system, 20));
+                Assert.NotNull(this.waitForText("Mira asks to", 5));
+
+                this.click("Mira asks to");
+                this.click(Lang.choose);
+                this.click(Lang.yes);
+                Assert.NotNull(this.waitForText("Mira joined", 50));
+                Assert.Empty(this.find("Mira asks to"));
+
+                this.click("Tom asks to");
+                this.click(Lang.choose);
+                this.click(Lang.no);
+                Assert.True(this.waitFor(() => this.find("Tom asks to").Count == 0, 50));
+                Assert.Equal(new[] { this.hero.id, this.mira.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+                Assert.Equal(new[] { "Hero founded the clan.", "Mira joined the clan." }, this.locked(() => this.clan.history.ConvertAll(l => l.text)));
+            }
+            finally
+            {
+                this.server.Stop();
+            }
+        }
+
+        [Fact]
         public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
         {
             this.enterWorld(-1);
