@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using GameServer;
 using UnityPlayer;
 using Xunit;
@@ -94,7 +95,7 @@ namespace Tests
         /// Mira of another account, a warrior of the clan when miraRank is 3, and the program;
         /// logs in and plays Hero. setup adds to the world before the server starts.
         /// </summary>
-        private void enterWorld(int miraRank, Action setup = null)
+        private void enterWorld(int miraRank, Action setup = null, bool heroInClan = true, Action online = null)
         {
             this.server = new Server(GameServer.Server.DEFAULT_PORT);
             World w = this.server.world;
@@ -103,7 +104,10 @@ namespace Tests
             w.accounts.Add(friend);
             w.createCharacter(friend, "Mira", 2, out this.mira);
             this.clan = new Clan { id = 7, name = "Wolves", shortName = "WLF", slogan = "Run together" };
-            this.clan.members.Add(new ClanMember { id = this.hero.id, rank = 0 });
+            if (heroInClan)
+            {
+                this.clan.members.Add(new ClanMember { id = this.hero.id, rank = 0 });
+            }
             if (miraRank >= 0)
             {
                 this.clan.members.Add(new ClanMember { id = this.mira.id, rank = miraRank });
@@ -111,6 +115,7 @@ namespace Tests
             w.clans.Add(this.clan);
             setup?.Invoke();
             this.server.Start();
+            online?.Invoke();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "clan-" + Guid.NewGuid()));
             this.engine = new Engine();
             this.engine.Start();
@@ -121,7 +126,89 @@ namespace Tests
             this.click(Lang.ok);
             this.click("player");
             this.click(Lang.select);
-            Assert.NotNull(this.waitForText("[WLF] Hero", 300));
+            Assert.NotNull(this.waitForText(heroInClan ? "[WLF] Hero" : "Hero", 300));
+        }
+
+        /// <summary>
+        /// A second player: a client of its own that speaks the framing (Session_ME's: command,
+        /// length, payload) with the program's Message, and drains what it is sent.
+        /// </summary>
+        private sealed class RawClient : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient("127.0.0.1", GameServer.Server.DEFAULT_PORT);
+
+            public RawClient()
+            {
+                System.Threading.Thread drain = new System.Threading.Thread(() =>
+                {
+                    byte[] b = new byte[4096];
+                    try
+                    {
+                        while (this.tcp.GetStream().Read(b, 0, b.Length) > 0)
+                        {
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+                drain.IsBackground = true;
+                drain.Start();
+            }
+
+            public void send(Message m)
+            {
+                sbyte[] data = m.getData();
+                byte[] frame = new byte[3 + data.Length];
+                frame[0] = (byte)m.command;
+                frame[1] = (byte)(data.Length >> 8);
+                frame[2] = (byte)data.Length;
+                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+                this.tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            public void Dispose()
+            {
+                this.tcp.Close();
+            }
+        }
+
+        /// <summary>
+        /// Logs in on the raw client as the friend account and plays Mira, a few tiles right of
+        /// where Hero will stand.
+        /// </summary>
+        private RawClient miraOnline()
+        {
+            RawClient raw = new RawClient();
+            Message login = new Message(Cmd_Message.LOGIN);
+            login.writer().writeUTF("friend");
+            login.writer().writeUTF("secret");
+            raw.send(login);
+            Message select = new Message(Cmd_Message.CHAR_LIST);
+            select.writer().writeInt(this.mira.id);
+            raw.send(select);
+            Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.server.world.players.Exists(p => p.character == this.mira)), 5000));
+            Message move = new Message(Cmd_Message.SUB_COMMAND_MAP);
+            move.writer().writeByte(Cmd_Message.OBJ_MOVE);
+            move.writer().writeShort(this.mira.x + 64);
+            move.writer().writeShort(this.mira.y);
+            move.writer().writeByte(0);
+            raw.send(move);
+            int x = this.mira.x + 64;
+            Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.mira.x == x), 5000));
+            return raw;
+        }
+
+        /// <summary>
+        /// Taps Mira on the map: the first tap walks to her and takes her as the focus, the next
+        /// one opens the menu for her.
+        /// </summary>
+        private void tapMira()
+        {
+            MainObject her = GameScreen.findCharInMap(this.mira.id, ReadMessenge.CAT_PLAYER);
+            Assert.NotNull(her);
+            this.engine.Run("click " + (her.x - MainScreen.cameraMain.xCam) * 2 + " " + (her.y - 10 - MainScreen.cameraMain.yCam) * 2);
+            this.engine.Run("wait 2");
         }
 
         /// <summary>
@@ -260,6 +347,40 @@ namespace Tests
             }
             finally
             {
+                this.server.Stop();
+            }
+        }
+
+        [Fact]
+        public void AskingToJoinAndAnInviteAcceptedPutThePlayerInTheClan()
+        {
+            RawClient raw = null;
+            this.enterWorld(0, heroInClan: false, online: () => raw = this.miraOnline());
+            try
+            {
+                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                this.tapMira();
+                this.engine.Run("wait 30");
+                this.tapMira();
+                this.click(Lang.clanXinVao);
+                Assert.True(this.waitFor(() => this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)), 50));
+
+                Message invite = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+                invite.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
+                invite.writer().writeByte(0);
+                invite.writer().writeInt(this.hero.id);
+                raw.send(invite);
+                Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
+                // The popup takes taps once it has come to rest.
+                this.engine.Run("wait 10");
+                this.click(Lang.ok);
+                Assert.NotNull(this.waitForText("[WLF] Hero", 50));
+                Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.hero.id).rank));
+                Assert.False(this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)));
+            }
+            finally
+            {
+                raw?.Dispose();
                 this.server.Stop();
             }
         }

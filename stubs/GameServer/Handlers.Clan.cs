@@ -292,7 +292,6 @@ namespace GameServer
         private void clanInviteAnswer(Connection c, Clan own, int clanId, bool accept)
         {
             Clan k = this.world.clans.Find(x => x.id == clanId);
-            c.send(Replies.clanInviteDone());
             if (k == null || !k.invited.Remove(c.character.id))
             {
                 return;
@@ -312,14 +311,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The character joins as a warrior: its tag to its map, the members to the clan, a line
-        /// in the history.
+        /// The character joins as a warrior (its invite and join requests done with): its tag to
+        /// its map, the members to the clan, a line in the history.
         /// </summary>
         private void clanJoin(Clan k, Character c)
         {
             if (k.members.Count >= k.maxMembers)
             {
                 return;
+            }
+            k.invited.Remove(c.id);
+            foreach (ClanLine asked in k.history.FindAll(l => l.asker == c.id))
+            {
+                k.history.Remove(asked);
+                this.clanTell(k, Replies.clanHistoryRemoved(asked));
             }
             k.members.Add(new ClanMember { id = c.id, rank = Handlers.RANK_WARRIOR });
             if (this.clanOnline(c.id) != null)

@@ -52,14 +52,6 @@ namespace GameServer
         }
 
         /// <summary>
-        /// SUB_CLAN_ACCEPT: takes the invite popups away.
-        /// </summary>
-        public static Message clanInviteDone()
-        {
-            return Replies.clan(Replies.CLAN_ACCEPT);
-        }
-
-        /// <summary>
         /// CLAN_CREATE_DATA: the character's clan (its tag over the character): the clan's id,
         /// the character, the clan's name and short name, the rank, the colour of the name.
         /// </summary>
