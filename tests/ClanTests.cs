@@ -416,6 +416,18 @@ namespace Tests
                 Assert.True(this.waitFor(() => Player.Clangem == 7 && Player.Chestgem == 3, 50));
                 Assert.Equal((500, 7, 0, 3), this.locked(() => (this.clan.coin, this.clan.gem, this.hero.coin, this.hero.gem)));
                 Assert.Equal(500 + 700, this.locked(() => this.clan.members[0].allPoints));
+
+                // Once the gems are gone, the gem donation is refused at once: the message the
+                // fairy brings, no input.
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                this.engine.Run("type 3");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Chestgem == 0, 50));
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                Assert.Equal(Lang.errDonateGem, GameCanvas.serverMess.mess.serverText);
+                Assert.Null(GameCanvas.subDialog);
             }
             finally
             {
