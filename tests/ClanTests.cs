@@ -386,6 +386,37 @@ namespace Tests
         }
 
         [Fact]
+        public void APlayerInvitedWhoAcceptsShowsTheClanTag()
+        {
+            RawClient raw = null;
+            this.enterWorld(-1, online: () => raw = this.miraOnline());
+            try
+            {
+                Assert.NotNull(this.waitForText("Mira", 50));
+                this.tapMira();
+                this.engine.Run("wait 30");
+                this.tapMira();
+                this.click(Lang.clanRequest);
+                Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
+
+                // Mira's popup answered: its accept carries the popup's id, the clan's.
+                Message accept = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+                accept.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
+                accept.writer().writeByte(1);
+                accept.writer().writeByte(1);
+                accept.writer().writeInt(this.clan.id);
+                raw.send(accept);
+                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.mira.id).rank));
+            }
+            finally
+            {
+                raw?.Dispose();
+                this.server.Stop();
+            }
+        }
+
+        [Fact]
         public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
         {
             this.enterWorld(-1);
