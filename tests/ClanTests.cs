@@ -23,7 +23,8 @@ namespace Tests
         private Clan clan;
 
         /// <summary>
-        /// A character of another account, not in the world.
+        /// A character of another account (friend / secret), in the world only through
+        /// miraOnline.
         /// </summary>
         private Character mira;
 
@@ -139,7 +140,7 @@ namespace Tests
 
             public RawClient()
             {
-                System.Threading.Thread drain = new System.Threading.Thread(() =>
+                Thread drain = new Thread(() =>
                 {
                     byte[] b = new byte[4096];
                     try
