@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using GameServer;
 using UnityPlayer;
@@ -10,10 +9,47 @@ namespace Tests
 {
     /// <summary>
     /// The clan, from the program's start, through Main and the player program's input, against
-    /// the server stand-in's clans.
+    /// the server stand-in's clans. Each test's body (the static method named in it) runs in a
+    /// fresh copy of the program (Fresh.run).
     /// </summary>
     public class ClanTests
     {
+        [Fact]
+        public void MembersAreListedRaisedLoweredAndSentAway()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.members));
+        }
+
+        [Fact]
+        public void ClanChatShowsWhatWasSaidAndSendsALine()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.chat));
+        }
+
+        [Fact]
+        public void HistoryShowsJoinRequestsThatAreAcceptedAndRefused()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.history));
+        }
+
+        [Fact]
+        public void AskingToJoinAndAnInviteAcceptedPutThePlayerInTheClan()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.askAndInvited));
+        }
+
+        [Fact]
+        public void APlayerInvitedWhoAcceptsShowsTheClanTag()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.invite));
+        }
+
+        [Fact]
+        public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.home));
+        }
+
         private Server server;
 
         private Engine engine;
@@ -79,8 +115,7 @@ namespace Tests
         {
             string at = this.waitForText(text, 100);
             Assert.True(at != null, "no " + text + " on the screen");
-            this.engine.Run("click " + at);
-            this.engine.Run("wait 2");
+            Play.click(this.engine, at);
         }
 
         private T locked<T>(Func<T> read)
@@ -117,9 +152,8 @@ namespace Tests
             setup?.Invoke();
             this.server.Start();
             online?.Invoke();
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "clan-" + Guid.NewGuid()));
-            this.engine = new Engine();
-            this.engine.Start();
+            this.engine = Play.start("clan");
+            Assert.NotNull(this.waitForText(Lang.daco_TK, 1200));
             this.click(Lang.daco_TK);
             this.engine.Run("type player");
             this.click(Lang.password);
@@ -128,6 +162,15 @@ namespace Tests
             this.click("player");
             this.click(Lang.select);
             Assert.NotNull(this.waitForText(heroInClan ? "[WLF] Hero" : "Hero", 300));
+        }
+
+        /// <summary>
+        /// Closes the program's connection and stops the server.
+        /// </summary>
+        private void stop()
+        {
+            Session_ME.gI().close();
+            this.server.Stop();
         }
 
         /// <summary>
@@ -246,8 +289,12 @@ namespace Tests
             return this.find(caption).Exists(at => at.Split(' ')[0] == name[0] && int.Parse(at.Split(' ')[1]) > int.Parse(name[1]));
         }
 
-        [Fact]
-        public void MembersAreListedRaisedLoweredAndSentAway()
+        public static void members()
+        {
+            new ClanTests().membersBody();
+        }
+
+        private void membersBody()
         {
             this.enterWorld(3);
             try
@@ -280,12 +327,16 @@ namespace Tests
             }
             finally
             {
-                this.server.Stop();
+                this.stop();
             }
         }
 
-        [Fact]
-        public void ClanChatShowsWhatWasSaidAndSendsALine()
+        public static void chat()
+        {
+            new ClanTests().chatBody();
+        }
+
+        private void chatBody()
         {
             this.enterWorld(3, () =>
             {
@@ -309,12 +360,16 @@ namespace Tests
             }
             finally
             {
-                this.server.Stop();
+                this.stop();
             }
         }
 
-        [Fact]
-        public void HistoryShowsJoinRequestsThatAreAcceptedAndRefused()
+        public static void history()
+        {
+            new ClanTests().historyBody();
+        }
+
+        private void historyBody()
         {
             Character tom = null;
             this.enterWorld(-1, () =>
@@ -348,12 +403,16 @@ namespace Tests
             }
             finally
             {
-                this.server.Stop();
+                this.stop();
             }
         }
 
-        [Fact]
-        public void AskingToJoinAndAnInviteAcceptedPutThePlayerInTheClan()
+        public static void askAndInvited()
+        {
+            new ClanTests().askAndInvitedBody();
+        }
+
+        private void askAndInvitedBody()
         {
             RawClient raw = null;
             this.enterWorld(0, heroInClan: false, online: () => raw = this.miraOnline());
@@ -382,12 +441,16 @@ namespace Tests
             finally
             {
                 raw?.Dispose();
-                this.server.Stop();
+                this.stop();
             }
         }
 
-        [Fact]
-        public void APlayerInvitedWhoAcceptsShowsTheClanTag()
+        public static void invite()
+        {
+            new ClanTests().inviteBody();
+        }
+
+        private void inviteBody()
         {
             RawClient raw = null;
             this.enterWorld(-1, online: () => raw = this.miraOnline());
@@ -413,12 +476,16 @@ namespace Tests
             finally
             {
                 raw?.Dispose();
-                this.server.Stop();
+                this.stop();
             }
         }
 
-        [Fact]
-        public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
+        public static void home()
+        {
+            new ClanTests().homeBody();
+        }
+
+        private void homeBody()
         {
             this.enterWorld(-1);
             try
@@ -463,7 +530,7 @@ namespace Tests
             }
             finally
             {
-                this.server.Stop();
+                this.stop();
             }
         }
     }
