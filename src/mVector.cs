@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The J2ME Vector: an ordered, growable list of objects. elementAt gives null for an index out of
-/// range, as the game's callers expect (ChatDetail.chatClanPaint reads index -1); elsewhere an
-/// index out of range throws System.ArgumentOutOfRangeException.
+/// range, as the game's callers expect (ChatDetail.chatClanPaint reads the row before the first);
+/// the other methods throw System.ArgumentOutOfRangeException for one.
 /// </summary>
 public class mVector
 {
@@ -42,7 +42,11 @@ public class mVector
 
     public object elementAt(int index)
     {
-        return index >= 0 && index < this.list.Count ? this.list[index] : null;
+        if (index < 0 || index >= this.list.Count)
+        {
+            return null;
+        }
+        return this.list[index];
     }
 
     public object firstElement()

@@ -33,6 +33,8 @@ namespace GameServer
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerClan();
+            this.registerMenu();
+            this.registerChat();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -336,6 +338,8 @@ namespace GameServer
             c.send(Replies.inventory(this.world.data, ch));
             c.send(Replies.attributes(this.world, ch));
             this.clanEnterWorld(c);
+            this.enterWorldMenu(c);
+            this.enterWorldChat(c);
         }
 
         /// <summary>

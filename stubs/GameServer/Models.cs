@@ -87,6 +87,26 @@ namespace GameServer
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;
+
+        /// <summary>
+        /// Menu: the day the login gifts' cycle began, the days of it claimed, missed days claimed
+        /// since; activity points and how many times each task of the day is done; the location
+        /// the client last told (GPS).
+        /// </summary>
+        public System.DateTime giftStart;
+        public List<int> giftsClaimed = new List<int>();
+        public int giftMakeups;
+        public int activityPoints;
+        public List<int> activityCounts = new List<int>();
+        public string longitude;
+        public string latitude;
+        /// Ids of the characters on its friend list.
+        /// </summary>
+        public List<int> friends = new List<int>();
+        /// <summary>
+        /// Ids of the system chat messages whose gift it has claimed.
+        /// </summary>
+        public List<int> claimedSystemChats = new List<int>();
     }
 
     /// <summary>

@@ -304,5 +304,19 @@ namespace GameServer
         /// The clans, kept in memory only.
         /// </summary>
         public readonly List<Clan> clans = new List<Clan>();
+        /// The character of that id on any account, or null.
+        /// </summary>
+        public Character character(int id)
+        {
+            foreach (Account a in this.accounts)
+            {
+                Character c = a.characters.Find(x => x.id == id);
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
     }
 }
