@@ -32,6 +32,7 @@ namespace GameServer
             this.on(Cmd_Message.CREATE_CHAR, 0, this.createChar);
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
+            this.registerClan();
             this.registerMenu();
             this.registerChat();
             this.registerMap();
@@ -337,6 +338,7 @@ namespace GameServer
             c.send(Replies.skills(ch));
             c.send(Replies.inventory(this.world.data, ch));
             c.send(Replies.attributes(this.world, ch));
+            this.clanEnterWorld(c);
             this.enterWorldMenu(c);
             this.enterWorldChat(c);
         }

@@ -303,6 +303,9 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The clans, kept in memory only.
+        /// </summary>
+        public readonly List<Clan> clans = new List<Clan>();
         /// The character of that id on any account, or null.
         /// </summary>
         public Character character(int id)

@@ -1,0 +1,537 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The clan, from the program's start, through Main and the player program's input, against
+    /// the server stand-in's clans. Each test's body (the static method named in it) runs in a
+    /// fresh copy of the program (Fresh.run).
+    /// </summary>
+    public class ClanTests
+    {
+        [Fact]
+        public void MembersAreListedRaisedLoweredAndSentAway()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.members));
+        }
+
+        [Fact]
+        public void ClanChatShowsWhatWasSaidAndSendsALine()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.chat));
+        }
+
+        [Fact]
+        public void HistoryShowsJoinRequestsThatAreAcceptedAndRefused()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.history));
+        }
+
+        [Fact]
+        public void AskingToJoinAndAnInviteAcceptedPutThePlayerInTheClan()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.askAndInvited));
+        }
+
+        [Fact]
+        public void APlayerInvitedWhoAcceptsShowsTheClanTag()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.invite));
+        }
+
+        [Fact]
+        public void ClanHomeShowsTheClanChangesTheSloganAndTakesCoinAndGem()
+        {
+            Fresh.run(typeof(ClanTests), nameof(ClanTests.home));
+        }
+
+        private Server server;
+
+        private Engine engine;
+
+        private Character hero;
+
+        private Clan clan;
+
+        /// <summary>
+        /// A character of another account (friend / secret), in the world only through
+        /// miraOnline.
+        /// </summary>
+        private Character mira;
+
+        /// <summary>
+        /// Positions ("x y", screen pixels) of the texts the last frame drew that equal text.
+        /// </summary>
+        private List<string> find(string text)
+        {
+            List<string> at = new List<string>();
+            foreach (string line in this.engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    at.Add(parts[0] + " " + parts[1]);
+                }
+            }
+            return at;
+        }
+
+        /// <summary>
+        /// Runs frames until the last frame drew the text, at most maxFrames; the last place it was
+        /// drawn (buttons are drawn twice, their shadow first), or null.
+        /// </summary>
+        private string waitForText(string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                this.engine.Frame();
+                List<string> at = this.find(text);
+                if (at.Count > 0)
+                {
+                    return at[at.Count - 1];
+                }
+            }
+            return null;
+        }
+
+        private bool waitFor(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                this.engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Clicks the text once it shows, then lets two frames pass.
+        /// </summary>
+        private void click(string text)
+        {
+            string at = this.waitForText(text, 100);
+            Assert.True(at != null, "no " + text + " on the screen");
+            Play.click(this.engine, at);
+        }
+
+        private T locked<T>(Func<T> read)
+        {
+            lock (this.server.world)
+            {
+                return read();
+            }
+        }
+
+        /// <summary>
+        /// Starts the server with the account's character Hero, head of the clan Wolves [WLF], and
+        /// Mira of another account, a warrior of the clan when miraRank is 3, and the program;
+        /// logs in and plays Hero. setup adds to the world before the server starts.
+        /// </summary>
+        private void enterWorld(int miraRank, Action setup = null, bool heroInClan = true, Action online = null)
+        {
+            this.server = new Server(GameServer.Server.DEFAULT_PORT);
+            World w = this.server.world;
+            w.createCharacter(w.account("player"), "Hero", 1, out this.hero);
+            Account friend = new Account { user = "friend", password = "secret" };
+            w.accounts.Add(friend);
+            w.createCharacter(friend, "Mira", 2, out this.mira);
+            this.clan = new Clan { id = 7, name = "Wolves", shortName = "WLF", slogan = "Run together" };
+            if (heroInClan)
+            {
+                this.clan.members.Add(new ClanMember { id = this.hero.id, rank = 0 });
+            }
+            if (miraRank >= 0)
+            {
+                this.clan.members.Add(new ClanMember { id = this.mira.id, rank = miraRank });
+            }
+            w.clans.Add(this.clan);
+            setup?.Invoke();
+            this.server.Start();
+            online?.Invoke();
+            this.engine = Play.start("clan");
+            Assert.NotNull(this.waitForText(Lang.daco_TK, 1200));
+            this.click(Lang.daco_TK);
+            this.engine.Run("type player");
+            this.click(Lang.password);
+            this.engine.Run("type secret");
+            this.click(Lang.ok);
+            this.click("player");
+            this.click(Lang.select);
+            Assert.NotNull(this.waitForText(heroInClan ? "[WLF] Hero" : "Hero", 300));
+        }
+
+        /// <summary>
+        /// Closes the program's connection and stops the server.
+        /// </summary>
+        private void stop()
+        {
+            Session_ME.gI().close();
+            this.server.Stop();
+        }
+
+        /// <summary>
+        /// A second player: a client of its own that speaks the framing (Session_ME's: command,
+        /// length, payload) with the program's Message, and drains what it is sent.
+        /// </summary>
+        private sealed class RawClient : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient("127.0.0.1", GameServer.Server.DEFAULT_PORT);
+
+            public RawClient()
+            {
+                Thread drain = new Thread(() =>
+                {
+                    byte[] b = new byte[4096];
+                    try
+                    {
+                        while (this.tcp.GetStream().Read(b, 0, b.Length) > 0)
+                        {
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+                drain.IsBackground = true;
+                drain.Start();
+            }
+
+            public void send(Message m)
+            {
+                sbyte[] data = m.getData();
+                byte[] frame = new byte[3 + data.Length];
+                frame[0] = (byte)m.command;
+                frame[1] = (byte)(data.Length >> 8);
+                frame[2] = (byte)data.Length;
+                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+                this.tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            public void Dispose()
+            {
+                this.tcp.Close();
+            }
+        }
+
+        /// <summary>
+        /// Logs in on the raw client as the friend account and plays Mira, a few tiles right of
+        /// where Hero will stand.
+        /// </summary>
+        private RawClient miraOnline()
+        {
+            RawClient raw = new RawClient();
+            Message login = new Message(Cmd_Message.LOGIN);
+            login.writer().writeUTF("friend");
+            login.writer().writeUTF("secret");
+            raw.send(login);
+            Message select = new Message(Cmd_Message.CHAR_LIST);
+            select.writer().writeInt(this.mira.id);
+            raw.send(select);
+            Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.server.world.players.Exists(p => p.character == this.mira)), 5000));
+            Message move = new Message(Cmd_Message.SUB_COMMAND_MAP);
+            move.writer().writeByte(Cmd_Message.OBJ_MOVE);
+            move.writer().writeShort(this.mira.x + 64);
+            move.writer().writeShort(this.mira.y);
+            move.writer().writeByte(0);
+            raw.send(move);
+            int x = this.mira.x + 64;
+            Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.mira.x == x), 5000));
+            return raw;
+        }
+
+        /// <summary>
+        /// Taps Mira on the map: the first tap walks to her and takes her as the focus, the next
+        /// one opens the menu for her.
+        /// </summary>
+        private void tapMira()
+        {
+            MainObject her = GameScreen.findCharInMap(this.mira.id, ReadMessenge.CAT_PLAYER);
+            Assert.NotNull(her);
+            this.engine.Run("click " + (her.x - MainScreen.cameraMain.xCam) * 2 + " " + (her.y - 10 - MainScreen.cameraMain.yCam) * 2);
+            this.engine.Run("wait 2");
+        }
+
+        /// <summary>
+        /// The in-game menu (the triangle at the left), then its clan entry.
+        /// </summary>
+        private void openClan()
+        {
+            iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
+            this.engine.Run("click " + (menu.xCmd + menu.wBtn / 2) * 2 + " " + (menu.yCmd + menu.hBtn / 2) * 2);
+            // It slides in and scrolls to its entry: let it settle.
+            this.engine.Run("wait 10");
+            this.click(Lang.mQuickMenu[8]);
+            Assert.True(this.waitFor(() => GameCanvas.currentScreen == GameCanvas.tabClanScr, 20));
+        }
+
+        /// <summary>
+        /// The tab of the clan screen at index (Home, Members, Chat, History), by a tap on the
+        /// strip of tabs at the left.
+        /// </summary>
+        private void openTab(int index)
+        {
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            this.engine.Run("click " + (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + row * index + row / 2) * 2);
+            Assert.True(this.waitFor(() => GameCanvas.tabClanScr.idSelect == index, 10));
+            this.engine.Run("wait 5");
+        }
+
+        /// <summary>
+        /// The rank caption drawn under Mira's name in the members tab.
+        /// </summary>
+        private bool miraShownAs(string caption)
+        {
+            string[] name = this.find("Mira")[0].Split(' ');
+            return this.find(caption).Exists(at => at.Split(' ')[0] == name[0] && int.Parse(at.Split(' ')[1]) > int.Parse(name[1]));
+        }
+
+        public static void members()
+        {
+            new ClanTests().membersBody();
+        }
+
+        private void membersBody()
+        {
+            this.enterWorld(3);
+            try
+            {
+                this.openClan();
+                this.openTab(1);
+                Assert.NotNull(this.waitForText("Hero", 20));
+                Assert.NotNull(this.waitForText(Lang.clan_chiensi, 5));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.phongchuc);
+                this.click(Lang.clan_tocpho);
+                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_tocpho), 50));
+                Assert.Equal(1, this.locked(() => this.clan.members[1].rank));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.giangchuc);
+                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_chiensi), 50));
+                Assert.Equal(3, this.locked(() => this.clan.members[1].rank));
+
+                this.click("Mira");
+                this.click(Lang.choose);
+                this.click(Lang.duoi);
+                Assert.NotNull(this.waitForText(Lang.duoiNoti + " Mira ?", 20));
+                this.click(Lang.duoi);
+                Assert.True(this.waitFor(() => this.find("Mira").Count == 0, 50));
+                Assert.Equal(new[] { this.hero.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+            }
+            finally
+            {
+                this.stop();
+            }
+        }
+
+        public static void chat()
+        {
+            new ClanTests().chatBody();
+        }
+
+        private void chatBody()
+        {
+            this.enterWorld(3, () =>
+            {
+                this.clan.chat.Add(new ClanLine { id = 1, from = this.mira.id, text = "Anyone hunting?", time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 60000 });
+                this.clan.lastLine = 1;
+            });
+            try
+            {
+                this.openClan();
+                this.openTab(2);
+                Assert.NotNull(this.waitForText("Mira", 20));
+                Assert.NotNull(this.waitForText("hunting?", 5));
+
+                TField field = GameCanvas.tabClan_Chat.tfChat;
+                this.engine.Run("click " + (field.x + 10) * 2 + " " + (field.y + field.height / 2) * 2);
+                this.engine.Run("wait 2");
+                this.engine.Run("type Hello wolves");
+                this.click(Lang.chat);
+                Assert.NotNull(this.waitForText("Hello wolves", 50));
+                Assert.Equal((this.hero.id, "Hello wolves"), this.locked(() => (this.clan.chat[1].from, this.clan.chat[1].text)));
+            }
+            finally
+            {
+                this.stop();
+            }
+        }
+
+        public static void history()
+        {
+            new ClanTests().historyBody();
+        }
+
+        private void historyBody()
+        {
+            Character tom = null;
+            this.enterWorld(-1, () =>
+            {
+                this.server.world.createCharacter(this.server.world.account("friend"), "Tom", 3, out tom);
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                this.clan.history.Add(new ClanLine { id = 1, from = -1, text = "Hero founded the clan.", time = now - 120000 });
+                this.clan.history.Add(new ClanLine { id = 2, from = this.mira.id, asker = this.mira.id, text = "Mira asks to join.", time = now - 60000 });
+                this.clan.history.Add(new ClanLine { id = 3, from = tom.id, asker = tom.id, text = "Tom asks to join.", time = now - 30000 });
+                this.clan.lastLine = 3;
+            });
+            try
+            {
+                this.openClan();
+                this.openTab(3);
+                Assert.NotNull(this.waitForText(Lang.system, 20));
+                Assert.NotNull(this.waitForText("Mira asks to", 5));
+
+                this.click("Mira asks to");
+                this.click(Lang.choose);
+                this.click(Lang.yes);
+                Assert.NotNull(this.waitForText("Mira joined", 50));
+                Assert.Empty(this.find("Mira asks to"));
+
+                this.click("Tom asks to");
+                this.click(Lang.choose);
+                this.click(Lang.no);
+                Assert.True(this.waitFor(() => this.find("Tom asks to").Count == 0, 50));
+                Assert.Equal(new[] { this.hero.id, this.mira.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+                Assert.Equal(new[] { "Hero founded the clan.", "Mira joined the clan." }, this.locked(() => this.clan.history.ConvertAll(l => l.text)));
+            }
+            finally
+            {
+                this.stop();
+            }
+        }
+
+        public static void askAndInvited()
+        {
+            new ClanTests().askAndInvitedBody();
+        }
+
+        private void askAndInvitedBody()
+        {
+            RawClient raw = null;
+            this.enterWorld(0, heroInClan: false, online: () => raw = this.miraOnline());
+            try
+            {
+                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                this.tapMira();
+                this.engine.Run("wait 30");
+                this.tapMira();
+                this.click(Lang.clanXinVao);
+                Assert.True(this.waitFor(() => this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)), 50));
+
+                Message invite = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+                invite.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
+                invite.writer().writeByte(0);
+                invite.writer().writeInt(this.hero.id);
+                raw.send(invite);
+                Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
+                // The popup takes taps once it has come to rest.
+                this.engine.Run("wait 10");
+                this.click(Lang.ok);
+                Assert.NotNull(this.waitForText("[WLF] Hero", 50));
+                Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.hero.id).rank));
+                Assert.False(this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)));
+            }
+            finally
+            {
+                raw?.Dispose();
+                this.stop();
+            }
+        }
+
+        public static void invite()
+        {
+            new ClanTests().inviteBody();
+        }
+
+        private void inviteBody()
+        {
+            RawClient raw = null;
+            this.enterWorld(-1, online: () => raw = this.miraOnline());
+            try
+            {
+                Assert.NotNull(this.waitForText("Mira", 50));
+                this.tapMira();
+                this.engine.Run("wait 30");
+                this.tapMira();
+                this.click(Lang.clanRequest);
+                Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
+
+                // Mira's popup answered: its accept carries the popup's id, the clan's.
+                Message accept = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+                accept.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
+                accept.writer().writeByte(1);
+                accept.writer().writeByte(1);
+                accept.writer().writeInt(this.clan.id);
+                raw.send(accept);
+                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.mira.id).rank));
+            }
+            finally
+            {
+                raw?.Dispose();
+                this.stop();
+            }
+        }
+
+        public static void home()
+        {
+            new ClanTests().homeBody();
+        }
+
+        private void homeBody()
+        {
+            this.enterWorld(-1);
+            try
+            {
+                this.openClan();
+                Assert.NotNull(this.waitForText("[WLF] Wolves", 50));
+                Assert.NotNull(this.waitForText(Lang.owner + ": Hero", 5));
+                Assert.NotNull(this.waitForText("Run together", 5));
+
+                this.click(Lang.slogan);
+                this.engine.Run("type Hunt at dawn");
+                this.click(Lang.change);
+                Assert.NotNull(this.waitForText("Hunt at dawn", 50));
+                Assert.Equal("Hunt at dawn", this.locked(() => this.clan.slogan));
+
+                // All the coin first: the gem donation then must look at the gems.
+                this.click(Lang.donate);
+                this.click(Lang.xu);
+                this.engine.Run("type 500");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Clancoin == 500 && Player.Chestcoin == 0, 50));
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                Assert.NotNull(this.waitForText(Lang.donateGemText.Split('\n')[0], 20));
+                this.engine.Run("type 7");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Clangem == 7 && Player.Chestgem == 3, 50));
+                Assert.Equal((500, 7, 0, 3), this.locked(() => (this.clan.coin, this.clan.gem, this.hero.coin, this.hero.gem)));
+                Assert.Equal(500 + 700, this.locked(() => this.clan.members[0].allPoints));
+
+                // Once the gems are gone, the gem donation is refused at once: the message the
+                // fairy brings, no input.
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                this.engine.Run("type 3");
+                this.click(Lang.donate);
+                Assert.True(this.waitFor(() => Player.Chestgem == 0, 50));
+                this.click(Lang.donate);
+                this.click(Lang.gem);
+                Assert.Equal(Lang.errDonateGem, GameCanvas.serverMess.mess.serverText);
+                Assert.Null(GameCanvas.subDialog);
+            }
+            finally
+            {
+                this.stop();
+            }
+        }
+    }
+}
