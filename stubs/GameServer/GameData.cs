@@ -67,6 +67,10 @@ namespace GameServer
         /// What a shop pays for one.
         /// </summary>
         public int sell;
+        /// <summary>
+        /// What a stone gives the gear it is set in.
+        /// </summary>
+        public List<ValueData> attributes = new List<ValueData>();
     }
 
     public class QuestItemData

@@ -33,6 +33,23 @@ namespace GameServer
         public int slot;
         public int template;
         public List<ValueData> attributes = new List<ValueData>();
+        /// <summary>
+        /// Enchant points taken by the stones set in it (templates in stones), of enchantMax, which
+        /// wears down from FULL (the client's MainItem.enchantPointOriginal) until a repair.
+        /// </summary>
+        public int enchant;
+        public int enchantMax = OwnedItem.FULL;
+        public List<int> stones = new List<int>();
+        /// <summary>
+        /// Enchanting locks it: it may no longer be traded.
+        /// </summary>
+        public bool locked;
+        /// <summary>
+        /// Times enhanced.
+        /// </summary>
+        public int plus;
+
+        public const int FULL = 100;
     }
 
     public class Character

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public static class Replies
+    public static partial class Replies
     {
         /// <summary>
         /// NOTIFY_MESSAGE type 0: a dialog with an OK button (ReadMessenge.notify_mess).
@@ -346,15 +346,13 @@ namespace GameServer
             o.writeShort(c.potions.Count);
             foreach (OwnedStack p in c.potions)
             {
-                // readUpdatePotion: slot, template, count, trade (0: may be traded); no
-                // attributes, effects or affixes; the sell price ("timeUse"), no expiry.
+                // readUpdatePotion: slot, template, count, trade (0: may be traded); what a
+                // stone gives, no effects or affixes; the sell price ("timeUse"), no expiry.
                 o.writeShort(p.slot);
                 o.writeShort(p.template);
                 o.writeShort(p.count);
                 o.writeByte(0);
-                o.writeByte(0);
-                o.writeByte(0);
-                o.writeByte(0);
+                Replies.potionAttributes(o, d.potion(p.template));
                 o.writeInt(d.potion(p.template).sell);
                 o.writeUTF(string.Empty);
             }
@@ -362,16 +360,9 @@ namespace GameServer
             foreach (OwnedItem item in c.items)
             {
                 // readUpdateItem (not from a shop): slot, template, attributes, no effects or
-                // affixes, rarity 0 ("numLayHon"), the sell price ("timeUse"), enchant points 0
-                // of 0 ("numPhaChe", "lvUpGrade"), trade 0 ("idPaintEquip"), no expiry.
-                o.writeShort(item.slot);
-                o.writeShort(item.template);
-                Replies.itemAttributes(o, item);
-                o.writeByte(0);
-                o.writeInt(d.item(item.template).sell);
-                o.writeByte(0);
-                o.writeByte(0);
-                o.writeByte(0);
+                // affixes, rarity 0 ("numLayHon"), the sell price ("timeUse"), enchant points of
+                // their maximum ("numPhaChe", "lvUpGrade"), trade ("idPaintEquip"), no expiry.
+                Replies.bagItem(o, d, item);
                 o.writeUTF(string.Empty);
             }
             o.writeShort(c.questItems.Count);
@@ -391,7 +382,7 @@ namespace GameServer
 
         /// <summary>
         /// ReadMessenge.readUpdateItemEquip: the template (-1 for an empty slot), attributes, no
-        /// effects or affixes, rarity 0, enchant points 0 of 0, trade 0, no expiry.
+        /// effects or affixes, rarity 0, enchant points of their maximum, trade, no expiry.
         /// </summary>
         private static void wornItem(DataOutputStream o, OwnedItem item)
         {
@@ -403,9 +394,9 @@ namespace GameServer
             o.writeShort(item.template);
             Replies.itemAttributes(o, item);
             o.writeByte(0);
-            o.writeByte(0);
-            o.writeByte(0);
-            o.writeByte(0);
+            o.writeByte(item.enchant);
+            o.writeByte(item.enchantMax);
+            o.writeByte(item.locked ? 1 : 0);
             o.writeUTF(string.Empty);
         }
 
