@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The J2ME Vector: an ordered, growable list of objects. An index out of range throws
-/// System.ArgumentOutOfRangeException.
+/// System.ArgumentOutOfRangeException, except in elementAt, which gives null there (its callers
+/// test the cell they read for null, as Tab_lvupItem.getItemCurNew does).
 /// </summary>
 public class mVector
 {
@@ -41,7 +42,7 @@ public class mVector
 
     public object elementAt(int index)
     {
-        return this.list[index];
+        return index >= 0 && index < this.list.Count ? this.list[index] : null;
     }
 
     public object firstElement()
