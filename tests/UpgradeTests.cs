@@ -79,6 +79,14 @@ namespace Tests
             }
         }
 
+        private int pieces(int template)
+        {
+            lock (this.server.world)
+            {
+                return this.hero.items.FindAll(i => i.template == template).Count;
+            }
+        }
+
         private int count(int template)
         {
             lock (this.server.world)
@@ -221,6 +229,93 @@ namespace Tests
             Assert.Equal(10, this.item(0).enchant);
             Assert.Equal(11, this.item(0).attributes.Find(a => a.id == 2).value);
             Assert.Equal(4, this.count(2));
+        }
+
+        [Fact]
+        public void FourRubiesLevelUpIntoABrightRuby()
+        {
+            this.server.world.random = new Roll(0);
+            this.enterWorld();
+            this.openBagAt("Ruby");
+            this.tap(Lang.level_up, p => p.y > 400);
+            for (int i = 0; i < 3; i++)
+            {
+                this.tap(Lang.bovao);
+            }
+            // The level-up beside the automatic one, then the warning's button.
+            this.tap(Lang.level_up, p => p.y > 400 && p.x < 300);
+            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 80%, " + Lang.donthave + " Guard Stone?  "));
+            this.tap(Lang.level_up, p => p.x > 500);
+            Assert.True(this.shows("Bright Ruby"));
+            Assert.Equal(1, this.count(2));
+            Assert.Equal(1, this.count(3));
+            lock (this.server.world)
+            {
+                Assert.Equal(400, this.hero.coin);
+            }
+        }
+
+        [Fact]
+        public void SplitGivesTheRubiesBackAndTakesTheirPoints()
+        {
+            this.enterWorld();
+            this.server.handlers.openSplit(this.connection());
+            Assert.True(this.shows(Lang.enchant + ":20/100"));
+            this.tap(Lang.bovao);
+            this.tap(Lang.split, p => p.y > 400);
+            Assert.True(this.shows(Lang.split + " " + Lang.dakham + " " + Lang.rakhoi + " Short Bow " + Lang.withPrice + " 10 " + Lang.gem + "?"));
+            this.tap(Lang.split, p => p.x > 500);
+            Assert.True(this.shows(Lang.enchant + ":0/100"));
+            OwnedItem bow = this.item(1);
+            Assert.Equal(0, bow.enchant);
+            Assert.Empty(bow.stones);
+            Assert.Equal(5, bow.attributes.Find(a => a.id == 2).value);
+            Assert.Equal(7, this.count(2));
+            lock (this.server.world)
+            {
+                Assert.Equal(190, this.hero.gem);
+            }
+        }
+
+        [Fact]
+        public void EnhanceMakesTwoShirtsOneBetterShirt()
+        {
+            this.server.world.random = new Roll(0);
+            this.enterWorld();
+            this.server.handlers.openEnhance(this.connection());
+            Assert.True(this.shows("[" + Lang.main + "]"));
+            for (int i = 0; i < 2; i++)
+            {
+                for (int j = 0; j < 10 && this.places("Cloth Shirt").Count == 0; j++)
+                {
+                    this.engine.Run("key RightArrow");
+                    this.engine.Run("wait 2");
+                }
+                this.tap(Lang.bovao);
+            }
+            this.tap(Lang.enhancement, p => p.y > 400);
+            Assert.True(this.shows(Lang.enhancement + " Cloth Shirt " + Lang.with + " " + Lang.success_rate + " 50% ?"));
+            this.tap(Lang.enhancement, p => p.x > 500);
+            for (int i = 0; i < 100 && this.pieces(4) > 1; i++)
+            {
+                this.engine.Frame();
+            }
+            this.engine.Run("wait 5");
+            OwnedItem shirt = this.item(4);
+            Assert.Equal(1, this.pieces(4));
+            Assert.Equal(1, shirt.plus);
+            Assert.Equal(4, shirt.attributes.Find(a => a.id == 3).value);
+            Assert.Equal(12, shirt.attributes.Find(a => a.id == 0).value);
+            int shirts = 0;
+            for (int i = 0; i < Player.vecInventory.size(); i++)
+            {
+                shirts += ((MainItem)Player.vecInventory.elementAt(i)).name == "Cloth Shirt" ? 1 : 0;
+            }
+            Assert.Equal(1, shirts);
+            lock (this.server.world)
+            {
+                Assert.Equal(300, this.hero.coin);
+            }
         }
 
         [Fact]
