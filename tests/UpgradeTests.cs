@@ -151,6 +151,19 @@ namespace Tests
             return false;
         }
 
+        /// <summary>
+        /// Presses the key until the named thing is chosen, with the button that puts it in.
+        /// </summary>
+        private void pick(string name, string key)
+        {
+            for (int i = 0; i < 150 && (this.places(name).Count == 0 || this.places(Lang.bovao).Count == 0); i++)
+            {
+                this.engine.Run("key " + key);
+                this.engine.Run("wait 1");
+            }
+            Assert.NotEmpty(this.places(name));
+        }
+
         private void tapGame(int x, int y)
         {
             this.engine.Run("click " + 2 * x + " " + 2 * y);
@@ -242,8 +255,8 @@ namespace Tests
             {
                 this.tap(Lang.bovao);
             }
-            // The level-up beside the automatic one, then the warning's button.
-            this.tap(Lang.level_up, p => p.y > 400 && p.x < 300);
+            // The level-up (the automatic one sits higher, on two lines), then the warning's button.
+            this.tap(Lang.level_up, p => p.y >= 430);
             Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 80%, " + Lang.donthave + " Guard Stone?  "));
             this.tap(Lang.level_up, p => p.x > 500);
             Assert.True(this.shows("Bright Ruby"));
@@ -252,6 +265,42 @@ namespace Tests
             lock (this.server.world)
             {
                 Assert.Equal(400, this.hero.coin);
+            }
+        }
+
+        [Fact]
+        public void AFailedLevelUpLosesTheStonesUnlessAGuardStoneKeepsThem()
+        {
+            this.server.world.random = new Roll(99);
+            this.enterWorld();
+            this.openBagAt("Ruby");
+            this.tap(Lang.level_up, p => p.y > 400);
+            this.pick("Guard Stone", "RightArrow");
+            this.tap(Lang.bovao);
+            this.tap(Lang.level_up, p => p.y >= 430);
+            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.have + " Guard Stone?  "));
+            this.tap(Lang.level_up, p => p.x > 500);
+            for (int i = 0; i < 100 && this.count(126) > 0; i++)
+            {
+                this.engine.Frame();
+            }
+            Assert.Equal(0, this.count(126));
+            Assert.Equal(5, this.count(2));
+            // Once the screen has reset, the ruby alone: it is lost.
+            this.pick("Ruby", "DownArrow");
+            this.tap(Lang.bovao);
+            this.tap(Lang.level_up, p => p.y >= 430);
+            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.donthave + " Guard Stone?  "));
+            this.tap(Lang.level_up, p => p.x > 500);
+            for (int i = 0; i < 100 && this.count(2) > 4; i++)
+            {
+                this.engine.Frame();
+            }
+            Assert.Equal(4, this.count(2));
+            Assert.Equal(0, this.count(3));
+            lock (this.server.world)
+            {
+                Assert.Equal(300, this.hero.coin);
             }
         }
 
