@@ -164,6 +164,51 @@ namespace Tests
             Assert.NotEmpty(this.places(name));
         }
 
+        /// <summary>
+        /// Runs frames until the text is drawn, maybe wrapped onto lines drawn one after another.
+        /// </summary>
+        private bool says(string text, int maxFrames = 100)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                this.engine.Frame();
+                List<string> drawn = new List<string>();
+                foreach (string line in this.engine.Run("screen").Split('\n'))
+                {
+                    string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                    if (parts.Length == 3)
+                    {
+                        drawn.Add(parts[2]);
+                    }
+                }
+                if (string.Join(" ", drawn).Contains(text))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Runs frames until the server's message is among those the client queues to show.
+        /// </summary>
+        private bool told(string text, int maxFrames = 100)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                this.engine.Frame();
+                mVector queued = GameCanvas.serverMess.vecMess;
+                for (int j = 0; j < queued.size(); j++)
+                {
+                    if (((ServerMess)queued.elementAt(j)).serverText == text)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         private void tapGame(int x, int y)
         {
             this.engine.Run("click " + 2 * x + " " + 2 * y);
@@ -364,6 +409,62 @@ namespace Tests
             lock (this.server.world)
             {
                 Assert.Equal(300, this.hero.coin);
+            }
+        }
+
+        /// <summary>
+        /// The bag's entry of that name, the n-th one.
+        /// </summary>
+        private static MainItem inBag(string name, int n = 0)
+        {
+            for (int i = 0; i < Player.vecInventory.size(); i++)
+            {
+                MainItem it = (MainItem)Player.vecInventory.elementAt(i);
+                if (it.name == name && n-- == 0)
+                {
+                    return it;
+                }
+            }
+            return null;
+        }
+
+        private static mVector vec(params MainItem[] items)
+        {
+            mVector v = new mVector();
+            foreach (MainItem it in items)
+            {
+                v.addElement(it);
+            }
+            return v;
+        }
+
+        [Fact]
+        public void UpgradesThatCannotBeDoneAreRefusedAndChangeNothing()
+        {
+            this.enterWorld();
+            lock (this.server.world)
+            {
+                this.hero.gem = 5;
+            }
+            GlobalService.gI().enchantStone(inBag("Ruby").idSlot, inBag("Copper Ring").idSlot);
+            Assert.True(this.says("That stone does not go in that."));
+            // The client shows the server's messages one after another; the rest wait their turn.
+            GlobalService.gI().Upgrade(ReadMessenge.SPLIT_STONE, vec(inBag("Short Bow")));
+            Assert.True(this.told("A split costs 10 gems."));
+            GlobalService.gI().Upgrade(ReadMessenge.REPAIR_ITEM, vec(inBag("Short Bow")));
+            Assert.True(this.told("That needs no repair."));
+            GlobalService.gI().Upgrade(ReadMessenge.UPGRADE_ITEM, vec(inBag("Cloth Shirt"), inBag("Iron Axe")));
+            Assert.True(this.told("Put in two pieces of the same gear."));
+            GlobalService.gI().Upgrade(ReadMessenge.UPGRADE_STONE, vec(inBag("Ruby"), inBag("Luck Charm"), inBag("Luck Charm")));
+            Assert.True(this.told("Put in up to four stones of one kind."));
+            Assert.Equal(20, this.item(1).enchant);
+            Assert.Equal(5, this.count(2));
+            Assert.Equal(1, this.count(4));
+            Assert.Equal(2, this.pieces(4));
+            lock (this.server.world)
+            {
+                Assert.Equal(5, this.hero.gem);
+                Assert.Equal(500, this.hero.coin);
             }
         }
 
