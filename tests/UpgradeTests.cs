@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using GameServer;
 using UnityPlayer;
 using Xunit;
@@ -9,9 +8,59 @@ namespace Tests
 {
     /// <summary>
     /// The upgrades, from the program's start through Main and the player program's input,
-    /// against the server stand-in: enchant, stone level-up, split, enhance and repair.
+    /// against the server stand-in: enchant, stone level-up, split, enhance and repair. Each body
+    /// runs in a fresh copy of the program (Fresh.run) with a server of its own.
     /// </summary>
-    public class UpgradeTests : IDisposable
+    public class UpgradeTests
+    {
+        [Fact]
+        public void EnchantSetsARubyInTheAxe()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.enchant));
+        }
+
+        [Fact]
+        public void FourRubiesLevelUpIntoABrightRuby()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.levelUp));
+        }
+
+        [Fact]
+        public void AFailedLevelUpLosesTheStonesUnlessAGuardStoneKeepsThem()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.failedLevelUp));
+        }
+
+        [Fact]
+        public void SplitGivesTheRubiesBackAndTakesTheirPoints()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.split));
+        }
+
+        [Fact]
+        public void EnhanceMakesTwoShirtsOneBetterShirt()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.enhance));
+        }
+
+        [Fact]
+        public void UpgradesThatCannotBeDoneAreRefusedAndChangeNothing()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.refused));
+        }
+
+        [Fact]
+        public void RepairBringsTheAxeBackToFullForGems()
+        {
+            Fresh.run(typeof(Upgrading), nameof(Upgrading.repair));
+        }
+    }
+
+    /// <summary>
+    /// One run of the program against a server whose hero has what the upgrades need, and the
+    /// bodies of the tests.
+    /// </summary>
+    public sealed class Upgrading : IDisposable
     {
         /// <summary>
         /// Always rolls the same, so that an upgrade that may fail succeeds (0) or fails (99).
@@ -33,7 +82,7 @@ namespace Tests
 
         private readonly Server server;
 
-        private readonly Engine engine = new Engine();
+        private Engine engine;
 
         private readonly Character hero;
 
@@ -42,9 +91,8 @@ namespace Tests
         /// class's starting kit: a worn Iron Axe, a Short Bow with two rubies set, two Cloth
         /// Shirts, five rubies, a charm and a guard stone, and 200 gems.
         /// </summary>
-        public UpgradeTests()
+        public Upgrading()
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "upgrade-" + Guid.NewGuid()));
             this.server = new Server(Server.DEFAULT_PORT);
             World w = this.server.world;
             w.createCharacter(w.account("player"), "Hero", 1, out this.hero);
@@ -61,7 +109,7 @@ namespace Tests
 
         public void Dispose()
         {
-            this.engine.Run("quit");
+            Session_ME.gI().close();
             this.server.Stop();
         }
 
@@ -228,26 +276,19 @@ namespace Tests
         /// </summary>
         private void enterWorld()
         {
-            this.engine.Start();
-            this.tap(Lang.daco_TK, null, 600);
-            this.tap(Lang.password);
-            this.engine.Run("type secret");
-            TField user = GameCanvas.loginScr.tfusername;
-            this.tapGame(user.x + 5, user.y + 5);
+            this.engine = Play.start("upgrade");
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.daco_TK, 1200));
             this.engine.Run("type player");
-            this.tap("Ok");
-            this.tap("player");
-            for (int i = 0; i < 200 && GameCanvas.currentScreen != GameCanvas.selectCharScr; i++)
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.password, 100));
+            this.engine.Run("type secret");
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.ok, 100));
+            Play.click(this.engine, Play.waitForText(this.engine, "player", 100));
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.choose, 600));
+            Assert.True(Play.waitForScreen(this.engine, GameCanvas.game, 600));
+            for (int i = 0; i < 100 && this.connection() == null; i++)
             {
                 this.engine.Frame();
             }
-            // Stopgap until the character list plays through its own input.
-            GlobalService.gI().selectChar(this.hero.id);
-            for (int i = 0; i < 400 && (GameCanvas.currentScreen != GameCanvas.game || this.connection() == null); i++)
-            {
-                this.engine.Frame();
-            }
-            Assert.Same(GameCanvas.game, GameCanvas.currentScreen);
             this.engine.Run("wait 10");
         }
 
@@ -272,131 +313,131 @@ namespace Tests
             Assert.True(this.shows(name));
         }
 
-        [Fact]
-        public void EnchantSetsARubyInTheAxe()
+        public static void enchant()
         {
-            this.enterWorld();
-            this.openBagAt("Ruby");
-            this.tap(Lang.use);
+            using Upgrading u = new Upgrading();
+            u.enterWorld();
+            u.openBagAt("Ruby");
+            u.tap(Lang.use);
             Assert.Same(GameCanvas.listItemScr, GameCanvas.currentScreen);
-            Assert.True(this.shows(Lang.enchant + ":0/80"));
-            this.tap(Lang.enchant, p => p.y > 400);
+            Assert.True(u.shows(Lang.enchant + ":0/80"));
+            u.tap(Lang.enchant, p => p.y > 400);
             // The axe may still be traded: the warning that enchanting locks it, then its button.
-            this.tap(Lang.enchant, p => p.x > 500);
-            Assert.True(this.shows(Lang.enchant + ":10/80"));
-            Assert.Equal(10, this.item(0).enchant);
-            Assert.Equal(11, this.item(0).attributes.Find(a => a.id == 2).value);
-            Assert.Equal(4, this.count(2));
+            u.tap(Lang.enchant, p => p.x > 500);
+            Assert.True(u.shows(Lang.enchant + ":10/80"));
+            Assert.Equal(10, u.item(0).enchant);
+            Assert.Equal(11, u.item(0).attributes.Find(a => a.id == 2).value);
+            Assert.Equal(4, u.count(2));
         }
 
-        [Fact]
-        public void FourRubiesLevelUpIntoABrightRuby()
+        public static void levelUp()
         {
-            this.server.world.random = new Roll(0);
-            this.enterWorld();
-            this.openBagAt("Ruby");
-            this.tap(Lang.level_up, p => p.y > 400);
+            using Upgrading u = new Upgrading();
+            u.server.world.random = new Roll(0);
+            u.enterWorld();
+            u.openBagAt("Ruby");
+            u.tap(Lang.level_up, p => p.y > 400);
             for (int i = 0; i < 3; i++)
             {
-                this.tap(Lang.bovao);
+                u.tap(Lang.bovao);
             }
             // The level-up (the automatic one sits higher, on two lines), then the warning's button.
-            this.tap(Lang.level_up, p => p.y >= 430);
-            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 80%, " + Lang.donthave + " Guard Stone?  "));
-            this.tap(Lang.level_up, p => p.x > 500);
-            Assert.True(this.shows("Bright Ruby"));
-            Assert.Equal(1, this.count(2));
-            Assert.Equal(1, this.count(3));
-            lock (this.server.world)
+            u.tap(Lang.level_up, p => p.y >= 430);
+            Assert.True(u.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 80%, " + Lang.donthave + " Guard Stone?  "));
+            u.tap(Lang.level_up, p => p.x > 500);
+            Assert.True(u.shows("Bright Ruby"));
+            Assert.Equal(1, u.count(2));
+            Assert.Equal(1, u.count(3));
+            lock (u.server.world)
             {
-                Assert.Equal(400, this.hero.coin);
+                Assert.Equal(400, u.hero.coin);
             }
         }
 
-        [Fact]
-        public void AFailedLevelUpLosesTheStonesUnlessAGuardStoneKeepsThem()
+        public static void failedLevelUp()
         {
-            this.server.world.random = new Roll(99);
-            this.enterWorld();
-            this.openBagAt("Ruby");
-            this.tap(Lang.level_up, p => p.y > 400);
-            this.pick("Guard Stone", "RightArrow");
-            this.tap(Lang.bovao);
-            this.tap(Lang.level_up, p => p.y >= 430);
-            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.have + " Guard Stone?  "));
-            this.tap(Lang.level_up, p => p.x > 500);
-            for (int i = 0; i < 100 && this.count(126) > 0; i++)
+            using Upgrading u = new Upgrading();
+            u.server.world.random = new Roll(99);
+            u.enterWorld();
+            u.openBagAt("Ruby");
+            u.tap(Lang.level_up, p => p.y > 400);
+            u.pick("Guard Stone", "RightArrow");
+            u.tap(Lang.bovao);
+            u.tap(Lang.level_up, p => p.y >= 430);
+            Assert.True(u.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.have + " Guard Stone?  "));
+            u.tap(Lang.level_up, p => p.x > 500);
+            for (int i = 0; i < 100 && u.count(126) > 0; i++)
             {
-                this.engine.Frame();
+                u.engine.Frame();
             }
-            Assert.Equal(0, this.count(126));
-            Assert.Equal(5, this.count(2));
+            Assert.Equal(0, u.count(126));
+            Assert.Equal(5, u.count(2));
             // Once the screen has reset, the ruby alone: it is lost.
-            this.pick("Ruby", "DownArrow");
-            this.tap(Lang.bovao);
-            this.tap(Lang.level_up, p => p.y >= 430);
-            Assert.True(this.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.donthave + " Guard Stone?  "));
-            this.tap(Lang.level_up, p => p.x > 500);
-            for (int i = 0; i < 100 && this.count(2) > 4; i++)
+            u.pick("Ruby", "DownArrow");
+            u.tap(Lang.bovao);
+            u.tap(Lang.level_up, p => p.y >= 430);
+            Assert.True(u.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 20%, " + Lang.donthave + " Guard Stone?  "));
+            u.tap(Lang.level_up, p => p.x > 500);
+            for (int i = 0; i < 100 && u.count(2) > 4; i++)
             {
-                this.engine.Frame();
+                u.engine.Frame();
             }
-            Assert.Equal(4, this.count(2));
-            Assert.Equal(0, this.count(3));
-            lock (this.server.world)
+            Assert.Equal(4, u.count(2));
+            Assert.Equal(0, u.count(3));
+            lock (u.server.world)
             {
-                Assert.Equal(300, this.hero.coin);
+                Assert.Equal(300, u.hero.coin);
             }
         }
 
-        [Fact]
-        public void SplitGivesTheRubiesBackAndTakesTheirPoints()
+        public static void split()
         {
-            this.enterWorld();
-            this.server.handlers.openSplit(this.connection());
-            Assert.True(this.shows(Lang.enchant + ":20/100"));
-            this.tap(Lang.bovao);
-            this.tap(Lang.split, p => p.y > 400);
-            Assert.True(this.shows(Lang.split + " " + Lang.dakham + " " + Lang.rakhoi + " Short Bow " + Lang.withPrice + " 10 " + Lang.gem + "?"));
-            this.tap(Lang.split, p => p.x > 500);
-            Assert.True(this.shows(Lang.enchant + ":0/100"));
-            OwnedItem bow = this.item(1);
+            using Upgrading u = new Upgrading();
+            u.enterWorld();
+            u.server.handlers.openSplit(u.connection());
+            Assert.True(u.shows(Lang.enchant + ":20/100"));
+            u.tap(Lang.bovao);
+            u.tap(Lang.split, p => p.y > 400);
+            Assert.True(u.shows(Lang.split + " " + Lang.dakham + " " + Lang.rakhoi + " Short Bow " + Lang.withPrice + " 10 " + Lang.gem + "?"));
+            u.tap(Lang.split, p => p.x > 500);
+            Assert.True(u.shows(Lang.enchant + ":0/100"));
+            OwnedItem bow = u.item(1);
             Assert.Equal(0, bow.enchant);
             Assert.Empty(bow.stones);
             Assert.Equal(5, bow.attributes.Find(a => a.id == 2).value);
-            Assert.Equal(7, this.count(2));
-            lock (this.server.world)
+            Assert.Equal(7, u.count(2));
+            lock (u.server.world)
             {
-                Assert.Equal(190, this.hero.gem);
+                Assert.Equal(190, u.hero.gem);
             }
         }
 
-        [Fact]
-        public void EnhanceMakesTwoShirtsOneBetterShirt()
+        public static void enhance()
         {
-            this.server.world.random = new Roll(0);
-            this.enterWorld();
-            this.server.handlers.openEnhance(this.connection());
-            Assert.True(this.shows("[" + Lang.main + "]"));
+            using Upgrading u = new Upgrading();
+            u.server.world.random = new Roll(0);
+            u.enterWorld();
+            u.server.handlers.openEnhance(u.connection());
+            Assert.True(u.shows("[" + Lang.main + "]"));
             for (int i = 0; i < 2; i++)
             {
-                for (int j = 0; j < 10 && this.places("Cloth Shirt").Count == 0; j++)
+                for (int j = 0; j < 10 && u.places("Cloth Shirt").Count == 0; j++)
                 {
-                    this.engine.Run("key RightArrow");
-                    this.engine.Run("wait 2");
+                    u.engine.Run("key RightArrow");
+                    u.engine.Run("wait 2");
                 }
-                this.tap(Lang.bovao);
+                u.tap(Lang.bovao);
             }
-            this.tap(Lang.enhancement, p => p.y > 400);
-            Assert.True(this.shows(Lang.enhancement + " Cloth Shirt " + Lang.with + " " + Lang.success_rate + " 50% ?"));
-            this.tap(Lang.enhancement, p => p.x > 500);
-            for (int i = 0; i < 100 && this.pieces(4) > 1; i++)
+            u.tap(Lang.enhancement, p => p.y > 400);
+            Assert.True(u.shows(Lang.enhancement + " Cloth Shirt " + Lang.with + " " + Lang.success_rate + " 50% ?"));
+            u.tap(Lang.enhancement, p => p.x > 500);
+            for (int i = 0; i < 100 && u.pieces(4) > 1; i++)
             {
-                this.engine.Frame();
+                u.engine.Frame();
             }
-            this.engine.Run("wait 5");
-            OwnedItem shirt = this.item(4);
-            Assert.Equal(1, this.pieces(4));
+            u.engine.Run("wait 5");
+            OwnedItem shirt = u.item(4);
+            Assert.Equal(1, u.pieces(4));
             Assert.Equal(1, shirt.plus);
             Assert.Equal(4, shirt.attributes.Find(a => a.id == 3).value);
             Assert.Equal(12, shirt.attributes.Find(a => a.id == 0).value);
@@ -406,9 +447,9 @@ namespace Tests
                 shirts += ((MainItem)Player.vecInventory.elementAt(i)).name == "Cloth Shirt" ? 1 : 0;
             }
             Assert.Equal(1, shirts);
-            lock (this.server.world)
+            lock (u.server.world)
             {
-                Assert.Equal(300, this.hero.coin);
+                Assert.Equal(300, u.hero.coin);
             }
         }
 
@@ -438,51 +479,51 @@ namespace Tests
             return v;
         }
 
-        [Fact]
-        public void UpgradesThatCannotBeDoneAreRefusedAndChangeNothing()
+        public static void refused()
         {
-            this.enterWorld();
-            lock (this.server.world)
+            using Upgrading u = new Upgrading();
+            u.enterWorld();
+            lock (u.server.world)
             {
-                this.hero.gem = 5;
+                u.hero.gem = 5;
             }
             GlobalService.gI().enchantStone(inBag("Ruby").idSlot, inBag("Copper Ring").idSlot);
-            Assert.True(this.says("That stone does not go in that."));
+            Assert.True(u.says("That stone does not go in that."));
             // The client shows the server's messages one after another; the rest wait their turn.
             GlobalService.gI().Upgrade(ReadMessenge.SPLIT_STONE, vec(inBag("Short Bow")));
-            Assert.True(this.told("A split costs 10 gems."));
+            Assert.True(u.told("A split costs 10 gems."));
             GlobalService.gI().Upgrade(ReadMessenge.REPAIR_ITEM, vec(inBag("Short Bow")));
-            Assert.True(this.told("That needs no repair."));
+            Assert.True(u.told("That needs no repair."));
             GlobalService.gI().Upgrade(ReadMessenge.UPGRADE_ITEM, vec(inBag("Cloth Shirt"), inBag("Iron Axe")));
-            Assert.True(this.told("Put in two pieces of the same gear."));
+            Assert.True(u.told("Put in two pieces of the same gear."));
             GlobalService.gI().Upgrade(ReadMessenge.UPGRADE_STONE, vec(inBag("Ruby"), inBag("Luck Charm"), inBag("Luck Charm")));
-            Assert.True(this.told("Put in up to four stones of one kind."));
-            Assert.Equal(20, this.item(1).enchant);
-            Assert.Equal(5, this.count(2));
-            Assert.Equal(1, this.count(4));
-            Assert.Equal(2, this.pieces(4));
-            lock (this.server.world)
+            Assert.True(u.told("Put in up to four stones of one kind."));
+            Assert.Equal(20, u.item(1).enchant);
+            Assert.Equal(5, u.count(2));
+            Assert.Equal(1, u.count(4));
+            Assert.Equal(2, u.pieces(4));
+            lock (u.server.world)
             {
-                Assert.Equal(5, this.hero.gem);
-                Assert.Equal(500, this.hero.coin);
+                Assert.Equal(5, u.hero.gem);
+                Assert.Equal(500, u.hero.coin);
             }
         }
 
-        [Fact]
-        public void RepairBringsTheAxeBackToFullForGems()
+        public static void repair()
         {
-            this.enterWorld();
-            this.server.handlers.openRepair(this.connection());
-            Assert.True(this.shows(Lang.enchant + ":0/80"));
-            this.tap(Lang.bovao);
-            this.tap(Lang.repair, p => p.y > 400);
-            Assert.True(this.shows(Lang.repair + " Iron Axe " + Lang.withPrice + " 100 " + Lang.gem + "?"));
-            this.tap(Lang.repair, p => p.x > 500);
-            Assert.True(this.shows(Lang.enchant + ":0/100"));
-            Assert.Equal(100, this.item(0).enchantMax);
-            lock (this.server.world)
+            using Upgrading u = new Upgrading();
+            u.enterWorld();
+            u.server.handlers.openRepair(u.connection());
+            Assert.True(u.shows(Lang.enchant + ":0/80"));
+            u.tap(Lang.bovao);
+            u.tap(Lang.repair, p => p.y > 400);
+            Assert.True(u.shows(Lang.repair + " Iron Axe " + Lang.withPrice + " 100 " + Lang.gem + "?"));
+            u.tap(Lang.repair, p => p.x > 500);
+            Assert.True(u.shows(Lang.enchant + ":0/100"));
+            Assert.Equal(100, u.item(0).enchantMax);
+            lock (u.server.world)
             {
-                Assert.Equal(100, this.hero.gem);
+                Assert.Equal(100, u.hero.gem);
             }
         }
     }
