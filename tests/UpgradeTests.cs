@@ -188,15 +188,7 @@ namespace Tests
 
         private bool shows(string text, int maxFrames = 100)
         {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                this.engine.Frame();
-                if (this.places(text).Count > 0)
-                {
-                    return true;
-                }
-            }
-            return false;
+            return Play.waitForText(this.engine, text, maxFrames) != null;
         }
 
         /// <summary>
@@ -299,9 +291,14 @@ namespace Tests
         {
             iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
             this.tapGame(menu.xCmd + 5, menu.yCmd + 5);
-            this.engine.Run("wait 20");
-            this.tap(Lang.mQuickMenu[1]);
+            // The menu takes taps once it has slid open.
+            for (int i = 0; i < 10 && GameCanvas.currentScreen != GameCanvas.tabAllScr; i++)
+            {
+                this.tap(Lang.mQuickMenu[1]);
+                Play.waitForScreen(this.engine, GameCanvas.tabAllScr, 10);
+            }
             Assert.True(this.shows(Lang.mQuickMenu[1]));
+            this.engine.Run("wait 5");
             int index = -1;
             for (int i = 0; i < Player.vecInventory.size() && index < 0; i++)
             {
