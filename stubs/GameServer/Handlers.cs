@@ -33,6 +33,7 @@ namespace GameServer
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerUpgrade();
+            this.registerMenu();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -335,6 +336,7 @@ namespace GameServer
             c.send(Replies.skills(ch));
             c.send(Replies.inventory(this.world.data, ch));
             c.send(Replies.attributes(this.world, ch));
+            this.enterWorldMenu(c);
         }
 
         /// <summary>
