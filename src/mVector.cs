@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The J2ME Vector: an ordered, growable list of objects. An index out of range throws
-/// System.ArgumentOutOfRangeException, except in elementAt, which gives null there (its callers
-/// test the cell they read for null, as Tab_lvupItem.getItemCurNew does).
+/// The J2ME Vector: an ordered, growable list of objects. elementAt gives null for an index out of
+/// range, as the game's callers expect (ChatDetail.chatClanPaint reads the row before the first);
+/// the other methods throw System.ArgumentOutOfRangeException for one.
 /// </summary>
 public class mVector
 {
@@ -42,7 +42,11 @@ public class mVector
 
     public object elementAt(int index)
     {
-        return index >= 0 && index < this.list.Count ? this.list[index] : null;
+        if (index < 0 || index >= this.list.Count)
+        {
+            return null;
+        }
+        return this.list[index];
     }
 
     public object firstElement()

@@ -34,6 +34,7 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerUpgrade();
             this.registerMenu();
+            this.registerChat();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -337,6 +338,7 @@ namespace GameServer
             c.send(Replies.inventory(this.world.data, ch));
             c.send(Replies.attributes(this.world, ch));
             this.enterWorldMenu(c);
+            this.enterWorldChat(c);
         }
 
         /// <summary>

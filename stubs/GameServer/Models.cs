@@ -117,6 +117,13 @@ namespace GameServer
         public List<int> activityCounts = new List<int>();
         public string longitude;
         public string latitude;
+        /// Ids of the characters on its friend list.
+        /// </summary>
+        public List<int> friends = new List<int>();
+        /// <summary>
+        /// Ids of the system chat messages whose gift it has claimed.
+        /// </summary>
+        public List<int> claimedSystemChats = new List<int>();
     }
 
     /// <summary>

@@ -304,5 +304,19 @@ namespace GameServer
         /// Decides the upgrades that may fail; a test may put a fixed one in.
         /// </summary>
         public Random random = new Random();
+        /// The character of that id on any account, or null.
+        /// </summary>
+        public Character character(int id)
+        {
+            foreach (Account a in this.accounts)
+            {
+                Character c = a.characters.Find(x => x.id == id);
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
     }
 }
