@@ -342,7 +342,7 @@ namespace Tests
             u.tap(Lang.level_up, p => p.y >= 430);
             Assert.True(u.shows(Lang.level_up + " Ruby " + Lang.with + " " + Lang.success_rate + " 80%, " + Lang.donthave + " Guard Stone?  "));
             u.tap(Lang.level_up, p => p.x > 500);
-            Assert.True(u.shows("Bright Ruby"));
+            Assert.True(u.shows("Bright Ruby", 300));
             Assert.Equal(1, u.count(2));
             Assert.Equal(1, u.count(3));
             lock (u.server.world)
