@@ -33,6 +33,7 @@ namespace GameServer
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerClan();
+            this.registerUpgrade();
             this.registerMenu();
             this.registerChat();
             this.registerMap();

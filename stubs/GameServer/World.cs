@@ -203,7 +203,7 @@ namespace GameServer
         /// <summary>
         /// Bag slots are shared by potions, items and quest items.
         /// </summary>
-        private static int nextSlot(Character c)
+        public static int nextSlot(Character c)
         {
             int slot = 0;
             while (c.potions.Exists(x => x.slot == slot) || c.items.Exists(x => x.slot == slot) || c.questItems.Exists(x => x.slot == slot))
@@ -306,6 +306,9 @@ namespace GameServer
         /// The clans, kept in memory only.
         /// </summary>
         public readonly List<Clan> clans = new List<Clan>();
+        /// Decides the upgrades that may fail; a test may put a fixed one in.
+        /// </summary>
+        public Random random = new Random();
         /// The character of that id on any account, or null.
         /// </summary>
         public Character character(int id)
