@@ -192,8 +192,8 @@ public class Potion : MainItem
 		}
 		else if (type == 1)
 		{
-			mVector.addElement(GameCanvas.tabInven.cmdSell);
-			mVector.addElement(GameCanvas.tabInven.cmdUseItem);
+			mVector.addElement(GameCanvas.tabInvenClan.cmdSell);
+			mVector.addElement(GameCanvas.tabInvenClan.cmdUseItem);
 		}
 		else if (type == 3)
 		{

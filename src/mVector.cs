@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The J2ME Vector: an ordered, growable list of objects. An index out of range throws
-/// System.ArgumentOutOfRangeException.
+/// The J2ME Vector: an ordered, growable list of objects. elementAt gives null for an index out of
+/// range, which its callers test for (the bag grid's empty cells, the skill slots); the other
+/// accessors throw System.ArgumentOutOfRangeException.
 /// </summary>
 public class mVector
 {
@@ -41,7 +42,7 @@ public class mVector
 
     public object elementAt(int index)
     {
-        return this.list[index];
+        return index >= 0 && index < this.list.Count ? this.list[index] : null;
     }
 
     public object firstElement()
