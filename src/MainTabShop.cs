@@ -394,7 +394,9 @@ public abstract class MainTabShop : MainTab
                 this.getItemCurNew(false);
             }
         }
-        for (int i = 0; i < this.cmdList.size(); i++)
+        // A confirmation popup (RequestPopup) lies over the command row while it shows, and takes
+        // its taps.
+        for (int i = 0; i < this.cmdList.size() && GameCanvas.requestPopup.vecRequest_sellItem.size() == 0; i++)
         {
             ((iCommand)this.cmdList.elementAt(i)).updatePointer();
         }

@@ -87,6 +87,11 @@ namespace GameServer
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;
+
+        /// <summary>
+        /// Worn fashion pieces by slot; null where nothing is worn.
+        /// </summary>
+        public OwnedItem[] fashion = new OwnedItem[Character.FASHION_SLOTS];
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public static class Replies
+    public static partial class Replies
     {
         /// <summary>
         /// NOTIFY_MESSAGE type 0: a dialog with an OK button (ReadMessenge.notify_mess).
@@ -384,7 +384,7 @@ namespace GameServer
             o.writeByte(Character.FASHION_SLOTS);
             for (int i = 0; i < Character.FASHION_SLOTS; i++)
             {
-                Replies.wornItem(o, null);
+                Replies.wornItem(o, c.fashion[i]);
             }
             return m;
         }

@@ -201,7 +201,7 @@ namespace GameServer
         /// <summary>
         /// Bag slots are shared by potions, items and quest items.
         /// </summary>
-        private static int nextSlot(Character c)
+        public static int nextSlot(Character c)
         {
             int slot = 0;
             while (c.potions.Exists(x => x.slot == slot) || c.items.Exists(x => x.slot == slot) || c.questItems.Exists(x => x.slot == slot))
