@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The tab screen, the bag, the info tab, the shop, selling and the chest, from the program's
+    /// start through the player program's input, against the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class BagTests
+    {
+        /// <summary>
+        /// Screen pixels per game pixel.
+        /// </summary>
+        private const int ZOOM = 2;
+
+        /// <summary>
+        /// Runs frames until the last frame drew the text, at most maxFrames of them; returns its
+        /// "x y" in screen pixels, or null.
+        /// </summary>
+        private static string waitForText(Engine engine, string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                engine.Frame();
+                string at = BagTests.find(engine, text);
+                if (at != null)
+                {
+                    return at;
+                }
+            }
+            return null;
+        }
+
+        private static string find(Engine engine, string text)
+        {
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    return parts[0] + " " + parts[1];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Taps the text once it shows (a little inside where it is drawn), then lets two frames
+        /// pass.
+        /// </summary>
+        private static void tap(Engine engine, string text)
+        {
+            string at = BagTests.waitForText(engine, text, 100);
+            Assert.True(at != null, "no \"" + text + "\" on the screen: " + engine.Run("screen"));
+            string[] xy = at.Split(' ');
+            engine.Run("click " + (int.Parse(xy[0]) + 8) + " " + (int.Parse(xy[1]) + 6));
+            engine.Run("wait 2");
+        }
+
+        /// <summary>
+        /// Taps a point given in game pixels.
+        /// </summary>
+        private static void tapAt(Engine engine, int x, int y)
+        {
+            engine.Run("click " + x * BagTests.ZOOM + " " + y * BagTests.ZOOM);
+            engine.Run("wait 3");
+        }
+
+        private static bool waitFor(Engine engine, Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Starts the stand-in with the account "player" holding one level 10 character (changed
+        /// further by setup), starts the program, logs in and enters the world.
+        /// </summary>
+        private static Engine startInWorld(Server server, Action<Character> setup)
+        {
+            lock (server.world)
+            {
+                World w = server.world;
+                Assert.Null(w.createCharacter(w.account("player"), "Hero", 1, out Character c));
+                c.level = 10;
+                setup?.Invoke(c);
+            }
+            server.Start();
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "bag-" + Guid.NewGuid()));
+            Engine engine = new Engine();
+            engine.Start();
+            BagTests.tap(engine, Lang.daco_TK);
+            engine.Run("type player");
+            BagTests.tap(engine, Lang.password);
+            engine.Run("type secret");
+            BagTests.tap(engine, Lang.ok);
+            BagTests.tap(engine, "player");
+            // The character list's own pick doesn't work yet on this branch: the server's reaction
+            // to the pick of the only character is asked for as the list would.
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
+            GlobalService.gI().selectChar(1);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && Player.vecInventory.size() > 0, 300));
+            engine.Run("wait 5");
+            return engine;
+        }
+
+        /// <summary>
+        /// Opens the tab screen from the in-game menu (the triangle at the left, then the bag).
+        /// </summary>
+        private static void openBag(Engine engine)
+        {
+            iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
+            BagTests.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
+            // The menu slides in from the left edge.
+            BagTests.waitFor(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
+            BagTests.tap(engine, Lang.Tab_hanhtrang);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
+        }
+
+        /// <summary>
+        /// Taps the tab strip's row k, where TabScreen.updatePointer reads it.
+        /// </summary>
+        private static void tapTab(Engine engine, int k)
+        {
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            BagTests.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + k * row + row / 2);
+        }
+
+        /// <summary>
+        /// Taps cell i of the bag's grid.
+        /// </summary>
+        private static void tapCell(Engine engine, int i)
+        {
+            int pitch = MainTab.wItemCur + MainTab.w2Box;
+            BagTests.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
+        }
+
+        private static int cellOf(int template, sbyte typeObject)
+        {
+            for (int i = 0; i < Player.vecInventory.size(); i++)
+            {
+                MainItem it = (MainItem)Player.vecInventory.elementAt(i);
+                if (it.idTemplate == template && it.typeObject == typeObject)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        private static Character hero(Server server)
+        {
+            return server.world.account("player").characters[0];
+        }
+
+        [Fact]
+        public void TheTabScreenOpensFromTheMenuMovesBetweenItsTabsAndCloses()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                BagTests.openBag(engine);
+                Assert.Same(GameCanvas.tabInven, GameCanvas.tabAllScr.tabCurrent);
+                Assert.NotNull(BagTests.waitForText(engine, "Small Health Potion", 10));
+                MainTab[] tabs = { GameCanvas.tabMyInfo, GameCanvas.tabSkill_Active, GameCanvas.tabSkill_Passive, GameCanvas.tabQuest };
+                string[] titles = { "Hero", Lang.Tab_kynang, Lang.Tab_noitai, Lang.quest };
+                for (int k = 0; k < tabs.Length; k++)
+                {
+                    BagTests.tapTab(engine, k + 1);
+                    Assert.Same(tabs[k], GameCanvas.tabAllScr.tabCurrent);
+                    Assert.NotNull(BagTests.waitForText(engine, titles[k], 5));
+                }
+                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+    }
+}
