@@ -36,26 +36,38 @@ namespace Tests
             return null;
         }
 
-        private static string find(Engine engine, string text)
+        /// <summary>
+        /// Where the last frame drew the text, its last drawing when last is set.
+        /// </summary>
+        private static string find(Engine engine, string text, bool last = false)
         {
+            string found = null;
             foreach (string line in engine.Run("screen").Split('\n'))
             {
                 string[] parts = line.TrimEnd('\r').Split(' ', 3);
                 if (parts.Length == 3 && parts[2] == text)
                 {
-                    return parts[0] + " " + parts[1];
+                    found = parts[0] + " " + parts[1];
+                    if (!last)
+                    {
+                        break;
+                    }
                 }
             }
-            return null;
+            return found;
         }
 
         /// <summary>
         /// Taps the text once it shows (a little inside where it is drawn), then lets two frames
         /// pass.
         /// </summary>
-        private static void tap(Engine engine, string text)
+        private static void tap(Engine engine, string text, bool last = false)
         {
             string at = BagTests.waitForText(engine, text, 100);
+            if (last)
+            {
+                at = BagTests.find(engine, text, true);
+            }
             Assert.True(at != null, "no \"" + text + "\" on the screen: " + engine.Run("screen"));
             string[] xy = at.Split(' ');
             engine.Run("click " + (int.Parse(xy[0]) + 8) + " " + (int.Parse(xy[1]) + 6));
@@ -143,6 +155,24 @@ namespace Tests
             BagTests.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
         }
 
+        /// <summary>
+        /// Taps the info tab's equipment cell where the worn item of the template is drawn.
+        /// </summary>
+        private static void tapWorn(Engine engine, mVector worn, int template)
+        {
+            for (int i = 0; i < worn.size(); i++)
+            {
+                MainItem it = (MainItem)worn.elementAt(i);
+                if (it != null && it.idTemplate == template)
+                {
+                    int[] at = Tab_MyInfo.mposEquip[it.idPaintEquip];
+                    BagTests.tapAt(engine, at[0] + MainTab.wItemCur / 2, at[1] + MainTab.wItemCur / 2);
+                    return;
+                }
+            }
+            Assert.Fail("nothing of template " + template + " is worn");
+        }
+
         private static int cellOf(int template, sbyte typeObject)
         {
             for (int i = 0; i < Player.vecInventory.size(); i++)
@@ -181,6 +211,78 @@ namespace Tests
                 }
                 BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
                 Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheBagUsesWearsTakesOffDropsAndPutsAPotionOnAHotkey()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c =>
+                {
+                    c.hp = 60;
+                    c.fashion[0] = new OwnedItem { slot = -1, template = 6 };
+                });
+                Character hero = BagTests.hero(server);
+                BagTests.openBag(engine);
+                // A health potion: hp rises by its 50 and the stack drops by one.
+                BagTests.tapCell(engine, BagTests.cellOf(0, 4));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.use);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.hp == 110, 40));
+                Assert.NotNull(BagTests.waitForText(engine, "Số lượng: 4", 10));
+                lock (server.world)
+                {
+                    Assert.Equal(110, hero.hp);
+                    Assert.Equal(4, hero.potions.Find(p => p.template == 0).count);
+                }
+                // The potion goes on a hotkey.
+                BagTests.tap(engine, Lang.addHotKey);
+                Assert.Contains(Player.hotkeyPlayer, h => h.itemcur != null && h.itemcur.idTemplate == 0 && h.itemcur.typeObject == 4);
+                // The ring is worn, after the confirmation that wearing it binds it.
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.useItem);
+                BagTests.tap(engine, Lang.useItem, true);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(5, 3) < 0, 40));
+                Assert.Equal(5, ((MainItem)Player.vecEquip.elementAt(6)).idTemplate);
+                lock (server.world)
+                {
+                    Assert.Equal(5, hero.equipment[6].template);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                }
+                // The info tab takes the shirt off, then, in the fashion view, the fashion piece.
+                BagTests.tapTab(engine, 1);
+                BagTests.tapWorn(engine, Player.vecEquip, 4);
+                BagTests.tap(engine, Lang.cmdThao);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(4, 3) >= 0, 40));
+                BagTests.tap(engine, Lang.cmdFashion);
+                BagTests.tapWorn(engine, Player.vecFashion, 6);
+                BagTests.tap(engine, Lang.cmdThao);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecFashion.size() > 0 && Player.vecFashion.elementAt(0) == null, 40));
+                lock (server.world)
+                {
+                    Assert.Null(hero.equipment[1]);
+                    Assert.Null(hero.fashion[0]);
+                    Assert.Contains(hero.items, i => i.template == 4);
+                    Assert.Contains(hero.items, i => i.template == 6);
+                }
+                // The mana potions are dropped, after the confirmation.
+                BagTests.tapTab(engine, 0);
+                BagTests.tapCell(engine, BagTests.cellOf(1, 4));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.remove);
+                BagTests.tap(engine, Lang.remove, true);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(1, 4) < 0, 40));
+                lock (server.world)
+                {
+                    Assert.DoesNotContain(hero.potions, p => p.template == 1);
+                }
             }
             finally
             {
