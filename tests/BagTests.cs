@@ -289,5 +289,57 @@ namespace Tests
                 server.Stop();
             }
         }
+
+        /// <summary>
+        /// The text the last frame drew right of the label on its line (the info tab's value column).
+        /// </summary>
+        private static string valueBeside(Engine engine, string label)
+        {
+            string at = BagTests.find(engine, label);
+            Assert.True(at != null, "no \"" + label + "\" on the screen");
+            int x = int.Parse(at.Split(' ')[0]);
+            string y = at.Split(' ')[1];
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[1] == y && int.Parse(parts[0]) > x)
+                {
+                    return parts[2];
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void TheInfoTabShowsTheAttributesAndTheEquipmentTheServerHolds()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                int[] att;
+                lock (server.world)
+                {
+                    att = server.world.attributes(BagTests.hero(server));
+                }
+                BagTests.openBag(engine);
+                BagTests.tapTab(engine, 1);
+                Assert.NotNull(BagTests.waitForText(engine, "HP", 10));
+                string[] labels = { "HP", "MP", "Atk", "Def", "Acc", "Dodge" };
+                for (int id = 0; id < labels.Length; id++)
+                {
+                    Assert.Equal(att[id].ToString(), BagTests.valueBeside(engine, labels[id]));
+                }
+                // The class's axe and shirt, each in its cell, with its name when tapped.
+                BagTests.tapWorn(engine, Player.vecEquip, 0);
+                Assert.NotNull(BagTests.waitForText(engine, "Iron Axe", 10));
+                BagTests.tapWorn(engine, Player.vecEquip, 4);
+                Assert.NotNull(BagTests.waitForText(engine, "Cloth Shirt", 10));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }
