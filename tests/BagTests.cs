@@ -341,5 +341,57 @@ namespace Tests
                 server.Stop();
             }
         }
+
+        /// <summary>
+        /// Opens the server's shop or chest as its reaction to the pick in the NPC's menu.
+        /// </summary>
+        private static void open(Engine engine, Server server, Action<Handlers, Connection> how)
+        {
+            how(server.handlers, server.world.players[0]);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
+            engine.Run("wait 3");
+        }
+
+        [Fact]
+        public void TheShopSellsAnItemPotionsAndACloakForCoins()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
+                Assert.NotNull(BagTests.waitForText(engine, "Goods", 10));
+                // A shirt for 40.
+                BagTests.tapCell(engine, 0);
+                BagTests.tap(engine, Lang.cmdBuy);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 460, 40));
+                // The cloak for 120, after the question of the money.
+                BagTests.tapCell(engine, 2);
+                BagTests.tap(engine, Lang.cmdBuy);
+                BagTests.tap(engine, Lang.money_clan);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 340, 40));
+                Assert.True(BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) >= 0);
+                // Ten health potions for 10 each.
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 2));
+                Assert.NotNull(BagTests.waitForText(engine, "Potions", 10));
+                BagTests.tapCell(engine, 0);
+                BagTests.tap(engine, Lang.cmdBuy);
+                BagTests.tap(engine, "10");
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 240, 40));
+                Assert.Equal(15, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(0, 4))).numPotion);
+                lock (server.world)
+                {
+                    Assert.Equal(240, hero.coin);
+                    Assert.Contains(hero.items, i => i.template == 4);
+                    Assert.Contains(hero.items, i => i.template == 7);
+                    Assert.Equal(15, hero.potions.Find(p => p.template == 0).count);
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }

@@ -388,6 +388,7 @@ namespace GameServer
         public ImagesFile images;
         public MapsFile maps;
         public ClassesFile classes;
+        public ShopsFile shops;
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
@@ -412,6 +413,7 @@ namespace GameServer
             d.images = GameData.read<ImagesFile>(folder, "images.json");
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
+            d.shops = GameData.read<ShopsFile>(folder, "shops.json");
             return d;
         }
 

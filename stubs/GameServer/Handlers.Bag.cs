@@ -2,6 +2,7 @@
 // the chest, learning skills and the stall (chat-sell). Every change of the bag is answered with
 // the whole bag (-2 sub 2), which also closes the client's waiting dialog, or with a notice.
 using System;
+using System.Collections.Generic;
 
 namespace GameServer
 {
@@ -19,6 +20,200 @@ namespace GameServer
         private void registerBag()
         {
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_INVENTORY, this.bag);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_OPEN_SHOP, this.buy);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_SELL_ITEM, this.sell);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_CHEST, this.chest);
+        }
+
+        /// <summary>
+        /// Opens the shop for the player, as the NPC's menu does when its shop is picked.
+        /// </summary>
+        public void openShop(Connection c, int shopId)
+        {
+            lock (this.world)
+            {
+                ShopData shop = this.world.data.shops.shops.Find(x => x.id == shopId);
+                if (shop != null && c.inWorld)
+                {
+                    c.send(Replies.shop(this.world.data, shop));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the chest for the player, as the NPC's menu does when the chest is picked.
+        /// </summary>
+        public void openChest(Connection c)
+        {
+            lock (this.world)
+            {
+                if (c.inWorld)
+                {
+                    c.send(Replies.chest(this.world.data, c.character));
+                }
+            }
+        }
+
+        private bool bagFull(Character ch)
+        {
+            return ch.potions.Count + ch.items.Count + ch.questItems.Count >= ch.maxInventory;
+        }
+
+        /// <summary>
+        /// GLOBAL_OPEN_SHOP: shop, template, then the count for potions or the kind of money for a
+        /// cloak (paid in coins here); the price comes off the coins.
+        /// </summary>
+        private void buy(Connection c, DataInputStream r)
+        {
+            short shopId = r.readShort();
+            short template = r.readShort();
+            ShopData shop = this.world.data.shops.shops.Find(x => x.id == shopId);
+            WareData ware = shop == null ? null : shop.wares.Find(x => x.template == template);
+            if (!c.inWorld || ware == null)
+            {
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "That is not for sale here."));
+                return;
+            }
+            Character ch = c.character;
+            bool potion = shop.type == ShopData.POTIONS;
+            int count = potion ? r.readInt() : 1;
+            OwnedStack stack = potion ? ch.potions.Find(x => x.template == template) : null;
+            string error = null;
+            if (count <= 0 || (long)ware.coin * count > ch.coin)
+            {
+                error = "You don't have enough coins.";
+            }
+            else if (stack == null && this.bagFull(ch))
+            {
+                error = "Your bag is full.";
+            }
+            else
+            {
+                ch.coin -= ware.coin * count;
+                if (stack != null)
+                {
+                    stack.count += count;
+                }
+                else if (potion)
+                {
+                    ch.potions.Add(new OwnedStack { slot = World.nextSlot(ch), template = template, count = count });
+                }
+                else
+                {
+                    ch.items.Add(this.world.newItem(template, World.nextSlot(ch)));
+                }
+            }
+            this.answerBag(c, error);
+        }
+
+        /// <summary>
+        /// GLOBAL_SELL_ITEM: bag, step (0 asks the price, 1 sells), kind, slot, then the count
+        /// (with the asking of potions and with every sale). The asking is answered with the
+        /// confirmation; the sale adds the shop's price to the coins.
+        /// </summary>
+        private void sell(Connection c, DataInputStream r)
+        {
+            sbyte bag = r.readByte();
+            sbyte step = r.readByte();
+            sbyte kind = r.readByte();
+            short slot = r.readShort();
+            int count = step == 1 || kind == Handlers.KIND_POTION ? r.readInt() : 1;
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            OwnedStack p = kind == Handlers.KIND_POTION ? ch.potions.Find(x => x.slot == slot) : null;
+            OwnedItem item = kind == Handlers.KIND_ITEM ? ch.items.Find(x => x.slot == slot) : null;
+            if (p == null && item == null)
+            {
+                this.answerBag(c, "Nothing there to sell.");
+                return;
+            }
+            count = p == null ? 1 : Math.Clamp(count, 1, p.count);
+            int price = p != null ? this.world.data.potion(p.template).sell * count : this.world.data.item(item.template).sell;
+            if (step == 0)
+            {
+                string name = p != null ? count + " " + this.world.data.potion(p.template).name : this.world.data.item(item.template).name;
+                c.send(Replies.sellQuestion(bag, kind, slot, count, "Sell " + name + " for " + price + " coins?"));
+                return;
+            }
+            ch.coin += price;
+            if (item != null)
+            {
+                ch.items.Remove(item);
+            }
+            else if ((p.count -= count) <= 0)
+            {
+                ch.potions.Remove(p);
+            }
+            this.answerBag(c, null);
+        }
+
+        /// <summary>
+        /// GLOBAL_PLAYER_CHEST: 0 stores the bag's potions or item of the slot in the chest, 1
+        /// takes the chest's back into the bag; potions join a stack of their kind.
+        /// </summary>
+        private void chest(Connection c, DataInputStream r)
+        {
+            sbyte action = r.readByte();
+            sbyte kind = r.readByte();
+            short slot = r.readShort();
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            bool store = action == 0;
+            List<OwnedStack> fromP = store ? ch.potions : ch.chestPotions;
+            List<OwnedStack> toP = store ? ch.chestPotions : ch.potions;
+            List<OwnedItem> fromI = store ? ch.items : ch.chestItems;
+            List<OwnedItem> toI = store ? ch.chestItems : ch.items;
+            OwnedStack p = kind == Handlers.KIND_POTION ? fromP.Find(x => x.slot == slot) : null;
+            OwnedItem item = kind == Handlers.KIND_ITEM ? fromI.Find(x => x.slot == slot) : null;
+            int room = store ? ch.maxChest - ch.chestPotions.Count - ch.chestItems.Count : ch.maxInventory - ch.potions.Count - ch.items.Count - ch.questItems.Count;
+            OwnedStack same = p == null ? null : toP.Find(x => x.template == p.template);
+            if (p == null && item == null)
+            {
+                this.answerBag(c, "Nothing there.");
+                return;
+            }
+            if (same == null && room <= 0)
+            {
+                this.answerBag(c, store ? "The chest is full." : "Your bag is full.");
+                return;
+            }
+            if (p != null)
+            {
+                fromP.Remove(p);
+                if (same != null)
+                {
+                    same.count += p.count;
+                }
+                else
+                {
+                    p.slot = store ? Handlers.nextChestSlot(ch) : World.nextSlot(ch);
+                    toP.Add(p);
+                }
+            }
+            else
+            {
+                fromI.Remove(item);
+                item.slot = store ? Handlers.nextChestSlot(ch) : World.nextSlot(ch);
+                toI.Add(item);
+            }
+            this.answerBag(c, null);
+            c.send(Replies.chest(this.world.data, ch));
+        }
+
+        private static int nextChestSlot(Character c)
+        {
+            int slot = 0;
+            while (c.chestPotions.Exists(x => x.slot == slot) || c.chestItems.Exists(x => x.slot == slot))
+            {
+                slot++;
+            }
+            return slot;
         }
 
         /// <summary>
@@ -159,7 +354,7 @@ namespace GameServer
             {
                 return "Nothing is worn there.";
             }
-            if (ch.potions.Count + ch.items.Count + ch.questItems.Count >= ch.maxInventory)
+            if (this.bagFull(ch))
             {
                 return "Your bag is full.";
             }
@@ -169,5 +364,30 @@ namespace GameServer
             ch.items.Add(item);
             return null;
         }
+    }
+
+    /// <summary>
+    /// An NPC's shop (shops.json): what it sells (ShopData.POTIONS, else items) at what price.
+    /// </summary>
+    public class ShopData
+    {
+        public const int POTIONS = 0;
+
+        public int id;
+        public int npc;
+        public string name;
+        public int type;
+        public List<WareData> wares = new List<WareData>();
+    }
+
+    public class WareData
+    {
+        public int template;
+        public int coin;
+    }
+
+    public class ShopsFile
+    {
+        public List<ShopData> shops;
     }
 }

@@ -92,6 +92,12 @@ namespace GameServer
         /// Worn fashion pieces by slot; null where nothing is worn.
         /// </summary>
         public OwnedItem[] fashion = new OwnedItem[Character.FASHION_SLOTS];
+
+        /// <summary>
+        /// What the chest holds; slots of its own.
+        /// </summary>
+        public List<OwnedStack> chestPotions = new List<OwnedStack>();
+        public List<OwnedItem> chestItems = new List<OwnedItem>();
     }
 
     /// <summary>

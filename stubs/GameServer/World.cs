@@ -211,7 +211,7 @@ namespace GameServer
             return slot;
         }
 
-        private OwnedItem newItem(int template, int slot)
+        public OwnedItem newItem(int template, int slot)
         {
             OwnedItem item = new OwnedItem();
             item.slot = slot;
