@@ -393,5 +393,42 @@ namespace Tests
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void TheNpcBuysTheRingAndPotionsAfterTheConfirmation()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
+                BagTests.tapTab(engine, 1);
+                // The ring fetches 60.
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.cmdSell);
+                Assert.NotNull(BagTests.waitForText(engine, "Sell Copper Ring for 60 coins?", 40));
+                BagTests.tap(engine, Lang.ok, true);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 560, 40));
+                Assert.True(BagTests.cellOf(5, 3) < 0);
+                // The five mana potions, one at a time: 5 each.
+                BagTests.tapCell(engine, BagTests.cellOf(1, 4));
+                BagTests.tap(engine, Lang.cmdSell);
+                Assert.NotNull(BagTests.waitForText(engine, "Sell 1 Small Mana Potion for 5 coins?", 40));
+                BagTests.tap(engine, Lang.ok, true);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 565, 40));
+                Assert.Equal(4, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(1, 4))).numPotion);
+                lock (server.world)
+                {
+                    Assert.Equal(565, hero.coin);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                    Assert.Equal(4, hero.potions.Find(p => p.template == 1).count);
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }
