@@ -430,5 +430,44 @@ namespace Tests
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void TheChestKeepsTheRingAndGivesItBack()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openChest(c));
+                Assert.Same(GameCanvas.tabChest, GameCanvas.tabShopScr.tabCurrent);
+                BagTests.tapTab(engine, 1);
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.catvao);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 1, 40));
+                Assert.True(BagTests.cellOf(5, 3) < 0);
+                lock (server.world)
+                {
+                    Assert.Contains(hero.chestItems, i => i.template == 5);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                }
+                // The chest's tab shows the ring; it comes back out.
+                BagTests.tapTab(engine, 0);
+                BagTests.tapCell(engine, 0);
+                Assert.NotNull(BagTests.waitForText(engine, "Copper Ring", 10));
+                BagTests.tap(engine, Lang.layra);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 0, 40));
+                Assert.True(BagTests.cellOf(5, 3) >= 0);
+                lock (server.world)
+                {
+                    Assert.Empty(hero.chestItems);
+                    Assert.Contains(hero.items, i => i.template == 5);
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }
