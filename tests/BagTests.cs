@@ -469,5 +469,41 @@ namespace Tests
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c => c.activeSkillPoints = 2);
+                Character hero = BagTests.hero(server);
+                BagTests.openBag(engine);
+                BagTests.tapTab(engine, 2);
+                Assert.NotNull(BagTests.waitForText(engine, "2", 5));
+                // Cleave's row, in the middle column: rows of 25 pixels from y 72, the middle between
+                // the columns at x 105 and 169 (Tab_Skill.updatePointer_Active).
+                int row = 0;
+                while (row < Skill_Info.vecPaint_Active_Sk.size() && ((Skill_Info)Skill_Info.vecPaint_Active_Sk.elementAt(row)).name != "Cleave")
+                {
+                    row++;
+                }
+                BagTests.tapAt(engine, 147, 72 + row * 25 + 10);
+                BagTests.tap(engine, Lang.cmdAddSkillPoint);
+                Assert.True(BagTests.waitFor(engine, () => Player.skillPoint_active == 1, 40));
+                Assert.NotNull(BagTests.waitForText(engine, "1", 5));
+                lock (server.world)
+                {
+                    Assert.Equal(new[] { 1001 }, hero.skills.ToArray());
+                    Assert.Equal(1, hero.activeSkillPoints);
+                }
+                // It holds the first hotkey.
+                Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
     }
 }

@@ -23,6 +23,69 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_OPEN_SHOP, this.buy);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_SELL_ITEM, this.sell);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_CHEST, this.chest);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_UPGRADE_SKILL, this.learnSkill);
+        }
+
+        /// <summary>
+        /// GLOBAL_UPGRADE_SKILL: active (0) or passive (1), and a template of the skill. One point
+        /// learns the skill's first level, or raises a known skill to its next, from the level the
+        /// next one requires; answered with the skills (-2 sub 1), or a notice.
+        /// </summary>
+        private void learnSkill(Connection c, DataInputStream r)
+        {
+            sbyte type = r.readByte();
+            short template = r.readShort();
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            bool active = type == 0;
+            List<int> known = active ? ch.skills : ch.passives;
+            SkillData s = (active ? this.world.data.skills.active : this.world.data.skills.passive).Find(x => x.levels.Exists(l => l.template == template));
+            int now = s == null ? -1 : s.levels.FindIndex(l => known.Contains(l.template));
+            SkillLevelData next = s != null && now + 1 < s.levels.Count ? s.levels[now + 1] : null;
+            string error = null;
+            if (s == null || (active && s.@class != ch.classId))
+            {
+                error = "You can't learn that skill.";
+            }
+            else if (next == null)
+            {
+                error = "The skill is at its highest level.";
+            }
+            else if ((active ? ch.activeSkillPoints : ch.passiveSkillPoints) <= 0)
+            {
+                error = "You have no skill points left.";
+            }
+            else if (next.levelRequire > ch.level)
+            {
+                error = "You need level " + next.levelRequire + ".";
+            }
+            if (error != null)
+            {
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, error));
+                return;
+            }
+            if (now >= 0)
+            {
+                known[known.IndexOf(s.levels[now].template)] = next.template;
+            }
+            else
+            {
+                known.Add(next.template);
+            }
+            if (active)
+            {
+                ch.activeSkillPoints--;
+            }
+            else
+            {
+                ch.passiveSkillPoints--;
+            }
+            this.world.save();
+            c.send(Replies.skills(ch));
+            c.send(Replies.attributes(this.world, ch));
         }
 
         /// <summary>
