@@ -98,10 +98,12 @@ namespace Tests
         /// </summary>
         private static Engine startInWorld(Server server, Action<Character> setup)
         {
+            int id;
             lock (server.world)
             {
                 World w = server.world;
                 Assert.Null(w.createCharacter(w.account("player"), "Hero", 1, out Character c));
+                id = c.id;
                 c.level = 10;
                 setup?.Invoke(c);
             }
@@ -115,10 +117,10 @@ namespace Tests
             engine.Run("type secret");
             BagTests.tap(engine, Lang.ok);
             BagTests.tap(engine, "player");
-            // The character list's own pick doesn't work yet on this branch: the server's reaction
-            // to the pick of the only character is asked for as the list would.
+            // The character list's own pick doesn't work yet on this branch: the pick of the only
+            // character is sent as the list would send it.
             Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
-            GlobalService.gI().selectChar(1);
+            GlobalService.gI().selectChar(id);
             Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && Player.vecInventory.size() > 0, 300));
             engine.Run("wait 5");
             return engine;
@@ -499,6 +501,141 @@ namespace Tests
                 }
                 // It holds the first hotkey.
                 Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Another player, as a bare connection that speaks the client's framing: logs in and
+        /// enters the world with the account's only character, then sends what it is given; what
+        /// the server sends it is read and dropped.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
+
+            public OtherPlayer(string user, string password, int character)
+            {
+                this.tcp.Connect("127.0.0.1", 19187);
+                System.Threading.Thread drain = new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        this.tcp.GetStream().CopyTo(Stream.Null);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+                drain.IsBackground = true;
+                drain.Start();
+                Message login = new Message(Cmd_Message.LOGIN);
+                login.writer().writeUTF(user);
+                login.writer().writeUTF(password);
+                this.send(login);
+                Message select = new Message(Cmd_Message.CHAR_LIST);
+                select.writer().writeInt(character);
+                this.send(select);
+            }
+
+            public void send(Message m)
+            {
+                sbyte[] data = m.getData();
+                byte[] frame = new byte[3 + data.Length];
+                frame[0] = (byte)m.command;
+                frame[1] = (byte)(data.Length >> 8);
+                frame[2] = (byte)data.Length;
+                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+                this.tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            public void Dispose()
+            {
+                this.tcp.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
+        {
+            Server server = new Server(19187, null, null);
+            Character buyer;
+            lock (server.world)
+            {
+                Account a = new Account { user = "buyer", password = "secret" };
+                server.world.accounts.Add(a);
+                Assert.Null(server.world.createCharacter(a, "Buyer", 2, out buyer));
+            }
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = 3, template = 2, count = 3 }));
+                Character hero = BagTests.hero(server);
+                // The ring at 500, two fireworks at 300.
+                BagTests.openBag(engine);
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.kygui);
+                engine.Run("type 500");
+                BagTests.tap(engine, Lang.chatSell, true);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
+                BagTests.tapCell(engine, BagTests.cellOf(2, 4));
+                BagTests.tap(engine, Lang.kygui);
+                engine.Run("type 2");
+                // The price field: right of its label, where the count was typed in the first.
+                string count = BagTests.waitForText(engine, "2", 10);
+                string label = BagTests.find(engine, Lang.chatsell_inputPrice);
+                engine.Run("click " + (int.Parse(count.Split(' ')[0]) + 4) + " " + (int.Parse(label.Split(' ')[1]) + 6));
+                engine.Run("wait 2");
+                engine.Run("type 300");
+                BagTests.tap(engine, Lang.chatSell, true);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 2, 40));
+                // The stall's tab: the advert, then the start.
+                BagTests.tapTab(engine, GameCanvas.tabAllScr.vecTabs.size() - 1);
+                BagTests.tap(engine, Lang.loirao);
+                engine.Run("type Cheap ring");
+                BagTests.tap(engine, Lang.ok, true);
+                BagTests.tap(engine, Lang.chatSell);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.isChatSell, 40));
+                lock (server.world)
+                {
+                    Assert.Equal("Cheap ring", hero.stallAdvert);
+                    Assert.Equal(2, hero.stall.Count);
+                    Assert.Equal(1, hero.potions.Find(p => p.template == 2).count);
+                }
+                // The other player opens the stall and buys the ring.
+                using (OtherPlayer other = new OtherPlayer("buyer", "secret", buyer.id))
+                {
+                    Message open = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+                    open.writer().writeByte(2);
+                    open.writer().writeInt(hero.id);
+                    other.send(open);
+                    Message buy = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+                    buy.writer().writeByte(1);
+                    buy.writer().writeInt(hero.id);
+                    buy.writer().writeByte(Handlers.KIND_ITEM);
+                    buy.writer().writeShort(((MainItem)GameScreen.player.vecChatSell.elementAt(0)).idSlot);
+                    other.send(buy);
+                    Assert.True(BagTests.waitFor(engine, () => Player.ChestSellcoin == 500 && GameScreen.player.vecChatSell.size() == 1, 60));
+                }
+                lock (server.world)
+                {
+                    Assert.Contains(buyer.items, i => i.template == 5);
+                    Assert.Equal(0, buyer.coin);
+                }
+                // The seller stops selling, then collects the 500.
+                BagTests.tap(engine, Lang.chatsell_endSell);
+                Assert.True(BagTests.waitFor(engine, () => !GameScreen.player.isChatSell, 40));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.chatsell_getmoney);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 1000, 40));
+                lock (server.world)
+                {
+                    Assert.Equal(1000, hero.coin);
+                    Assert.Equal(0, hero.stallCoin);
+                    Assert.Null(hero.stallAdvert);
+                }
             }
             finally
             {

@@ -24,6 +24,187 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_SELL_ITEM, this.sell);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_PLAYER_CHEST, this.chest);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_UPGRADE_SKILL, this.learnSkill);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL, this.stall);
+        }
+
+        /// <summary>
+        /// The level from which a player may keep a stall (GameCanvas.LV_CHATSELL).
+        /// </summary>
+        public const int STALL_LEVEL = 10;
+
+        /// <summary>
+        /// GLOBAL_CHATSELL (ReadMessenge.CHATSELL_*): 7 lists an item (slot, price), 9 potions
+        /// (slot, count, price), 3 takes one back (kind, slot), 4 starts selling with an advert,
+        /// 5 stops, 2 opens a player's stall, 1 buys from it (player, kind, slot), 6 collects the
+        /// coins of the sales, 8 asks for them.
+        /// </summary>
+        private void stall(Connection c, DataInputStream r)
+        {
+            sbyte type = r.readByte();
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            string error = null;
+            switch (type)
+            {
+                case 8:
+                    c.send(Replies.stallMoney(ch));
+                    return;
+                case 7:
+                case 9:
+                {
+                    short slot = r.readShort();
+                    int count = type == 9 ? r.readShort() : 1;
+                    int price = r.readInt();
+                    StallEntry e = new StallEntry { price = price };
+                    OwnedStack p = type == 9 ? ch.potions.Find(x => x.slot == slot) : null;
+                    OwnedItem item = type == 7 ? ch.items.Find(x => x.slot == slot) : null;
+                    if (ch.level < Handlers.STALL_LEVEL || ch.stallAdvert != null)
+                    {
+                        error = "You can't list goods now.";
+                    }
+                    else if (price < 100 || (p == null && item == null) || (p != null && (count <= 0 || count > p.count)))
+                    {
+                        error = "That can't be listed so.";
+                    }
+                    else if (p != null)
+                    {
+                        e.potion = new OwnedStack { slot = Handlers.nextStallSlot(ch), template = p.template, count = count };
+                        if ((p.count -= count) <= 0)
+                        {
+                            ch.potions.Remove(p);
+                        }
+                    }
+                    else
+                    {
+                        ch.items.Remove(item);
+                        item.slot = Handlers.nextStallSlot(ch);
+                        e.item = item;
+                    }
+                    if (error == null)
+                    {
+                        ch.stall.Add(e);
+                        c.send(Replies.stall(this.world.data, ch, true));
+                    }
+                    break;
+                }
+                case 3:
+                {
+                    sbyte kind = r.readByte();
+                    short slot = r.readShort();
+                    StallEntry e = ch.stall.Find(x => x.potion != null ? kind == Handlers.KIND_POTION && x.potion.slot == slot : kind == Handlers.KIND_ITEM && x.item.slot == slot);
+                    if (e == null || ch.stallAdvert != null || this.bagFull(ch))
+                    {
+                        error = "That can't be taken back now.";
+                        break;
+                    }
+                    ch.stall.Remove(e);
+                    this.intoBag(ch, e);
+                    c.send(Replies.stall(this.world.data, ch, true));
+                    break;
+                }
+                case 4:
+                case 5:
+                    ch.stallAdvert = type == 4 ? r.readUTF() : null;
+                    if (type == 4 && ch.stall.Count == 0)
+                    {
+                        ch.stallAdvert = null;
+                        error = "List something first.";
+                        break;
+                    }
+                    foreach (Connection p in this.world.players.FindAll(x => x.character.map == ch.map))
+                    {
+                        p.send(Replies.stallOpen(ch));
+                    }
+                    this.world.save();
+                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, type == 4 ? "Your stall is open." : "Your stall is closed."));
+                    return;
+                case 2:
+                {
+                    int sellerId = r.readInt();
+                    Connection seller = this.world.players.Find(x => x.character.id == sellerId);
+                    if (seller == null || seller.character.stallAdvert == null)
+                    {
+                        error = "That stall is closed.";
+                        break;
+                    }
+                    c.send(Replies.stall(this.world.data, seller.character, false));
+                    c.send(Replies.stallShow(seller.character));
+                    return;
+                }
+                case 1:
+                {
+                    int sellerId = r.readInt();
+                    Connection seller = this.world.players.Find(x => x.character.id == sellerId);
+                    sbyte kind = r.readByte();
+                    short slot = r.readShort();
+                    Character s = seller?.character;
+                    StallEntry e = s?.stall.Find(x => x.potion != null ? kind == Handlers.KIND_POTION && x.potion.slot == slot : kind == Handlers.KIND_ITEM && x.item.slot == slot);
+                    if (e == null || s.stallAdvert == null || s == ch)
+                    {
+                        error = "That is no longer for sale.";
+                    }
+                    else if (e.price > ch.coin)
+                    {
+                        error = "You don't have enough coins.";
+                    }
+                    else if (this.bagFull(ch))
+                    {
+                        error = "Your bag is full.";
+                    }
+                    else
+                    {
+                        ch.coin -= e.price;
+                        s.stallCoin += e.price;
+                        s.stall.Remove(e);
+                        this.intoBag(ch, e);
+                        c.send(Replies.stall(this.world.data, s, false));
+                        seller.send(Replies.stall(this.world.data, s, true));
+                    }
+                    break;
+                }
+                case 6:
+                    ch.coin += ch.stallCoin;
+                    ch.stallCoin = 0;
+                    c.send(Replies.stallMoney(ch));
+                    break;
+                default:
+                    error = "Unknown stall request.";
+                    break;
+            }
+            this.answerBag(c, error);
+        }
+
+        private void intoBag(Character ch, StallEntry e)
+        {
+            if (e.item != null)
+            {
+                e.item.slot = World.nextSlot(ch);
+                ch.items.Add(e.item);
+                return;
+            }
+            OwnedStack same = ch.potions.Find(x => x.template == e.potion.template);
+            if (same != null)
+            {
+                same.count += e.potion.count;
+            }
+            else
+            {
+                e.potion.slot = World.nextSlot(ch);
+                ch.potions.Add(e.potion);
+            }
+        }
+
+        private static int nextStallSlot(Character c)
+        {
+            int slot = 0;
+            while (c.stall.Exists(x => (x.potion != null ? x.potion.slot : x.item.slot) == slot))
+            {
+                slot++;
+            }
+            return slot;
         }
 
         /// <summary>

@@ -98,6 +98,14 @@ namespace GameServer
         /// </summary>
         public List<OwnedStack> chestPotions = new List<OwnedStack>();
         public List<OwnedItem> chestItems = new List<OwnedItem>();
+
+        /// <summary>
+        /// The stall (chat-sell): what is listed, at what price, the advert while it sells (null
+        /// when not), and the coins its sales have made and not yet been collected.
+        /// </summary>
+        public List<StallEntry> stall = new List<StallEntry>();
+        public string stallAdvert;
+        public int stallCoin;
     }
 
     /// <summary>
@@ -112,5 +120,19 @@ namespace GameServer
         public int hp;
         public int maxHp;
         public int level;
+    }
+}
+
+namespace GameServer
+{
+    /// <summary>
+    /// A potion stack or an item listed on a stall, at its price (for the whole stack); slots of
+    /// the stall's own.
+    /// </summary>
+    public class StallEntry
+    {
+        public OwnedStack potion;
+        public OwnedItem item;
+        public int price;
     }
 }

@@ -153,5 +153,92 @@ namespace GameServer
             }
             return m;
         }
+
+        /// <summary>
+        /// ReadMessenge.chatsell CHATSELL_UPDATE: the seller, its listed goods (a kind, then an
+        /// item as readUpdateItem of the bag, or potions as readUpdatePotion of a stall, the price
+        /// where the bag has the sell price) and, to the seller itself (own), the coins of its sales.
+        /// </summary>
+        public static Message stall(GameData d, Character c, bool own)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+            DataOutputStream o = m.writer();
+            o.writeByte(0);
+            o.writeInt(c.id);
+            o.writeByte(c.stall.Count);
+            foreach (StallEntry e in c.stall)
+            {
+                if (e.item != null)
+                {
+                    o.writeByte(Handlers.KIND_ITEM);
+                    o.writeShort(e.item.slot);
+                    o.writeShort(e.item.template);
+                    Replies.itemAttributes(o, e.item);
+                    o.writeByte(0);
+                    o.writeInt(e.price);
+                    o.writeByte(0);
+                    o.writeByte(0);
+                    o.writeByte(0);
+                    o.writeUTF(string.Empty);
+                }
+                else
+                {
+                    o.writeByte(Handlers.KIND_POTION);
+                    o.writeShort(e.potion.slot);
+                    o.writeShort(e.potion.template);
+                    o.writeShort(e.potion.count);
+                    o.writeByte(0);
+                    o.writeByte(0);
+                    o.writeByte(0);
+                    o.writeInt(e.price);
+                    o.writeUTF(string.Empty);
+                }
+            }
+            if (own)
+            {
+                o.writeInt(c.stallCoin);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.chatsell CHATSELL_START with the advert, or CHATSELL_END when the seller
+        /// has none.
+        /// </summary>
+        public static Message stallOpen(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+            DataOutputStream o = m.writer();
+            o.writeByte(c.stallAdvert != null ? 4 : 5);
+            o.writeInt(c.id);
+            if (c.stallAdvert != null)
+            {
+                o.writeUTF(c.stallAdvert);
+            }
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.chatsell CHATSELL_OPENSHOP: shows the seller's stall.
+        /// </summary>
+        public static Message stallShow(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+            m.writer().writeByte(2);
+            m.writer().writeInt(c.id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.chatsell CHATSELL_CHECKMONEY: the coins the seller's sales have made.
+        /// </summary>
+        public static Message stallMoney(Character c)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+            m.writer().writeByte(8);
+            m.writer().writeInt(c.id);
+            m.writer().writeInt(c.stallCoin);
+            return m;
+        }
     }
 }
