@@ -7,34 +7,64 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The tab screen, the bag, the info tab, the shop, selling and the chest, from the program's
-    /// start through the player program's input, against the server stand-in.
+    /// The tab screen, the bag, the info tab, the shop, selling, the chest, the skills and the stall,
+    /// each from the program's start through the player program's input, against the server
+    /// stand-in on the client's own port. Each body runs in a fresh copy of the program (Fresh.run).
     /// </summary>
-    [Collection("Game")]
     public class BagTests
     {
+        [Fact]
+        public void TheTabScreenOpensFromTheMenuMovesBetweenItsTabsAndCloses()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.tabScreen));
+        }
+
+        [Fact]
+        public void TheBagUsesWearsTakesOffDropsAndPutsAPotionOnAHotkey()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.bag));
+        }
+
+        [Fact]
+        public void TheInfoTabShowsTheAttributesAndTheEquipmentTheServerHolds()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.infoTab));
+        }
+
+        [Fact]
+        public void TheShopSellsAnItemPotionsAndACloakForCoins()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.shop));
+        }
+
+        [Fact]
+        public void TheNpcBuysTheRingAndPotionsAfterTheConfirmation()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.sell));
+        }
+
+        [Fact]
+        public void TheChestKeepsTheRingAndGivesItBack()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.chest));
+        }
+
+        [Fact]
+        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.skills));
+        }
+
+        [Fact]
+        public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.stall));
+        }
+
         /// <summary>
         /// Screen pixels per game pixel.
         /// </summary>
         private const int ZOOM = 2;
-
-        /// <summary>
-        /// Runs frames until the last frame drew the text, at most maxFrames of them; returns its
-        /// "x y" in screen pixels, or null.
-        /// </summary>
-        private static string waitForText(Engine engine, string text, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                engine.Frame();
-                string at = BagTests.find(engine, text);
-                if (at != null)
-                {
-                    return at;
-                }
-            }
-            return null;
-        }
 
         /// <summary>
         /// Where the last frame drew the text, its last drawing when last is set.
@@ -63,7 +93,7 @@ namespace Tests
         /// </summary>
         private static void tap(Engine engine, string text, bool last = false)
         {
-            string at = BagTests.waitForText(engine, text, 100);
+            string at = Play.waitForText(engine, text, 100);
             if (last)
             {
                 at = BagTests.find(engine, text, true);
@@ -98,29 +128,24 @@ namespace Tests
         /// </summary>
         private static Engine startInWorld(Server server, Action<Character> setup)
         {
-            int id;
             lock (server.world)
             {
                 World w = server.world;
                 Assert.Null(w.createCharacter(w.account("player"), "Hero", 1, out Character c));
-                id = c.id;
                 c.level = 10;
                 setup?.Invoke(c);
             }
             server.Start();
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "bag-" + Guid.NewGuid()));
-            Engine engine = new Engine();
-            engine.Start();
+            Engine engine = Play.start("bag");
+            Assert.NotNull(Play.waitForText(engine, Lang.daco_TK, 1200));
             BagTests.tap(engine, Lang.daco_TK);
             engine.Run("type player");
             BagTests.tap(engine, Lang.password);
             engine.Run("type secret");
             BagTests.tap(engine, Lang.ok);
             BagTests.tap(engine, "player");
-            // The character list's own pick doesn't work yet on this branch: the pick of the only
-            // character is sent as the list would send it.
-            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.selectCharScr, 200));
-            GlobalService.gI().selectChar(id);
+            Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
+            BagTests.tap(engine, Lang.choose);
             Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && Player.vecInventory.size() > 0, 300));
             engine.Run("wait 5");
             return engine;
@@ -193,8 +218,7 @@ namespace Tests
             return server.world.account("player").characters[0];
         }
 
-        [Fact]
-        public void TheTabScreenOpensFromTheMenuMovesBetweenItsTabsAndCloses()
+        public static void tabScreen()
         {
             Server server = new Server(19187, null, null);
             try
@@ -202,26 +226,26 @@ namespace Tests
                 Engine engine = BagTests.startInWorld(server, null);
                 BagTests.openBag(engine);
                 Assert.Same(GameCanvas.tabInven, GameCanvas.tabAllScr.tabCurrent);
-                Assert.NotNull(BagTests.waitForText(engine, "Small Health Potion", 10));
+                Assert.NotNull(Play.waitForText(engine, "Small Health Potion", 10));
                 MainTab[] tabs = { GameCanvas.tabMyInfo, GameCanvas.tabSkill_Active, GameCanvas.tabSkill_Passive, GameCanvas.tabQuest };
                 string[] titles = { "Hero", Lang.Tab_kynang, Lang.Tab_noitai, Lang.quest };
                 for (int k = 0; k < tabs.Length; k++)
                 {
                     BagTests.tapTab(engine, k + 1);
                     Assert.Same(tabs[k], GameCanvas.tabAllScr.tabCurrent);
-                    Assert.NotNull(BagTests.waitForText(engine, titles[k], 5));
+                    Assert.NotNull(Play.waitForText(engine, titles[k], 5));
                 }
                 BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
                 Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
 
-        [Fact]
-        public void TheBagUsesWearsTakesOffDropsAndPutsAPotionOnAHotkey()
+        public static void bag()
         {
             Server server = new Server(19187, null, null);
             try
@@ -238,7 +262,7 @@ namespace Tests
                 BagTests.tap(engine, Lang.choose);
                 BagTests.tap(engine, Lang.use);
                 Assert.True(BagTests.waitFor(engine, () => GameScreen.player.hp == 110, 40));
-                Assert.NotNull(BagTests.waitForText(engine, "Số lượng: 4", 10));
+                Assert.NotNull(Play.waitForText(engine, "Số lượng: 4", 10));
                 lock (server.world)
                 {
                     Assert.Equal(110, hero.hp);
@@ -288,6 +312,7 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
@@ -312,8 +337,7 @@ namespace Tests
             return null;
         }
 
-        [Fact]
-        public void TheInfoTabShowsTheAttributesAndTheEquipmentTheServerHolds()
+        public static void infoTab()
         {
             Server server = new Server(19187, null, null);
             try
@@ -326,7 +350,7 @@ namespace Tests
                 }
                 BagTests.openBag(engine);
                 BagTests.tapTab(engine, 1);
-                Assert.NotNull(BagTests.waitForText(engine, "HP", 10));
+                Assert.NotNull(Play.waitForText(engine, "HP", 10));
                 string[] labels = { "HP", "MP", "Atk", "Def", "Acc", "Dodge" };
                 for (int id = 0; id < labels.Length; id++)
                 {
@@ -334,12 +358,13 @@ namespace Tests
                 }
                 // The class's axe and shirt, each in its cell, with its name when tapped.
                 BagTests.tapWorn(engine, Player.vecEquip, 0);
-                Assert.NotNull(BagTests.waitForText(engine, "Iron Axe", 10));
+                Assert.NotNull(Play.waitForText(engine, "Iron Axe", 10));
                 BagTests.tapWorn(engine, Player.vecEquip, 4);
-                Assert.NotNull(BagTests.waitForText(engine, "Cloth Shirt", 10));
+                Assert.NotNull(Play.waitForText(engine, "Cloth Shirt", 10));
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
@@ -354,8 +379,7 @@ namespace Tests
             engine.Run("wait 3");
         }
 
-        [Fact]
-        public void TheShopSellsAnItemPotionsAndACloakForCoins()
+        public static void shop()
         {
             Server server = new Server(19187, null, null);
             try
@@ -363,7 +387,7 @@ namespace Tests
                 Engine engine = BagTests.startInWorld(server, null);
                 Character hero = BagTests.hero(server);
                 BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
-                Assert.NotNull(BagTests.waitForText(engine, "Goods", 10));
+                Assert.NotNull(Play.waitForText(engine, "Goods", 10));
                 // A shirt for 40.
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
@@ -376,7 +400,7 @@ namespace Tests
                 Assert.True(BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) >= 0);
                 // Ten health potions for 10 each.
                 BagTests.open(engine, server, (h, c) => h.openShop(c, 2));
-                Assert.NotNull(BagTests.waitForText(engine, "Potions", 10));
+                Assert.NotNull(Play.waitForText(engine, "Potions", 10));
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
                 BagTests.tap(engine, "10");
@@ -392,12 +416,12 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
 
-        [Fact]
-        public void TheNpcBuysTheRingAndPotionsAfterTheConfirmation()
+        public static void sell()
         {
             Server server = new Server(19187, null, null);
             try
@@ -409,14 +433,14 @@ namespace Tests
                 // The ring fetches 60.
                 BagTests.tapCell(engine, BagTests.cellOf(5, 3));
                 BagTests.tap(engine, Lang.cmdSell);
-                Assert.NotNull(BagTests.waitForText(engine, "Sell Copper Ring for 60 coins?", 40));
+                Assert.NotNull(Play.waitForText(engine, "Sell Copper Ring for 60 coins?", 40));
                 BagTests.tap(engine, Lang.ok, true);
                 Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 560, 40));
                 Assert.True(BagTests.cellOf(5, 3) < 0);
                 // The five mana potions, one at a time: 5 each.
                 BagTests.tapCell(engine, BagTests.cellOf(1, 4));
                 BagTests.tap(engine, Lang.cmdSell);
-                Assert.NotNull(BagTests.waitForText(engine, "Sell 1 Small Mana Potion for 5 coins?", 40));
+                Assert.NotNull(Play.waitForText(engine, "Sell 1 Small Mana Potion for 5 coins?", 40));
                 BagTests.tap(engine, Lang.ok, true);
                 Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 565, 40));
                 Assert.Equal(4, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(1, 4))).numPotion);
@@ -429,12 +453,12 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
 
-        [Fact]
-        public void TheChestKeepsTheRingAndGivesItBack()
+        public static void chest()
         {
             Server server = new Server(19187, null, null);
             try
@@ -456,7 +480,7 @@ namespace Tests
                 // The chest's tab shows the ring; it comes back out.
                 BagTests.tapTab(engine, 0);
                 BagTests.tapCell(engine, 0);
-                Assert.NotNull(BagTests.waitForText(engine, "Copper Ring", 10));
+                Assert.NotNull(Play.waitForText(engine, "Copper Ring", 10));
                 BagTests.tap(engine, Lang.layra);
                 Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 0, 40));
                 Assert.True(BagTests.cellOf(5, 3) >= 0);
@@ -468,12 +492,12 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
 
-        [Fact]
-        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        public static void skills()
         {
             Server server = new Server(19187, null, null);
             try
@@ -482,7 +506,7 @@ namespace Tests
                 Character hero = BagTests.hero(server);
                 BagTests.openBag(engine);
                 BagTests.tapTab(engine, 2);
-                Assert.NotNull(BagTests.waitForText(engine, "2", 5));
+                Assert.NotNull(Play.waitForText(engine, "2", 5));
                 // Cleave's row, in the middle column: rows of 25 pixels from y 72, the middle between
                 // the columns at x 105 and 169 (Tab_Skill.updatePointer_Active).
                 int row = 0;
@@ -493,7 +517,7 @@ namespace Tests
                 BagTests.tapAt(engine, 147, 72 + row * 25 + 10);
                 BagTests.tap(engine, Lang.cmdAddSkillPoint);
                 Assert.True(BagTests.waitFor(engine, () => Player.skillPoint_active == 1, 40));
-                Assert.NotNull(BagTests.waitForText(engine, "1", 5));
+                Assert.NotNull(Play.waitForText(engine, "1", 5));
                 lock (server.world)
                 {
                     Assert.Equal(new[] { 1001 }, hero.skills.ToArray());
@@ -504,6 +528,7 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }
@@ -558,8 +583,7 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
+        public static void stall()
         {
             Server server = new Server(19187, null, null);
             Character buyer;
@@ -584,7 +608,7 @@ namespace Tests
                 BagTests.tap(engine, Lang.kygui);
                 engine.Run("type 2");
                 // The price field: right of its label, where the count was typed in the first.
-                string count = BagTests.waitForText(engine, "2", 10);
+                string count = Play.waitForText(engine, "2", 10);
                 string label = BagTests.find(engine, Lang.chatsell_inputPrice);
                 engine.Run("click " + (int.Parse(count.Split(' ')[0]) + 4) + " " + (int.Parse(label.Split(' ')[1]) + 6));
                 engine.Run("wait 2");
@@ -639,6 +663,7 @@ namespace Tests
             }
             finally
             {
+                Session_ME.gI().close();
                 server.Stop();
             }
         }

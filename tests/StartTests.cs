@@ -6,7 +6,6 @@ namespace Tests
     /// <summary>
     /// The program's start, through Main and the player program's frame loop.
     /// </summary>
-    [Collection("Game")]
     public class StartTests
     {
         [Fact]
