@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The J2ME Vector: an ordered, growable list of objects. elementAt gives null for an index out of
-/// range, which its callers test for (the bag grid's empty cells, the skill slots); the other
-/// accessors throw System.ArgumentOutOfRangeException.
+/// The J2ME Vector: an ordered, growable list of objects. An index out of range throws
+/// System.ArgumentOutOfRangeException.
 /// </summary>
 public class mVector
 {
@@ -42,7 +41,7 @@ public class mVector
 
     public object elementAt(int index)
     {
-        return index >= 0 && index < this.list.Count ? this.list[index] : null;
+        return this.list[index];
     }
 
     public object firstElement()
