@@ -389,6 +389,7 @@ namespace GameServer
         public MapsFile maps;
         public ClassesFile classes;
         public ShopsFile shops;
+        public MenuFile menu;
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
@@ -414,6 +415,7 @@ namespace GameServer
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
             d.shops = GameData.read<ShopsFile>(folder, "shops.json");
+            d.menu = GameData.read<MenuFile>(folder, "menu.json");
             return d;
         }
 
