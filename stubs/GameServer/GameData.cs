@@ -392,6 +392,7 @@ namespace GameServer
         public ImagesFile images;
         public MapsFile maps;
         public ClassesFile classes;
+        public ShopsFile shops;
         public MenuFile menu;
         /// <summary>
         /// The system chat's messages, each with a gift that every character may claim once.
@@ -425,6 +426,7 @@ namespace GameServer
             d.images = GameData.read<ImagesFile>(folder, "images.json");
             d.maps = GameData.read<MapsFile>(folder, "maps.json");
             d.classes = GameData.read<ClassesFile>(folder, "classes.json");
+            d.shops = GameData.read<ShopsFile>(folder, "shops.json");
             d.menu = GameData.read<MenuFile>(folder, "menu.json");
             d.chat = GameData.read<ChatFile>(folder, "chat.json");
             d.play = GameData.read<MapPlayFile>(folder, "mapplay.json");

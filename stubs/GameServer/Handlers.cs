@@ -34,6 +34,7 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerClan();
             this.registerUpgrade();
+            this.registerBag();
             this.registerMenu();
             this.registerChat();
             this.registerMap();

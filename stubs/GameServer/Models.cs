@@ -116,6 +116,23 @@ namespace GameServer
         public const int FASHION_SLOTS = 5;
 
         /// <summary>
+        /// Worn fashion pieces by slot; null where nothing is worn.
+        /// </summary>
+        public OwnedItem[] fashion = new OwnedItem[Character.FASHION_SLOTS];
+
+        /// <summary>
+        /// What the chest holds; slots of its own.
+        /// </summary>
+        public List<OwnedStack> chestPotions = new List<OwnedStack>();
+        public List<OwnedItem> chestItems = new List<OwnedItem>();
+
+        /// <summary>
+        /// The stall (chat-sell): what is listed, at what price, the advert while it sells (null
+        /// when not), and the coins its sales have made and not yet been collected.
+        /// </summary>
+        public List<StallEntry> stall = new List<StallEntry>();
+        public string stallAdvert;
+        public int stallCoin;
         /// Menu: the day the login gifts' cycle began, the days of it claimed, missed days claimed
         /// since; activity points and how many times each task of the day is done; the location
         /// the client last told (GPS).
@@ -213,5 +230,19 @@ namespace GameServer
         public string text;
         public long time;
         public int asker = -1;
+    }
+}
+
+namespace GameServer
+{
+    /// <summary>
+    /// A potion stack or an item listed on a stall, at its price (for the whole stack); slots of
+    /// the stall's own.
+    /// </summary>
+    public class StallEntry
+    {
+        public OwnedStack potion;
+        public OwnedItem item;
+        public int price;
     }
 }

@@ -381,7 +381,7 @@ namespace GameServer
             o.writeByte(Character.FASHION_SLOTS);
             for (int i = 0; i < Character.FASHION_SLOTS; i++)
             {
-                Replies.wornItem(o, null);
+                Replies.wornItem(o, c.fashion[i]);
             }
             return m;
         }

@@ -1,0 +1,671 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The tab screen, the bag, the info tab, the shop, selling, the chest, the skills and the stall,
+    /// each from the program's start through the player program's input, against the server
+    /// stand-in on the client's own port. Each body runs in a fresh copy of the program (Fresh.run).
+    /// </summary>
+    public class BagTests
+    {
+        [Fact]
+        public void TheTabScreenOpensFromTheMenuMovesBetweenItsTabsAndCloses()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.tabScreen));
+        }
+
+        [Fact]
+        public void TheBagUsesWearsTakesOffDropsAndPutsAPotionOnAHotkey()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.bag));
+        }
+
+        [Fact]
+        public void TheInfoTabShowsTheAttributesAndTheEquipmentTheServerHolds()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.infoTab));
+        }
+
+        [Fact]
+        public void TheShopSellsAnItemPotionsAndACloakForCoins()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.shop));
+        }
+
+        [Fact]
+        public void TheNpcBuysTheRingAndPotionsAfterTheConfirmation()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.sell));
+        }
+
+        [Fact]
+        public void TheChestKeepsTheRingAndGivesItBack()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.chest));
+        }
+
+        [Fact]
+        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.skills));
+        }
+
+        [Fact]
+        public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
+        {
+            Fresh.run(typeof(BagTests), nameof(BagTests.stall));
+        }
+
+        /// <summary>
+        /// Screen pixels per game pixel.
+        /// </summary>
+        private const int ZOOM = 2;
+
+        /// <summary>
+        /// Where the last frame drew the text, its last drawing when last is set.
+        /// </summary>
+        private static string find(Engine engine, string text, bool last = false)
+        {
+            string found = null;
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    found = parts[0] + " " + parts[1];
+                    if (!last)
+                    {
+                        break;
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Taps the text once it shows (a little inside where it is drawn), then lets two frames
+        /// pass.
+        /// </summary>
+        private static void tap(Engine engine, string text, bool last = false)
+        {
+            string at = Play.waitForText(engine, text, 100);
+            if (last)
+            {
+                at = BagTests.find(engine, text, true);
+            }
+            Assert.True(at != null, "no \"" + text + "\" on the screen: " + engine.Run("screen"));
+            string[] xy = at.Split(' ');
+            engine.Run("click " + (int.Parse(xy[0]) + 8) + " " + (int.Parse(xy[1]) + 6));
+            engine.Run("wait 2");
+        }
+
+        /// <summary>
+        /// Taps a point given in game pixels.
+        /// </summary>
+        private static void tapAt(Engine engine, int x, int y)
+        {
+            engine.Run("click " + x * BagTests.ZOOM + " " + y * BagTests.ZOOM);
+            engine.Run("wait 3");
+        }
+
+        private static bool waitFor(Engine engine, Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Starts the stand-in with the account "player" holding one level 10 character (changed
+        /// further by setup), starts the program, logs in and enters the world.
+        /// </summary>
+        private static Engine startInWorld(Server server, Action<Character> setup)
+        {
+            lock (server.world)
+            {
+                World w = server.world;
+                Assert.Null(w.createCharacter(w.account("player"), "Hero", 1, out Character c));
+                c.level = 10;
+                setup?.Invoke(c);
+            }
+            server.Start();
+            Engine engine = Play.start("bag");
+            Assert.NotNull(Play.waitForText(engine, Lang.daco_TK, 1200));
+            BagTests.tap(engine, Lang.daco_TK);
+            engine.Run("type player");
+            BagTests.tap(engine, Lang.password);
+            engine.Run("type secret");
+            BagTests.tap(engine, Lang.ok);
+            BagTests.tap(engine, "player");
+            Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
+            BagTests.tap(engine, Lang.choose);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && Player.vecInventory.size() > 0, 300));
+            engine.Run("wait 5");
+            return engine;
+        }
+
+        /// <summary>
+        /// Opens the tab screen from the in-game menu (the triangle at the left, then the bag).
+        /// </summary>
+        private static void openBag(Engine engine)
+        {
+            iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
+            BagTests.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
+            // The menu slides in from the left edge.
+            BagTests.waitFor(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
+            BagTests.tap(engine, Lang.Tab_hanhtrang);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
+        }
+
+        /// <summary>
+        /// Taps the tab strip's row k, where TabScreen.updatePointer reads it.
+        /// </summary>
+        private static void tapTab(Engine engine, int k)
+        {
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            BagTests.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + k * row + row / 2);
+        }
+
+        /// <summary>
+        /// Taps cell i of the bag's grid.
+        /// </summary>
+        private static void tapCell(Engine engine, int i)
+        {
+            int pitch = MainTab.wItemCur + MainTab.w2Box;
+            BagTests.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
+        }
+
+        /// <summary>
+        /// Taps the info tab's equipment cell where the worn item of the template is drawn.
+        /// </summary>
+        private static void tapWorn(Engine engine, mVector worn, int template)
+        {
+            for (int i = 0; i < worn.size(); i++)
+            {
+                MainItem it = (MainItem)worn.elementAt(i);
+                if (it != null && it.idTemplate == template)
+                {
+                    int[] at = Tab_MyInfo.mposEquip[it.idPaintEquip];
+                    BagTests.tapAt(engine, at[0] + MainTab.wItemCur / 2, at[1] + MainTab.wItemCur / 2);
+                    return;
+                }
+            }
+            Assert.Fail("nothing of template " + template + " is worn");
+        }
+
+        private static int cellOf(int template, sbyte typeObject)
+        {
+            for (int i = 0; i < Player.vecInventory.size(); i++)
+            {
+                MainItem it = (MainItem)Player.vecInventory.elementAt(i);
+                if (it.idTemplate == template && it.typeObject == typeObject)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        private static Character hero(Server server)
+        {
+            return server.world.account("player").characters[0];
+        }
+
+        public static void tabScreen()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                BagTests.openBag(engine);
+                Assert.Same(GameCanvas.tabInven, GameCanvas.tabAllScr.tabCurrent);
+                Assert.NotNull(Play.waitForText(engine, "Small Health Potion", 10));
+                MainTab[] tabs = { GameCanvas.tabMyInfo, GameCanvas.tabSkill_Active, GameCanvas.tabSkill_Passive, GameCanvas.tabQuest };
+                string[] titles = { "Hero", Lang.Tab_kynang, Lang.Tab_noitai, Lang.quest };
+                for (int k = 0; k < tabs.Length; k++)
+                {
+                    BagTests.tapTab(engine, k + 1);
+                    Assert.Same(tabs[k], GameCanvas.tabAllScr.tabCurrent);
+                    Assert.NotNull(Play.waitForText(engine, titles[k], 5));
+                }
+                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        public static void bag()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c =>
+                {
+                    c.hp = 60;
+                    c.fashion[0] = new OwnedItem { slot = -1, template = 6 };
+                });
+                Character hero = BagTests.hero(server);
+                BagTests.openBag(engine);
+                // A health potion: hp rises by its 50 and the stack drops by one.
+                BagTests.tapCell(engine, BagTests.cellOf(0, 4));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.use);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.hp == 110, 40));
+                Assert.NotNull(Play.waitForText(engine, "Số lượng: 4", 10));
+                lock (server.world)
+                {
+                    Assert.Equal(110, hero.hp);
+                    Assert.Equal(4, hero.potions.Find(p => p.template == 0).count);
+                }
+                // The potion goes on a hotkey.
+                BagTests.tap(engine, Lang.addHotKey);
+                Assert.Contains(Player.hotkeyPlayer, h => h.itemcur != null && h.itemcur.idTemplate == 0 && h.itemcur.typeObject == 4);
+                // The ring is worn, after the confirmation that wearing it binds it.
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.useItem);
+                BagTests.tap(engine, Lang.useItem, true);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(5, 3) < 0, 40));
+                Assert.Equal(5, ((MainItem)Player.vecEquip.elementAt(6)).idTemplate);
+                lock (server.world)
+                {
+                    Assert.Equal(5, hero.equipment[6].template);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                }
+                // The info tab takes the shirt off, then, in the fashion view, the fashion piece.
+                BagTests.tapTab(engine, 1);
+                BagTests.tapWorn(engine, Player.vecEquip, 4);
+                BagTests.tap(engine, Lang.cmdThao);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(4, 3) >= 0, 40));
+                BagTests.tap(engine, Lang.cmdFashion);
+                BagTests.tapWorn(engine, Player.vecFashion, 6);
+                BagTests.tap(engine, Lang.cmdThao);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecFashion.size() > 0 && Player.vecFashion.elementAt(0) == null, 40));
+                lock (server.world)
+                {
+                    Assert.Null(hero.equipment[1]);
+                    Assert.Null(hero.fashion[0]);
+                    Assert.Contains(hero.items, i => i.template == 4);
+                    Assert.Contains(hero.items, i => i.template == 6);
+                }
+                // The mana potions are dropped, after the confirmation.
+                BagTests.tapTab(engine, 0);
+                BagTests.tapCell(engine, BagTests.cellOf(1, 4));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.remove);
+                BagTests.tap(engine, Lang.remove, true);
+                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(1, 4) < 0, 40));
+                lock (server.world)
+                {
+                    Assert.DoesNotContain(hero.potions, p => p.template == 1);
+                }
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The text the last frame drew right of the label on its line (the info tab's value column).
+        /// </summary>
+        private static string valueBeside(Engine engine, string label)
+        {
+            string at = BagTests.find(engine, label);
+            Assert.True(at != null, "no \"" + label + "\" on the screen");
+            int x = int.Parse(at.Split(' ')[0]);
+            string y = at.Split(' ')[1];
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[1] == y && int.Parse(parts[0]) > x)
+                {
+                    return parts[2];
+                }
+            }
+            return null;
+        }
+
+        public static void infoTab()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                int[] att;
+                lock (server.world)
+                {
+                    att = server.world.attributes(BagTests.hero(server));
+                }
+                BagTests.openBag(engine);
+                BagTests.tapTab(engine, 1);
+                Assert.NotNull(Play.waitForText(engine, "HP", 10));
+                string[] labels = { "HP", "MP", "Atk", "Def", "Acc", "Dodge" };
+                for (int id = 0; id < labels.Length; id++)
+                {
+                    Assert.Equal(att[id].ToString(), BagTests.valueBeside(engine, labels[id]));
+                }
+                // The class's axe and shirt, each in its cell, with its name when tapped.
+                BagTests.tapWorn(engine, Player.vecEquip, 0);
+                Assert.NotNull(Play.waitForText(engine, "Iron Axe", 10));
+                BagTests.tapWorn(engine, Player.vecEquip, 4);
+                Assert.NotNull(Play.waitForText(engine, "Cloth Shirt", 10));
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Opens the server's shop or chest as its reaction to the pick in the NPC's menu.
+        /// </summary>
+        private static void open(Engine engine, Server server, Action<Handlers, Connection> how)
+        {
+            how(server.handlers, server.world.players[0]);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
+            engine.Run("wait 3");
+        }
+
+        public static void shop()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
+                Assert.NotNull(Play.waitForText(engine, "Goods", 10));
+                // A shirt for 40.
+                BagTests.tapCell(engine, 0);
+                BagTests.tap(engine, Lang.cmdBuy);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 460, 40));
+                // The cloak for 120, after the question of the money.
+                BagTests.tapCell(engine, 2);
+                BagTests.tap(engine, Lang.cmdBuy);
+                BagTests.tap(engine, Lang.money_clan);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 340, 40));
+                Assert.True(BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) >= 0);
+                // Ten health potions for 10 each.
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 2));
+                Assert.NotNull(Play.waitForText(engine, "Potions", 10));
+                BagTests.tapCell(engine, 0);
+                BagTests.tap(engine, Lang.cmdBuy);
+                BagTests.tap(engine, "10");
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 240, 40));
+                Assert.Equal(15, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(0, 4))).numPotion);
+                lock (server.world)
+                {
+                    Assert.Equal(240, hero.coin);
+                    Assert.Contains(hero.items, i => i.template == 4);
+                    Assert.Contains(hero.items, i => i.template == 7);
+                    Assert.Equal(15, hero.potions.Find(p => p.template == 0).count);
+                }
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        public static void sell()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
+                BagTests.tapTab(engine, 1);
+                // The ring fetches 60.
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.cmdSell);
+                Assert.NotNull(Play.waitForText(engine, "Sell Copper Ring for 60 coins?", 40));
+                BagTests.tap(engine, Lang.ok, true);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 560, 40));
+                Assert.True(BagTests.cellOf(5, 3) < 0);
+                // The five mana potions, one at a time: 5 each.
+                BagTests.tapCell(engine, BagTests.cellOf(1, 4));
+                BagTests.tap(engine, Lang.cmdSell);
+                Assert.NotNull(Play.waitForText(engine, "Sell 1 Small Mana Potion for 5 coins?", 40));
+                BagTests.tap(engine, Lang.ok, true);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 565, 40));
+                Assert.Equal(4, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(1, 4))).numPotion);
+                lock (server.world)
+                {
+                    Assert.Equal(565, hero.coin);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                    Assert.Equal(4, hero.potions.Find(p => p.template == 1).count);
+                }
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        public static void chest()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, null);
+                Character hero = BagTests.hero(server);
+                BagTests.open(engine, server, (h, c) => h.openChest(c));
+                Assert.Same(GameCanvas.tabChest, GameCanvas.tabShopScr.tabCurrent);
+                BagTests.tapTab(engine, 1);
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.catvao);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 1, 40));
+                Assert.True(BagTests.cellOf(5, 3) < 0);
+                lock (server.world)
+                {
+                    Assert.Contains(hero.chestItems, i => i.template == 5);
+                    Assert.DoesNotContain(hero.items, i => i.template == 5);
+                }
+                // The chest's tab shows the ring; it comes back out.
+                BagTests.tapTab(engine, 0);
+                BagTests.tapCell(engine, 0);
+                Assert.NotNull(Play.waitForText(engine, "Copper Ring", 10));
+                BagTests.tap(engine, Lang.layra);
+                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 0, 40));
+                Assert.True(BagTests.cellOf(5, 3) >= 0);
+                lock (server.world)
+                {
+                    Assert.Empty(hero.chestItems);
+                    Assert.Contains(hero.items, i => i.template == 5);
+                }
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        public static void skills()
+        {
+            Server server = new Server(19187, null, null);
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c => c.activeSkillPoints = 2);
+                Character hero = BagTests.hero(server);
+                BagTests.openBag(engine);
+                BagTests.tapTab(engine, 2);
+                Assert.NotNull(Play.waitForText(engine, "2", 5));
+                // Cleave's row, in the middle column: rows of 25 pixels from y 72, the middle between
+                // the columns at x 105 and 169 (Tab_Skill.updatePointer_Active).
+                int row = 0;
+                while (row < Skill_Info.vecPaint_Active_Sk.size() && ((Skill_Info)Skill_Info.vecPaint_Active_Sk.elementAt(row)).name != "Cleave")
+                {
+                    row++;
+                }
+                BagTests.tapAt(engine, 147, 72 + row * 25 + 10);
+                BagTests.tap(engine, Lang.cmdAddSkillPoint);
+                Assert.True(BagTests.waitFor(engine, () => Player.skillPoint_active == 1, 40));
+                Assert.NotNull(Play.waitForText(engine, "1", 5));
+                lock (server.world)
+                {
+                    Assert.Equal(new[] { 1001 }, hero.skills.ToArray());
+                    Assert.Equal(1, hero.activeSkillPoints);
+                }
+                // It holds the first hotkey.
+                Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Another player, as a bare connection that speaks the client's framing: logs in and
+        /// enters the world with the account's only character, then sends what it is given; what
+        /// the server sends it is read and dropped.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
+
+            public OtherPlayer(string user, string password, int character)
+            {
+                this.tcp.Connect("127.0.0.1", 19187);
+                System.Threading.Thread drain = new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        this.tcp.GetStream().CopyTo(Stream.Null);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+                drain.IsBackground = true;
+                drain.Start();
+                Message login = new Message(Cmd_Message.LOGIN);
+                login.writer().writeUTF(user);
+                login.writer().writeUTF(password);
+                this.send(login);
+                Message select = new Message(Cmd_Message.CHAR_LIST);
+                select.writer().writeInt(character);
+                this.send(select);
+            }
+
+            public void send(Message m)
+            {
+                sbyte[] data = m.getData();
+                byte[] frame = new byte[3 + data.Length];
+                frame[0] = (byte)m.command;
+                frame[1] = (byte)(data.Length >> 8);
+                frame[2] = (byte)data.Length;
+                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+                this.tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            public void Dispose()
+            {
+                this.tcp.Dispose();
+            }
+        }
+
+        public static void stall()
+        {
+            Server server = new Server(19187, null, null);
+            Character buyer;
+            lock (server.world)
+            {
+                Account a = new Account { user = "buyer", password = "secret" };
+                server.world.accounts.Add(a);
+                Assert.Null(server.world.createCharacter(a, "Buyer", 2, out buyer));
+            }
+            try
+            {
+                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = 3, template = 5, count = 3 }));
+                Character hero = BagTests.hero(server);
+                // The ring at 500, two fireworks at 300.
+                BagTests.openBag(engine);
+                BagTests.tapCell(engine, BagTests.cellOf(5, 3));
+                BagTests.tap(engine, Lang.kygui);
+                engine.Run("type 500");
+                BagTests.tap(engine, Lang.chatSell, true);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
+                BagTests.tapCell(engine, BagTests.cellOf(2, 4));
+                BagTests.tap(engine, Lang.kygui);
+                engine.Run("type 2");
+                // The price field: right of its label, where the count was typed in the first.
+                string count = Play.waitForText(engine, "2", 10);
+                string label = BagTests.find(engine, Lang.chatsell_inputPrice);
+                engine.Run("click " + (int.Parse(count.Split(' ')[0]) + 4) + " " + (int.Parse(label.Split(' ')[1]) + 6));
+                engine.Run("wait 2");
+                engine.Run("type 300");
+                BagTests.tap(engine, Lang.chatSell, true);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 2, 40));
+                // The stall's tab: the advert, then the start.
+                BagTests.tapTab(engine, GameCanvas.tabAllScr.vecTabs.size() - 1);
+                BagTests.tap(engine, Lang.loirao);
+                engine.Run("type Cheap ring");
+                BagTests.tap(engine, Lang.ok, true);
+                BagTests.tap(engine, Lang.chatSell);
+                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.isChatSell, 40));
+                lock (server.world)
+                {
+                    Assert.Equal("Cheap ring", hero.stallAdvert);
+                    Assert.Equal(2, hero.stall.Count);
+                    Assert.Equal(1, hero.potions.Find(p => p.template == 5).count);
+                }
+                // The other player opens the stall and buys the ring.
+                using (OtherPlayer other = new OtherPlayer("buyer", "secret", buyer.id))
+                {
+                    Message open = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+                    open.writer().writeByte(2);
+                    open.writer().writeInt(hero.id);
+                    other.send(open);
+                    Message buy = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
+                    buy.writer().writeByte(1);
+                    buy.writer().writeInt(hero.id);
+                    buy.writer().writeByte(Handlers.KIND_ITEM);
+                    buy.writer().writeShort(((MainItem)GameScreen.player.vecChatSell.elementAt(0)).idSlot);
+                    other.send(buy);
+                    Assert.True(BagTests.waitFor(engine, () => Player.ChestSellcoin == 500 && GameScreen.player.vecChatSell.size() == 1, 60));
+                }
+                lock (server.world)
+                {
+                    Assert.Contains(buyer.items, i => i.template == 5);
+                    Assert.Equal(0, buyer.coin);
+                }
+                // The seller stops selling, then collects the 500.
+                BagTests.tap(engine, Lang.chatsell_endSell);
+                Assert.True(BagTests.waitFor(engine, () => !GameScreen.player.isChatSell, 40));
+                BagTests.tap(engine, Lang.choose);
+                BagTests.tap(engine, Lang.chatsell_getmoney);
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 1000, 40));
+                lock (server.world)
+                {
+                    Assert.Equal(1000, hero.coin);
+                    Assert.Equal(0, hero.stallCoin);
+                    Assert.Null(hero.stallAdvert);
+                }
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+    }
+}
