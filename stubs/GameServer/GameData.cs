@@ -240,6 +240,10 @@ namespace GameServer
         public int x;
         public int y;
         public int type;
+        /// <summary>
+        /// The map it leads to.
+        /// </summary>
+        public int to;
     }
 
     /// <summary>

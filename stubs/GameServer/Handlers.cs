@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Handlers
+    public partial class Handlers
     {
         public delegate void Handler(Connection c, DataInputStream r);
 
@@ -32,6 +32,7 @@ namespace GameServer
             this.on(Cmd_Message.CREATE_CHAR, 0, this.createChar);
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
+            this.registerNpc();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)

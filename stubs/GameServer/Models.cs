@@ -84,6 +84,13 @@ namespace GameServer
         /// </summary>
         public int storyLevel;
 
+        /// <summary>
+        /// What the notice board's motto form, oath and guard popup were answered.
+        /// </summary>
+        public string motto;
+        public bool sworn;
+        public bool guard;
+
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public static class Replies
+    public static partial class Replies
     {
         /// <summary>
         /// NOTIFY_MESSAGE type 0: a dialog with an OK button (ReadMessenge.notify_mess).

@@ -1,0 +1,357 @@
+// Stands in for the game's server, and is not it: talking to the NPCs and their menus, the
+// server's dialogs (-9, -115, -117, -120) and their answers, quests, the gates and travel.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Handlers
+    {
+        /// <summary>
+        /// The menus of -2 sub 20 (menuType): the NPC's own menu.
+        /// </summary>
+        public const int MENU_NPC = 0;
+
+        /// <summary>
+        /// The entries of the NPC's menu, as the sub index it sends back.
+        /// </summary>
+        public const int NPC_SHOP = 0, NPC_CHEST = 1, NPC_SPLIT = 2, NPC_ENHANCE = 3, NPC_REPAIR = 4, NPC_QUESTS = 5, NPC_BOARD = 6;
+
+        /// <summary>
+        /// The server menu (-115) of the NPC's notice board, and its entries: one of each server
+        /// dialog.
+        /// </summary>
+        public const int MENU_BOARD = 1;
+
+        public const int BOARD_LETTER = 0, BOARD_OATH = 1, BOARD_WARNING = 2, BOARD_WEBSITE = 3, BOARD_MOTTO = 4,
+            BOARD_NEWS = 5, BOARD_HINT = 6, BOARD_ALERT = 7, BOARD_COUNTDOWN = 8, BOARD_REQUEST = 9;
+
+        /// <summary>
+        /// Ids of the server's dialogs (-9), forms (-117) and popups (-120 type 6).
+        /// </summary>
+        public const int DIALOG_LETTER = 1, DIALOG_OATH = 2, DIALOG_WARNING = 3, DIALOG_WEBSITE = 4, INPUT_MOTTO = 1, REQUEST_GUARD = 1;
+
+        /// <summary>
+        /// Coins in the letter of the notice board.
+        /// </summary>
+        public const int LETTER_COINS = 100;
+
+        /// <summary>
+        /// The NPC each connection talks to, for the picks of its menu.
+        /// </summary>
+        private readonly Dictionary<Connection, NpcData> talking = new Dictionary<Connection, NpcData>();
+
+        /// <summary>
+        /// Connections told that they stand at a gate (-3 sub 5 [0]), and which gate.
+        /// </summary>
+        private readonly Dictionary<Connection, GateData> atGate = new Dictionary<Connection, GateData>();
+
+        private void registerNpc()
+        {
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_INTERACT_NPC, this.talk);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_DIALOG_NPC, this.npcPick);
+            this.on(Cmd_Message.DIALOG_SERVER, 0, this.dialogAnswer);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG, this.serverMenuAnswer);
+            this.on(Cmd_Message.INPUT_DIALOG, 0, this.inputAnswer);
+            this.on(Cmd_Message.NOTIFY_MESSAGE, 0, this.popupAnswer);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.ACCEP_CHANGE_MAP, this.throughGate);
+            // The gate is seen where the player moves: the move's own handler, then the gate check.
+            Handler move = this.table[(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE)];
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, (c, r) =>
+            {
+                move(c, r);
+                this.checkGate(c);
+            });
+        }
+
+        /// <summary>
+        /// -2 sub 21 [template, id]: talking to an NPC of the player's map opens its menu.
+        /// </summary>
+        private void talk(Connection c, DataInputStream r)
+        {
+            r.readShort();
+            int id = r.readInt();
+            NpcData npc = c.inWorld ? this.world.maps[c.character.map].data.npcs.Find(n => n.id == id) : null;
+            if (npc == null)
+            {
+                return;
+            }
+            this.talking[c] = npc;
+            List<(string, int)> entries = new List<(string, int)>
+            {
+                ("Shop", NPC_SHOP), ("Chest", NPC_CHEST), ("Split", NPC_SPLIT), ("Enhance", NPC_ENHANCE),
+                ("Repair", NPC_REPAIR), ("Quests", NPC_QUESTS), ("Notice board", NPC_BOARD),
+            };
+            c.send(Replies.npcMenu(npc.id, MENU_NPC, npc.talk, entries));
+        }
+
+        /// <summary>
+        /// -2 sub 20 [type, menu, index]: an entry of an NPC's menu was picked.
+        /// </summary>
+        private void npcPick(Connection c, DataInputStream r)
+        {
+            r.readByte();
+            short menu = r.readShort();
+            sbyte index = r.readByte();
+            if (!c.inWorld || !this.talking.TryGetValue(c, out NpcData npc) || menu != MENU_NPC)
+            {
+                return;
+            }
+            switch (index)
+            {
+                case NPC_SHOP:
+                    this.npcShop(c, npc);
+                    break;
+                case NPC_CHEST:
+                    this.npcChest(c, npc);
+                    break;
+                case NPC_SPLIT:
+                    this.npcSplit(c, npc);
+                    break;
+                case NPC_ENHANCE:
+                    this.npcEnhance(c, npc);
+                    break;
+                case NPC_REPAIR:
+                    this.npcRepair(c, npc);
+                    break;
+                case NPC_QUESTS:
+                    this.npcQuests(c, npc);
+                    break;
+                case NPC_BOARD:
+                    c.send(Replies.serverMenu(MENU_BOARD, "Notice board", new List<(int, string)>
+                    {
+                        (BOARD_LETTER, "Letter"), (BOARD_OATH, "Oath"), (BOARD_WARNING, "Warning"), (BOARD_WEBSITE, "Website"),
+                        (BOARD_MOTTO, "Motto"), (BOARD_NEWS, "News"), (BOARD_HINT, "Hint"), (BOARD_ALERT, "Alert"),
+                        (BOARD_COUNTDOWN, "Countdown"), (BOARD_REQUEST, "Guard"),
+                    }));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The NPC's shop (Bag, "Tabs, bag, shop, chest..." fills it: GLOBAL_OPEN_SHOP).
+        /// </summary>
+        private void npcShop(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "The shop is closed."));
+        }
+
+        /// <summary>
+        /// The chest (Bag fills it: GLOBAL_PLAYER_CHEST).
+        /// </summary>
+        private void npcChest(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "The chest is locked."));
+        }
+
+        /// <summary>
+        /// The split screen (Upgrade fills it: -111 [2]).
+        /// </summary>
+        private void npcSplit(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody splits here yet."));
+        }
+
+        /// <summary>
+        /// The enhance screen (Upgrade fills it: -111 [3]).
+        /// </summary>
+        private void npcEnhance(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody enhances here yet."));
+        }
+
+        /// <summary>
+        /// The repair screen (Upgrade fills it: -111 [5]).
+        /// </summary>
+        private void npcRepair(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody repairs here yet."));
+        }
+
+        /// <summary>
+        /// The NPC's quests.
+        /// </summary>
+        private void npcQuests(Connection c, NpcData npc)
+        {
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No quests yet."));
+        }
+
+        /// <summary>
+        /// -2 sub 32 [menu, entry]: an entry of a server menu (-115) was picked. The notice board's
+        /// entries each show one kind of server dialog.
+        /// </summary>
+        private void serverMenuAnswer(Connection c, DataInputStream r)
+        {
+            sbyte menu = r.readByte();
+            sbyte entry = r.readByte();
+            if (!c.inWorld || menu != MENU_BOARD)
+            {
+                return;
+            }
+            switch (entry)
+            {
+                case BOARD_LETTER:
+                    c.send(Replies.dialog(DIALOG_LETTER, 0, "A letter for you, with " + LETTER_COINS + " coins.", new List<(string, int)> { ("Take it", 1), ("Leave it", 0) }));
+                    break;
+                case BOARD_OATH:
+                    c.send(Replies.dialog(DIALOG_OATH, 1, "Swear to guard the village.", new List<(string, int)> { ("I swear", 1) }));
+                    break;
+                case BOARD_WARNING:
+                    c.send(Replies.dialog(DIALOG_WARNING, 2, "Wolves roam the field.", new List<(string, int)> { ("Understood", 1) }));
+                    break;
+                case BOARD_WEBSITE:
+                    c.send(Replies.dialogLink(DIALOG_WEBSITE, "The village's page.", "http://village.game.example/"));
+                    break;
+                case BOARD_MOTTO:
+                    c.send(Replies.input(INPUT_MOTTO, "Your motto", new List<(string, int, int)> { ("Motto", 30, 0) }));
+                    break;
+                case BOARD_NEWS:
+                    c.send(Replies.notice(2, "The market opens at dawn."));
+                    break;
+                case BOARD_HINT:
+                    c.send(Replies.notice(3, "Talk to the elder for work."));
+                    break;
+                case BOARD_ALERT:
+                    c.send(Replies.notice(4, "A storm is coming."));
+                    break;
+                case BOARD_COUNTDOWN:
+                    c.send(Replies.noticeCount("The gate closes soon.", 3));
+                    break;
+                case BOARD_REQUEST:
+                    c.send(Replies.requestPopup("Join the village guard?", REQUEST_GUARD));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// -9 [dialog, value]: a button of a server dialog was pressed.
+        /// </summary>
+        private void dialogAnswer(Connection c, DataInputStream r)
+        {
+            short id = r.readShort();
+            sbyte value = r.readByte();
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            if (id == DIALOG_LETTER && value == 1)
+            {
+                ch.coin += LETTER_COINS;
+                this.world.save();
+                c.send(Replies.inventory(this.world.data, ch));
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "You take " + LETTER_COINS + " coins."));
+            }
+            else if (id == DIALOG_OATH && value == 1)
+            {
+                ch.sworn = true;
+                this.world.save();
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "You have sworn."));
+            }
+        }
+
+        /// <summary>
+        /// -117 [form, count, texts]: a server form was filled in.
+        /// </summary>
+        private void inputAnswer(Connection c, DataInputStream r)
+        {
+            short id = r.readShort();
+            string[] texts = new string[r.readByte()];
+            for (int i = 0; i < texts.Length; i++)
+            {
+                texts[i] = r.readUTF();
+            }
+            if (!c.inWorld || id != INPUT_MOTTO || texts.Length != 1)
+            {
+                return;
+            }
+            if (texts[0].Trim().Length == 0)
+            {
+                c.send(Replies.notice(Replies.NOTICE_DIALOG, "A motto has words."));
+                return;
+            }
+            c.character.motto = texts[0].Trim();
+            this.world.save();
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Your motto: " + c.character.motto));
+        }
+
+        /// <summary>
+        /// -120 [6, popup, 0 OK / 1 Cancel]: the answer to an OK/Cancel popup.
+        /// </summary>
+        private void popupAnswer(Connection c, DataInputStream r)
+        {
+            sbyte type = r.readByte();
+            short id = r.readShort();
+            sbyte answer = r.readByte();
+            if (!c.inWorld || type != 6 || id != REQUEST_GUARD)
+            {
+                return;
+            }
+            c.character.guard = answer == 0;
+            this.world.save();
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, c.character.guard ? "Welcome to the guard." : "Maybe another time."));
+        }
+
+        /// <summary>
+        /// Within this many pixels of a gate the player stands at it.
+        /// </summary>
+        public const int GATE_RANGE = World.TILE * 2;
+
+        /// <summary>
+        /// After a move: a player reaching a gate is told so once (-3 sub 5 [0]), and asks to go
+        /// through.
+        /// </summary>
+        private void checkGate(Connection c)
+        {
+            if (!c.inWorld)
+            {
+                return;
+            }
+            Character ch = c.character;
+            GateData gate = this.world.maps[ch.map].data.gates.Find(g =>
+                Math.Abs(g.x * World.TILE + World.TILE / 2 - ch.x) <= GATE_RANGE && Math.Abs(g.y * World.TILE - ch.y) <= GATE_RANGE);
+            if (gate == null)
+            {
+                this.atGate.Remove(c);
+            }
+            else if (!this.atGate.ContainsKey(c))
+            {
+                this.atGate[c] = gate;
+                c.send(Replies.atGate(0));
+            }
+        }
+
+        /// <summary>
+        /// -3 sub 5: through the gate the player stands at, to the map it leads to, beside the
+        /// gate there that leads back (or at its spawn).
+        /// </summary>
+        private void throughGate(Connection c, DataInputStream r)
+        {
+            if (!c.inWorld || !this.atGate.TryGetValue(c, out GateData gate) || !this.world.maps.ContainsKey(gate.to))
+            {
+                return;
+            }
+            int from = c.character.map;
+            MapData to = this.world.maps[gate.to].data;
+            GateData back = to.gates.Find(g => g.to == from);
+            int x = back == null ? to.spawn[0] : back.x + (back.x < to.tiles[0].Length / 2 ? 4 : -4);
+            int y = back == null ? to.spawn[1] : back.y;
+            this.moveTo(c, to.id, x, y);
+        }
+
+        /// <summary>
+        /// Puts the player on the map at the tile (the row its ground) and sends the map.
+        /// </summary>
+        public void moveTo(Connection c, int map, int x, int y)
+        {
+            Character ch = c.character;
+            ch.map = map;
+            ch.x = x * World.TILE + World.TILE / 2;
+            ch.y = y * World.TILE;
+            this.atGate.Remove(c);
+            this.talking.Remove(c);
+            this.world.save();
+            c.send(Replies.changeMap(this.world, c, this.world.maps[map]));
+        }
+    }
+}
