@@ -120,9 +120,9 @@ namespace GameServer
                 case NPC_BOARD:
                     c.send(Replies.serverMenu(MENU_BOARD, "Notice board", new List<(int, string)>
                     {
-                        (BOARD_LETTER, "Letter"), (BOARD_OATH, "Oath"), (BOARD_WARNING, "Warning"), (BOARD_WEBSITE, "Website"),
-                        (BOARD_MOTTO, "Motto"), (BOARD_NEWS, "News"), (BOARD_HINT, "Hint"), (BOARD_ALERT, "Alert"),
-                        (BOARD_COUNTDOWN, "Countdown"), (BOARD_REQUEST, "Guard"),
+                        (BOARD_LETTER, "Letter"), (BOARD_MOTTO, "Motto"), (BOARD_REQUEST, "Guard"), (BOARD_OATH, "Oath"),
+                        (BOARD_WARNING, "Warning"), (BOARD_WEBSITE, "Website"), (BOARD_NEWS, "News"), (BOARD_HINT, "Hint"),
+                        (BOARD_ALERT, "Alert"), (BOARD_COUNTDOWN, "Countdown"),
                     }));
                     break;
             }

@@ -26,6 +26,11 @@ namespace GameServer
         /// </summary>
         public const int IMAGE_TYPE_BIG = 30;
 
+        /// <summary>
+        /// The overpower bar's size (Player.overpowerMax).
+        /// </summary>
+        public const int OVERPOWER_MAX = 100;
+
         public static Message sub(sbyte command, sbyte sub)
         {
             Message m = new Message(command);
@@ -129,8 +134,9 @@ namespace GameServer
             o.writeInt(c.pvpPoint);
             o.writeByte(0);
             o.writeShort(0);
-            // The overpower cap and points (levelMainStory, levelCanNhan), which this world lacks.
-            o.writeShort(0);
+            // The overpower cap and points (levelMainStory, levelCanNhan): nothing gives points in
+            // this world, but the cap is never 0, as the client's HUD divides by it.
+            o.writeShort(Replies.OVERPOWER_MAX);
             o.writeShort(0);
             o.writeByte(c.maxInventory);
             o.writeByte(c.maxChest);
