@@ -5895,7 +5895,7 @@ public class ReadMessenge : AvMain
 				{
                     GameCanvas.boatSeaScr.setBoat();
                 }
-                if (GameCanvas.currentScreen != GameCanvas.game)
+                if (GameCanvas.currentScreen != GameCanvas.game && GameCanvas.currentScreen != GameCanvas.boatSeaScr)
                 {
                     GameCanvas.game.Show();
                 }

@@ -15,7 +15,19 @@ namespace GameServer
         /// <summary>
         /// The entries of the NPC's menu, as the sub index it sends back.
         /// </summary>
-        public const int NPC_SHOP = 0, NPC_CHEST = 1, NPC_SPLIT = 2, NPC_ENHANCE = 3, NPC_REPAIR = 4, NPC_QUESTS = 5, NPC_BOARD = 6;
+        public const int NPC_SHOP = 0, NPC_CHEST = 1, NPC_SPLIT = 2, NPC_ENHANCE = 3, NPC_REPAIR = 4, NPC_QUESTS = 5, NPC_BOARD = 6, NPC_TRAVEL = 7;
+
+        /// <summary>
+        /// The NPC's travel menu (-2 sub 20 menuType) and its entries.
+        /// </summary>
+        public const int MENU_TRAVEL = 1;
+
+        public const int TRAVEL_WORLD_MAP = 0, TRAVEL_EAGLE = 1, TRAVEL_BOAT = 2;
+
+        /// <summary>
+        /// The boat's crossing in seconds, and the gems that make it faster.
+        /// </summary>
+        public const int BOAT_SECONDS = 20, BOAT_FASTER_GEMS = 1;
 
         /// <summary>
         /// The server menu (-115) of the NPC's notice board, and its entries: one of each server
@@ -55,6 +67,8 @@ namespace GameServer
             this.on(Cmd_Message.INPUT_DIALOG, 0, this.inputAnswer);
             this.on(Cmd_Message.NOTIFY_MESSAGE, 0, this.popupAnswer);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.ACCEP_CHANGE_MAP, this.throughGate);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_MAP, this.worldMapGo);
+            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.BENTAU, this.boat);
             // The gate is seen where the player moves: the move's own handler, then the gate check.
             Handler move = this.table[(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE)];
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, (c, r) =>
@@ -80,7 +94,7 @@ namespace GameServer
             List<(string, int)> entries = new List<(string, int)>
             {
                 ("Shop", NPC_SHOP), ("Chest", NPC_CHEST), ("Split", NPC_SPLIT), ("Enhance", NPC_ENHANCE),
-                ("Repair", NPC_REPAIR), ("Quests", NPC_QUESTS), ("Notice board", NPC_BOARD),
+                ("Repair", NPC_REPAIR), ("Quests", NPC_QUESTS), ("Travel", NPC_TRAVEL), ("Notice board", NPC_BOARD),
             };
             c.send(Replies.npcMenu(npc.id, MENU_NPC, npc.talk, entries));
         }
@@ -93,8 +107,13 @@ namespace GameServer
             r.readByte();
             short menu = r.readShort();
             sbyte index = r.readByte();
-            if (!c.inWorld || !this.talking.TryGetValue(c, out NpcData npc) || menu != MENU_NPC)
+            if (!c.inWorld || !this.talking.TryGetValue(c, out NpcData npc))
             {
+                return;
+            }
+            if (menu == MENU_TRAVEL)
+            {
+                this.travel(c, index);
                 return;
             }
             switch (index)
@@ -116,6 +135,12 @@ namespace GameServer
                     break;
                 case NPC_QUESTS:
                     this.npcQuests(c, npc);
+                    break;
+                case NPC_TRAVEL:
+                    c.send(Replies.npcMenu(npc.id, MENU_TRAVEL, "Where to?", new List<(string, int)>
+                    {
+                        ("World map", TRAVEL_WORLD_MAP), ("Eagle", TRAVEL_EAGLE), ("Boat", TRAVEL_BOAT),
+                    }));
                     break;
                 case NPC_BOARD:
                     c.send(Replies.serverMenu(MENU_BOARD, "Notice board", new List<(int, string)>
@@ -352,6 +377,105 @@ namespace GameServer
             this.talking.Remove(c);
             this.world.save();
             c.send(Replies.changeMap(this.world, c, this.world.maps[map]));
+        }
+        /// <summary>
+        /// Connections on the boat, and the map it brings them to.
+        /// </summary>
+        private readonly Dictionary<Connection, int> boating = new Dictionary<Connection, int>();
+
+        /// <summary>
+        /// The map the eagle and the boat go to from the player's: the first other one.
+        /// </summary>
+        private int otherMap(Character ch)
+        {
+            foreach (MapData m in this.world.data.maps.maps)
+            {
+                if (m.id != ch.map)
+                {
+                    return m.id;
+                }
+            }
+            return ch.map;
+        }
+
+        /// <summary>
+        /// An entry of the NPC's travel menu: the world map (-2 sub 13) to pick a map from; the
+        /// eagle (-3 sub 29), which carries the player off before the map changes; the boat (-3
+        /// sub 36).
+        /// </summary>
+        private void travel(Connection c, int index)
+        {
+            Character ch = c.character;
+            if (index == TRAVEL_WORLD_MAP)
+            {
+                c.send(Replies.worldMap(this.world.data.maps.maps.ConvertAll(m => m.id), 0));
+            }
+            else if (index == TRAVEL_EAGLE)
+            {
+                int to = this.otherMap(ch);
+                c.send(Replies.eagle(ch.id));
+                MapData d = this.world.maps[to].data;
+                this.moveTo(c, to, d.spawn[0], d.spawn[1]);
+            }
+            else if (index == TRAVEL_BOAT)
+            {
+                this.boating[c] = this.otherMap(ch);
+                c.send(Replies.boat(ReadMessenge.BENTAU_START, BOAT_SECONDS, BOAT_FASTER_GEMS));
+            }
+        }
+
+        /// <summary>
+        /// -2 sub 13 [map, server index]: Go on the world map; the map's fare is paid on arrival.
+        /// </summary>
+        private void worldMapGo(Connection c, DataInputStream r)
+        {
+            short map = r.readShort();
+            r.readByte();
+            if (!c.inWorld || map == c.character.map || !this.world.maps.TryGetValue(map, out GameMap to))
+            {
+                return;
+            }
+            Character ch = c.character;
+            if (ch.coin < to.data.fare)
+            {
+                c.send(Replies.notice(Replies.NOTICE_DIALOG, "The trip costs " + to.data.fare + " coins."));
+                return;
+            }
+            ch.coin -= to.data.fare;
+            this.moveTo(c, map, to.data.spawn[0], to.data.spawn[1]);
+            c.send(Replies.inventory(this.world.data, ch));
+        }
+
+        /// <summary>
+        /// -3 sub 36 [type]: on the boat, 2 asks to go faster (for gems), 1 says the crossing is
+        /// over, and the player lands on the other map.
+        /// </summary>
+        private void boat(Connection c, DataInputStream r)
+        {
+            sbyte type = r.readByte();
+            if (!c.inWorld || !this.boating.TryGetValue(c, out int to))
+            {
+                return;
+            }
+            Character ch = c.character;
+            if (type == ReadMessenge.BENTAU_FASTER)
+            {
+                if (ch.gem < BOAT_FASTER_GEMS)
+                {
+                    c.send(Replies.notice(Replies.NOTICE_DIALOG, "Going faster costs " + BOAT_FASTER_GEMS + " gems."));
+                    return;
+                }
+                ch.gem -= BOAT_FASTER_GEMS;
+                this.world.save();
+                c.send(Replies.boat(ReadMessenge.BENTAU_FASTER, 0, 0));
+            }
+            else if (type == ReadMessenge.BENTAU_END)
+            {
+                this.boating.Remove(c);
+                MapData d = this.world.maps[to].data;
+                this.moveTo(c, to, d.spawn[0], d.spawn[1]);
+                c.send(Replies.inventory(this.world.data, ch));
+            }
         }
     }
 }

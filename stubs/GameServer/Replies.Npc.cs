@@ -135,5 +135,48 @@ namespace GameServer
             m.writer().writeByte(flag);
             return m;
         }
+
+        /// <summary>
+        /// ReadMessenge.listmap_xaphu: the maps the world map may go to, and the server index that
+        /// Go sends back.
+        /// </summary>
+        public static Message worldMap(List<int> maps, int index)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_MAP);
+            DataOutputStream o = m.writer();
+            o.writeByte(maps.Count);
+            foreach (int id in maps)
+            {
+                o.writeShort(id);
+            }
+            o.writeByte(index);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.teleport_eagle: the eagle comes for the player (or another) with this id.
+        /// </summary>
+        public static Message eagle(int id)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_JOIN_MAP_XEPHU);
+            m.writer().writeInt(id);
+            return m;
+        }
+
+        /// <summary>
+        /// ReadMessenge.bentau: type 0 (the boat sets off) with the crossing's seconds and the gems
+        /// that make it faster; type 2 (faster) alone.
+        /// </summary>
+        public static Message boat(int type, int seconds, int gems)
+        {
+            Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.BENTAU);
+            m.writer().writeByte(type);
+            if (type == ReadMessenge.BENTAU_START)
+            {
+                m.writer().writeShort(seconds);
+                m.writer().writeShort(gems);
+            }
+            return m;
+        }
     }
 }
