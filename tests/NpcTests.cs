@@ -71,20 +71,39 @@ namespace Tests
         }
 
         /// <summary>
-        /// Taps the NPC (below its name; a first tap may only focus it) until its menu opens.
+        /// Talks to the NPC through the button with its name that focusing it shows at the top of
+        /// the screen, and waits for its menu.
         /// </summary>
         private static void talkTo(Engine engine, string npc)
         {
-            for (int i = 0; i < 3 && !GameCanvas.menu.isShowMenu; i++)
+            Func<string> button = () => engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
+                .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
+            for (int i = 0; i < 200 && button() == null; i++)
             {
-                string[] at = Play.waitForText(engine, npc, 200).Split(' ');
-                engine.Run("click " + (int.Parse(at[0]) + 40) + " " + (int.Parse(at[1]) + 50));
-                for (int f = 0; f < 60 && !GameCanvas.menu.isShowMenu; f++)
-                {
-                    engine.Frame();
-                }
+                engine.Frame();
             }
-            Assert.True(GameCanvas.menu.isShowMenu, engine.Run("screen") + " player " + GameScreen.player.x + " focus " + GameScreen.objFocus?.name + " " + GameScreen.objFocus?.x);
+            // The button slides in from the right edge.
+            engine.Run("wait 20");
+            Play.click(engine, button());
+            for (int f = 0; f < 100 && !GameCanvas.menu.isShowMenu; f++)
+            {
+                engine.Frame();
+            }
+            Assert.True(GameCanvas.menu.isShowMenu);
+        }
+
+        /// <summary>
+        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
+        /// </summary>
+        private static void pick(Engine engine, string entry)
+        {
+            string at = Play.waitForText(engine, entry, 200);
+            for (int i = 0; i < 10 && at == null; i++)
+            {
+                engine.Run("key DownArrow");
+                at = Play.waitForText(engine, entry, 5);
+            }
+            Play.click(engine, at);
         }
 
         /// <summary>
@@ -93,8 +112,8 @@ namespace Tests
         private static void board(Engine engine, string entry)
         {
             talkTo(engine, "Elder Bao");
-            Play.click(engine, Play.waitForText(engine, "Notice board", 100));
-            Play.click(engine, Play.waitForText(engine, entry, 200));
+            pick(engine, "Notice board");
+            pick(engine, entry);
         }
 
         [Fact]
@@ -102,11 +121,11 @@ namespace Tests
         {
             Engine engine = this.enterWorldAt("talker", 19);
             talkTo(engine, "Elder Bao");
-            foreach (string entry in new[] { "Shop", "Chest", "Split", "Enhance", "Repair", "Quests", "Notice board" })
+            foreach (string entry in new[] { "Shop", "Chest", "Split", "Enhance", "Repair", "Quests", "Travel" })
             {
                 Assert.NotNull(Play.find(engine, entry));
             }
-            Play.click(engine, Play.find(engine, "Notice board"));
+            pick(engine, "Notice board");
             // The server answers the pick with the board's own menu.
             Assert.NotNull(Play.waitForText(engine, "Letter", 200));
             Assert.True(GameCanvas.menu.isShowMenu);
@@ -144,6 +163,56 @@ namespace Tests
                 engine.Frame();
             }
             Assert.True(this.character("reader").guard);
+        }
+
+        /// <summary>
+        /// Runs frames until the client shows the map, at most maxFrames of them.
+        /// </summary>
+        private static bool waitForMap(Engine engine, int map, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !(GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == map); i++)
+            {
+                engine.Frame();
+            }
+            return GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == map;
+        }
+
+        [Fact]
+        public void TheBoatScreenStaysUpGoesFasterForAGemAndLandsOnTheOtherMap()
+        {
+            Engine engine = this.enterWorldAt("sailor", 19);
+            int gem = this.character("sailor").gem;
+            talkTo(engine, "Elder Bao");
+            pick(engine, "Travel");
+            pick(engine, "Boat");
+            Assert.True(Play.waitForScreen(engine, GameCanvas.boatSeaScr, 200));
+            string faster = Lang.dinhanh + " " + Handlers.BOAT_FASTER_GEMS + " " + Lang.gem;
+            Assert.NotNull(Play.waitForText(engine, faster, 40));
+            Assert.Same(GameCanvas.boatSeaScr, GameCanvas.currentScreen);
+            // Fire is the screen's centre command, "faster".
+            engine.Run("key Return");
+            Assert.True(waitForMap(engine, 2, 600));
+            Character sailor = this.character("sailor");
+            Assert.Equal(2, sailor.map);
+            Assert.Equal(gem - Handlers.BOAT_FASTER_GEMS, sailor.gem);
+        }
+
+        [Fact]
+        public void TheEagleCarriesThePlayerToTheOtherMap()
+        {
+            Engine engine = this.enterWorldAt("rider", 19);
+            talkTo(engine, "Elder Bao");
+            pick(engine, "Travel");
+            pick(engine, "Eagle");
+            // The eagle comes for the player and holds the map change until it has flown off.
+            for (int i = 0; i < 100 && EagleTeleport.vTeleport.size() == 0; i++)
+            {
+                engine.Frame();
+            }
+            Assert.True(EagleTeleport.vTeleport.size() > 0);
+            Assert.True(waitForMap(engine, 2, 600));
+            Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+            Assert.Equal(2, this.character("rider").map);
         }
     }
 }
