@@ -10,15 +10,12 @@ namespace Tests
     public static class Play
     {
         /// <summary>
-        /// Starts the program afresh, with records in a folder of its own. The game keeps its state
-        /// in statics and starts only once a process (GameMidlet.isStartGame), so a second start
-        /// first clears that guard and closes the previous run's connection.
+        /// Starts the program, with records in a folder of its own. It starts once in a load
+        /// context: a test that starts it runs through Fresh.run.
         /// </summary>
         public static Engine start(string name)
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid()));
-            GameMidlet.isStartGame = false;
-            Session_ME.gI().close();
             Engine engine = new Engine();
             engine.Start();
             return engine;
