@@ -11,47 +11,66 @@ namespace Tests
     /// The NPC, server dialog, quest and travel jobs, each from the program's start through the
     /// player program, against the server stand-in on the client's own port.
     /// </summary>
-    public class NpcTests : IDisposable
+    public class NpcTests
     {
-        private readonly Server server;
-
-        public NpcTests()
+        [Fact]
+        public void TalkingToTheNpcOpensItsMenuAndThePickGoesToTheServer()
         {
-            this.server = new Server(Server.DEFAULT_PORT);
-            this.server.Start();
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.talk));
         }
 
-        public void Dispose()
+        [Fact]
+        public void TheServersDialogsShowAndTheirAnswersChangeTheCharacter()
         {
-            Session_ME.gI().close();
-            this.server.Stop();
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.dialogs));
+        }
+
+        [Fact]
+        public void TheBoatScreenStaysUpGoesFasterForAGemAndLandsOnTheOtherMap()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.boat));
+        }
+
+        [Fact]
+        public void TheEagleCarriesThePlayerToTheOtherMap()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.eagle));
+        }
+
+        private static void withServer(Action<Server> body)
+        {
+            Server server = new Server(Server.DEFAULT_PORT);
+            server.Start();
+            try
+            {
+                body(server);
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
         }
 
         /// <summary>
         /// A character of the account "player" standing at tile x of the start map's ground, logged
         /// in and in the world.
         /// </summary>
-        private Engine enterWorldAt(string name, int tileX)
+        private static Engine enterWorldAt(Server server, string name, int tileX)
         {
-            lock (this.server.world)
+            lock (server.world)
             {
-                Assert.Null(this.server.world.createCharacter(this.server.world.account("player"), name, 1, out Character made));
+                Assert.Null(server.world.createCharacter(server.world.account("player"), name, 1, out Character made));
                 made.x = tileX * World.TILE + World.TILE / 2;
             }
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "npc-" + Guid.NewGuid()));
-            GameMidlet.isStartGame = false;
-            Session_ME.gI().close();
-            Engine engine = new Engine();
-            engine.Start();
+            Engine engine = Play.start("npc-" + name);
             Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
             engine.Run("type player");
             Play.click(engine, Play.waitForText(engine, Lang.password, 100));
             engine.Run("type secret");
             Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
             Play.click(engine, Play.waitForText(engine, "player", 100));
-            Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
-            string choose = Play.waitForText(engine, Lang.choose, 100);
-            if (choose != null) { Play.click(engine, choose); } else { GlobalService.gI().selectChar(this.character(name).id); } // TEMP until main's select screen lands
+            Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
             Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
             // The data check's waiting dialog closes once the tables are up to date.
             for (int i = 0; i < 600 && GameCanvas.currentDialog != null; i++)
@@ -62,11 +81,11 @@ namespace Tests
             return engine;
         }
 
-        private Character character(string name)
+        private static Character character(Server server, string name)
         {
-            lock (this.server.world)
+            lock (server.world)
             {
-                return this.server.world.account("player").characters.Find(c => c.name == name);
+                return server.world.account("player").characters.Find(c => c.name == name);
             }
         }
 
@@ -97,7 +116,7 @@ namespace Tests
         /// </summary>
         private static void pick(Engine engine, string entry)
         {
-            string at = Play.waitForText(engine, entry, 200);
+            string at = Play.waitForText(engine, entry, 60);
             for (int i = 0; i < 10 && at == null; i++)
             {
                 engine.Run("key DownArrow");
@@ -116,53 +135,57 @@ namespace Tests
             pick(engine, entry);
         }
 
-        [Fact]
-        public void TalkingToTheNpcOpensItsMenuAndThePickGoesToTheServer()
+        public static void talk()
         {
-            Engine engine = this.enterWorldAt("talker", 19);
-            talkTo(engine, "Elder Bao");
-            foreach (string entry in new[] { "Shop", "Chest", "Split", "Enhance", "Repair", "Quests", "Travel" })
+            withServer(server =>
             {
-                Assert.NotNull(Play.find(engine, entry));
-            }
-            pick(engine, "Notice board");
-            // The server answers the pick with the board's own menu.
-            Assert.NotNull(Play.waitForText(engine, "Letter", 200));
-            Assert.True(GameCanvas.menu.isShowMenu);
+                Engine engine = enterWorldAt(server, "talker", 19);
+                talkTo(engine, "Elder Bao");
+                foreach (string entry in new[] { "Shop", "Chest", "Split", "Enhance", "Repair", "Quests", "Travel" })
+                {
+                    Assert.NotNull(Play.find(engine, entry));
+                }
+                pick(engine, "Notice board");
+                // The server answers the pick with the board's own menu.
+                Assert.NotNull(Play.waitForText(engine, "Letter", 200));
+                Assert.True(GameCanvas.menu.isShowMenu);
+            });
         }
 
-        [Fact]
-        public void TheServersDialogsShowAndTheirAnswersChangeTheCharacter()
+        public static void dialogs()
         {
-            Engine engine = this.enterWorldAt("reader", 19);
-            int coin = this.character("reader").coin;
-            // -9: a closable dialog whose button answers.
-            board(engine, "Letter");
-            Play.click(engine, Play.waitForText(engine, "Take it", 200));
-            Assert.NotNull(Play.waitForText(engine, "You take 100 coins.", 200));
-            Assert.Equal(coin + 100, this.character("reader").coin);
-            // -117: the form's text goes back.
-            board(engine, "Motto");
-            Assert.NotNull(Play.waitForText(engine, "Your motto", 200));
-            engine.Run("type onward");
-            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
-            for (int i = 0; i < 200 && GameCanvas.subDialog != null; i++)
+            withServer(server =>
             {
-                engine.Frame();
-            }
-            Assert.Null(GameCanvas.subDialog);
-            Assert.Equal("onward", this.character("reader").motto);
-            // -120 type 6: the OK/Cancel popup.
-            board(engine, "Guard");
-            Assert.NotNull(Play.waitForText(engine, "Join the village guard?", 200));
-            // Its OK is the 24-pixel button at the top right corner, once the popup has slid in.
-            engine.Run("wait 20");
-            engine.Run("click " + (MotherCanvas.w - 13) * 2 + " 24");
-            for (int i = 0; i < 200 && !this.character("reader").guard; i++)
-            {
-                engine.Frame();
-            }
-            Assert.True(this.character("reader").guard);
+                Engine engine = enterWorldAt(server, "reader", 19);
+                int coin = character(server, "reader").coin;
+                // -9: a closable dialog whose button answers.
+                board(engine, "Letter");
+                Play.click(engine, Play.waitForText(engine, "Take it", 200));
+                Assert.NotNull(Play.waitForText(engine, "You take 100 coins.", 200));
+                Assert.Equal(coin + 100, character(server, "reader").coin);
+                // -117: the form's text goes back.
+                board(engine, "Motto");
+                Assert.NotNull(Play.waitForText(engine, "Your motto", 200));
+                engine.Run("type onward");
+                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+                for (int i = 0; i < 200 && GameCanvas.subDialog != null; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.Null(GameCanvas.subDialog);
+                Assert.Equal("onward", character(server, "reader").motto);
+                // -120 type 6: the OK/Cancel popup.
+                board(engine, "Guard");
+                Assert.NotNull(Play.waitForText(engine, "Join the village guard?", 200));
+                // Its OK is the 24-pixel button at the top right corner, once the popup has slid in.
+                engine.Run("wait 20");
+                engine.Run("click " + (MotherCanvas.w - 13) * 2 + " 24");
+                for (int i = 0; i < 200 && !character(server, "reader").guard; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(character(server, "reader").guard);
+            });
         }
 
         /// <summary>
@@ -177,42 +200,46 @@ namespace Tests
             return GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == map;
         }
 
-        [Fact]
-        public void TheBoatScreenStaysUpGoesFasterForAGemAndLandsOnTheOtherMap()
+        public static void boat()
         {
-            Engine engine = this.enterWorldAt("sailor", 19);
-            int gem = this.character("sailor").gem;
-            talkTo(engine, "Elder Bao");
-            pick(engine, "Travel");
-            pick(engine, "Boat");
-            Assert.True(Play.waitForScreen(engine, GameCanvas.boatSeaScr, 200));
-            string faster = Lang.dinhanh + " " + Handlers.BOAT_FASTER_GEMS + " " + Lang.gem;
-            Assert.NotNull(Play.waitForText(engine, faster, 40));
-            Assert.Same(GameCanvas.boatSeaScr, GameCanvas.currentScreen);
-            // Fire is the screen's centre command, "faster".
-            engine.Run("key Return");
-            Assert.True(waitForMap(engine, 2, 600));
-            Character sailor = this.character("sailor");
-            Assert.Equal(2, sailor.map);
-            Assert.Equal(gem - Handlers.BOAT_FASTER_GEMS, sailor.gem);
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "sailor", 19);
+                int gem = character(server, "sailor").gem;
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "Boat");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.boatSeaScr, 200));
+                string faster = Lang.dinhanh + " " + Handlers.BOAT_FASTER_GEMS + " " + Lang.gem;
+                Assert.NotNull(Play.waitForText(engine, faster, 40));
+                Assert.Same(GameCanvas.boatSeaScr, GameCanvas.currentScreen);
+                // Fire is the screen's centre command, "faster".
+                engine.Run("key Return");
+                Assert.True(waitForMap(engine, 2, 600));
+                Character sailor = character(server, "sailor");
+                Assert.Equal(2, sailor.map);
+                Assert.Equal(gem - Handlers.BOAT_FASTER_GEMS, sailor.gem);
+            });
         }
 
-        [Fact]
-        public void TheEagleCarriesThePlayerToTheOtherMap()
+        public static void eagle()
         {
-            Engine engine = this.enterWorldAt("rider", 19);
-            talkTo(engine, "Elder Bao");
-            pick(engine, "Travel");
-            pick(engine, "Eagle");
-            // The eagle comes for the player and holds the map change until it has flown off.
-            for (int i = 0; i < 100 && EagleTeleport.vTeleport.size() == 0; i++)
+            withServer(server =>
             {
-                engine.Frame();
-            }
-            Assert.True(EagleTeleport.vTeleport.size() > 0);
-            Assert.True(waitForMap(engine, 2, 600));
-            Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
-            Assert.Equal(2, this.character("rider").map);
+                Engine engine = enterWorldAt(server, "rider", 19);
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "Eagle");
+                // The eagle comes for the player and holds the map change until it has flown off.
+                for (int i = 0; i < 100 && EagleTeleport.vTeleport.size() == 0; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(EagleTeleport.vTeleport.size() > 0);
+                Assert.True(waitForMap(engine, 2, 600));
+                Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+                Assert.Equal(2, character(server, "rider").map);
+            });
         }
     }
 }
