@@ -37,6 +37,12 @@ namespace Tests
             Fresh.run(typeof(NpcTests), nameof(NpcTests.eagle));
         }
 
+        [Fact]
+        public void WalkingIntoTheGateChangesTheMapThroughTheLoadingScreen()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.gate));
+        }
+
         private static void withServer(Action<Server> body)
         {
             Server server = new Server(Server.DEFAULT_PORT);
@@ -239,6 +245,28 @@ namespace Tests
                 Assert.True(waitForMap(engine, 2, 600));
                 Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
                 Assert.Equal(2, character(server, "rider").map);
+            });
+        }
+
+        public static void gate()
+        {
+            withServer(server =>
+            {
+                // The village's gate to the field is at its tile 57.
+                Engine engine = enterWorldAt(server, "walker", 50);
+                bool loading = false;
+                engine.Run("down RightArrow");
+                for (int i = 0; i < 600 && !(GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == 2); i++)
+                {
+                    engine.Frame();
+                    loading |= GameCanvas.currentScreen == GameCanvas.loadScr;
+                }
+                engine.Run("up RightArrow");
+                Assert.True(loading);
+                Assert.Equal(2, GameCanvas.loadmap.idMap);
+                // The field's gate back to the village is in view.
+                Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+                Assert.Equal(2, character(server, "walker").map);
             });
         }
     }
