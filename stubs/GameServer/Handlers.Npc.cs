@@ -63,13 +63,27 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_INTERACT_NPC, this.talk);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_DIALOG_NPC, this.npcPick);
             this.on(Cmd_Message.DIALOG_SERVER, 0, this.dialogAnswer);
-            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG, this.serverMenuAnswer);
+            // -2 sub 32 also carries the player list dialogs' commands (GlobalService.list_player_dialog,
+            // 10 bytes); a server menu's answer has 2.
+            this.table.TryGetValue((Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG), out Handler lists);
+            this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG, (c, r) =>
+            {
+                if (r.available() == 2 || lists == null)
+                {
+                    this.serverMenuAnswer(c, r);
+                }
+                else
+                {
+                    lists(c, r);
+                }
+            });
             this.on(Cmd_Message.INPUT_DIALOG, 0, this.inputAnswer);
             this.on(Cmd_Message.NOTIFY_MESSAGE, 0, this.popupAnswer);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.ACCEP_CHANGE_MAP, this.throughGate);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_MAP, this.worldMapGo);
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.BENTAU, this.boat);
-            // The gate is seen where the player moves: the move's own handler, then the gate check.
+            // The gate is seen where the player moves: the move's own handler (registered before
+            // this), then the gate check.
             Handler move = this.table[(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE)];
             this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, (c, r) =>
             {
