@@ -136,6 +136,7 @@ public class ReadMessenge : AvMain
 	public const sbyte MAINCHAR_LV_MAINSTORY = 2;
 	public const sbyte MAINCHAR_CUT_SCENE = 3;
 	public const sbyte MAINCHAR_HOAT_DONG_POINT = 4;
+	public const sbyte MAINCHAR_DAILY_INFO = 5;
 	public const sbyte BENTAU_START = 0;
 	public const sbyte BENTAU_END = 1;
 	public const sbyte BENTAU_FASTER = 2;
@@ -5847,6 +5848,10 @@ public class ReadMessenge : AvMain
                 hoatdongpoint = msg.reader().readShort();
                 GameScreen.player.hoatdongPoint = hoatdongpoint;
             }
+            else if (typeUp == ReadMessenge.MAINCHAR_DAILY_INFO)
+            {
+                this.createDailyInfo(msg);
+            }
         }
 		catch (System.Exception ex)
 		{
@@ -5975,6 +5980,7 @@ public class ReadMessenge : AvMain
                 InfoMemList news = new InfoMemList(idSenderFirst);
 				news.name = iml.name;
 				news.vecChat = iml.vecChat;
+				news.setNotiChat(true);
 				Player.vecChatInbox.removeElement(iml);
 				Player.vecChatInbox.insertElementAt(news, 0);
 			}
