@@ -35,6 +35,7 @@ namespace GameServer
             this.registerClan();
             this.registerUpgrade();
             this.registerBag();
+            this.registerNpc();
             this.registerMenu();
             this.registerChat();
             this.registerMap();

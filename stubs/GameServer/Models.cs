@@ -111,6 +111,13 @@ namespace GameServer
         public int overpower;
         public int mount = -1;
 
+        /// <summary>
+        /// What the notice board's motto form, oath and guard popup were answered.
+        /// </summary>
+        public string motto;
+        public bool sworn;
+        public bool guard;
+
         public const int EQUIPMENT_SLOTS = 8;
 
         public const int FASHION_SLOTS = 5;

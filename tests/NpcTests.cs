@@ -1,0 +1,273 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The NPC, server dialog, quest and travel jobs, each from the program's start through the
+    /// player program, against the server stand-in on the client's own port.
+    /// </summary>
+    public class NpcTests
+    {
+        [Fact]
+        public void TalkingToTheNpcOpensItsMenuAndThePickGoesToTheServer()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.talk));
+        }
+
+        [Fact]
+        public void TheServersDialogsShowAndTheirAnswersChangeTheCharacter()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.dialogs));
+        }
+
+        [Fact]
+        public void TheBoatScreenStaysUpGoesFasterForAGemAndLandsOnTheOtherMap()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.boat));
+        }
+
+        [Fact]
+        public void TheEagleCarriesThePlayerToTheOtherMap()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.eagle));
+        }
+
+        [Fact]
+        public void WalkingIntoTheGateChangesTheMapThroughTheLoadingScreen()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.gate));
+        }
+
+        private static void withServer(Action<Server> body)
+        {
+            Server server = new Server(Server.DEFAULT_PORT);
+            server.Start();
+            try
+            {
+                body(server);
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A character of the account "player" standing at tile x of the start map's ground, logged
+        /// in and in the world.
+        /// </summary>
+        private static Engine enterWorldAt(Server server, string name, int tileX)
+        {
+            lock (server.world)
+            {
+                Assert.Null(server.world.createCharacter(server.world.account("player"), name, 1, out Character made));
+                made.x = tileX * World.TILE + World.TILE / 2;
+            }
+            Engine engine = Play.start("npc-" + name);
+            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
+            engine.Run("type player");
+            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
+            engine.Run("type secret");
+            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+            Play.click(engine, Play.waitForText(engine, "player", 100));
+            Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
+            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+            // The data check's waiting dialog closes once the tables are up to date.
+            for (int i = 0; i < 600 && GameCanvas.currentDialog != null; i++)
+            {
+                engine.Frame();
+            }
+            Assert.Null(GameCanvas.currentDialog);
+            return engine;
+        }
+
+        private static Character character(Server server, string name)
+        {
+            lock (server.world)
+            {
+                return server.world.account("player").characters.Find(c => c.name == name);
+            }
+        }
+
+        /// <summary>
+        /// Talks to the NPC through the button with its name that focusing it shows at the top of
+        /// the screen, and waits for its menu.
+        /// </summary>
+        private static void talkTo(Engine engine, string npc)
+        {
+            Func<string> button = () => engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
+                .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
+            for (int i = 0; i < 200 && button() == null; i++)
+            {
+                engine.Frame();
+            }
+            // The button slides in from the right edge.
+            engine.Run("wait 20");
+            Play.click(engine, button());
+            for (int f = 0; f < 100 && !GameCanvas.menu.isShowMenu; f++)
+            {
+                engine.Frame();
+            }
+            Assert.True(GameCanvas.menu.isShowMenu);
+        }
+
+        /// <summary>
+        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
+        /// </summary>
+        private static void pick(Engine engine, string entry)
+        {
+            string at = Play.waitForText(engine, entry, 60);
+            for (int i = 0; i < 10 && at == null; i++)
+            {
+                engine.Run("key DownArrow");
+                at = Play.waitForText(engine, entry, 5);
+            }
+            Play.click(engine, at);
+        }
+
+        /// <summary>
+        /// Talks to the elder and picks the notice board's entry.
+        /// </summary>
+        private static void board(Engine engine, string entry)
+        {
+            talkTo(engine, "Elder Bao");
+            pick(engine, "Notice board");
+            pick(engine, entry);
+        }
+
+        public static void talk()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "talker", 19);
+                talkTo(engine, "Elder Bao");
+                foreach (string entry in new[] { "Shop", "Chest", "Split", "Enhance", "Repair", "Quests", "Travel" })
+                {
+                    Assert.NotNull(Play.find(engine, entry));
+                }
+                pick(engine, "Notice board");
+                // The server answers the pick with the board's own menu.
+                Assert.NotNull(Play.waitForText(engine, "Letter", 200));
+                Assert.True(GameCanvas.menu.isShowMenu);
+            });
+        }
+
+        public static void dialogs()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "reader", 19);
+                int coin = character(server, "reader").coin;
+                // -9: a closable dialog whose button answers.
+                board(engine, "Letter");
+                Play.click(engine, Play.waitForText(engine, "Take it", 200));
+                Assert.NotNull(Play.waitForText(engine, "You take 100 coins.", 200));
+                Assert.Equal(coin + 100, character(server, "reader").coin);
+                // -117: the form's text goes back.
+                board(engine, "Motto");
+                Assert.NotNull(Play.waitForText(engine, "Your motto", 200));
+                engine.Run("type onward");
+                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+                for (int i = 0; i < 200 && GameCanvas.subDialog != null; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.Null(GameCanvas.subDialog);
+                Assert.Equal("onward", character(server, "reader").motto);
+                // -120 type 6: the OK/Cancel popup.
+                board(engine, "Guard");
+                Assert.NotNull(Play.waitForText(engine, "Join the village guard?", 200));
+                // Its OK is the 24-pixel button at the top right corner, once the popup has slid in.
+                engine.Run("wait 20");
+                engine.Run("click " + (MotherCanvas.w - 13) * 2 + " 24");
+                for (int i = 0; i < 200 && !character(server, "reader").guard; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(character(server, "reader").guard);
+            });
+        }
+
+        /// <summary>
+        /// Runs frames until the client shows the map, at most maxFrames of them.
+        /// </summary>
+        private static bool waitForMap(Engine engine, int map, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !(GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == map); i++)
+            {
+                engine.Frame();
+            }
+            return GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == map;
+        }
+
+        public static void boat()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "sailor", 19);
+                int gem = character(server, "sailor").gem;
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "Boat");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.boatSeaScr, 200));
+                string faster = Lang.dinhanh + " " + Handlers.BOAT_FASTER_GEMS + " " + Lang.gem;
+                Assert.NotNull(Play.waitForText(engine, faster, 40));
+                Assert.Same(GameCanvas.boatSeaScr, GameCanvas.currentScreen);
+                // Fire is the screen's centre command, "faster".
+                engine.Run("key Return");
+                Assert.True(waitForMap(engine, 2, 600));
+                Character sailor = character(server, "sailor");
+                Assert.Equal(2, sailor.map);
+                Assert.Equal(gem - Handlers.BOAT_FASTER_GEMS, sailor.gem);
+            });
+        }
+
+        public static void eagle()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "rider", 19);
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "Eagle");
+                // The eagle comes for the player and holds the map change until it has flown off.
+                for (int i = 0; i < 100 && EagleTeleport.vTeleport.size() == 0; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(EagleTeleport.vTeleport.size() > 0);
+                Assert.True(waitForMap(engine, 2, 600));
+                Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+                Assert.Equal(2, character(server, "rider").map);
+            });
+        }
+
+        public static void gate()
+        {
+            withServer(server =>
+            {
+                // The village's gate to the field is at its tile 57.
+                Engine engine = enterWorldAt(server, "walker", 50);
+                bool loading = false;
+                engine.Run("down RightArrow");
+                for (int i = 0; i < 600 && !(GameCanvas.currentScreen == GameCanvas.game && GameCanvas.loadmap.idMap == 2); i++)
+                {
+                    engine.Frame();
+                    loading |= GameCanvas.currentScreen == GameCanvas.loadScr;
+                }
+                engine.Run("up RightArrow");
+                Assert.True(loading);
+                Assert.Equal(2, GameCanvas.loadmap.idMap);
+                // The field's gate back to the village is in view.
+                Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+                Assert.Equal(2, character(server, "walker").map);
+            });
+        }
+    }
+}
