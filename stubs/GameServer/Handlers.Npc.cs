@@ -172,7 +172,11 @@ namespace GameServer
         /// </summary>
         private void npcShop(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "The shop is closed."));
+            ShopData shop = this.world.data.shops.shops.Find(x => x.npc == npc.id);
+            if (shop != null)
+            {
+                this.openShop(c, shop.id);
+            }
         }
 
         /// <summary>
@@ -180,7 +184,7 @@ namespace GameServer
         /// </summary>
         private void npcChest(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "The chest is locked."));
+            this.openChest(c);
         }
 
         /// <summary>
@@ -188,7 +192,7 @@ namespace GameServer
         /// </summary>
         private void npcSplit(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody splits here yet."));
+            this.openSplit(c);
         }
 
         /// <summary>
@@ -196,7 +200,7 @@ namespace GameServer
         /// </summary>
         private void npcEnhance(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody enhances here yet."));
+            this.openEnhance(c);
         }
 
         /// <summary>
@@ -204,7 +208,7 @@ namespace GameServer
         /// </summary>
         private void npcRepair(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Nobody repairs here yet."));
+            this.openRepair(c);
         }
 
         /// <summary>

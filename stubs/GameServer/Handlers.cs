@@ -35,10 +35,11 @@ namespace GameServer
             this.registerClan();
             this.registerUpgrade();
             this.registerBag();
-            this.registerNpc();
             this.registerMenu();
             this.registerChat();
             this.registerMap();
+            // The gate check wraps the map's move handler, so it registers after it.
+            this.registerNpc();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
