@@ -502,19 +502,10 @@ public class MainEffect
     /// </summary>
     public void throw_weapon_to_Obj(int idImage, int idEffHit, bool isBack, bool isHit)
     {
-        this.idSmallImage = idImage;
-        this.spinWeapon();
-        if (this.stt_Throw_weapon != 0)
-        {
-            this.flyBack();
-            return;
-        }
-        this.moveTo_xy(this.toX, this.toY, this.fMove, -1);
-        if (this.x != this.toX || this.y != this.toY)
+        if (!this.throwArrives(idImage, idEffHit))
         {
             return;
         }
-        GameScreen.addEffectEnd(idEffHit, this.x, this.y, 0, this.dir_throw);
         if (isHit && this.obj_BeFire != null && this.vec_ObjBeFire != null)
         {
             this.obj_BeFire.setAction(3, 14);
@@ -528,24 +519,37 @@ public class MainEffect
     }
 
     /// <summary>
-    /// As throw_weapon_to_Obj, but the weapon visits every live target of vec_ObjBeFire in turn
-    /// (index t) before it comes back or the effect ends.
+    /// Spins the weapon (small image idImage) on its way out or back; true when it has just
+    /// reached (toX, toY), where end effect idEffHit then plays.
     /// </summary>
-    public void throw_weapon_to_vecObj(int idImage, int idEffHit, bool isBack, bool isHit)
+    private bool throwArrives(int idImage, int idEffHit)
     {
         this.idSmallImage = idImage;
         this.spinWeapon();
         if (this.stt_Throw_weapon != 0)
         {
             this.flyBack();
-            return;
+            return false;
         }
         this.moveTo_xy(this.toX, this.toY, this.fMove, -1);
         if (this.x != this.toX || this.y != this.toY)
         {
-            return;
+            return false;
         }
         GameScreen.addEffectEnd(idEffHit, this.x, this.y, 0, this.dir_throw);
+        return true;
+    }
+
+    /// <summary>
+    /// As throw_weapon_to_Obj, but the weapon visits every live target of vec_ObjBeFire in turn
+    /// (index t) before it comes back or the effect ends.
+    /// </summary>
+    public void throw_weapon_to_vecObj(int idImage, int idEffHit, bool isBack, bool isHit)
+    {
+        if (!this.throwArrives(idImage, idEffHit))
+        {
+            return;
+        }
         if (isHit)
         {
             this.hitTarget(this.t);

@@ -31,7 +31,6 @@ namespace GameServer
             this.on(Cmd_Message.LOGIN, 0, this.login);
             this.on(Cmd_Message.CREATE_CHAR, 0, this.createChar);
             this.on(Cmd_Message.CHAR_LIST, 0, this.selectChar);
-            this.on(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, this.move);
             this.registerClan();
             this.registerUpgrade();
             this.registerBag();
@@ -345,21 +344,6 @@ namespace GameServer
             this.clanEnterWorld(c);
             this.enterWorldMenu(c);
             this.enterWorldChat(c);
-        }
-
-        /// <summary>
-        /// OBJ_MOVE: where the player now stands, in pixels, and how it moves.
-        /// </summary>
-        private void move(Connection c, DataInputStream r)
-        {
-            short x = r.readShort();
-            short y = r.readShort();
-            r.readByte();
-            if (c.inWorld)
-            {
-                c.character.x = x;
-                c.character.y = y;
-            }
         }
     }
 }
