@@ -304,6 +304,10 @@ public class Tab_Clan_Member : MainTab
 		{
 			mVector.addElement(cmdInbox);
 			mVector.addElement(cmdPlayerInfo);
+			if (Player.levelMe_InClan == 0)
+			{
+				mVector.addElement(cmdNhuongChuc);
+			}
 			if (getVecPhongChuc().size() > 0)
 			{
 				mVector.addElement(cmdPhongChuc);
@@ -384,7 +388,7 @@ public class Tab_Clan_Member : MainTab
 			{
 				// Handing over leadership asks for confirmation; the member id rides in subIndex
 				// so case 9 does not depend on objCur.
-				iCommand cmdYes = new iCommand(Lang.duoi, 9, objCur.id, this);
+				iCommand cmdYes = new iCommand(Lang.nhuong, 9, objCur.id, this);
 				mVector vec2 = new mVector();
 				vec2.addElement(cmdYes);
 				GameCanvas.Start_Normal_DiaLog(Lang.nhuongNoti, vec2, true, false);
