@@ -281,6 +281,7 @@ namespace GameServer
                 {
                     k.invited.Add(targetId);
                 }
+                k.inviters[targetId] = c.character.id;
                 target.send(Replies.clanInvite(k, c.character.name + " invites you to the clan " + k.name + "."));
                 c.send(Replies.notice(Replies.NOTICE_MESSAGE, "Invited " + target.character.name + "."));
             }
@@ -296,9 +297,15 @@ namespace GameServer
             {
                 return;
             }
+            bool invitedBy = k.inviters.Remove(c.character.id, out int inviterId);
             if (!accept)
             {
                 this.clanHistoryAdd(k, this.clanLine(k, -1, c.character.name + " refused the invite."));
+                Connection inviter = invitedBy ? this.clanOnline(inviterId) : null;
+                if (inviter != null)
+                {
+                    inviter.send(Replies.notice(Replies.NOTICE_MESSAGE, c.character.name + " refused the invite."));
+                }
             }
             else if (own != null)
             {
@@ -321,6 +328,7 @@ namespace GameServer
                 return;
             }
             k.invited.Remove(c.id);
+            k.inviters.Remove(c.id);
             foreach (ClanLine asked in k.history.FindAll(l => l.asker == c.id))
             {
                 k.history.Remove(asked);

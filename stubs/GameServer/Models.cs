@@ -213,6 +213,10 @@ namespace GameServer
         public List<ClanLine> history = new List<ClanLine>();
         public List<int> invited = new List<int>();
         public int lastLine;
+        /// <summary>
+        /// Who invited each character in invited (told when the invite is refused).
+        /// </summary>
+        public Dictionary<int, int> inviters = new Dictionary<int, int>();
     }
 
     public class ClanMember
