@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using GameServer;
+using java.io;
 using UnityPlayer;
 using Xunit;
 
@@ -15,7 +16,7 @@ namespace Tests
     public class ClanTests
     {
         [Fact]
-        public void MembersAreListedRaisedLoweredAndSentAway()
+        public void MembersAreListedRaisedLoweredSentAwayAndHandedTheClan()
         {
             Fresh.run(typeof(ClanTests), nameof(ClanTests.members));
         }
@@ -174,71 +175,15 @@ namespace Tests
         }
 
         /// <summary>
-        /// A second player: a client of its own that speaks the framing (Session_ME's: command,
-        /// length, payload) with the program's Message, and drains what it is sent.
-        /// </summary>
-        private sealed class RawClient : IDisposable
-        {
-            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient("127.0.0.1", GameServer.Server.DEFAULT_PORT);
-
-            public RawClient()
-            {
-                Thread drain = new Thread(() =>
-                {
-                    byte[] b = new byte[4096];
-                    try
-                    {
-                        while (this.tcp.GetStream().Read(b, 0, b.Length) > 0)
-                        {
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-                });
-                drain.IsBackground = true;
-                drain.Start();
-            }
-
-            public void send(Message m)
-            {
-                sbyte[] data = m.getData();
-                byte[] frame = new byte[3 + data.Length];
-                frame[0] = (byte)m.command;
-                frame[1] = (byte)(data.Length >> 8);
-                frame[2] = (byte)data.Length;
-                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
-                this.tcp.GetStream().Write(frame, 0, frame.Length);
-            }
-
-            public void Dispose()
-            {
-                this.tcp.Close();
-            }
-        }
-
-        /// <summary>
         /// Logs in on the raw client as the friend account and plays Mira, a few tiles right of
         /// where Hero will stand.
         /// </summary>
         private RawClient miraOnline()
         {
             RawClient raw = new RawClient();
-            Message login = new Message(Cmd_Message.LOGIN);
-            login.writer().writeUTF("friend");
-            login.writer().writeUTF("secret");
-            raw.send(login);
-            Message select = new Message(Cmd_Message.CHAR_LIST);
-            select.writer().writeInt(this.mira.id);
-            raw.send(select);
-            Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.server.world.players.Exists(p => p.character == this.mira)), 5000));
-            Message move = new Message(Cmd_Message.SUB_COMMAND_MAP);
-            move.writer().writeByte(Cmd_Message.OBJ_MOVE);
-            move.writer().writeShort(this.mira.x + 64);
-            move.writer().writeShort(this.mira.y);
-            move.writer().writeByte(0);
-            raw.send(move);
+            raw.enterWorld(this.server, "friend", "secret", this.mira.id);
             int x = this.mira.x + 64;
+            raw.move(x, this.mira.y);
             Assert.True(SpinWait.SpinUntil(() => this.locked(() => this.mira.x == x), 5000));
             return raw;
         }
@@ -281,12 +226,17 @@ namespace Tests
         }
 
         /// <summary>
-        /// The rank caption drawn under Mira's name in the members tab.
+        /// The rank caption drawn on the line under the member's name in the members tab.
         /// </summary>
-        private bool miraShownAs(string caption)
+        private bool shownAs(string member, string caption)
         {
-            string[] name = this.find("Mira")[0].Split(' ');
-            return this.find(caption).Exists(at => at.Split(' ')[0] == name[0] && int.Parse(at.Split(' ')[1]) > int.Parse(name[1]));
+            List<string> at = this.find(member);
+            if (at.Count == 0)
+            {
+                return false;
+            }
+            string[] name = at[0].Split(' ');
+            return this.find(caption).Exists(c => c.Split(' ')[0] == name[0] && int.Parse(c.Split(' ')[1]) - int.Parse(name[1]) == GameCanvas.hText * 2);
         }
 
         public static void members()
@@ -296,7 +246,12 @@ namespace Tests
 
         private void membersBody()
         {
-            this.enterWorld(3);
+            Character tom = null;
+            this.enterWorld(3, () =>
+            {
+                this.server.world.createCharacter(this.server.world.account("friend"), "Tom", 3, out tom);
+                this.clan.members.Add(new ClanMember { id = tom.id, rank = 3 });
+            });
             try
             {
                 this.openClan();
@@ -308,13 +263,13 @@ namespace Tests
                 this.click(Lang.choose);
                 this.click(Lang.phongchuc);
                 this.click(Lang.clan_tocpho);
-                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_tocpho), 50));
+                Assert.True(this.waitFor(() => this.shownAs("Mira", Lang.clan_tocpho), 50));
                 Assert.Equal(1, this.locked(() => this.clan.members[1].rank));
 
                 this.click("Mira");
                 this.click(Lang.choose);
                 this.click(Lang.giangchuc);
-                Assert.True(this.waitFor(() => this.miraShownAs(Lang.clan_chiensi), 50));
+                Assert.True(this.waitFor(() => this.shownAs("Mira", Lang.clan_chiensi), 50));
                 Assert.Equal(3, this.locked(() => this.clan.members[1].rank));
 
                 this.click("Mira");
@@ -323,7 +278,16 @@ namespace Tests
                 Assert.NotNull(this.waitForText(Lang.duoiNoti + " Mira ?", 20));
                 this.click(Lang.duoi);
                 Assert.True(this.waitFor(() => this.find("Mira").Count == 0, 50));
-                Assert.Equal(new[] { this.hero.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+                Assert.Equal(new[] { this.hero.id, tom.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
+
+                // The head hands the clan over and becomes deputy.
+                this.click("Tom");
+                this.click(Lang.choose);
+                this.click(Lang.nhuong);
+                Assert.NotNull(this.waitForText(Lang.nhuongNoti, 20));
+                this.click(Lang.nhuong);
+                Assert.True(this.waitFor(() => this.shownAs("Tom", Lang.clan_toctruong) && this.shownAs("Hero", Lang.clan_tocpho), 50));
+                Assert.Equal((1, 0), this.locked(() => (this.clan.members[0].rank, this.clan.members[1].rank)));
             }
             finally
             {
@@ -463,13 +427,19 @@ namespace Tests
                 this.click(Lang.clanRequest);
                 Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
 
-                // Mira's popup answered: its accept carries the popup's id, the clan's.
-                Message accept = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
-                accept.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
-                accept.writer().writeByte(1);
-                accept.writer().writeByte(1);
-                accept.writer().writeInt(this.clan.id);
-                raw.send(accept);
+                // Mira's popup refuses (as it does when it times out, after Hero's "Invited"
+                // message has gone: the fairy tells one thing at a time): the invite is dropped
+                // and Hero told.
+                Assert.NotNull(this.waitForText("Invited Mira.", 100));
+                Assert.True(this.waitFor(() => this.find("Invited Mira.").Count == 0, 200));
+                this.answerInvite(raw, Replies.CLAN_REFUSE);
+                Assert.NotNull(this.waitForText("Mira refused the", 200));
+                Assert.False(this.locked(() => this.clan.invited.Contains(this.mira.id) || this.clan.members.Exists(m => m.id == this.mira.id)));
+
+                this.tapMira();
+                this.click(Lang.clanRequest);
+                Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
+                this.answerInvite(raw, Replies.CLAN_ACCEPT);
                 Assert.NotNull(this.waitForText("[WLF] Mira", 50));
                 Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.mira.id).rank));
             }
@@ -478,6 +448,22 @@ namespace Tests
                 raw?.Dispose();
                 this.stop();
             }
+        }
+
+        /// <summary>
+        /// Mira's answer to the invite popup the server sent her, as the popup writes it: the
+        /// answer, rank byte 1, the popup's id.
+        /// </summary>
+        private void answerInvite(RawClient raw, sbyte answer)
+        {
+            DataInputStream popup = raw.waitFor(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CLAN, r => r.readByte() == Replies.CLAN_INVITE);
+            Assert.NotNull(popup);
+            Message m = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+            m.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
+            m.writer().writeByte(answer);
+            m.writer().writeByte(1);
+            m.writer().writeInt(popup.readShort());
+            raw.send(m);
         }
 
         public static void home()

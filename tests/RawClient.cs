@@ -72,6 +72,19 @@ namespace Tests
             this.send(m);
         }
 
+        /// <summary>
+        /// OBJ_MOVE to x, y (pixels).
+        /// </summary>
+        public void move(int x, int y)
+        {
+            Message m = new Message(Cmd_Message.SUB_COMMAND_MAP);
+            m.writer().writeByte(Cmd_Message.OBJ_MOVE);
+            m.writer().writeShort(x);
+            m.writer().writeShort(y);
+            m.writer().writeByte(0);
+            this.send(m);
+        }
+
         public void send(Message m)
         {
             sbyte[] data = m.getData();
