@@ -43,6 +43,18 @@ namespace Tests
             Fresh.run(typeof(NpcTests), nameof(NpcTests.gate));
         }
 
+        [Fact]
+        public void TheWorldMapsCursorPicksAMapAndGoTakesThePlayerThereForItsFare()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.worldMap));
+        }
+
+        [Fact]
+        public void OnTheDungeonMapTheHudShowsItsClock()
+        {
+            Fresh.run(typeof(NpcTests), nameof(NpcTests.dungeon));
+        }
+
         private static void withServer(Action<Server> body)
         {
             Server server = new Server(Server.DEFAULT_PORT);
@@ -267,6 +279,77 @@ namespace Tests
                 // The field's gate back to the village is in view.
                 Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
                 Assert.Equal(2, character(server, "walker").map);
+            });
+        }
+
+        /// <summary>
+        /// Holds the arrow key down until the world map's cursor has passed the mark, then lets go.
+        /// </summary>
+        private static void moveCursor(Engine engine, string key, Func<bool> passed)
+        {
+            engine.Run("down " + key);
+            for (int i = 0; i < 100 && !passed(); i++)
+            {
+                engine.Frame();
+            }
+            engine.Run("up " + key);
+        }
+
+        public static void worldMap()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "traveller", 19);
+                int coin = character(server, "traveller").coin;
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "World map");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.worldmap, 200));
+                Assert.NotNull(Play.waitForText(engine, "Willow Village", 40));
+                // The field's marker lies left of and below the village's, on the map's tiles.
+                WorldMap map = GameCanvas.worldmap;
+                moveCursor(engine, "LeftArrow", () => map.xPoint <= 45);
+                moveCursor(engine, "DownArrow", () => map.yPoint >= 60);
+                Assert.NotNull(Play.waitForText(engine, "Green Field", 40));
+                Play.click(engine, Play.waitForText(engine, Lang.go, 40));
+                Assert.True(waitForMap(engine, 2, 600));
+                Character traveller = character(server, "traveller");
+                Assert.Equal(2, traveller.map);
+                Assert.Equal(coin - server.world.maps[2].data.fare, traveller.coin);
+            });
+        }
+
+        /// <summary>
+        /// Whether the last frame drew the HUD's dungeon clock (its face, at the top of the screen).
+        /// </summary>
+        private static bool clockShown()
+        {
+            UnityEngine.Texture face = AvMain.fra_PVE_Bar_1.imgFrame.image;
+            return UnityEngine.DrawRecord.entries.Exists(e => e.texture == face && e.rect.y < 40);
+        }
+
+        public static void dungeon()
+        {
+            withServer(server =>
+            {
+                Engine engine = enterWorldAt(server, "delver", 19);
+                Assert.False(clockShown());
+                talkTo(engine, "Elder Bao");
+                pick(engine, "Travel");
+                pick(engine, "Dungeon");
+                pick(engine, "Bandit Cave");
+                Assert.True(waitForMap(engine, 70, 600));
+                for (int i = 0; i < 100 && !clockShown(); i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(clockShown());
+                int seconds = server.world.maps[70].data.dungeonSeconds;
+                InfoPhuBan info = PaintInfoGameScreen.phuban_Info;
+                Assert.Equal(70, info.idmapPaint);
+                Assert.Equal(seconds, info.maxtimeSecond);
+                Assert.InRange(info.timeSecond, seconds - 10, seconds);
+                Assert.Equal(70, character(server, "delver").map);
             });
         }
     }

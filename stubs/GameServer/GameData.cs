@@ -306,6 +306,10 @@ namespace GameServer
         public List<GateData> gates = new List<GateData>();
         public List<NpcData> npcs = new List<NpcData>();
         public List<MapMonsterData> monsters = new List<MapMonsterData>();
+        /// <summary>
+        /// A dungeon map against the clock: the seconds a visit lasts; 0 on other maps.
+        /// </summary>
+        public int dungeonSeconds;
     }
 
     public class ClassAttributeData

@@ -154,6 +154,7 @@ namespace GameServer
                     c.send(Replies.npcMenu(npc.id, MENU_TRAVEL, "Where to?", new List<(string, int)>
                     {
                         ("World map", TRAVEL_WORLD_MAP), ("Eagle", TRAVEL_EAGLE), ("Boat", TRAVEL_BOAT),
+                        ("Dungeon", TRAVEL_DUNGEON),
                     }));
                     break;
                 case NPC_BOARD:
@@ -227,6 +228,11 @@ namespace GameServer
         {
             sbyte menu = r.readByte();
             sbyte entry = r.readByte();
+            if (c.inWorld && menu == MENU_DUNGEON)
+            {
+                this.enterDungeon(c, entry);
+                return;
+            }
             if (!c.inWorld || menu != MENU_BOARD)
             {
                 return;
@@ -395,6 +401,7 @@ namespace GameServer
             this.talking.Remove(c);
             this.world.save();
             c.send(Replies.changeMap(this.world, c, this.world.maps[map]));
+            this.dungeonInfo(c, true);
         }
         /// <summary>
         /// Connections on the boat, and the map it brings them to.
@@ -426,7 +433,7 @@ namespace GameServer
             Character ch = c.character;
             if (index == TRAVEL_WORLD_MAP)
             {
-                c.send(Replies.worldMap(this.world.data.maps.maps.ConvertAll(m => m.id), 0));
+                c.send(Replies.worldMap(this.world.data.maps.maps.FindAll(m => m.dungeonSeconds == 0).ConvertAll(m => m.id), 0));
             }
             else if (index == TRAVEL_EAGLE)
             {
@@ -439,6 +446,10 @@ namespace GameServer
             {
                 this.boating[c] = this.otherMap(ch);
                 c.send(Replies.boat(ReadMessenge.BENTAU_START, BOAT_SECONDS, BOAT_FASTER_GEMS));
+            }
+            else if (index == TRAVEL_DUNGEON)
+            {
+                this.dungeonMenu(c);
             }
         }
 

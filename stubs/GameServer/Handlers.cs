@@ -345,6 +345,7 @@ namespace GameServer
             this.clanEnterWorld(c);
             this.enterWorldMenu(c);
             this.enterWorldChat(c);
+            this.dungeonInfo(c, false);
         }
 
         /// <summary>

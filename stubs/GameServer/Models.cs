@@ -158,6 +158,10 @@ namespace GameServer
         /// Ids of the system chat messages whose gift it has claimed.
         /// </summary>
         public List<int> claimedSystemChats = new List<int>();
+        /// <summary>
+        /// When the character last came onto a dungeon map (UTC); its clock runs from then.
+        /// </summary>
+        public System.DateTime dungeonEntered;
     }
 
     /// <summary>
