@@ -409,13 +409,14 @@ namespace GameServer
         private readonly Dictionary<Connection, int> boating = new Dictionary<Connection, int>();
 
         /// <summary>
-        /// The map the eagle and the boat go to from the player's: the first other one.
+        /// The map the eagle and the boat go to from the player's: the first other one that is not
+        /// a dungeon.
         /// </summary>
         private int otherMap(Character ch)
         {
             foreach (MapData m in this.world.data.maps.maps)
             {
-                if (m.id != ch.map)
+                if (m.id != ch.map && m.dungeonSeconds == 0)
                 {
                     return m.id;
                 }
