@@ -154,6 +154,7 @@ namespace GameServer
                     c.send(Replies.npcMenu(npc.id, MENU_TRAVEL, "Where to?", new List<(string, int)>
                     {
                         ("World map", TRAVEL_WORLD_MAP), ("Eagle", TRAVEL_EAGLE), ("Boat", TRAVEL_BOAT),
+                        ("Dungeon", TRAVEL_DUNGEON),
                     }));
                     break;
                 case NPC_BOARD:
@@ -227,6 +228,11 @@ namespace GameServer
         {
             sbyte menu = r.readByte();
             sbyte entry = r.readByte();
+            if (c.inWorld && menu == MENU_DUNGEON)
+            {
+                this.enterDungeon(c, entry);
+                return;
+            }
             if (!c.inWorld || menu != MENU_BOARD)
             {
                 return;
@@ -395,6 +401,7 @@ namespace GameServer
             this.talking.Remove(c);
             this.world.save();
             c.send(Replies.changeMap(this.world, c, this.world.maps[map]));
+            this.dungeonInfo(c, true);
         }
         /// <summary>
         /// Connections on the boat, and the map it brings them to.
@@ -402,13 +409,14 @@ namespace GameServer
         private readonly Dictionary<Connection, int> boating = new Dictionary<Connection, int>();
 
         /// <summary>
-        /// The map the eagle and the boat go to from the player's: the first other one.
+        /// The map the eagle and the boat go to from the player's: the first other one that is not
+        /// a dungeon.
         /// </summary>
         private int otherMap(Character ch)
         {
             foreach (MapData m in this.world.data.maps.maps)
             {
-                if (m.id != ch.map)
+                if (m.id != ch.map && m.dungeonSeconds == 0)
                 {
                     return m.id;
                 }
@@ -426,7 +434,7 @@ namespace GameServer
             Character ch = c.character;
             if (index == TRAVEL_WORLD_MAP)
             {
-                c.send(Replies.worldMap(this.world.data.maps.maps.ConvertAll(m => m.id), 0));
+                c.send(Replies.worldMap(this.world.data.maps.maps.FindAll(m => m.dungeonSeconds == 0).ConvertAll(m => m.id), 0));
             }
             else if (index == TRAVEL_EAGLE)
             {
@@ -439,6 +447,10 @@ namespace GameServer
             {
                 this.boating[c] = this.otherMap(ch);
                 c.send(Replies.boat(ReadMessenge.BENTAU_START, BOAT_SECONDS, BOAT_FASTER_GEMS));
+            }
+            else if (index == TRAVEL_DUNGEON)
+            {
+                this.dungeonMenu(c);
             }
         }
 
