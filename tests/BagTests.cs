@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GameServer;
 using UnityPlayer;
 using Xunit;
@@ -55,7 +54,7 @@ namespace Tests
             Fresh.run(typeof(BagTests), nameof(BagTests.skills));
         }
 
-        [Fact(Skip = "The stall's bag cells moved when the upgrade stones joined the world; to redo.")]
+        [Fact]
         public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
         {
             Fresh.run(typeof(BagTests), nameof(BagTests.stall));
@@ -65,6 +64,11 @@ namespace Tests
         /// Screen pixels per game pixel.
         /// </summary>
         private const int ZOOM = 2;
+
+        /// <summary>
+        /// The firework's potion template (data/potions.json).
+        /// </summary>
+        private const int FIREWORK = 5;
 
         /// <summary>
         /// Where the last frame drew the text, its last drawing when last is set.
@@ -533,56 +537,6 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// Another player, as a bare connection that speaks the client's framing: logs in and
-        /// enters the world with the account's only character, then sends what it is given; what
-        /// the server sends it is read and dropped.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
-
-            public OtherPlayer(string user, string password, int character)
-            {
-                this.tcp.Connect("127.0.0.1", 19187);
-                System.Threading.Thread drain = new System.Threading.Thread(() =>
-                {
-                    try
-                    {
-                        this.tcp.GetStream().CopyTo(Stream.Null);
-                    }
-                    catch (Exception)
-                    {
-                    }
-                });
-                drain.IsBackground = true;
-                drain.Start();
-                Message login = new Message(Cmd_Message.LOGIN);
-                login.writer().writeUTF(user);
-                login.writer().writeUTF(password);
-                this.send(login);
-                Message select = new Message(Cmd_Message.CHAR_LIST);
-                select.writer().writeInt(character);
-                this.send(select);
-            }
-
-            public void send(Message m)
-            {
-                sbyte[] data = m.getData();
-                byte[] frame = new byte[3 + data.Length];
-                frame[0] = (byte)m.command;
-                frame[1] = (byte)(data.Length >> 8);
-                frame[2] = (byte)data.Length;
-                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
-                this.tcp.GetStream().Write(frame, 0, frame.Length);
-            }
-
-            public void Dispose()
-            {
-                this.tcp.Dispose();
-            }
-        }
-
         public static void stall()
         {
             Server server = new Server(19187, null, null);
@@ -595,7 +549,7 @@ namespace Tests
             }
             try
             {
-                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = 3, template = 5, count = 3 }));
+                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = World.nextSlot(c), template = BagTests.FIREWORK, count = 3 }));
                 Character hero = BagTests.hero(server);
                 // The ring at 500, two fireworks at 300.
                 BagTests.openBag(engine);
@@ -604,7 +558,7 @@ namespace Tests
                 engine.Run("type 500");
                 BagTests.tap(engine, Lang.chatSell, true);
                 Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
-                BagTests.tapCell(engine, BagTests.cellOf(2, 4));
+                BagTests.tapCell(engine, BagTests.cellOf(BagTests.FIREWORK, 4));
                 BagTests.tap(engine, Lang.kygui);
                 engine.Run("type 2");
                 // The price field: right of its label, where the count was typed in the first.
@@ -626,11 +580,12 @@ namespace Tests
                 {
                     Assert.Equal("Cheap ring", hero.stallAdvert);
                     Assert.Equal(2, hero.stall.Count);
-                    Assert.Equal(1, hero.potions.Find(p => p.template == 5).count);
+                    Assert.Equal(1, hero.potions.Find(p => p.template == BagTests.FIREWORK).count);
                 }
                 // The other player opens the stall and buys the ring.
-                using (OtherPlayer other = new OtherPlayer("buyer", "secret", buyer.id))
+                using (RawClient other = new RawClient())
                 {
+                    other.enterWorld(server, "buyer", "secret", buyer.id);
                     Message open = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
                     open.writer().writeByte(2);
                     open.writer().writeInt(hero.id);
