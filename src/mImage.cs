@@ -24,7 +24,9 @@ public class mImage
     /// <summary>
     /// Loads Main.res + path without ".png", e.g. "/interface/tab_0.png" from "res/interface/tab_0".
     /// When the resources hold no such image, a transparent 16x16 image takes its place, so that a
-    /// screen still works without its art.
+    /// screen still works without its art; but a monster's picture ("/mon/...") is then null, as
+    /// its callers (ObjectData.getImageAll, MonsterBoss) read it, so that they take it from local
+    /// storage or the server, whose frame height is the monster's height.
     /// </summary>
     public static mImage createImage(string path)
     {
@@ -34,6 +36,10 @@ public class mImage
             name = name.Substring(0, name.Length - 4);
         }
         Texture2D tex = Resources.Load<Texture2D>(name);
+        if (tex == null && path.StartsWith("/mon/"))
+        {
+            return null;
+        }
         if (tex == null)
         {
             tex = new Texture2D(BLANK_SIZE, BLANK_SIZE);
