@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        public void APointRaisesTheSkillWhichGoesOnAHotkeyAndHitsTheSnailOnTheMap()
         {
             Fresh.run(typeof(BagTests), nameof(BagTests.skills));
         }
@@ -506,7 +506,12 @@ namespace Tests
             Server server = new Server(19187, null, null);
             try
             {
-                Engine engine = BagTests.startInWorld(server, c => c.activeSkillPoints = 2);
+                Monster snail = server.world.maps[1].monsters[0];
+                Engine engine = BagTests.startInWorld(server, c =>
+                {
+                    c.activeSkillPoints = 2;
+                    c.x = snail.x * World.TILE;
+                });
                 Character hero = BagTests.hero(server);
                 BagTests.openBag(engine);
                 BagTests.tapTab(engine, 2);
@@ -527,8 +532,34 @@ namespace Tests
                     Assert.Equal(new[] { 1001 }, hero.skills.ToArray());
                     Assert.Equal(1, hero.activeSkillPoints);
                 }
-                // It holds the first hotkey.
+                // It holds the first hotkey, which the space bar fires at the snail beside the hero:
+                // the raised level's mana (7) is spent and the snail is hit, here as on the server.
                 Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
+                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+                Func<bool> hit = () =>
+                {
+                    lock (server.world)
+                    {
+                        return snail.hp < snail.maxHp;
+                    }
+                };
+                int mp = 0;
+                for (int i = 0; i < 6 && !hit(); i++)
+                {
+                    lock (server.world)
+                    {
+                        mp = hero.mp;
+                    }
+                    engine.Run("key Space");
+                    BagTests.waitFor(engine, hit, 20);
+                }
+                MainObject shown = MainObject.get_Object(snail.id, Replies.OBJ_MONSTER);
+                Assert.True(BagTests.waitFor(engine, () => { lock (server.world) { return hit() && shown.hp == snail.hp && GameScreen.player.mp == hero.mp; } }, 40));
+                lock (server.world)
+                {
+                    Assert.Equal(mp - 7, hero.mp);
+                }
             }
             finally
             {
