@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GameServer;
 using UnityPlayer;
 using Xunit;
@@ -50,12 +49,12 @@ namespace Tests
         }
 
         [Fact]
-        public void APointRaisesTheSkillWhichGoesOnAHotkey()
+        public void APointRaisesTheSkillWhichGoesOnAHotkeyAndHitsTheSnailOnTheMap()
         {
             Fresh.run(typeof(BagTests), nameof(BagTests.skills));
         }
 
-        [Fact(Skip = "The stall's bag cells moved when the upgrade stones joined the world; to redo.")]
+        [Fact]
         public void TheStallSellsToAnotherPlayerAndTheCoinsAreCollected()
         {
             Fresh.run(typeof(BagTests), nameof(BagTests.stall));
@@ -65,6 +64,11 @@ namespace Tests
         /// Screen pixels per game pixel.
         /// </summary>
         private const int ZOOM = 2;
+
+        /// <summary>
+        /// The firework's potion template (data/potions.json).
+        /// </summary>
+        private const int FIREWORK = 5;
 
         /// <summary>
         /// Where the last frame drew the text, its last drawing when last is set.
@@ -502,7 +506,12 @@ namespace Tests
             Server server = new Server(19187, null, null);
             try
             {
-                Engine engine = BagTests.startInWorld(server, c => c.activeSkillPoints = 2);
+                Monster snail = server.world.maps[1].monsters[0];
+                Engine engine = BagTests.startInWorld(server, c =>
+                {
+                    c.activeSkillPoints = 2;
+                    c.x = snail.x * World.TILE;
+                });
                 Character hero = BagTests.hero(server);
                 BagTests.openBag(engine);
                 BagTests.tapTab(engine, 2);
@@ -523,63 +532,39 @@ namespace Tests
                     Assert.Equal(new[] { 1001 }, hero.skills.ToArray());
                     Assert.Equal(1, hero.activeSkillPoints);
                 }
-                // It holds the first hotkey.
+                // It holds the first hotkey, which the space bar fires at the snail beside the hero:
+                // the raised level's mana (7) is spent and the snail is hit, here as on the server.
                 Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
+                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+                Func<bool> hit = () =>
+                {
+                    lock (server.world)
+                    {
+                        return snail.hp < snail.maxHp;
+                    }
+                };
+                int mp = 0;
+                for (int i = 0; i < 6 && !hit(); i++)
+                {
+                    lock (server.world)
+                    {
+                        mp = hero.mp;
+                    }
+                    engine.Run("key Space");
+                    BagTests.waitFor(engine, hit, 20);
+                }
+                MainObject shown = MainObject.get_Object(snail.id, Replies.OBJ_MONSTER);
+                Assert.True(BagTests.waitFor(engine, () => { lock (server.world) { return hit() && shown.hp == snail.hp && GameScreen.player.mp == hero.mp; } }, 40));
+                lock (server.world)
+                {
+                    Assert.Equal(mp - 7, hero.mp);
+                }
             }
             finally
             {
                 Session_ME.gI().close();
                 server.Stop();
-            }
-        }
-
-        /// <summary>
-        /// Another player, as a bare connection that speaks the client's framing: logs in and
-        /// enters the world with the account's only character, then sends what it is given; what
-        /// the server sends it is read and dropped.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
-
-            public OtherPlayer(string user, string password, int character)
-            {
-                this.tcp.Connect("127.0.0.1", 19187);
-                System.Threading.Thread drain = new System.Threading.Thread(() =>
-                {
-                    try
-                    {
-                        this.tcp.GetStream().CopyTo(Stream.Null);
-                    }
-                    catch (Exception)
-                    {
-                    }
-                });
-                drain.IsBackground = true;
-                drain.Start();
-                Message login = new Message(Cmd_Message.LOGIN);
-                login.writer().writeUTF(user);
-                login.writer().writeUTF(password);
-                this.send(login);
-                Message select = new Message(Cmd_Message.CHAR_LIST);
-                select.writer().writeInt(character);
-                this.send(select);
-            }
-
-            public void send(Message m)
-            {
-                sbyte[] data = m.getData();
-                byte[] frame = new byte[3 + data.Length];
-                frame[0] = (byte)m.command;
-                frame[1] = (byte)(data.Length >> 8);
-                frame[2] = (byte)data.Length;
-                Buffer.BlockCopy(data, 0, frame, 3, data.Length);
-                this.tcp.GetStream().Write(frame, 0, frame.Length);
-            }
-
-            public void Dispose()
-            {
-                this.tcp.Dispose();
             }
         }
 
@@ -595,7 +580,7 @@ namespace Tests
             }
             try
             {
-                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = 3, template = 5, count = 3 }));
+                Engine engine = BagTests.startInWorld(server, c => c.potions.Add(new OwnedStack { slot = World.nextSlot(c), template = BagTests.FIREWORK, count = 3 }));
                 Character hero = BagTests.hero(server);
                 // The ring at 500, two fireworks at 300.
                 BagTests.openBag(engine);
@@ -604,7 +589,7 @@ namespace Tests
                 engine.Run("type 500");
                 BagTests.tap(engine, Lang.chatSell, true);
                 Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
-                BagTests.tapCell(engine, BagTests.cellOf(2, 4));
+                BagTests.tapCell(engine, BagTests.cellOf(BagTests.FIREWORK, 4));
                 BagTests.tap(engine, Lang.kygui);
                 engine.Run("type 2");
                 // The price field: right of its label, where the count was typed in the first.
@@ -626,11 +611,12 @@ namespace Tests
                 {
                     Assert.Equal("Cheap ring", hero.stallAdvert);
                     Assert.Equal(2, hero.stall.Count);
-                    Assert.Equal(1, hero.potions.Find(p => p.template == 5).count);
+                    Assert.Equal(1, hero.potions.Find(p => p.template == BagTests.FIREWORK).count);
                 }
                 // The other player opens the stall and buys the ring.
-                using (OtherPlayer other = new OtherPlayer("buyer", "secret", buyer.id))
+                using (RawClient other = new RawClient())
                 {
+                    other.enterWorld(server, "buyer", "secret", buyer.id);
                     Message open = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
                     open.writer().writeByte(2);
                     open.writer().writeInt(hero.id);
