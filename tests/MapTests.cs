@@ -144,7 +144,7 @@ namespace Tests
     /// <summary>
     /// One run of the program against a server of its own, and the map jobs played in it.
     /// </summary>
-    internal sealed class MapPlay : IDisposable
+    internal sealed partial class MapPlay : IDisposable
     {
         private readonly Server server;
 

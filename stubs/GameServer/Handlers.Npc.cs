@@ -105,6 +105,10 @@ namespace GameServer
                 return;
             }
             this.talking[c] = npc;
+            if (this.luckyJarMenu(c, npc))
+            {
+                return;
+            }
             List<(string, int)> entries = new List<(string, int)>
             {
                 ("Shop", NPC_SHOP), ("Chest", NPC_CHEST), ("Split", NPC_SPLIT), ("Enhance", NPC_ENHANCE),
@@ -128,6 +132,11 @@ namespace GameServer
             if (menu == MENU_TRAVEL)
             {
                 this.travel(c, index);
+                return;
+            }
+            if (menu == MENU_LUCKYJAR)
+            {
+                this.openLuckyJar(c, index);
                 return;
             }
             switch (index)

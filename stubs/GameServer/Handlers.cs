@@ -40,6 +40,8 @@ namespace GameServer
             this.registerMap();
             // The gate check wraps the map's move handler, so it registers after it.
             this.registerNpc();
+            // Kills are counted round the map's attack handler, so it registers after it.
+            this.registerMapEvent();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)

@@ -158,6 +158,13 @@ namespace GameServer
         /// Ids of the system chat messages whose gift it has claimed.
         /// </summary>
         public List<int> claimedSystemChats = new List<int>();
+        /// <summary>
+        /// Monsters killed since the last captcha; the captcha waiting for its answer and the jar
+        /// game under way (null when none).
+        /// </summary>
+        public int kills;
+        public CaptchaState captcha;
+        public LuckyJarState luckyJar;
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // Stands in for the game's server, and is not it: writes the blank placeholder images that it
 // sends for the pictures the client asks for, as PNG files of one flat colour.
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 
@@ -22,6 +23,32 @@ namespace GameServer
                 row[3 + 4 * x] = (byte)rgb;
                 row[4 + 4 * x] = 255;
             }
+            return Png.image(row, w, h);
+        }
+
+        /// <summary>
+        /// A square band of size pixels for each colour (0xRRGGBB), side by side.
+        /// </summary>
+        public static byte[] bands(int size, List<int> rgbs)
+        {
+            int w = size * rgbs.Count;
+            byte[] row = new byte[1 + 4 * w];
+            for (int x = 0; x < w; x++)
+            {
+                int rgb = rgbs[x / size];
+                row[1 + 4 * x] = (byte)(rgb >> 16);
+                row[2 + 4 * x] = (byte)(rgb >> 8);
+                row[3 + 4 * x] = (byte)rgb;
+                row[4 + 4 * x] = 255;
+            }
+            return Png.image(row, w, size);
+        }
+
+        /// <summary>
+        /// An RGBA image of h rows alike.
+        /// </summary>
+        private static byte[] image(byte[] row, int w, int h)
+        {
             MemoryStream pixels = new MemoryStream();
             using (ZLibStream z = new ZLibStream(pixels, CompressionLevel.Optimal, true))
             {
