@@ -97,8 +97,70 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Talks to the NPC through the button with its name that focusing it shows at the top
+        /// of the screen, and picks the entry of its menu.
+        /// </summary>
+        private void talkAndPick(string npc, string entry)
+        {
+            Func<string> button = () => this.engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
+                .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
+            Assert.True(this.until(() => button() != null, 200));
+            // The button slides in from the right edge.
+            this.engine.Run("wait 20");
+            Play.click(this.engine, button());
+            Play.click(this.engine, Play.waitForText(this.engine, entry, 100));
+        }
+
+        private int smallHealthPotions()
+        {
+            lock (this.server.world)
+            {
+                return this.hero.potions.Find(p => p.template == 0)?.count ?? 0;
+            }
+        }
+
         public void AJarBrokenForAGemDropsItsPrizeIntoTheBag()
         {
+            // Two jars, each with the first prize: two small health potions.
+            lock (this.server.world)
+            {
+                MapEventsFile.LuckyJarData jars = this.server.world.data.events.luckyJar;
+                jars.jars = 2;
+                jars.prizes = jars.prizes.GetRange(0, 1);
+            }
+            this.enterWorld(808, 1, 1, 0, c => c.gem = 5);
+            int potions = this.smallHealthPotions();
+            this.talkAndPick("Jar Keeper", "Break jars");
+            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
+            this.pressChallengeButton(1);
+            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.gem == 4; } }, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(new List<int> { 1 }, this.hero.luckyJar.broken);
+                Assert.Equal(potions + 2, this.smallHealthPotions());
+            }
+            Assert.True(this.until(() => Player.Chestgem == 4, 40));
+            // The last jar: the round is over, the keeper says so and sets the jars out again.
+            this.pressChallengeButton(0);
+            Assert.NotNull(this.waitForAny(Lang.luckyJar_ChatDone.Select(MapPlay.bubble), 160));
+            lock (this.server.world)
+            {
+                Assert.Equal(3, this.hero.gem);
+                Assert.Equal(potions + 4, this.smallHealthPotions());
+                Assert.Empty(this.hero.luckyJar.broken);
+            }
+            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
+        }
+
+        /// <summary>
+        /// Runs frames until one of the texts shows, at most maxFrames of them; returns it, or null.
+        /// </summary>
+        private string waitForAny(IEnumerable<string> texts, int maxFrames)
+        {
+            string shown = null;
+            this.until(() => (shown = texts.FirstOrDefault(t => Play.find(this.engine, t) != null)) != null, maxFrames);
+            return shown;
         }
     }
 }
