@@ -40,6 +40,20 @@ namespace Tests
                 play.AJarBrokenForAGemDropsItsPrizeIntoTheBag();
             }
         }
+
+        [Fact]
+        public void AJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway()
+        {
+            Fresh.run(typeof(MapEventTests), nameof(MapEventTests.aJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway));
+        }
+
+        public static void aJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.AJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway();
+            }
+        }
     }
 
     /// <summary>
@@ -151,6 +165,28 @@ namespace Tests
                 Assert.Empty(this.hero.luckyJar.broken);
             }
             Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
+        }
+
+        public void AJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway()
+        {
+            this.enterWorld(808, 1, 1, 0, c => c.gem = 1);
+            int potions = this.smallHealthPotions();
+            this.talkAndPick("Jar Keeper", "Break jars");
+            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null, 40));
+            lock (this.server.world)
+            {
+                // The gem is spent elsewhere before the jar is struck.
+                this.hero.gem = 0;
+            }
+            this.pressChallengeButton(0);
+            Assert.NotNull(Play.waitForText(this.engine, "A jar costs 1 gems.", 40));
+            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar == null && !GameScreen.player.isJarSplitting, 20));
+            lock (this.server.world)
+            {
+                Assert.Equal(0, this.hero.gem);
+                Assert.Null(this.hero.luckyJar);
+                Assert.Equal(potions, this.smallHealthPotions());
+            }
         }
 
         /// <summary>
