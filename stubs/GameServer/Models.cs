@@ -162,6 +162,12 @@ namespace GameServer
         /// When the character last came onto a dungeon map (UTC); its clock runs from then.
         /// </summary>
         public System.DateTime dungeonEntered;
+        /// Monsters killed since the last captcha; the captcha waiting for its answer and the jar
+        /// game under way (null when none).
+        /// </summary>
+        public int kills;
+        public CaptchaState captcha;
+        public LuckyJarState luckyJar;
     }
 
     /// <summary>
