@@ -407,6 +407,8 @@ namespace GameServer
 
         public MapPlayFile play;
 
+        public QuestsFile quests;
+
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
             IncludeFields = true,
@@ -434,6 +436,7 @@ namespace GameServer
             d.menu = GameData.read<MenuFile>(folder, "menu.json");
             d.chat = GameData.read<ChatFile>(folder, "chat.json");
             d.play = GameData.read<MapPlayFile>(folder, "mapplay.json");
+            d.quests = GameData.read<QuestsFile>(folder, "quests.json");
             return d;
         }
 

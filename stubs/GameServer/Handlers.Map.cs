@@ -364,6 +364,7 @@ namespace GameServer
             {
                 c.send(Replies.exp(this.world, ch, gained));
             }
+            this.questKill(c, m);
             this.world.save();
         }
 

@@ -130,6 +130,11 @@ namespace GameServer
                 this.travel(c, index);
                 return;
             }
+            if (menu == MENU_QUESTS || menu == MENU_QUEST)
+            {
+                this.questPick(c, npc, menu, index);
+                return;
+            }
             switch (index)
             {
                 case NPC_SHOP:
@@ -212,11 +217,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The NPC's quests.
+        /// The NPC's quests (Handlers.Quest.cs).
         /// </summary>
         private void npcQuests(Connection c, NpcData npc)
         {
-            c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No quests yet."));
+            this.questMenu(c, npc);
         }
 
         /// <summary>

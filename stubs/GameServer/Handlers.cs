@@ -40,6 +40,7 @@ namespace GameServer
             this.registerMap();
             // The gate check wraps the map's move handler, so it registers after it.
             this.registerNpc();
+            this.registerQuest();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -345,6 +346,7 @@ namespace GameServer
             this.clanEnterWorld(c);
             this.enterWorldMenu(c);
             this.enterWorldChat(c);
+            this.enterWorldQuests(c);
         }
 
         /// <summary>

@@ -158,6 +158,11 @@ namespace GameServer
         /// Ids of the system chat messages whose gift it has claimed.
         /// </summary>
         public List<int> claimedSystemChats = new List<int>();
+        /// <summary>
+        /// The monsters defeated for each quest taken (quests), and the quests finished.
+        /// </summary>
+        public Dictionary<int, int> questKills = new Dictionary<int, int>();
+        public List<int> questsDone = new List<int>();
     }
 
     /// <summary>

@@ -1,0 +1,241 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityPlayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The quests, from the program's start through the player program, against the server
+    /// stand-in on the client's own port: taken at the NPC, shown in the quest tab, done on the
+    /// map, finished at the NPC, and cancelled from the quest tab.
+    /// </summary>
+    public class QuestTests
+    {
+        [Fact]
+        public void AQuestTakenAtTheNpcShowsInTheTabIsDoneOnTheMapAndFinishedForItsReward()
+        {
+            Fresh.run(typeof(QuestTests), nameof(QuestTests.takeDoAndFinish));
+        }
+
+        [Fact]
+        public void CancellingAQuestFromTheQuestTabDropsItOnBothSides()
+        {
+            Fresh.run(typeof(QuestTests), nameof(QuestTests.cancel));
+        }
+
+        private static void withServer(Action<Server> body)
+        {
+            Server server = new Server(Server.DEFAULT_PORT);
+            server.Start();
+            try
+            {
+                body(server);
+            }
+            finally
+            {
+                Session_ME.gI().close();
+                server.Stop();
+            }
+        }
+
+        private static bool until(Engine engine, Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                engine.Frame();
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// A character of the account "player" of the class, standing at tile x of the start map's
+        /// ground (changed further by setup), logged in and in the world.
+        /// </summary>
+        private static Engine enterWorldAt(Server server, string name, int classId, int tileX, Action<Character> setup)
+        {
+            lock (server.world)
+            {
+                Assert.Null(server.world.createCharacter(server.world.account("player"), name, classId, out Character made));
+                made.x = tileX * World.TILE + World.TILE / 2;
+                setup?.Invoke(made);
+            }
+            Engine engine = Play.start("quest-" + name);
+            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
+            engine.Run("type player");
+            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
+            engine.Run("type secret");
+            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
+            Play.click(engine, Play.waitForText(engine, "player", 100));
+            Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
+            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+            // The data check's waiting dialog closes once the tables are up to date.
+            Assert.True(QuestTests.until(engine, () => GameCanvas.currentDialog == null, 600));
+            return engine;
+        }
+
+        private static Character character(Server server, string name)
+        {
+            lock (server.world)
+            {
+                return server.world.account("player").characters.Find(c => c.name == name);
+            }
+        }
+
+        /// <summary>
+        /// Talks to the NPC through the button with its name that focusing it shows at the top of
+        /// the screen, and waits for its menu.
+        /// </summary>
+        private static void talkTo(Engine engine, string npc)
+        {
+            Func<string> button = () => engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
+                .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
+            Assert.True(QuestTests.until(engine, () => button() != null, 200));
+            // The button slides in from the right edge.
+            engine.Run("wait 20");
+            Play.click(engine, button());
+            Assert.True(QuestTests.until(engine, () => GameCanvas.menu.isShowMenu, 100));
+        }
+
+        /// <summary>
+        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
+        /// </summary>
+        private static void pick(Engine engine, string entry)
+        {
+            string at = Play.waitForText(engine, entry, 60);
+            for (int i = 0; i < 10 && at == null; i++)
+            {
+                engine.Run("key DownArrow");
+                at = Play.waitForText(engine, entry, 5);
+            }
+            Assert.True(at != null, "no \"" + entry + "\" on the screen: " + engine.Run("screen"));
+            Play.click(engine, at);
+        }
+
+        /// <summary>
+        /// The elder's quest menu, the quest, and the entry of what the elder says of it.
+        /// </summary>
+        private static void atTheElder(Engine engine, string quest, string entry)
+        {
+            QuestTests.talkTo(engine, "Elder Bao");
+            QuestTests.pick(engine, "Quests");
+            QuestTests.pick(engine, quest);
+            QuestTests.pick(engine, entry);
+        }
+
+        /// <summary>
+        /// Walks with the arrow key held until the player stands past x in that direction.
+        /// </summary>
+        private static void walkTo(Engine engine, int x)
+        {
+            bool right = GameScreen.player.x < x;
+            engine.Run("down " + (right ? "RightArrow" : "LeftArrow"));
+            bool there = QuestTests.until(engine, () => right ? GameScreen.player.x >= x : GameScreen.player.x <= x, 300);
+            engine.Run("up " + (right ? "RightArrow" : "LeftArrow"));
+            Assert.True(there);
+        }
+
+        /// <summary>
+        /// Taps a point given in game pixels (the screen is at zoom 2).
+        /// </summary>
+        private static void tapAt(Engine engine, int x, int y)
+        {
+            engine.Run("click " + x * 2 + " " + y * 2);
+            engine.Run("wait 3");
+        }
+
+        /// <summary>
+        /// Opens the tab screen from the in-game menu (the triangle at the left, then the bag) and
+        /// its quest tab, the fifth of the strip.
+        /// </summary>
+        private static void openQuestTab(Engine engine)
+        {
+            iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
+            QuestTests.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
+            // The menu slides in from the left edge.
+            QuestTests.until(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
+            Play.click(engine, Play.waitForText(engine, Lang.Tab_hanhtrang, 20));
+            Assert.True(QuestTests.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
+            int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
+            QuestTests.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + 4 * row + row / 2);
+            Assert.Same(GameCanvas.tabQuest, GameCanvas.tabAllScr.tabCurrent);
+        }
+
+        private static void closeTabs(Engine engine)
+        {
+            QuestTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+            Assert.True(QuestTests.until(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+        }
+
+        public static void takeDoAndFinish()
+        {
+            withServer(server =>
+            {
+                // An archer, whose shot (the space bar) reaches the snail east of the elder.
+                Engine engine = QuestTests.enterWorldAt(server, "helper", 2, 19, null);
+                Character helper = QuestTests.character(server, "helper");
+                int coin = helper.coin;
+                QuestTests.atTheElder(engine, "Snail Trouble", "Accept");
+                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == 1, 100));
+                lock (server.world)
+                {
+                    Assert.Contains(60, helper.quests);
+                }
+                QuestTests.openQuestTab(engine);
+                Assert.NotNull(Play.waitForText(engine, "Snail Trouble", 20));
+                QuestTests.closeTabs(engine);
+                // The snail is at tile 44; the shot reaches it from tile 40.
+                QuestTests.walkTo(engine, 40 * World.TILE);
+                for (int i = 0; i < 8 && MainQuest.getQuest(60).statusQuest != 2; i++)
+                {
+                    engine.Run("key Space");
+                    QuestTests.until(engine, () => MainQuest.getQuest(60).statusQuest == 2, 15);
+                }
+                Assert.Equal(2, MainQuest.getQuest(60).statusQuest);
+                Assert.NotNull(Play.waitForText(engine, "Snail Trouble: done. Back to Elder Bao.", 20));
+                QuestTests.walkTo(engine, 21 * World.TILE);
+                QuestTests.atTheElder(engine, "Snail Trouble", "Finish");
+                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == -1, 100));
+                lock (server.world)
+                {
+                    Assert.DoesNotContain(60, helper.quests);
+                    Assert.Contains(60, helper.questsDone);
+                    Assert.Equal(coin + 200, helper.coin);
+                }
+            });
+        }
+
+        public static void cancel()
+        {
+            withServer(server =>
+            {
+                Engine engine = QuestTests.enterWorldAt(server, "quitter", 1, 19, c =>
+                {
+                    c.quests.Add(61);
+                    c.questKills[61] = 1;
+                });
+                QuestTests.openQuestTab(engine);
+                // Its row shows its text: what to do and how far it has come.
+                Play.click(engine, Play.waitForText(engine, "Mushroom Patrol", 20));
+                Assert.NotNull(Play.waitForText(engine, "Mushroom: 1/2", 20));
+                // Its cancel command, then the popup's.
+                Play.click(engine, Play.waitForText(engine, Lang.huy, 20));
+                Assert.NotNull(Play.waitForText(engine, Lang.notified_quest_cancel, 20));
+                Play.click(engine, Play.find(engine, Lang.cancel));
+                // The list comes back without it under way, and closes the waiting dialog; the
+                // quest can be taken again, and has no cancel command.
+                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(61)?.statusQuest == 0 && Play.find(engine, Lang.pleaseWaiting) == null, 100));
+                Assert.Equal(0, GameCanvas.tabQuest.vecMain.size());
+                Assert.Null(Play.find(engine, Lang.huy));
+                Assert.NotNull(Play.find(engine, "Mushroom Patrol"));
+                lock (server.world)
+                {
+                    Character quitter = server.world.account("player").characters.Find(c => c.name == "quitter");
+                    Assert.Empty(quitter.quests);
+                    Assert.False(quitter.questKills.ContainsKey(61));
+                }
+            });
+        }
+    }
+}
