@@ -197,6 +197,8 @@ namespace Tests
                 QuestTests.walkTo(engine, 21 * World.TILE);
                 QuestTests.atTheElder(engine, "Snail Trouble", "Finish");
                 Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == -1, 100));
+                // The message wraps after its first words.
+                Assert.NotNull(Play.waitForText(engine, "Quest finished:", 20));
                 lock (server.world)
                 {
                     Assert.DoesNotContain(60, helper.quests);
@@ -231,7 +233,7 @@ namespace Tests
                 Assert.NotNull(Play.find(engine, "Mushroom Patrol"));
                 lock (server.world)
                 {
-                    Character quitter = server.world.account("player").characters.Find(c => c.name == "quitter");
+                    Character quitter = QuestTests.character(server, "quitter");
                     Assert.Empty(quitter.quests);
                     Assert.False(quitter.questKills.ContainsKey(61));
                 }
