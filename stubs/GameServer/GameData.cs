@@ -412,6 +412,7 @@ namespace GameServer
         public MapPlayFile play;
 
         public MapEventsFile events;
+        public QuestsFile quests;
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions
         {
@@ -441,6 +442,7 @@ namespace GameServer
             d.chat = GameData.read<ChatFile>(folder, "chat.json");
             d.play = GameData.read<MapPlayFile>(folder, "mapplay.json");
             d.events = GameData.read<MapEventsFile>(folder, "mapevents.json");
+            d.quests = GameData.read<QuestsFile>(folder, "quests.json");
             return d;
         }
 

@@ -41,6 +41,7 @@ namespace GameServer
             this.registerNpc();
             // Kills are counted round the map's attack handler, so it registers after it.
             this.registerMapEvent();
+            this.registerQuest();
         }
 
         private void on(sbyte command, sbyte sub, Handler h)
@@ -347,6 +348,22 @@ namespace GameServer
             this.enterWorldMenu(c);
             this.enterWorldChat(c);
             this.dungeonInfo(c, false);
+            this.enterWorldQuests(c);
+        }
+
+        /// <summary>
+        /// OBJ_MOVE: where the player now stands, in pixels, and how it moves.
+        /// </summary>
+        private void move(Connection c, DataInputStream r)
+        {
+            short x = r.readShort();
+            short y = r.readShort();
+            r.readByte();
+            if (c.inWorld)
+            {
+                c.character.x = x;
+                c.character.y = y;
+            }
         }
     }
 }

@@ -168,6 +168,10 @@ namespace GameServer
         public int kills;
         public CaptchaState captcha;
         public LuckyJarState luckyJar;
+        /// The monsters defeated for each quest taken (quests), and the quests finished.
+        /// </summary>
+        public Dictionary<int, int> questKills = new Dictionary<int, int>();
+        public List<int> questsDone = new List<int>();
     }
 
     /// <summary>
