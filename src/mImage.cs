@@ -22,9 +22,16 @@ public class mImage
     }
 
     /// <summary>
+    /// Folders of the art that the server also sends (monsters and boss parts, tile sheets): their
+    /// callers (ObjectData, MonsterBoss) test for null and then ask the server for the picture.
+    /// </summary>
+    private static readonly string[] SERVED = { "/mon/", "/tile/" };
+
+    /// <summary>
     /// Loads Main.res + path without ".png", e.g. "/interface/tab_0.png" from "res/interface/tab_0".
-    /// When the resources hold no such image, a transparent 16x16 image takes its place, so that a
-    /// screen still works without its art.
+    /// When the resources hold no such image: null for the art the server also sends (SERVED), as
+    /// Resources.Load gives; otherwise a transparent 16x16 image takes its place, so that a screen
+    /// still works without its art (those callers use the image without testing it).
     /// </summary>
     public static mImage createImage(string path)
     {
@@ -34,6 +41,10 @@ public class mImage
             name = name.Substring(0, name.Length - 4);
         }
         Texture2D tex = Resources.Load<Texture2D>(name);
+        if (tex == null && Array.Exists(SERVED, path.StartsWith))
+        {
+            return null;
+        }
         if (tex == null)
         {
             tex = new Texture2D(BLANK_SIZE, BLANK_SIZE);

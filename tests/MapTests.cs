@@ -297,7 +297,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// The archer's shot (the space bar, hotkey PC5) until the snail is hit, at most some times.
+        /// The class's first skill (the space bar, hotkey PC5: the archer's shot, the warrior's blow)
+        /// until done, at most some times.
         /// </summary>
         private void shootUntil(Func<bool> done)
         {
@@ -323,7 +324,8 @@ namespace Tests
 
         public void TheMonsterDiesDropsAndComesBack()
         {
-            this.enterWorld(640, 2);
+            // A warrior, beside the snail: its blows reach only as far as the snail stands tall.
+            this.enterWorld(690, 1);
             this.shootUntil(() => this.snailOnScreen().hp == 0);
             Assert.Equal(0, this.snailOnScreen().hp);
             Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
