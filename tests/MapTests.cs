@@ -98,6 +98,34 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePlayerDiesAndComesBackAfterTheWait()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerDiesAndComesBackAfterTheWait));
+        }
+
+        public static void thePlayerDiesAndComesBackAfterTheWait()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.ThePlayerDiesAndComesBackAfterTheWait();
+            }
+        }
+
+        [Fact]
+        public void APkFlagIsPickedAndTakenOffThroughTheMenu()
+        {
+            Fresh.run(typeof(MapTests), nameof(MapTests.aPkFlagIsPickedAndTakenOffThroughTheMenu));
+        }
+
+        public static void aPkFlagIsPickedAndTakenOffThroughTheMenu()
+        {
+            using (MapPlay play = new MapPlay())
+            {
+                play.APkFlagIsPickedAndTakenOffThroughTheMenu();
+            }
+        }
+
+        [Fact]
         public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
         {
             Fresh.run(typeof(MapTests), nameof(MapTests.aChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel));
@@ -273,6 +301,14 @@ namespace Tests
                 Assert.IsType<Other_Players>(other);
                 bot.move(156, 256);
                 Assert.True(this.until(() => other.x == 156, 60));
+                // It says something on the map: a bubble over it.
+                Message say = new Message(Cmd_Message.SUB_COMMAND_MAP);
+                say.writer().writeByte(Cmd_Message.PLAYER_CHAT);
+                say.writer().writeUTF("Nice day");
+                say.writer().writeByte(Handlers.CHAT_MAP);
+                bot.send(say);
+                Assert.NotNull(Play.waitForText(this.engine, "Nice day", 40));
+                Assert.NotNull(other.chat);
                 string at = (other.x - MainScreen.cameraMain.xCam) * 2 + " " + (other.y - 8 - MainScreen.cameraMain.yCam) * 2;
                 this.engine.Run("click " + at);
                 this.engine.Run("wait 2");
@@ -389,6 +425,74 @@ namespace Tests
             }
         }
 
+        public void ThePlayerDiesAndComesBackAfterTheWait()
+        {
+            this.enterWorld(330, 2, 2, 1);
+            int gems = this.hero.gem;
+            this.shootUntil(() => GameScreen.player.isDie);
+            Assert.True(GameScreen.player.isDie);
+            // The wait counts down on its button, which then wakes the player on the spot.
+            Assert.True(this.until(() => this.engine.Run("screen").Contains(" " + Lang.hoisinhtime + " ("), 100));
+            string wake = Play.waitForText(this.engine, Lang.hoisinh, 200);
+            Assert.NotNull(wake);
+            Play.click(this.engine, wake);
+            Assert.True(this.until(() => !GameScreen.player.isDie, 40));
+            Assert.Equal(2, GameCanvas.loadmap.idMap);
+            lock (this.server.world)
+            {
+                Assert.Equal(gems, this.hero.gem);
+                Assert.Equal(2, this.hero.map);
+                Assert.Equal(this.server.world.attributes(this.hero)[World.ATTR_HP], this.hero.hp);
+            }
+        }
+
+        /// <summary>
+        /// Opens the in-game menu with its HUD button and picks the entry by keys, counting the
+        /// rows shown before it (registering only for a guest, the clan in one, getting off
+        /// mounted).
+        /// </summary>
+        private void menu(int entry)
+        {
+            this.engine.Run("click 10 54");
+            Assert.True(this.until(() => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
+            for (int i = 0; i < entry; i++)
+            {
+                if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
+                {
+                    this.engine.Run("key DownArrow");
+                }
+            }
+            this.engine.Run("key Return");
+            this.engine.Run("wait 5");
+        }
+
+        public void APkFlagIsPickedAndTakenOffThroughTheMenu()
+        {
+            this.enterWorld(136);
+            // The flags are icons without text, under the menu's caption: the third is picked.
+            this.menu(10);
+            Assert.True(this.until(() => GameCanvas.menuCur.isShowMenu && Play.find(this.engine, Lang.change_pk) != null, 20));
+            Assert.Null(Play.find(this.engine, Lang.cmdThao));
+            this.engine.Run("key DownArrow");
+            this.engine.Run("key DownArrow");
+            this.engine.Run("key Return");
+            Assert.True(this.until(() => GameScreen.player.typePK == 2, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(2, this.hero.pkFlag);
+            }
+            // With a flag up, the menu offers to take it off.
+            this.menu(10);
+            string off = Play.waitForText(this.engine, Lang.cmdThao, 20);
+            Assert.NotNull(off);
+            Play.click(this.engine, off);
+            Assert.True(this.until(() => GameScreen.player.typePK == -1, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(-1, this.hero.pkFlag);
+            }
+        }
+
         public void AChallengeWithAStakeShowsAPopupAndAcceptingStartsTheDuel()
         {
             this.enterWorld(136);
@@ -434,6 +538,13 @@ namespace Tests
                 Assert.Equal(0, this.hero.overpower);
             }
             Assert.True(this.until(() => !GameScreen.player.isOverPower, 120));
+            // Getting off through the in-game menu's entry, which only a rider has.
+            this.menu(15);
+            Assert.True(this.until(() => !GameScreen.player.isMount, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(-1, this.hero.mount);
+            }
         }
     }
 }
