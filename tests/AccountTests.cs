@@ -31,7 +31,7 @@ namespace Tests
             Fresh.run(typeof(AccountTests), nameof(AccountTests.logInWithPassword));
         }
 
-        [Fact(Skip = "Passes alone (about 2 minutes); the scripted fight stalls on a loaded machine: to make robust.")]
+        [Fact]
         public void CreatingACharacterRunsTheCutSceneAndTheFightThenEntersTheWorld()
         {
             Fresh.run(typeof(AccountTests), nameof(AccountTests.createCharacter));
@@ -114,14 +114,21 @@ namespace Tests
                 {
                     account = server.world.accounts.Single(a => a.temporary);
                 }
-                // The cut scene ends on the choice of a hero (one is picked already); the choice
-                // opens the name.
-                Play.click(engine, Play.waitForText(engine, Lang.select, 3000));
+                // The cut scene ends on the choice of a hero, one picked already: the right arrow
+                // picks the next one, and Return chooses it and opens the name. (A click on the
+                // button would also pick whichever hero stands under it, as the camera has it.)
+                Assert.NotNull(Play.waitForText(engine, Lang.select, 3000));
+                CreateChar scene = GameCanvas.createCharScr;
+                int picked = (scene.selected_Char + 1) % CreateChar.other_Player.Length;
+                engine.Run("key RightArrow");
+                engine.Run("key Return");
+                Assert.Equal(picked, scene.selected_Char);
+                int cls = CreateChar.other_Player[picked].idClass;
                 string done = Play.waitForText(engine, Lang.done, 300);
                 Assert.NotNull(done);
-                // An empty name sends nothing.
+                // An empty name sends nothing: no request, so no waiting notice.
                 Play.click(engine, done);
-                engine.Run("wait 20");
+                Assert.Null(GameCanvas.currentDialog);
                 lock (server.world)
                 {
                     Assert.Empty(account.characters);
@@ -131,8 +138,7 @@ namespace Tests
                 engine.Run("type hero");
                 Assert.NotNull(Play.find(engine, "hero"));
                 Play.click(engine, done);
-                int cls = CreateChar.other_Player[GameCanvas.createCharScr.selected_Char].idClass;
-                for (int i = 0; i < 100 && AccountTests.count(server, account) == 0; i++)
+                for (int i = 0; i < 300 && AccountTests.count(server, account) == 0; i++)
                 {
                     engine.Frame();
                 }
@@ -143,27 +149,39 @@ namespace Tests
                 }
                 Assert.Equal("hero", hero.name);
                 Assert.Equal(cls, hero.classId);
-                // The scripted fight: walk up to the rival in focus and strike until the story
-                // takes over and the world opens.
-                for (int i = 0; i < 1500 && GameCanvas.currentScreen != GameCanvas.game; i++)
+                // The scripted fight: the rival in focus strikes back but cannot win. Walk up to it
+                // (the close-range heroes reach 30 px), then strike with the five skills in turn
+                // until it falls; the story then takes over and opens the world.
+                MainObject rival = null;
+                string held = null;
+                for (int i = 0; i < 1000 && (rival == null || rival.hp > 0); i++)
                 {
-                    MainObject rival = GameScreen.objFocus;
-                    // Walk up to the rival, or turn to face it when it has got behind.
-                    bool behind = rival != null && (rival.x > GameScreen.player.x) != (GameScreen.player.Direction == 0);
-                    if (GameCanvas.currentScreen == GameCanvas.createCharScr && rival != null && (Math.Abs(rival.x - GameScreen.player.x) > 80 || behind))
+                    rival = GameScreen.objFocus ?? rival;
+                    string toward = null;
+                    if (rival != null && Math.Abs(rival.x - GameScreen.player.x) > 20)
                     {
-                        string key = rival.x > GameScreen.player.x ? "RightArrow" : "LeftArrow";
-                        engine.Run("down " + key);
-                        engine.Run("wait 3");
-                        engine.Run("up " + key);
+                        toward = rival.x > GameScreen.player.x ? "RightArrow" : "LeftArrow";
                     }
-                    else
+                    if (held != toward)
                     {
-                        engine.Run("key Alpha1");
-                        engine.Run("wait 4");
+                        if (held != null)
+                        {
+                            engine.Run("up " + held);
+                        }
+                        if (toward != null)
+                        {
+                            engine.Run("down " + toward);
+                        }
+                        held = toward;
                     }
+                    engine.Run(rival != null && toward == null ? "key Alpha" + (1 + (i % 5)) : "wait 1");
                 }
-                Assert.True(GameCanvas.currentScreen == GameCanvas.game, "still on " + GameCanvas.currentScreen + ", player at " + GameScreen.player.x + " facing " + GameScreen.player.Direction + ", rival " + (GameScreen.objFocus == null ? "none" : GameScreen.objFocus.x + " hp " + GameScreen.objFocus.hp));
+                if (held != null)
+                {
+                    engine.Run("up " + held);
+                }
+                Assert.True(rival != null && rival.hp <= 0, "the fight stalled: player at " + GameScreen.player?.x + ", rival " + (rival == null ? "none" : rival.x + " hp " + rival.hp));
+                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 1500), "still on " + GameCanvas.currentScreen + " at step " + scene.step);
                 Assert.NotNull(Play.waitForText(engine, "hero", 200));
                 Assert.Same(hero, AccountTests.inWorld(server, "hero"));
                 Assert.Equal(hero.x, GameScreen.player.x);
