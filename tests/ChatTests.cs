@@ -43,6 +43,12 @@ namespace Tests
             Fresh.run(typeof(ChatTests), nameof(ChatTests.systemChatGift));
         }
 
+        [Fact]
+        public void TheBoardsRankingListsTheWorldByLevelAndARowsMenuAddsHimAsAFriend()
+        {
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.ranking));
+        }
+
         /// <summary>
         /// The two players in the village: Bob, on his own connection, enters first, beside where
         /// Alice will stand; then the program starts, logs in as player / secret through the login
@@ -260,6 +266,98 @@ namespace Tests
                 int[] slot = MsgOtherCharInfo.mposEquip[1];
                 Play.click(engine, (slot[0] + 6) * 2 + " " + (slot[1] + 6) * 2);
                 Assert.NotNull(Play.waitForText(engine, server.world.data.item(shirt.template).name, 10));
+            });
+        }
+
+        /// <summary>
+        /// Taps the elder on the map until his menu shows: the first tap walks Alice over, the next
+        /// focuses him, the one after talks to him.
+        /// </summary>
+        private static void talkToElder(Engine engine)
+        {
+            MainObject elder = null;
+            for (int i = 0; i < GameScreen.vecplayers.size(); i++)
+            {
+                MainObject o = (MainObject)GameScreen.vecplayers.elementAt(i);
+                if (o.name == "Elder Bao")
+                {
+                    elder = o;
+                }
+            }
+            Assert.NotNull(elder);
+            for (int i = 0; i < 8 && !GameCanvas.menu.isShowMenu; i++)
+            {
+                engine.Run("click " + (elder.x - MainScreen.cameraMain.xCam) * 2 + " " + (elder.y - 20 - MainScreen.cameraMain.yCam) * 2);
+                for (int f = 0; f < 40 && !GameCanvas.menu.isShowMenu; f++)
+                {
+                    engine.Frame();
+                }
+            }
+            Assert.True(GameCanvas.menu.isShowMenu);
+        }
+
+        /// <summary>
+        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
+        /// </summary>
+        private static void pick(Engine engine, string entry)
+        {
+            string at = Play.waitForText(engine, entry, 60);
+            for (int i = 0; i < 15 && at == null; i++)
+            {
+                engine.Run("key DownArrow");
+                at = Play.waitForText(engine, entry, 5);
+            }
+            Play.click(engine, at);
+        }
+
+        /// <summary>
+        /// "x y" of the last place the last frame drew the text, or null.
+        /// </summary>
+        private static string lastText(Engine engine, string text)
+        {
+            string at = null;
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2] == text)
+                {
+                    at = parts[0] + " " + parts[1];
+                }
+            }
+            return at;
+        }
+
+        public static void ranking()
+        {
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
+            {
+                lock (server.world)
+                {
+                    bobCharacter.level = 3;
+                }
+                // The elder's notice board, a server menu (-115), asks for the ranking (-2 sub 32).
+                talkToElder(engine);
+                pick(engine, "Notice board");
+                pick(engine, "Ranking");
+                Assert.True(Play.waitForScreen(engine, GameCanvas.listplayerScr, 100));
+                Assert.NotNull(Play.waitForText(engine, "Ranking by level", 10));
+                // The list is drawn over the map, where the two stand with their names too.
+                string bobRow = lastText(engine, "Bob");
+                string aliceRow = lastText(engine, "Alice");
+                Assert.True(int.Parse(bobRow.Split(' ')[1]) < int.Parse(aliceRow.Split(' ')[1]));
+
+                // Bob's row, a place from hers: its server command sends the row back, and the server
+                // answers with his menu, whose pick it acts on.
+                Play.click(engine, bobRow);
+                Play.click(engine, Play.waitForText(engine, "Options", 10));
+                Assert.NotNull(Play.waitForText(engine, "Bob Lv.3", 100));
+                Play.click(engine, Play.waitForText(engine, "Add friend", 10));
+                Assert.NotNull(Play.waitForText(engine, "friend.", 100));
+                lock (server.world)
+                {
+                    Assert.Equal(new[] { bobCharacter.id }, alice.friends);
+                }
+                Assert.Same(GameCanvas.listplayerScr, GameCanvas.currentScreen);
             });
         }
 

@@ -122,19 +122,7 @@ namespace GameServer
             Character me = c.character;
             if (action == Replies.FRIEND_ADD)
             {
-                Character other = this.world.character(r.readInt());
-                if (other == null || other == me)
-                {
-                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No such player."));
-                    return;
-                }
-                if (!me.friends.Contains(other.id))
-                {
-                    me.friends.Add(other.id);
-                    this.world.save();
-                }
-                c.send(Replies.friend(this.world, other));
-                c.send(Replies.notice(Replies.NOTICE_MESSAGE, other.name + " is now your friend."));
+                this.addFriend(c, this.world.character(r.readInt()));
             }
             else if (action == Replies.FRIEND_REMOVE)
             {
@@ -149,6 +137,26 @@ namespace GameServer
             {
                 c.send(Replies.friends(this.world, me));
             }
+        }
+
+        /// <summary>
+        /// The other character becomes a friend of the connection's; answered with the change.
+        /// </summary>
+        private void addFriend(Connection c, Character other)
+        {
+            Character me = c.character;
+            if (other == null || other == me)
+            {
+                c.send(Replies.notice(Replies.NOTICE_MESSAGE, "No such player."));
+                return;
+            }
+            if (!me.friends.Contains(other.id))
+            {
+                me.friends.Add(other.id);
+                this.world.save();
+            }
+            c.send(Replies.friend(this.world, other));
+            c.send(Replies.notice(Replies.NOTICE_MESSAGE, other.name + " is now your friend."));
         }
 
         /// <summary>

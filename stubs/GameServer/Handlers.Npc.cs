@@ -64,7 +64,8 @@ namespace GameServer
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_DIALOG_NPC, this.npcPick);
             this.on(Cmd_Message.DIALOG_SERVER, 0, this.dialogAnswer);
             // -2 sub 32 also carries the player list dialogs' commands (GlobalService.list_player_dialog,
-            // 10 bytes); a server menu's answer has 2.
+            // 6 or 7 bytes; 3 for type 2, which has no player id, or 2 when it has no server command
+            // either, which lands here too); a server menu's answer has 2.
             this.table.TryGetValue((Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG), out Handler lists);
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_LIST_PLAYER_DIALOG, (c, r) =>
             {
@@ -162,6 +163,7 @@ namespace GameServer
                         (BOARD_LETTER, "Letter"), (BOARD_MOTTO, "Motto"), (BOARD_REQUEST, "Guard"), (BOARD_OATH, "Oath"),
                         (BOARD_WARNING, "Warning"), (BOARD_WEBSITE, "Website"), (BOARD_NEWS, "News"), (BOARD_HINT, "Hint"),
                         (BOARD_ALERT, "Alert"), (BOARD_COUNTDOWN, "Countdown"),
+                        (BOARD_RANKING, "Ranking"),
                     }));
                     break;
             }
@@ -221,12 +223,18 @@ namespace GameServer
 
         /// <summary>
         /// -2 sub 32 [menu, entry]: an entry of a server menu (-115) was picked. The notice board's
-        /// entries each show one kind of server dialog.
+        /// entries each show one kind of server dialog, or the ranking (Handlers.Lists.cs), whose
+        /// characters' menus are answered there.
         /// </summary>
         private void serverMenuAnswer(Connection c, DataInputStream r)
         {
             sbyte menu = r.readByte();
             sbyte entry = r.readByte();
+            if (c.inWorld && menu == MENU_RANKED)
+            {
+                this.rankedMenuAnswer(c, entry);
+                return;
+            }
             if (!c.inWorld || menu != MENU_BOARD)
             {
                 return;
@@ -262,6 +270,9 @@ namespace GameServer
                     break;
                 case BOARD_REQUEST:
                     c.send(Replies.requestPopup("Join the village guard?", REQUEST_GUARD));
+                    break;
+                case BOARD_RANKING:
+                    this.ranking(c);
                     break;
             }
         }

@@ -37,6 +37,8 @@ namespace GameServer
             this.registerBag();
             this.registerMenu();
             this.registerChat();
+            // Before registerNpc, which passes it the list commands of the code it shares.
+            this.registerLists();
             this.registerMap();
             // The gate check wraps the map's move handler, so it registers after it.
             this.registerNpc();
