@@ -55,7 +55,7 @@ namespace Tests
             Fresh.run(typeof(NpcTests), nameof(NpcTests.dungeon));
         }
 
-        private static void withServer(Action<Server> body)
+        internal static void withServer(Action<Server> body)
         {
             Server server = new Server(Server.DEFAULT_PORT);
             server.Start();
@@ -72,14 +72,15 @@ namespace Tests
 
         /// <summary>
         /// A character of the account "player" standing at tile x of the start map's ground, logged
-        /// in and in the world.
+        /// in and in the world; of class 1 unless classId names another, changed further by setup.
         /// </summary>
-        private static Engine enterWorldAt(Server server, string name, int tileX)
+        internal static Engine enterWorldAt(Server server, string name, int tileX, int classId = 1, Action<Character> setup = null)
         {
             lock (server.world)
             {
-                Assert.Null(server.world.createCharacter(server.world.account("player"), name, 1, out Character made));
+                Assert.Null(server.world.createCharacter(server.world.account("player"), name, classId, out Character made));
                 made.x = tileX * World.TILE + World.TILE / 2;
+                setup?.Invoke(made);
             }
             Engine engine = Play.start("npc-" + name);
             Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
@@ -99,7 +100,7 @@ namespace Tests
             return engine;
         }
 
-        private static Character character(Server server, string name)
+        internal static Character character(Server server, string name)
         {
             lock (server.world)
             {
@@ -111,7 +112,7 @@ namespace Tests
         /// Talks to the NPC through the button with its name that focusing it shows at the top of
         /// the screen, and waits for its menu.
         /// </summary>
-        private static void talkTo(Engine engine, string npc)
+        internal static void talkTo(Engine engine, string npc)
         {
             Func<string> button = () => engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
                 .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
@@ -132,7 +133,7 @@ namespace Tests
         /// <summary>
         /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
         /// </summary>
-        private static void pick(Engine engine, string entry)
+        internal static void pick(Engine engine, string entry)
         {
             string at = Play.waitForText(engine, entry, 60);
             for (int i = 0; i < 10 && at == null; i++)

@@ -25,21 +25,6 @@ namespace Tests
             Fresh.run(typeof(QuestTests), nameof(QuestTests.cancel));
         }
 
-        private static void withServer(Action<Server> body)
-        {
-            Server server = new Server(Server.DEFAULT_PORT);
-            server.Start();
-            try
-            {
-                body(server);
-            }
-            finally
-            {
-                Session_ME.gI().close();
-                server.Stop();
-            }
-        }
-
         private static bool until(Engine engine, Func<bool> done, int maxFrames)
         {
             for (int i = 0; i < maxFrames && !done(); i++)
@@ -50,78 +35,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// A character of the account "player" of the class, standing at tile x of the start map's
-        /// ground (changed further by setup), logged in and in the world.
-        /// </summary>
-        private static Engine enterWorldAt(Server server, string name, int classId, int tileX, Action<Character> setup)
-        {
-            lock (server.world)
-            {
-                Assert.Null(server.world.createCharacter(server.world.account("player"), name, classId, out Character made));
-                made.x = tileX * World.TILE + World.TILE / 2;
-                setup?.Invoke(made);
-            }
-            Engine engine = Play.start("quest-" + name);
-            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
-            engine.Run("type player");
-            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
-            engine.Run("type secret");
-            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
-            Play.click(engine, Play.waitForText(engine, "player", 100));
-            Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
-            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
-            // The data check's waiting dialog closes once the tables are up to date.
-            Assert.True(QuestTests.until(engine, () => GameCanvas.currentDialog == null, 600));
-            return engine;
-        }
-
-        private static Character character(Server server, string name)
-        {
-            lock (server.world)
-            {
-                return server.world.account("player").characters.Find(c => c.name == name);
-            }
-        }
-
-        /// <summary>
-        /// Talks to the NPC through the button with its name that focusing it shows at the top of
-        /// the screen, and waits for its menu.
-        /// </summary>
-        private static void talkTo(Engine engine, string npc)
-        {
-            Func<string> button = () => engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
-                .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
-            Assert.True(QuestTests.until(engine, () => button() != null, 200));
-            // The button slides in from the right edge.
-            engine.Run("wait 20");
-            Play.click(engine, button());
-            Assert.True(QuestTests.until(engine, () => GameCanvas.menu.isShowMenu, 100));
-        }
-
-        /// <summary>
-        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
-        /// </summary>
-        private static void pick(Engine engine, string entry)
-        {
-            string at = Play.waitForText(engine, entry, 60);
-            for (int i = 0; i < 10 && at == null; i++)
-            {
-                engine.Run("key DownArrow");
-                at = Play.waitForText(engine, entry, 5);
-            }
-            Assert.True(at != null, "no \"" + entry + "\" on the screen: " + engine.Run("screen"));
-            Play.click(engine, at);
-        }
-
-        /// <summary>
         /// The elder's quest menu, the quest, and the entry of what the elder says of it.
         /// </summary>
         private static void atTheElder(Engine engine, string quest, string entry)
         {
-            QuestTests.talkTo(engine, "Elder Bao");
-            QuestTests.pick(engine, "Quests");
-            QuestTests.pick(engine, quest);
-            QuestTests.pick(engine, entry);
+            NpcTests.talkTo(engine, "Elder Bao");
+            NpcTests.pick(engine, "Quests");
+            NpcTests.pick(engine, quest);
+            NpcTests.pick(engine, entry);
         }
 
         /// <summary>
@@ -170,11 +91,11 @@ namespace Tests
 
         public static void takeDoAndFinish()
         {
-            withServer(server =>
+            NpcTests.withServer(server =>
             {
                 // An archer, whose shot (the space bar) reaches the snail east of the elder.
-                Engine engine = QuestTests.enterWorldAt(server, "helper", 2, 19, null);
-                Character helper = QuestTests.character(server, "helper");
+                Engine engine = NpcTests.enterWorldAt(server, "helper", 19, 2);
+                Character helper = NpcTests.character(server, "helper");
                 int coin = helper.coin;
                 QuestTests.atTheElder(engine, "Snail Trouble", "Accept");
                 Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == 1, 100));
@@ -210,9 +131,9 @@ namespace Tests
 
         public static void cancel()
         {
-            withServer(server =>
+            NpcTests.withServer(server =>
             {
-                Engine engine = QuestTests.enterWorldAt(server, "quitter", 1, 19, c =>
+                Engine engine = NpcTests.enterWorldAt(server, "quitter", 19, 1, c =>
                 {
                     c.quests.Add(61);
                     c.questKills[61] = 1;
@@ -233,7 +154,7 @@ namespace Tests
                 Assert.NotNull(Play.find(engine, "Mushroom Patrol"));
                 lock (server.world)
                 {
-                    Character quitter = QuestTests.character(server, "quitter");
+                    Character quitter = NpcTests.character(server, "quitter");
                     Assert.Empty(quitter.quests);
                     Assert.False(quitter.questKills.ContainsKey(61));
                 }
