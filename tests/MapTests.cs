@@ -293,9 +293,9 @@ namespace Tests
             this.enterWorld(136);
             Character buddy = this.otherCharacter(200);
             MainObject other;
-            using (Bot bot = new Bot())
+            using (RawClient bot = new RawClient())
             {
-                bot.enter("friend", "pw", buddy.id);
+                bot.enterWorld(this.server, "friend", "pw", buddy.id);
                 Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
                 other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
                 Assert.IsType<Other_Players>(other);
@@ -497,9 +497,9 @@ namespace Tests
         {
             this.enterWorld(136);
             Character buddy = this.otherCharacter(156);
-            using (Bot bot = new Bot())
+            using (RawClient bot = new RawClient())
             {
-                bot.enter("friend", "pw", buddy.id);
+                bot.enterWorld(this.server, "friend", "pw", buddy.id);
                 Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
                 bot.challenge(this.hero.id, 100);
                 Assert.True(this.until(() => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));

@@ -85,6 +85,20 @@ namespace Tests
             this.send(m);
         }
 
+        /// <summary>
+        /// GLOBAL_PVP: a challenge of the player for the stake.
+        /// </summary>
+        public void challenge(int player, int stake)
+        {
+            Message m = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
+            m.writer().writeByte(Cmd_Message.GLOBAL_PVP);
+            m.writer().writeByte(0);
+            m.writer().writeByte(0);
+            m.writer().writeInt(player);
+            m.writer().writeShort(stake);
+            this.send(m);
+        }
+
         public void send(Message m)
         {
             sbyte[] data = m.getData();
