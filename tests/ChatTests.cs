@@ -297,20 +297,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Picks the menu's entry, going down the menu with the arrow key while it is not in view.
-        /// </summary>
-        private static void pick(Engine engine, string entry)
-        {
-            string at = Play.waitForText(engine, entry, 60);
-            for (int i = 0; i < 15 && at == null; i++)
-            {
-                engine.Run("key DownArrow");
-                at = Play.waitForText(engine, entry, 5);
-            }
-            Play.click(engine, at);
-        }
-
-        /// <summary>
         /// "x y" of the last place the last frame drew the text, or null.
         /// </summary>
         private static string lastText(Engine engine, string text)
@@ -337,8 +323,8 @@ namespace Tests
                 }
                 // The elder's notice board, a server menu (-115), asks for the ranking (-2 sub 32).
                 talkToElder(engine);
-                pick(engine, "Notice board");
-                pick(engine, "Ranking");
+                NpcTests.pick(engine, "Notice board");
+                NpcTests.pick(engine, "Ranking");
                 Assert.True(Play.waitForScreen(engine, GameCanvas.listplayerScr, 100));
                 Assert.NotNull(Play.waitForText(engine, "Ranking by level", 10));
                 // The list is drawn over the map, where the two stand with their names too.

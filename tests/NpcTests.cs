@@ -136,7 +136,7 @@ namespace Tests
         internal static void pick(Engine engine, string entry)
         {
             string at = Play.waitForText(engine, entry, 60);
-            for (int i = 0; i < 10 && at == null; i++)
+            for (int i = 0; i < 15 && at == null; i++)
             {
                 engine.Run("key DownArrow");
                 at = Play.waitForText(engine, entry, 5);
