@@ -14,16 +14,16 @@ namespace Tests
     public class MapTests
     {
         [Fact]
-        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        public void ThePlayerWalksJumpsAndClimbsAndTheServerKeepsWhereItStands()
         {
-            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands));
+            Fresh.run(typeof(MapTests), nameof(MapTests.thePlayerWalksJumpsAndClimbsAndTheServerKeepsWhereItStands));
         }
 
-        public static void thePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        public static void thePlayerWalksJumpsAndClimbsAndTheServerKeepsWhereItStands()
         {
             using (MapPlay play = new MapPlay())
             {
-                play.ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands();
+                play.ThePlayerWalksJumpsAndClimbsAndTheServerKeepsWhereItStands();
             }
         }
 
@@ -239,7 +239,7 @@ namespace Tests
             this.engine.Run("wait 10");
         }
 
-        public void ThePlayerWalksAndJumpsAndTheServerKeepsWhereItStands()
+        public void ThePlayerWalksJumpsAndClimbsAndTheServerKeepsWhereItStands()
         {
             this.enterWorld(136);
             this.engine.Run("down RightArrow");
@@ -265,6 +265,26 @@ namespace Tests
             lock (this.server.world)
             {
                 Assert.Equal(kept, this.hero.x);
+            }
+            // Left of where it stands, a ladder (tile column 4, rows 12 to 15) leads up to a
+            // ledge: Up at the ladder climbs it to its top, the moves going out as climbing ones.
+            using (RawClient watcher = new RawClient())
+            {
+                watcher.enterWorld(this.server, "friend", "pw", this.otherCharacter(400).id);
+                this.engine.Run("down LeftArrow");
+                bool atLadder = this.until(() => GameScreen.player.x < 5 * World.TILE - 2, 100);
+                this.engine.Run("up LeftArrow");
+                Assert.True(atLadder);
+                this.engine.Run("down UpArrow");
+                bool onLadder = this.until(() => GameScreen.player.inClimb, 20);
+                bool climbed = this.until(() => GameScreen.player.y == 12 * World.TILE && !GameScreen.player.inClimb, 100);
+                this.engine.Run("up UpArrow");
+                Assert.True(onLadder);
+                Assert.True(climbed);
+                int ladderX = 4 * World.TILE + World.TILE / 2;
+                Assert.Equal(ladderX, GameScreen.player.x);
+                Assert.NotNull(watcher.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, r => r.readByte() == Replies.OBJ_PLAYER && r.readInt() == this.hero.id && r.readShort() == ladderX && r.readShort() < 16 * World.TILE && r.readByte() == PlayerFake.IN_CLIMB));
+                Assert.True(this.until(() => { lock (this.server.world) { return this.hero.x == ladderX && this.hero.y == 12 * World.TILE; } }, 40));
             }
         }
 
