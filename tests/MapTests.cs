@@ -391,6 +391,14 @@ namespace Tests
                 Assert.True(this.hero.exp > 0);
             }
             Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
+            // A monster that the client doesn't know comes to life: the client asks for it (MONSTER_INFO).
+            lock (this.server.world)
+            {
+                Monster snail = this.snail();
+                this.server.world.maps[1].monsters.Add(new Monster { id = 50, template = snail.template, x = snail.x - 2, y = snail.y, maxHp = snail.maxHp, level = snail.level, respawnAt = 1 });
+            }
+            Assert.True(this.until(() => MainObject.get_Object(50, 1) != null, 100));
+            Assert.Equal(this.snailOnScreen().maxHp, MainObject.get_Object(50, 1).hp);
         }
 
         public void WalkingOverTheDropsPicksThemUpIntoTheBag()
