@@ -34,7 +34,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AskingToJoinAndAnInviteAcceptedPutThePlayerInTheClan()
+        public void AskingToJoinAnInviteLeftToTimeOutAndOneAcceptedPutThePlayerInTheClan()
         {
             Fresh.run(typeof(ClanTests), nameof(ClanTests.askAndInvited));
         }
@@ -393,6 +393,11 @@ namespace Tests
                 invite.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
                 invite.writer().writeByte(0);
                 invite.writer().writeInt(this.hero.id);
+                raw.send(invite);
+                Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
+                // Left alone, the popup refuses when its time is up: the server drops the invite.
+                Assert.True(this.waitFor(() => this.locked(() => !this.clan.invited.Contains(this.hero.id)), 600));
+                Assert.False(this.locked(() => this.clan.members.Exists(m => m.id == this.hero.id)));
                 raw.send(invite);
                 Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
                 // The popup takes taps once it has come to rest.
