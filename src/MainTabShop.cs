@@ -85,15 +85,6 @@ public abstract class MainTabShop : MainTab
         this.list.setMaxCamera(this.hLechHair + MainTab.w2Box + this.numRow * pitch - MainTab.hPaintInTab);
     }
 
-    /// <summary>
-    /// The item in a cell, or null for the empty cells after the last item (the grid has at least
-    /// the bag's size of cells).
-    /// </summary>
-    protected MainItem itemAt(int index)
-    {
-        return index >= 0 && index < this.vecShop.size() ? (MainItem)this.vecShop.elementAt(index) : null;
-    }
-
     private int getNumCell()
     {
         return this.numRow * MainTab.numwItemBox;
@@ -140,7 +131,7 @@ public abstract class MainTabShop : MainTab
     public virtual void getItemCurNew(bool isSetList)
     {
         this.resetShowInfo();
-        this.itemCur = this.itemAt(this.mainSelect);
+        this.itemCur = (MainItem)this.vecShop.elementAt(this.mainSelect);
         this.setPosCmd(this.getMenuActionItem());
         if (isSetList)
         {
@@ -293,7 +284,7 @@ public abstract class MainTabShop : MainTab
         int nCell = this.getNumCell();
         for (int i = 0; i < nCell; i++)
         {
-            MainItem item = this.itemAt(i);
+            MainItem item = (MainItem)this.vecShop.elementAt(i);
             if (item != null)
             {
                 item.paint(g, this.getXCell(i), this.getYCell(i), this.wItem, true, true);

@@ -79,7 +79,7 @@ public class Tab_InvenSell : MainTab {
 		this.hPlus = 20;
 		// mainSelect is -1 here, so this relies on elementAt returning null for an out-of-range
 		// index rather than throwing.
-		this.itemCur = (this.mainSelect >= 0 && this.mainSelect < this.vecShop.size() ? (MainItem)this.vecShop.elementAt(this.mainSelect) : null);
+		this.itemCur = (MainItem)this.vecShop.elementAt(this.mainSelect);
 		this.set_wh(5);
 		this.beginFocus();
 	}
@@ -426,7 +426,7 @@ public class Tab_InvenSell : MainTab {
 			isSetList = false;
 		}
 		// For a selection of -1 this needs elementAt to return null, and then no commands are set.
-		this.itemCur = (this.mainSelect >= 0 && this.mainSelect < this.vecShop.size() ? (MainItem)this.vecShop.elementAt(this.mainSelect) : null);
+		this.itemCur = (MainItem)this.vecShop.elementAt(this.mainSelect);
 		bool flag3 = this.mainSelect >= 0;
 		if (flag3)
 		{
@@ -519,7 +519,7 @@ public class Tab_InvenSell : MainTab {
 				}
 				else
 				{
-					MainItem item = (this.mainSelect >= 0 && this.mainSelect < this.vecShop.size() ? (MainItem)this.vecShop.elementAt(this.mainSelect) : null);
+					MainItem item = (MainItem)this.vecShop.elementAt(this.mainSelect);
 					bool flag3 = item != null;
 					if (flag3)
 					{

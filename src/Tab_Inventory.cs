@@ -133,7 +133,7 @@ public class Tab_Inventory : MainTabShop {
 		bool flag = GameCanvas.currentScreen != null && GameCanvas.currentScreen.getCurTypetab(1);
 		if (flag)
 		{
-			MainItem item = this.itemAt(this.mainSelect);
+			MainItem item = (MainItem)this.vecShop.elementAt(this.mainSelect);
 			bool flag2 = item != null;
 			if (flag2)
 			{

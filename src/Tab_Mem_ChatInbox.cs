@@ -164,7 +164,7 @@ public class Tab_Mem_ChatInbox : MainTab
         {
             this.list.setToX(yRow);
         }
-        this.objCur = (this.mainSelect >= 0 && this.mainSelect < this.vecMem.size()) ? (InfoMemList)this.vecMem.elementAt(this.mainSelect) : null;
+        this.objCur = (InfoMemList)this.vecMem.elementAt(this.mainSelect);
         mVector vec = new mVector("Tab_Mem_ChatInbox cmd");
         if (this.objCur != null && this.cmdChat != null)
         {

@@ -101,12 +101,7 @@ namespace Tests
 
         public void send(Message m)
         {
-            sbyte[] data = m.getData();
-            byte[] frame = new byte[3 + data.Length];
-            frame[0] = (byte)m.command;
-            frame[1] = (byte)(data.Length >> 8);
-            frame[2] = (byte)data.Length;
-            Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+            byte[] frame = Connection.frame(m);
             this.stream.Write(frame, 0, frame.Length);
         }
 
@@ -138,20 +133,14 @@ namespace Tests
 
         private void read()
         {
-            byte[] head = new byte[3];
             try
             {
                 while (true)
                 {
-                    this.stream.ReadExactly(head, 0, 3);
-                    int length = (head[1] << 8) | head[2];
-                    byte[] body = new byte[length];
-                    this.stream.ReadExactly(body, 0, length);
-                    sbyte[] data = new sbyte[length];
-                    Buffer.BlockCopy(body, 0, data, 0, length);
+                    Message m = Connection.readFrame(this.stream);
                     lock (this.received)
                     {
-                        this.received.Add(new Message((sbyte)head[0], data));
+                        this.received.Add(m);
                     }
                 }
             }

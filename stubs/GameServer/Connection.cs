@@ -60,18 +60,11 @@ namespace GameServer
         /// </summary>
         private void run()
         {
-            byte[] head = new byte[3];
             try
             {
                 while (true)
                 {
-                    this.stream.ReadExactly(head, 0, 3);
-                    int length = (head[1] << 8) | head[2];
-                    byte[] body = new byte[length];
-                    this.stream.ReadExactly(body, 0, length);
-                    sbyte[] data = new sbyte[length];
-                    Buffer.BlockCopy(body, 0, data, 0, length);
-                    this.server.handlers.handle(this, new Message((sbyte)head[0], data));
+                    this.server.handlers.handle(this, Connection.readFrame(this.stream));
                 }
             }
             catch (Exception)
@@ -83,10 +76,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Writes one message; a failed write closes the connection. A payload longer than the
-        /// frame's length field holds is a mistake in the data, and throws.
+        /// The message as one frame. A payload longer than the frame's length field holds is a
+        /// mistake in the data, and throws.
         /// </summary>
-        public void send(Message m)
+        public static byte[] frame(Message m)
         {
             sbyte[] data = m.getData();
             if (data.Length > 65535)
@@ -98,6 +91,30 @@ namespace GameServer
             frame[1] = (byte)(data.Length >> 8);
             frame[2] = (byte)data.Length;
             Buffer.BlockCopy(data, 0, frame, 3, data.Length);
+            return frame;
+        }
+
+        /// <summary>
+        /// Reads the next frame from the stream; throws once the stream has ended.
+        /// </summary>
+        public static Message readFrame(NetworkStream stream)
+        {
+            byte[] head = new byte[3];
+            stream.ReadExactly(head, 0, 3);
+            int length = (head[1] << 8) | head[2];
+            byte[] body = new byte[length];
+            stream.ReadExactly(body, 0, length);
+            sbyte[] data = new sbyte[length];
+            Buffer.BlockCopy(body, 0, data, 0, length);
+            return new Message((sbyte)head[0], data);
+        }
+
+        /// <summary>
+        /// Writes one message; a failed write closes the connection.
+        /// </summary>
+        public void send(Message m)
+        {
+            byte[] frame = Connection.frame(m);
             lock (this.sendLock)
             {
                 try

@@ -171,7 +171,7 @@ namespace GameServer
         private ClanLine clanLine(Clan k, int from, string text)
         {
             k.lastLine++;
-            return new ClanLine { id = k.lastLine, from = from, text = text, time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+            return new ClanLine { id = k.lastLine, from = from, text = text, time = Replies.now() };
         }
 
         private Message clanChatOf(sbyte type, Clan k, List<ClanLine> lines)

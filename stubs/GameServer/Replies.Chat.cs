@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>
         /// The server's clock in milliseconds, as Templates.clock gives it.
         /// </summary>
-        private static long now()
+        internal static long now()
         {
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
@@ -77,7 +77,10 @@ namespace GameServer
             return m;
         }
 
-        private static void writeLong(DataOutputStream o, long v)
+        /// <summary>
+        /// A Java long as the client's readLong reads it (its DataOutputStream writes no long).
+        /// </summary>
+        internal static void writeLong(DataOutputStream o, long v)
         {
             o.writeInt((int)(v >> 32));
             o.writeInt((int)v);

@@ -175,7 +175,7 @@ namespace GameServer
                 o.writeUTF(names[i]);
                 o.writeUTF(lines[i].text);
                 o.writeByte(ranks[i]);
-                Replies.clanTime(o, lines[i].time);
+                Replies.writeLong(o, lines[i].time);
             }
             return m;
         }
@@ -201,7 +201,7 @@ namespace GameServer
                     o.writeUTF(names[i]);
                 }
                 o.writeUTF(l.text);
-                Replies.clanTime(o, l.time);
+                Replies.writeLong(o, l.time);
                 if (l.asker >= 0)
                 {
                     o.writeInt(l.asker);
@@ -209,15 +209,6 @@ namespace GameServer
                 }
             }
             return m;
-        }
-
-        /// <summary>
-        /// A time as the client's readLong reads it (its DataOutputStream writes no long).
-        /// </summary>
-        private static void clanTime(DataOutputStream o, long time)
-        {
-            o.writeInt((int)(time >> 32));
-            o.writeInt((int)time);
         }
 
         public static Message clanHistoryRemoved(ClanLine l)

@@ -465,9 +465,7 @@ namespace GameServer
         /// </summary>
         public static void clock(DataOutputStream o)
         {
-            long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            o.writeInt((int)(now >> 32));
-            o.writeInt((int)now);
+            Replies.writeLong(o, Replies.now());
         }
     }
 }
