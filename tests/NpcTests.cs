@@ -235,6 +235,8 @@ namespace Tests
                 // Fire is the screen's centre command, "faster".
                 engine.Run("key Return");
                 Assert.True(waitForMap(engine, 2, 600));
+                // Some seconds on, the player is still there: arriving is not reaching the field's gate.
+                engine.Run("wait 100");
                 Character sailor = character(server, "sailor");
                 Assert.Equal(2, sailor.map);
                 Assert.Equal(gem - Handlers.BOAT_FASTER_GEMS, sailor.gem);
@@ -257,6 +259,8 @@ namespace Tests
                 Assert.True(EagleTeleport.vTeleport.size() > 0);
                 Assert.True(waitForMap(engine, 2, 600));
                 Assert.NotNull(Play.waitForText(engine, "Willow Village", 100));
+                // Some seconds on, the player is still there: arriving is not reaching the field's gate.
+                engine.Run("wait 100");
                 Assert.Equal(2, character(server, "rider").map);
             });
         }
@@ -314,6 +318,8 @@ namespace Tests
                 Assert.NotNull(Play.waitForText(engine, "Green Field", 40));
                 Play.click(engine, Play.waitForText(engine, Lang.go, 40));
                 Assert.True(waitForMap(engine, 2, 600));
+                // Some seconds on, the player is still there: arriving is not reaching the field's gate.
+                engine.Run("wait 100");
                 Character traveller = character(server, "traveller");
                 Assert.Equal(2, traveller.map);
                 Assert.Equal(coin - server.world.maps[2].data.fare, traveller.coin);
