@@ -22,6 +22,12 @@ namespace GameServer
         private const int MAX_DONATE_COIN = 9999;
         private const int MAX_DONATE_GEM = 20;
 
+        /// <summary>
+        /// The notice board's entry that founds a clan, and its form (-117) that asks for the
+        /// clan's name.
+        /// </summary>
+        public const int BOARD_CLAN = 11, INPUT_CLAN = 2;
+
         private void registerClan()
         {
             this.on(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CLAN, this.clan);
@@ -318,10 +324,35 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The character joins as a warrior (its invite and join requests done with): its tag to
-        /// its map, the members to the clan, a line in the history.
+        /// A player in no clan founds one of the name typed in the form (its tag the name's first
+        /// three letters) and heads it.
         /// </summary>
-        private void clanJoin(Clan k, Character c)
+        private void clanFound(Connection c, string name)
+        {
+            name = name.Trim();
+            string refused = this.clanOf(c.character.id) != null ? "You are in a clan already."
+                : name.Length < 3 || name.Length > 12 ? "A clan's name has 3 to 12 letters."
+                : this.world.clans.Exists(x => string.Equals(x.name, name, StringComparison.OrdinalIgnoreCase)) ? "The clan " + name + " exists already."
+                : null;
+            if (refused != null)
+            {
+                c.send(Replies.notice(Replies.NOTICE_DIALOG, refused));
+                return;
+            }
+            Clan k = new Clan { id = 1, name = name, shortName = name.Substring(0, 3).ToUpperInvariant() };
+            foreach (Clan x in this.world.clans)
+            {
+                k.id = Math.Max(k.id, x.id + 1);
+            }
+            this.world.clans.Add(k);
+            this.clanJoin(k, c.character, Handlers.RANK_HEAD);
+        }
+
+        /// <summary>
+        /// The character joins, as a warrior unless it founds the clan (its invite and join
+        /// requests done with): its tag to its map, the members to the clan, a line in the history.
+        /// </summary>
+        private void clanJoin(Clan k, Character c, int rank = Handlers.RANK_WARRIOR)
         {
             if (k.members.Count >= k.maxMembers)
             {
@@ -334,14 +365,14 @@ namespace GameServer
                 k.history.Remove(asked);
                 this.clanTell(k, Replies.clanHistoryRemoved(asked));
             }
-            k.members.Add(new ClanMember { id = c.id, rank = Handlers.RANK_WARRIOR });
+            k.members.Add(new ClanMember { id = c.id, rank = rank });
             if (this.clanOnline(c.id) != null)
             {
-                this.clanTellMap(c, Replies.clanOf(k, c, Handlers.RANK_WARRIOR));
+                this.clanTellMap(c, Replies.clanOf(k, c, rank));
             }
             this.clanSendMembers(k);
             this.clanTell(k, Replies.clanData(k));
-            this.clanHistoryAdd(k, this.clanLine(k, -1, c.name + " joined the clan."));
+            this.clanHistoryAdd(k, this.clanLine(k, -1, c.name + (rank == Handlers.RANK_HEAD ? " founded the clan." : " joined the clan.")));
         }
 
         /// <summary>

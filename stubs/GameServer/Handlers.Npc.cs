@@ -179,6 +179,7 @@ namespace GameServer
                         (BOARD_WARNING, "Warning"), (BOARD_WEBSITE, "Website"), (BOARD_NEWS, "News"), (BOARD_HINT, "Hint"),
                         (BOARD_ALERT, "Alert"), (BOARD_COUNTDOWN, "Countdown"),
                         (BOARD_RANKING, "Ranking"),
+                        (BOARD_CLAN, "Found a clan"),
                     }));
                     break;
             }
@@ -294,6 +295,9 @@ namespace GameServer
                 case BOARD_RANKING:
                     this.ranking(c);
                     break;
+                case BOARD_CLAN:
+                    c.send(Replies.input(INPUT_CLAN, "Your clan's name", new List<(string, int, int)> { ("Name", 12, 0) }));
+                    break;
             }
         }
 
@@ -334,6 +338,11 @@ namespace GameServer
             for (int i = 0; i < texts.Length; i++)
             {
                 texts[i] = r.readUTF();
+            }
+            if (c.inWorld && id == INPUT_CLAN && texts.Length == 1)
+            {
+                this.clanFound(c, texts[0]);
+                return;
             }
             if (!c.inWorld || id != INPUT_MOTTO || texts.Length != 1)
             {
