@@ -128,9 +128,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Starts the server with the account's character Hero, head of the clan Wolves [WLF], and
-        /// Mira of another account, a warrior of the clan when miraRank is 3, and the program;
-        /// logs in and plays Hero. setup adds to the world before the server starts.
+        /// Starts the server with the account's character Hero, head of the clan Wolves [WLF] unless
+        /// heroInClan is false, and Mira of another account, a warrior of the clan when miraRank is
+        /// 3 (no clan when neither is in it), and the program; logs in and plays Hero. setup adds
+        /// to the world before the server starts.
         /// </summary>
         private void enterWorld(int miraRank, Action setup = null, bool heroInClan = true, Action online = null)
         {
@@ -149,7 +150,10 @@ namespace Tests
             {
                 this.clan.members.Add(new ClanMember { id = this.mira.id, rank = miraRank });
             }
-            w.clans.Add(this.clan);
+            if (this.clan.members.Count > 0)
+            {
+                w.clans.Add(this.clan);
+            }
             setup?.Invoke();
             this.server.Start();
             online?.Invoke();
@@ -422,12 +426,29 @@ namespace Tests
         private void inviteBody()
         {
             RawClient raw = null;
-            this.enterWorld(-1, online: () => raw = this.miraOnline());
+            // Hero by the elder, in no clan; Mira a few tiles right of him.
+            this.enterWorld(-1, () => this.hero.x = this.mira.x = 21 * World.TILE + World.TILE / 2, false, () => raw = this.miraOnline());
             try
             {
+                // Hero founds the clan at the elder's notice board and heads it.
+                NpcTests.talkTo(this.engine, "Elder Bao");
+                NpcTests.pick(this.engine, "Notice board");
+                NpcTests.pick(this.engine, "Found a clan");
+                Assert.NotNull(this.waitForText("Your clan's name", 200));
+                this.engine.Run("type Wolves");
+                this.click(Lang.ok);
+                Assert.NotNull(this.waitForText("[WOL] Hero", 100));
+                this.clan = this.locked(() => this.server.world.clans.Find(k => k.name == "Wolves"));
+                Assert.Equal(0, this.locked(() => this.clan.members.Find(m => m.id == this.hero.id).rank));
+
                 Assert.NotNull(this.waitForText("Mira", 50));
                 this.tapMira();
                 this.engine.Run("wait 30");
+                // While the elder keeps the focus, a tap first takes it to her.
+                if (GameScreen.objFocus != GameScreen.findCharInMap(this.mira.id, ReadMessenge.CAT_PLAYER))
+                {
+                    this.tapMira();
+                }
                 this.tapMira();
                 this.click(Lang.clanRequest);
                 Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
@@ -445,7 +466,7 @@ namespace Tests
                 this.click(Lang.clanRequest);
                 Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
                 this.answerInvite(raw, Replies.CLAN_ACCEPT);
-                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                Assert.NotNull(this.waitForText("[WOL] Mira", 50));
                 Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.mira.id).rank));
             }
             finally
