@@ -1604,15 +1604,12 @@ public class Tab_lvupItem : MainTab {
 	}
 	
 	/// <summary>
-	/// Moves the focus to select_0 6, which hides commands in getMenuActionItem, and starts the
-	/// animation at stt 0.
+	/// Moves the focus to the result slot 4 and starts the animation at stt 0.
 	/// </summary>
 	public void addEff()
 	{
 		base.mainSelect = 0;
-		this.select_0 = 6;
-		// select_0 6 is out of range for mposItem (5 entries), so this line throws unless the
-		// index is changed.
+		this.select_0 = 4;
 		this.xSelect = this.mposItem[this.select_0][0];
 		this.ySelect = this.mposItem[this.select_0][1];
 		this.itemCur = null;
@@ -1634,14 +1631,13 @@ public class Tab_lvupItem : MainTab {
 	}
 	
 	/// <summary>
-	/// itemMain is nulled before getvecItem so the filter sees no main item and lists every
+	/// itemMain is emptied before getvecItem so the filter sees no main item and lists every
 	/// upgradable item and stone again. Then slot 4 gets the result.
 	/// </summary>
 	private void reset()
 	{
-		this.itemMain = null;
-		this.getvecItem();
 		this.itemMain = new MainItem[5];
+		this.getvecItem();
 		this.setisCanPaintLine(-1, true);
 		this.setItemMain(4, this.itemDone);
 		this.itemDone = null;
