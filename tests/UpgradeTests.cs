@@ -96,6 +96,7 @@ namespace Tests
             this.server = new Server(Server.DEFAULT_PORT);
             World w = this.server.world;
             w.createCharacter(w.account("player"), "Hero", 1, out this.hero);
+            this.hero.x = 19 * World.TILE + World.TILE / 2;
             this.hero.gem = 200;
             this.give(new OwnedItem { template = 0, enchantMax = 80, attributes = { new ValueData { id = 2, value = 6 } } });
             this.give(new OwnedItem { template = 1, enchant = 20, stones = { 2, 2 }, locked = true, attributes = { new ValueData { id = 2, value = 15 }, new ValueData { id = 4, value = 3 } } });
@@ -285,6 +286,15 @@ namespace Tests
         }
 
         /// <summary>
+        /// Talks to Elder Bao and picks the entry of his menu that opens an upgrade's screen.
+        /// </summary>
+        private void atElder(string entry)
+        {
+            NpcTests.talkTo(this.engine, "Elder Bao");
+            NpcTests.pick(this.engine, entry);
+        }
+
+        /// <summary>
         /// The quick menu's bag, then the bag's cell that holds the named thing.
         /// </summary>
         private void openBagAt(string name)
@@ -391,7 +401,7 @@ namespace Tests
         {
             using Upgrading u = new Upgrading();
             u.enterWorld();
-            u.server.handlers.openSplit(u.connection());
+            u.atElder("Split");
             Assert.True(u.shows(Lang.enchant + ":20/100"));
             u.tap(Lang.bovao);
             u.tap(Lang.split, p => p.y > 400);
@@ -414,7 +424,7 @@ namespace Tests
             using Upgrading u = new Upgrading();
             u.server.world.random = new Roll(0);
             u.enterWorld();
-            u.server.handlers.openEnhance(u.connection());
+            u.atElder("Enhance");
             Assert.True(u.shows("[" + Lang.main + "]"));
             for (int i = 0; i < 2; i++)
             {
@@ -425,14 +435,20 @@ namespace Tests
                 }
                 u.tap(Lang.bovao);
             }
+            u.pick("Luck Charm", "LeftArrow");
+            u.tap(Lang.bovao);
             u.tap(Lang.enhancement, p => p.y > 400);
-            Assert.True(u.shows(Lang.enhancement + " Cloth Shirt " + Lang.with + " " + Lang.success_rate + " 50% ?"));
+            Assert.True(u.shows(Lang.enhancement + " Cloth Shirt " + Lang.with + " " + Lang.success_rate + " 70% ?"));
             u.tap(Lang.enhancement, p => p.x > 500);
             for (int i = 0; i < 100 && u.pieces(4) > 1; i++)
             {
                 u.engine.Frame();
             }
-            u.engine.Run("wait 5");
+            // The shirts have left their slots (no enhance is offered) and the better shirt shows
+            // in the result slot, each value drawn apart from its name.
+            Assert.True(u.shows(Lang.layra, 200));
+            Assert.Empty(u.places(Lang.enhancement).FindAll(p => p.y > 400));
+            Assert.True(u.says("Def  4 HP  12"));
             OwnedItem shirt = u.item(4);
             Assert.Equal(1, u.pieces(4));
             Assert.Equal(1, shirt.plus);
@@ -510,7 +526,7 @@ namespace Tests
         {
             using Upgrading u = new Upgrading();
             u.enterWorld();
-            u.server.handlers.openRepair(u.connection());
+            u.atElder("Repair");
             Assert.True(u.shows(Lang.enchant + ":0/80"));
             u.tap(Lang.bovao);
             u.tap(Lang.repair, p => p.y > 400);
