@@ -525,6 +525,11 @@ namespace Tests
         {
             this.enterWorld(136);
             Character buddy = this.otherCharacter(156);
+            int coin = this.hero.coin;
+            lock (this.server.world)
+            {
+                buddy.hp = 30;
+            }
             using (RawClient bot = new RawClient())
             {
                 bot.enterWorld(this.server, "friend", "pw", buddy.id);
@@ -536,7 +541,34 @@ namespace Tests
                 Assert.NotNull(ok);
                 Play.click(this.engine, ok);
                 Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
+                // The duel sets the two on opposite sides: the hero's blows fell Buddy, who pays
+                // the stake; the win shows and the sides are taken back.
+                MainObject other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
+                Assert.True(this.until(() => GameScreen.player.setFightPk(other), 40));
+                this.shootUntil(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 0; } });
+                Assert.True(this.until(() => MapPlay.shows(Effect_End.End_String_Win), 40));
+                lock (this.server.world)
+                {
+                    Assert.Equal(coin + 100, this.hero.coin);
+                    Assert.Equal(coin - 100, buddy.coin);
+                }
+                Assert.True(this.until(() => GameScreen.player.typePK == -1 && other.typePK == -1, 40));
             }
+        }
+
+        /// <summary>
+        /// Whether an effect of the type is on the screen.
+        /// </summary>
+        private static bool shows(int type)
+        {
+            for (int i = 0; i < EffectManager.hiEffects.size(); i++)
+            {
+                if (((MainEffect)EffectManager.hiEffects.elementAt(i)).typeEffect == type)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public void CollectingAQuestObjectPutsItsItemInTheBag()

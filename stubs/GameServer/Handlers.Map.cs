@@ -556,7 +556,7 @@ namespace GameServer
                 return;
             }
             c.character.pkFlag = flag;
-            this.toMap(c.character.map, Replies.pkFlag(c.character), null);
+            this.toMap(c.character.map, Replies.pkFlag(c.character, flag), null);
         }
 
         /// <summary>
@@ -578,8 +578,9 @@ namespace GameServer
 
         /// <summary>
         /// GLOBAL_PVP 0: a challenge (0) of a player on the map for a stake both can pay, which
-        /// the other side sees as a popup; its acceptance (1), which starts the duel; its
-        /// refusal (2), which the challenger is told of.
+        /// the other side sees as a popup; its acceptance (1), which starts the duel and shows
+        /// the two on opposite sides (PK flags 0 and 1, which MainObject.setFightPk lets fight);
+        /// its refusal (2), which the challenger is told of.
         /// </summary>
         private void pvp(Connection c, DataInputStream r)
         {
@@ -618,6 +619,7 @@ namespace GameServer
                     Message start = Replies.pvp(ReadMessenge.SUB_THACHDAU_TIME_START);
                     start.writer().writeByte(3);
                     p.send(start);
+                    this.toMap(p.character.map, Replies.pkFlag(p.character, p == c ? 1 : 0), null);
                 }
             }
             else if (action == 2)
@@ -628,7 +630,7 @@ namespace GameServer
 
         /// <summary>
         /// A duel's blow: the loser is left at 1 hp and pays the stake; the winner gains a pvp
-        /// point.
+        /// point; both show their own PK flags again.
         /// </summary>
         private void duelHit(Connection c, int targetId)
         {
@@ -649,6 +651,8 @@ namespace GameServer
             }
             this.duels.Remove(c);
             this.duels.Remove(duel.other);
+            this.toMap(me.map, Replies.pkFlag(me, me.pkFlag), null);
+            this.toMap(other.map, Replies.pkFlag(other, other.pkFlag), null);
             int stake = Math.Min(duel.stake, other.coin);
             other.coin -= stake;
             me.coin += stake;

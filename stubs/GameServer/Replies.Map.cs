@@ -232,12 +232,12 @@ namespace GameServer
         /// <summary>
         /// ReadMessenge.pk_flag 0: whose flag, and which.
         /// </summary>
-        public static Message pkFlag(Character c)
+        public static Message pkFlag(Character c, int flag)
         {
             Message m = Replies.sub(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_FLAG);
             m.writer().writeByte(0);
             m.writer().writeInt(c.id);
-            m.writer().writeByte(c.pkFlag);
+            m.writer().writeByte(flag);
             return m;
         }
 
