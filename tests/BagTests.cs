@@ -180,7 +180,7 @@ namespace Tests
         /// <summary>
         /// Taps cell i of the bag's grid.
         /// </summary>
-        private static void tapCell(Engine engine, int i)
+        internal static void tapCell(Engine engine, int i)
         {
             int pitch = MainTab.wItemCur + MainTab.w2Box;
             BagTests.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
@@ -204,7 +204,7 @@ namespace Tests
             Assert.Fail("nothing of template " + template + " is worn");
         }
 
-        private static int cellOf(int template, sbyte typeObject)
+        internal static int cellOf(int template, sbyte typeObject)
         {
             for (int i = 0; i < Player.vecInventory.size(); i++)
             {

@@ -588,7 +588,7 @@ namespace Tests
 
         public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
         {
-            this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; });
+            this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; c.potions.Add(new OwnedStack { slot = World.nextSlot(c), template = 6, count = 1 }); });
             Assert.True(this.until(() => ServerBuff.vecBuff.size() == 1 && GameScreen.player.isMount && GameScreen.player.overpowerPoint == Replies.OVERPOWER_MAX, 20));
             iCommand overpower = PaintInfoGameScreen.cmd_Overpower;
             this.engine.Run("click " + (overpower.xCmd + 4) * 2 + " " + (overpower.yCmd + 4) * 2);
@@ -604,6 +604,16 @@ namespace Tests
             lock (this.server.world)
             {
                 Assert.Equal(-1, this.hero.mount);
+            }
+            // Back on through the bag: the horse whistle (a mount potion, the shop's) is used up.
+            this.menu(1);
+            BagTests.tapCell(this.engine, BagTests.cellOf(6, 4));
+            Play.click(this.engine, Play.waitForText(this.engine, Lang.use, 20));
+            Assert.True(this.until(() => GameScreen.player.isMount, 40));
+            lock (this.server.world)
+            {
+                Assert.Equal(0, this.hero.mount);
+                Assert.DoesNotContain(this.hero.potions, p => p.template == 6);
             }
         }
     }

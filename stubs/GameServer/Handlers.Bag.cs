@@ -527,7 +527,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A health (type 1) or mana (type 2) potion raises hp or mp by its value, up to the most.
+        /// The mount potion's type (Potion.isPotionMount).
+        /// </summary>
+        public const int MOUNT_POTION = 26;
+
+        /// <summary>
+        /// A health (type 1) or mana (type 2) potion raises hp or mp by its value, up to the most;
+        /// a mount potion puts the player on its mount (the value), before all on the map.
         /// </summary>
         private string drink(Connection c, short slot)
         {
@@ -538,6 +544,16 @@ namespace GameServer
                 return "No such potion.";
             }
             PotionData d = this.world.data.potion(p.template);
+            if (d.type == Handlers.MOUNT_POTION)
+            {
+                ch.mount = d.value;
+                if (--p.count <= 0)
+                {
+                    ch.potions.Remove(p);
+                }
+                this.toMap(ch.map, Replies.mount(ch, this.play.mount), null);
+                return null;
+            }
             int[] att = this.world.attributes(ch);
             int type = d.type == 2 ? World.ATTR_MP : World.ATTR_HP;
             int before = type == World.ATTR_HP ? ch.hp : ch.mp;
