@@ -617,6 +617,8 @@ namespace Tests
                 using (RawClient other = new RawClient())
                 {
                     other.enterWorld(server, "buyer", "secret", buyer.id);
+                    // Come after the stall opened, he is shown it on arrival.
+                    Assert.NotNull(other.waitFor(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL, m => m.readByte() == ReadMessenge.CHATSELL_START && m.readInt() == hero.id && m.readUTF() == "Cheap ring"));
                     Message open = Replies.sub(Cmd_Message.SUB_COMMAND_GLOBAL, Cmd_Message.GLOBAL_CHATSELL);
                     open.writer().writeByte(2);
                     open.writer().writeInt(hero.id);

@@ -198,6 +198,10 @@ namespace GameServer
                     {
                         c.send(Replies.mount(p.character, this.play.mount));
                     }
+                    foreach (Connection p in this.onMap(c.character.map, null).FindAll(p => p.character.stallAdvert != null))
+                    {
+                        c.send(Replies.stallOpen(p.character));
+                    }
                     continue;
                 }
                 List<Connection> now2 = this.onMap(c.character.map, c);
