@@ -31,7 +31,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheShopSellsAnItemPotionsAndACloakForCoins()
+        public void TheNpcsShopsSellAnItemAndPotionsAndRefuseTheClanFundWithoutAClan()
         {
             Fresh.run(typeof(BagTests), nameof(BagTests.shop));
         }
@@ -383,38 +383,49 @@ namespace Tests
             engine.Run("wait 3");
         }
 
+        /// <summary>
+        /// Opens the shop picked by its name in the menu of the NPC's "Shop".
+        /// </summary>
+        private static void shopOf(Engine engine, string shop)
+        {
+            NpcTests.talkTo(engine, "Elder Bao");
+            NpcTests.pick(engine, "Shop");
+            NpcTests.pick(engine, shop);
+            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
+            Assert.NotNull(Play.waitForText(engine, shop, 10));
+        }
+
         public static void shop()
         {
             Server server = new Server(19187, null, null);
             try
             {
-                Engine engine = BagTests.startInWorld(server, null);
+                Engine engine = BagTests.startInWorld(server, c => c.x = 19 * World.TILE);
                 Character hero = BagTests.hero(server);
-                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
-                Assert.NotNull(Play.waitForText(engine, "Goods", 10));
+                BagTests.shopOf(engine, "Goods");
                 // A shirt for 40.
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
                 Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 460, 40));
-                // The cloak for 120, after the question of the money.
+                // The cloak for 120 from the clan's fund, the only money asked: refused without a clan.
                 BagTests.tapCell(engine, 2);
                 BagTests.tap(engine, Lang.cmdBuy);
                 BagTests.tap(engine, Lang.money_clan);
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 340, 40));
-                Assert.True(BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) >= 0);
+                Assert.NotNull(Play.waitForText(engine, "You are in no clan.", 40));
+                Assert.True(Player.Chestcoin == 460 && BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) < 0);
                 // Ten health potions for 10 each.
-                BagTests.open(engine, server, (h, c) => h.openShop(c, 2));
-                Assert.NotNull(Play.waitForText(engine, "Potions", 10));
+                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                BagTests.shopOf(engine, "Potions");
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
                 BagTests.tap(engine, "10");
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 240, 40));
+                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 360, 40));
                 Assert.Equal(15, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(0, 4))).numPotion);
                 lock (server.world)
                 {
-                    Assert.Equal(240, hero.coin);
+                    Assert.Equal(360, hero.coin);
                     Assert.Contains(hero.items, i => i.template == 4);
-                    Assert.Contains(hero.items, i => i.template == 7);
+                    Assert.DoesNotContain(hero.items, i => i.template == 7);
                     Assert.Equal(15, hero.potions.Find(p => p.template == 0).count);
                 }
             }

@@ -298,6 +298,11 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The clan's fund as the kind of money of a purchase (RequestPopup's cmdOk_buyCloak_quybang).
+        /// </summary>
+        public const sbyte MONEY_CLAN = 12;
+
         private bool bagFull(Character ch)
         {
             return ch.potions.Count + ch.items.Count + ch.questItems.Count >= ch.maxInventory;
@@ -305,7 +310,8 @@ namespace GameServer
 
         /// <summary>
         /// GLOBAL_OPEN_SHOP: shop, template, then the count for potions or the kind of money for a
-        /// cloak (paid in coins here); the price comes off the coins.
+        /// cloak; the price comes off the coins, or off the clan's fund (MONEY_CLAN), refused
+        /// without a clan.
         /// </summary>
         private void buy(Connection c, DataInputStream r)
         {
@@ -322,8 +328,14 @@ namespace GameServer
             bool potion = shop.type == ShopData.POTIONS;
             int count = potion ? r.readInt() : 1;
             OwnedStack stack = potion ? ch.potions.Find(x => x.template == template) : null;
+            bool fund = !potion && r.available() > 0 && r.readByte() == Handlers.MONEY_CLAN;
+            Clan k = fund ? this.clanOf(ch.id) : null;
             string error = null;
-            if (count <= 0 || (long)ware.coin * count > ch.coin)
+            if (fund && k == null)
+            {
+                error = "You are in no clan.";
+            }
+            else if (count <= 0 || (long)ware.coin * count > (k != null ? k.coin : ch.coin))
             {
                 error = "You don't have enough coins.";
             }
@@ -333,7 +345,15 @@ namespace GameServer
             }
             else
             {
-                ch.coin -= ware.coin * count;
+                if (k != null)
+                {
+                    k.coin -= ware.coin;
+                    this.clanTell(k, Replies.clanMoney(k));
+                }
+                else
+                {
+                    ch.coin -= ware.coin * count;
+                }
                 if (stack != null)
                 {
                     stack.count += count;

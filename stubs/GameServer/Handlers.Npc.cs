@@ -22,6 +22,11 @@ namespace GameServer
         /// </summary>
         public const int MENU_TRAVEL = 1;
 
+        /// <summary>
+        /// The NPC's menu of its shops (-2 sub 20 menuType), whose entries are the shops' ids.
+        /// </summary>
+        public const int MENU_SHOP = 4;
+
         public const int TRAVEL_WORLD_MAP = 0, TRAVEL_EAGLE = 1, TRAVEL_BOAT = 2;
 
         /// <summary>
@@ -135,6 +140,11 @@ namespace GameServer
                 this.travel(c, index);
                 return;
             }
+            if (menu == MENU_SHOP)
+            {
+                this.openShop(c, index);
+                return;
+            }
             if (menu == MENU_LUCKYJAR)
             {
                 this.openLuckyJar(c, index);
@@ -185,14 +195,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The NPC's shop (Bag, "Tabs, bag, shop, chest..." fills it: GLOBAL_OPEN_SHOP).
+        /// The NPC's shops, each by its name, for the one to open (Bag, "Tabs, bag, shop, chest..."
+        /// fills it: GLOBAL_OPEN_SHOP).
         /// </summary>
         private void npcShop(Connection c, NpcData npc)
         {
-            ShopData shop = this.world.data.shops.shops.Find(x => x.npc == npc.id);
-            if (shop != null)
+            List<(string, int)> shops = this.world.data.shops.shops.FindAll(x => x.npc == npc.id).ConvertAll(x => (x.name, x.id));
+            if (shops.Count > 0)
             {
-                this.openShop(c, shop.id);
+                c.send(Replies.npcMenu(npc.id, MENU_SHOP, "Which shop?", shops));
             }
         }
 
