@@ -20,6 +20,12 @@ namespace Tests
         }
 
         [Fact]
+        public void WorldChatWithoutAGemIsRefused()
+        {
+            Fresh.run(typeof(ChatTests), nameof(ChatTests.worldChatWithoutGem));
+        }
+
+        [Fact]
         public void PrivateChatFromThePlayerMenuAndAnUnreadLineInTheInbox()
         {
             Fresh.run(typeof(ChatTests), nameof(ChatTests.privateChat));
@@ -126,10 +132,21 @@ namespace Tests
                 bob.chat("hi Alice", 0, null);
                 Assert.NotNull(Play.waitForText(engine, "hi Alice", 40));
 
+                // World chat costs a gem.
+                int gem;
+                lock (server.world)
+                {
+                    gem = alice.gem;
+                }
                 engine.Run("key Q");
                 Assert.NotNull(Play.waitForText(engine, Lang.chatWorld, 10));
                 say(engine, "hi world");
                 Assert.NotNull(Play.waitForText(engine, "hi world", 40));
+                lock (server.world)
+                {
+                    Assert.Equal(gem - 1, alice.gem);
+                }
+                Assert.Equal(gem - 1, Player.Chestgem);
                 heard = ChatTests.heard(bob, 1);
                 Assert.NotNull(heard);
                 Assert.Equal(alice.id, heard.readInt());
@@ -137,6 +154,23 @@ namespace Tests
                 Assert.Equal("hi world", heard.readUTF());
                 bob.chat("hi all", 1, null);
                 Assert.NotNull(Play.waitForText(engine, "hi all", 40));
+            });
+        }
+
+        public static void worldChatWithoutGem()
+        {
+            ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
+            {
+                lock (server.world)
+                {
+                    alice.gem = 0;
+                }
+                engine.Run("key Q");
+                Assert.NotNull(Play.waitForText(engine, Lang.chatWorld, 10));
+                say(engine, "hi world");
+                // The notice's bubble wraps before its last word.
+                Assert.NotNull(Play.waitForText(engine, "World chat costs 1", 100));
+                Assert.Null(ChatTests.heard(bob, 1));
             });
         }
 

@@ -69,8 +69,8 @@ namespace GameServer
         /// <summary>
         /// PLAYER_CHAT: the text, its kind, and for a private chat the name of whom it is for. Map
         /// chat goes to everyone on the speaker's map (the speaker too, as its bubble), world chat
-        /// to everyone in the world, a private line to the one player named (the writer's client
-        /// keeps its own line).
+        /// to everyone in the world for a gem (refused without one), a private line to the one
+        /// player named (the writer's client keeps its own line).
         /// </summary>
         private void chat(Connection c, DataInputStream r)
         {
@@ -90,6 +90,14 @@ namespace GameServer
             }
             else if (type == Handlers.CHAT_WORLD)
             {
+                if (me.gem < 1)
+                {
+                    c.send(Replies.notice(Replies.NOTICE_MESSAGE, "World chat costs 1 gem."));
+                    return;
+                }
+                me.gem--;
+                this.world.save();
+                c.send(Replies.money(me));
                 foreach (Connection p in this.world.players)
                 {
                     p.send(Replies.worldChat(me, text));
