@@ -137,6 +137,7 @@ public class ReadMessenge : AvMain
 	public const sbyte MAINCHAR_CUT_SCENE = 3;
 	public const sbyte MAINCHAR_HOAT_DONG_POINT = 4;
 	public const sbyte MAINCHAR_DAILY_INFO = 5;
+	public const sbyte MAINCHAR_DAILY_COUNT = 6;
 	public const sbyte BENTAU_START = 0;
 	public const sbyte BENTAU_END = 1;
 	public const sbyte BENTAU_FASTER = 2;
@@ -5851,6 +5852,10 @@ public class ReadMessenge : AvMain
             else if (typeUp == ReadMessenge.MAINCHAR_DAILY_INFO)
             {
                 this.createDailyInfo(msg);
+            }
+            else if (typeUp == ReadMessenge.MAINCHAR_DAILY_COUNT)
+            {
+                this.udpCountDailyInfo(msg);
             }
         }
 		catch (System.Exception ex)

@@ -325,6 +325,8 @@ namespace Tests
             {
                 ch.activityPoints = 35;
                 ch.activityCounts.AddRange(new[] { 4, 1 });
+                // Beside the village's snail, within a warrior's blow.
+                ch.x = 690;
             }
             run.start();
             run.enterWorld("player", "secret");
@@ -335,6 +337,22 @@ namespace Tests
             Assert.NotNull(run.find("4/10"));
             Assert.NotNull(run.find("Guard the village"));
             Assert.NotNull(run.find("1/1"));
+
+            // A snail killed counts for the hunt, and is a point.
+            run.click(MainTab.cmdClose.xCmd * 2 + " " + MainTab.cmdClose.yCmd * 2);
+            Assert.True(Play.waitForScreen(run.engine, GameCanvas.game, 10));
+            for (int i = 0; i < 8 && GameScreen.player.hoatdongPoint == 35; i++)
+            {
+                run.engine.Run("key Space");
+                run.engine.Run("wait 15");
+            }
+            Assert.Equal(36, GameScreen.player.hoatdongPoint);
+            run.menu(Lang.mQuickMenu[17]);
+            Assert.NotNull(run.find("5/10"));
+            lock (run.server.world)
+            {
+                Assert.Equal(new[] { 5, 1 }, ch.activityCounts);
+            }
         }
 
         public static void fluteAndLocation()

@@ -365,6 +365,7 @@ namespace GameServer
                 c.send(Replies.exp(this.world, ch, gained));
             }
             this.questKill(c, m);
+            this.activityKill(c, m);
             this.world.save();
         }
 

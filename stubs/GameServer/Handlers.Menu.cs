@@ -22,7 +22,8 @@ namespace GameServer
 
     /// <summary>
     /// A task of the day's activities (ReadMessenge.createDailyInfo): when, what, whom to ask,
-    /// whether in a party, how many times, where (-1 nowhere), and its reward.
+    /// whether in a party, how many times, where (-1 nowhere), and its reward; the monster whose
+    /// kills it counts (-1 none).
     /// </summary>
     public class ActivityData
     {
@@ -35,6 +36,7 @@ namespace GameServer
         public int map;
         public int coin;
         public int gem;
+        public int monster = -1;
     }
 
     public class GiftData
@@ -79,6 +81,32 @@ namespace GameServer
             c.send(Replies.activityPoints(c.character));
             c.send(Replies.activities(this.world.data.menu, c.character));
             c.send(new Message(Cmd_Message.GPS));
+        }
+
+        /// <summary>
+        /// A monster killed counts for each of today's tasks (Monday first, as Lang.Date) that
+        /// hunts its kind, up to the task's most, and each such kill is an activity point; the
+        /// client is told the new count and points.
+        /// </summary>
+        private void activityKill(Connection c, Monster m)
+        {
+            Character ch = c.character;
+            List<List<ActivityData>> week = this.world.data.menu.activities;
+            List<ActivityData> today = week[((int)DateTime.Today.DayOfWeek + 6) % week.Count];
+            for (int i = 0; i < today.Count; i++)
+            {
+                while (ch.activityCounts.Count <= i)
+                {
+                    ch.activityCounts.Add(0);
+                }
+                if (today[i].monster == m.template && ch.activityCounts[i] < today[i].max)
+                {
+                    ch.activityCounts[i]++;
+                    ch.activityPoints++;
+                    c.send(Replies.activityCount(i, ch.activityCounts[i]));
+                    c.send(Replies.activityPoints(ch));
+                }
+            }
         }
 
         /// <summary>

@@ -82,6 +82,19 @@ namespace GameServer
         }
 
         /// <summary>
+        /// ReadMessenge.mainCharInfo_update, MAINCHAR_DAILY_COUNT (udpCountDailyInfo): the task's
+        /// index in the day and how many times the character has done it.
+        /// </summary>
+        public static Message activityCount(int task, int count)
+        {
+            Message m = new Message(Cmd_Message.ME_UPDATE_INFO);
+            m.writer().writeByte(ReadMessenge.MAINCHAR_DAILY_COUNT);
+            m.writer().writeByte(task);
+            m.writer().writeByte(count);
+            return m;
+        }
+
+        /// <summary>
         /// ReadMessenge.mainCharInfo_update, MAINCHAR_DAILY_INFO (createDailyInfo): the tasks of
         /// each day of the week, with how many times the character has done each, and rewards
         /// (coins, gems, silver, then no potions and no items).
