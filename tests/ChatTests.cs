@@ -80,14 +80,7 @@ namespace Tests
             {
                 other.enterWorld(server, "bob", "pw", bob.id);
                 Engine engine = Play.start("chat");
-                Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
-                engine.Run("type player");
-                Play.click(engine, Play.waitForText(engine, Lang.password, 100));
-                engine.Run("type secret");
-                Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
-                Play.click(engine, Play.waitForText(engine, "player", 100));
-                Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
-                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                Play.enterWorld(engine, "player", "secret");
                 Assert.NotNull(Play.waitForText(engine, "Bob", 200));
                 body(engine, other, server, alice, bob);
             }
@@ -175,16 +168,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Taps the close button at the tabs' top right corner, back to the map.
-        /// </summary>
-        private static void closeTabs(Engine engine)
-        {
-            iCommand close = MainTab.cmdClose;
-            Play.click(engine, close.xCmd * 2 + " " + close.yCmd * 2);
-            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 10));
-        }
-
-        /// <summary>
         /// Taps Bob, who stands beside Alice on the map: the first tap walks her over, the second
         /// opens his menu.
         /// </summary>
@@ -223,7 +206,7 @@ namespace Tests
 
                 // Bob answers while Alice reads elsewhere: the inbox shows his line and keeps him marked
                 // unread at the top, from the second line on too.
-                closeTabs(engine);
+                Play.closeTabs(engine);
                 bob.chat("first", 3, "Alice");
                 bob.chat("second", 3, "Alice");
                 engine.Run("wait 10");

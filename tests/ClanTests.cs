@@ -82,43 +82,6 @@ namespace Tests
             return at;
         }
 
-        /// <summary>
-        /// Runs frames until the last frame drew the text, at most maxFrames; the last place it was
-        /// drawn (buttons are drawn twice, their shadow first), or null.
-        /// </summary>
-        private string waitForText(string text, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                this.engine.Frame();
-                List<string> at = this.find(text);
-                if (at.Count > 0)
-                {
-                    return at[at.Count - 1];
-                }
-            }
-            return null;
-        }
-
-        private bool waitFor(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                this.engine.Frame();
-            }
-            return done();
-        }
-
-        /// <summary>
-        /// Clicks the text once it shows, then lets two frames pass.
-        /// </summary>
-        private void click(string text)
-        {
-            string at = this.waitForText(text, 100);
-            Assert.True(at != null, "no " + text + " on the screen");
-            Play.click(this.engine, at);
-        }
-
         private T locked<T>(Func<T> read)
         {
             lock (this.server.world)
@@ -158,15 +121,9 @@ namespace Tests
             this.server.Start();
             online?.Invoke();
             this.engine = Play.start("clan");
-            Assert.NotNull(this.waitForText(Lang.daco_TK, 1200));
-            this.click(Lang.daco_TK);
-            this.engine.Run("type player");
-            this.click(Lang.password);
-            this.engine.Run("type secret");
-            this.click(Lang.ok);
-            this.click("player");
-            this.click(Lang.select);
-            Assert.NotNull(this.waitForText(heroInClan ? "[WLF] Hero" : "Hero", 300));
+            Play.logIn(this.engine, "player", "secret");
+            Play.clickText(this.engine, Lang.select, true);
+            Assert.NotNull(Play.waitForText(this.engine, heroInClan ? "[WLF] Hero" : "Hero", 300));
         }
 
         /// <summary>
@@ -213,8 +170,8 @@ namespace Tests
             this.engine.Run("click " + (menu.xCmd + menu.wBtn / 2) * 2 + " " + (menu.yCmd + menu.hBtn / 2) * 2);
             // It slides in and scrolls to its entry: let it settle.
             this.engine.Run("wait 10");
-            this.click(Lang.mQuickMenu[8]);
-            Assert.True(this.waitFor(() => GameCanvas.currentScreen == GameCanvas.tabClanScr, 20));
+            Play.clickText(this.engine, Lang.mQuickMenu[8], true);
+            Assert.True(Play.until(this.engine, () => GameCanvas.currentScreen == GameCanvas.tabClanScr, 20));
         }
 
         /// <summary>
@@ -225,7 +182,7 @@ namespace Tests
         {
             int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
             this.engine.Run("click " + (MainTab.xTab - MainTab.wTabmini / 2) * 2 + " " + (MainTab.yTab + 5 + row * index + row / 2) * 2);
-            Assert.True(this.waitFor(() => GameCanvas.tabClanScr.idSelect == index, 10));
+            Assert.True(Play.until(this.engine, () => GameCanvas.tabClanScr.idSelect == index, 10));
             this.engine.Run("wait 5");
         }
 
@@ -260,37 +217,37 @@ namespace Tests
             {
                 this.openClan();
                 this.openTab(1);
-                Assert.NotNull(this.waitForText("Hero", 20));
-                Assert.NotNull(this.waitForText(Lang.clan_chiensi, 5));
+                Assert.NotNull(Play.waitForText(this.engine, "Hero", 20));
+                Assert.NotNull(Play.waitForText(this.engine, Lang.clan_chiensi, 5));
 
-                this.click("Mira");
-                this.click(Lang.choose);
-                this.click(Lang.phongchuc);
-                this.click(Lang.clan_tocpho);
-                Assert.True(this.waitFor(() => this.shownAs("Mira", Lang.clan_tocpho), 50));
+                Play.clickText(this.engine, "Mira", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.phongchuc, true);
+                Play.clickText(this.engine, Lang.clan_tocpho, true);
+                Assert.True(Play.until(this.engine, () => this.shownAs("Mira", Lang.clan_tocpho), 50));
                 Assert.Equal(1, this.locked(() => this.clan.members[1].rank));
 
-                this.click("Mira");
-                this.click(Lang.choose);
-                this.click(Lang.giangchuc);
-                Assert.True(this.waitFor(() => this.shownAs("Mira", Lang.clan_chiensi), 50));
+                Play.clickText(this.engine, "Mira", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.giangchuc, true);
+                Assert.True(Play.until(this.engine, () => this.shownAs("Mira", Lang.clan_chiensi), 50));
                 Assert.Equal(3, this.locked(() => this.clan.members[1].rank));
 
-                this.click("Mira");
-                this.click(Lang.choose);
-                this.click(Lang.duoi);
-                Assert.NotNull(this.waitForText(Lang.duoiNoti + " Mira ?", 20));
-                this.click(Lang.duoi);
-                Assert.True(this.waitFor(() => this.find("Mira").Count == 0, 50));
+                Play.clickText(this.engine, "Mira", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.duoi, true);
+                Assert.NotNull(Play.waitForText(this.engine, Lang.duoiNoti + " Mira ?", 20));
+                Play.clickText(this.engine, Lang.duoi, true);
+                Assert.True(Play.until(this.engine, () => this.find("Mira").Count == 0, 50));
                 Assert.Equal(new[] { this.hero.id, tom.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
 
                 // The head hands the clan over and becomes deputy.
-                this.click("Tom");
-                this.click(Lang.choose);
-                this.click(Lang.nhuong);
-                Assert.NotNull(this.waitForText(Lang.nhuongNoti, 20));
-                this.click(Lang.nhuong);
-                Assert.True(this.waitFor(() => this.shownAs("Tom", Lang.clan_toctruong) && this.shownAs("Hero", Lang.clan_tocpho), 50));
+                Play.clickText(this.engine, "Tom", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.nhuong, true);
+                Assert.NotNull(Play.waitForText(this.engine, Lang.nhuongNoti, 20));
+                Play.clickText(this.engine, Lang.nhuong, true);
+                Assert.True(Play.until(this.engine, () => this.shownAs("Tom", Lang.clan_toctruong) && this.shownAs("Hero", Lang.clan_tocpho), 50));
                 Assert.Equal((1, 0), this.locked(() => (this.clan.members[0].rank, this.clan.members[1].rank)));
             }
             finally
@@ -315,15 +272,15 @@ namespace Tests
             {
                 this.openClan();
                 this.openTab(2);
-                Assert.NotNull(this.waitForText("Mira", 20));
-                Assert.NotNull(this.waitForText("hunting?", 5));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira", 20));
+                Assert.NotNull(Play.waitForText(this.engine, "hunting?", 5));
 
                 TField field = GameCanvas.tabClan_Chat.tfChat;
                 this.engine.Run("click " + (field.x + 10) * 2 + " " + (field.y + field.height / 2) * 2);
                 this.engine.Run("wait 2");
                 this.engine.Run("type Hello wolves");
-                this.click(Lang.chat);
-                Assert.NotNull(this.waitForText("Hello wolves", 50));
+                Play.clickText(this.engine, Lang.chat, true);
+                Assert.NotNull(Play.waitForText(this.engine, "Hello wolves", 50));
                 Assert.Equal((this.hero.id, "Hello wolves"), this.locked(() => (this.clan.chat[1].from, this.clan.chat[1].text)));
             }
             finally
@@ -353,19 +310,19 @@ namespace Tests
             {
                 this.openClan();
                 this.openTab(3);
-                Assert.NotNull(this.waitForText(Lang.system, 20));
-                Assert.NotNull(this.waitForText("Mira asks to", 5));
+                Assert.NotNull(Play.waitForText(this.engine, Lang.system, 20));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira asks to", 5));
 
-                this.click("Mira asks to");
-                this.click(Lang.choose);
-                this.click(Lang.yes);
-                Assert.NotNull(this.waitForText("Mira joined", 50));
+                Play.clickText(this.engine, "Mira asks to", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.yes, true);
+                Assert.NotNull(Play.waitForText(this.engine, "Mira joined", 50));
                 Assert.Empty(this.find("Mira asks to"));
 
-                this.click("Tom asks to");
-                this.click(Lang.choose);
-                this.click(Lang.no);
-                Assert.True(this.waitFor(() => this.find("Tom asks to").Count == 0, 50));
+                Play.clickText(this.engine, "Tom asks to", true);
+                Play.clickText(this.engine, Lang.choose, true);
+                Play.clickText(this.engine, Lang.no, true);
+                Assert.True(Play.until(this.engine, () => this.find("Tom asks to").Count == 0, 50));
                 Assert.Equal(new[] { this.hero.id, this.mira.id }, this.locked(() => this.clan.members.ConvertAll(m => m.id)));
                 Assert.Equal(new[] { "Hero founded the clan.", "Mira joined the clan." }, this.locked(() => this.clan.history.ConvertAll(l => l.text)));
             }
@@ -386,28 +343,28 @@ namespace Tests
             this.enterWorld(0, heroInClan: false, online: () => raw = this.miraOnline());
             try
             {
-                Assert.NotNull(this.waitForText("[WLF] Mira", 50));
+                Assert.NotNull(Play.waitForText(this.engine, "[WLF] Mira", 50));
                 this.tapMira();
                 this.engine.Run("wait 30");
                 this.tapMira();
-                this.click(Lang.clanXinVao);
-                Assert.True(this.waitFor(() => this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)), 50));
+                Play.clickText(this.engine, Lang.clanXinVao, true);
+                Assert.True(Play.until(this.engine, () => this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)), 50));
 
                 Message invite = new Message(Cmd_Message.SUB_COMMAND_GLOBAL);
                 invite.writer().writeByte(Cmd_Message.GLOBAL_CLAN);
                 invite.writer().writeByte(0);
                 invite.writer().writeInt(this.hero.id);
                 raw.send(invite);
-                Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira invites you to the clan Wolves.", 100));
                 // Left alone, the popup refuses when its time is up: the server drops the invite.
-                Assert.True(this.waitFor(() => this.locked(() => !this.clan.invited.Contains(this.hero.id)), 600));
+                Assert.True(Play.until(this.engine, () => this.locked(() => !this.clan.invited.Contains(this.hero.id)), 600));
                 Assert.False(this.locked(() => this.clan.members.Exists(m => m.id == this.hero.id)));
                 raw.send(invite);
-                Assert.NotNull(this.waitForText("Mira invites you to the clan Wolves.", 100));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira invites you to the clan Wolves.", 100));
                 // The popup takes taps once it has come to rest.
                 this.engine.Run("wait 10");
-                this.click(Lang.ok);
-                Assert.NotNull(this.waitForText("[WLF] Hero", 50));
+                Play.clickText(this.engine, Lang.ok, true);
+                Assert.NotNull(Play.waitForText(this.engine, "[WLF] Hero", 50));
                 Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.hero.id).rank));
                 Assert.False(this.locked(() => this.clan.history.Exists(l => l.asker == this.hero.id)));
             }
@@ -434,14 +391,14 @@ namespace Tests
                 NpcTests.talkTo(this.engine, "Elder Bao");
                 NpcTests.pick(this.engine, "Notice board");
                 NpcTests.pick(this.engine, "Found a clan");
-                Assert.NotNull(this.waitForText("Your clan's name", 200));
+                Assert.NotNull(Play.waitForText(this.engine, "Your clan's name", 200));
                 this.engine.Run("type Wolves");
-                this.click(Lang.ok);
-                Assert.NotNull(this.waitForText("[WOL] Hero", 100));
+                Play.clickText(this.engine, Lang.ok, true);
+                Assert.NotNull(Play.waitForText(this.engine, "[WOL] Hero", 100));
                 this.clan = this.locked(() => this.server.world.clans.Find(k => k.name == "Wolves"));
                 Assert.Equal(0, this.locked(() => this.clan.members.Find(m => m.id == this.hero.id).rank));
 
-                Assert.NotNull(this.waitForText("Mira", 50));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira", 50));
                 this.tapMira();
                 this.engine.Run("wait 30");
                 // While the elder keeps the focus, a tap first takes it to her.
@@ -450,23 +407,23 @@ namespace Tests
                     this.tapMira();
                 }
                 this.tapMira();
-                this.click(Lang.clanRequest);
-                Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
+                Play.clickText(this.engine, Lang.clanRequest, true);
+                Assert.True(Play.until(this.engine, () => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
 
                 // Mira's popup refuses (as it does when it times out, after Hero's "Invited"
                 // message has gone: the fairy tells one thing at a time): the invite is dropped
                 // and Hero told.
-                Assert.NotNull(this.waitForText("Invited Mira.", 100));
-                Assert.True(this.waitFor(() => this.find("Invited Mira.").Count == 0, 200));
+                Assert.NotNull(Play.waitForText(this.engine, "Invited Mira.", 100));
+                Assert.True(Play.until(this.engine, () => this.find("Invited Mira.").Count == 0, 200));
                 this.answerInvite(raw, Replies.CLAN_REFUSE);
-                Assert.NotNull(this.waitForText("Mira refused the", 200));
+                Assert.NotNull(Play.waitForText(this.engine, "Mira refused the", 200));
                 Assert.False(this.locked(() => this.clan.invited.Contains(this.mira.id) || this.clan.members.Exists(m => m.id == this.mira.id)));
 
                 this.tapMira();
-                this.click(Lang.clanRequest);
-                Assert.True(this.waitFor(() => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
+                Play.clickText(this.engine, Lang.clanRequest, true);
+                Assert.True(Play.until(this.engine, () => this.locked(() => this.clan.invited.Contains(this.mira.id)), 50));
                 this.answerInvite(raw, Replies.CLAN_ACCEPT);
-                Assert.NotNull(this.waitForText("[WOL] Mira", 50));
+                Assert.NotNull(Play.waitForText(this.engine, "[WOL] Mira", 50));
                 Assert.Equal(3, this.locked(() => this.clan.members.Find(m => m.id == this.mira.id).rank));
             }
             finally
@@ -503,40 +460,40 @@ namespace Tests
             try
             {
                 this.openClan();
-                Assert.NotNull(this.waitForText("[WLF] Wolves", 50));
-                Assert.NotNull(this.waitForText(Lang.owner + ": Hero", 5));
-                Assert.NotNull(this.waitForText("Run together", 5));
+                Assert.NotNull(Play.waitForText(this.engine, "[WLF] Wolves", 50));
+                Assert.NotNull(Play.waitForText(this.engine, Lang.owner + ": Hero", 5));
+                Assert.NotNull(Play.waitForText(this.engine, "Run together", 5));
 
-                this.click(Lang.slogan);
+                Play.clickText(this.engine, Lang.slogan, true);
                 this.engine.Run("type Hunt at dawn");
-                this.click(Lang.change);
-                Assert.NotNull(this.waitForText("Hunt at dawn", 50));
+                Play.clickText(this.engine, Lang.change, true);
+                Assert.NotNull(Play.waitForText(this.engine, "Hunt at dawn", 50));
                 Assert.Equal("Hunt at dawn", this.locked(() => this.clan.slogan));
 
                 // All the coin first: the gem donation then must look at the gems.
-                this.click(Lang.donate);
-                this.click(Lang.xu);
+                Play.clickText(this.engine, Lang.donate, true);
+                Play.clickText(this.engine, Lang.xu, true);
                 this.engine.Run("type 500");
-                this.click(Lang.donate);
-                Assert.True(this.waitFor(() => Player.Clancoin == 500 && Player.Chestcoin == 0, 50));
-                this.click(Lang.donate);
-                this.click(Lang.gem);
-                Assert.NotNull(this.waitForText(Lang.donateGemText.Split('\n')[0], 20));
+                Play.clickText(this.engine, Lang.donate, true);
+                Assert.True(Play.until(this.engine, () => Player.Clancoin == 500 && Player.Chestcoin == 0, 50));
+                Play.clickText(this.engine, Lang.donate, true);
+                Play.clickText(this.engine, Lang.gem, true);
+                Assert.NotNull(Play.waitForText(this.engine, Lang.donateGemText.Split('\n')[0], 20));
                 this.engine.Run("type 7");
-                this.click(Lang.donate);
-                Assert.True(this.waitFor(() => Player.Clangem == 7 && Player.Chestgem == 3, 50));
+                Play.clickText(this.engine, Lang.donate, true);
+                Assert.True(Play.until(this.engine, () => Player.Clangem == 7 && Player.Chestgem == 3, 50));
                 Assert.Equal((500, 7, 0, 3), this.locked(() => (this.clan.coin, this.clan.gem, this.hero.coin, this.hero.gem)));
                 Assert.Equal(500 + 700, this.locked(() => this.clan.members[0].allPoints));
 
                 // Once the gems are gone, the gem donation is refused at once: the message the
                 // fairy brings, no input.
-                this.click(Lang.donate);
-                this.click(Lang.gem);
+                Play.clickText(this.engine, Lang.donate, true);
+                Play.clickText(this.engine, Lang.gem, true);
                 this.engine.Run("type 3");
-                this.click(Lang.donate);
-                Assert.True(this.waitFor(() => Player.Chestgem == 0, 50));
-                this.click(Lang.donate);
-                this.click(Lang.gem);
+                Play.clickText(this.engine, Lang.donate, true);
+                Assert.True(Play.until(this.engine, () => Player.Chestgem == 0, 50));
+                Play.clickText(this.engine, Lang.donate, true);
+                Play.clickText(this.engine, Lang.gem, true);
                 Assert.Equal(Lang.errDonateGem, GameCanvas.serverMess.mess.serverText);
                 Assert.Null(GameCanvas.subDialog);
             }

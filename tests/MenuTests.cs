@@ -89,14 +89,14 @@ namespace Tests
             run.start();
             run.enterWorld("player", "secret");
             Func<bool>[] opened = new Func<bool>[Lang.mQuickMenu.Length];
-            opened[1] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && run.find(Lang.mQuickMenu[1]) != null;
-            opened[2] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && run.find(Lang.mQuickMenu[2]) != null;
-            opened[3] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && run.find(Lang.mQuickMenu[3]) != null;
-            opened[4] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && run.find(Lang.mQuickMenu[4]) != null;
+            opened[1] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && Play.find(run.engine, Lang.mQuickMenu[1]) != null;
+            opened[2] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && Play.find(run.engine, Lang.mQuickMenu[2]) != null;
+            opened[3] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && Play.find(run.engine, Lang.mQuickMenu[3]) != null;
+            opened[4] = () => GameCanvas.currentScreen == GameCanvas.tabAllScr && Play.find(run.engine, Lang.mQuickMenu[4]) != null;
             opened[5] = () => ChatTextField.isShow;
-            opened[6] = () => run.find(Lang.hoithoat) != null;
+            opened[6] = () => Play.find(run.engine, Lang.hoithoat) != null;
             opened[7] = () => GameCanvas.currentDialog is MsgConfig;
-            opened[9] = () => run.find(Lang.donthave + " " + Lang.friend) != null;
+            opened[9] = () => Play.find(run.engine, Lang.donthave + " " + Lang.friend) != null;
             opened[10] = () => GameCanvas.menuCur.isShowMenu;
             opened[11] = () => GameCanvas.currentScreen == GameCanvas.tabChatScr;
             opened[12] = () => GameCanvas.currentScreen == GameCanvas.worldmap;
@@ -111,7 +111,7 @@ namespace Tests
                     continue;
                 }
                 run.menu(Lang.mQuickMenu[i]);
-                Assert.True(run.waitUntil(opened[i], 40), Lang.mQuickMenu[i]);
+                Assert.True(Play.until(run.engine, opened[i], 40), Lang.mQuickMenu[i]);
                 // Back to the game for the next entry.
                 GameCanvas.currentDialog = null;
                 GameCanvas.subDialog = null;
@@ -121,24 +121,24 @@ namespace Tests
                 run.engine.Run("wait 2");
             }
             // Registering is for a guest, the clan for a member, getting off for a rider.
-            run.click("10 54");
+            Play.click(run.engine, "10 54");
             run.engine.Run("wait 10");
-            Assert.Null(run.find(Lang.mQuickMenu[0]));
-            Assert.Null(run.find(Lang.mQuickMenu[8]));
-            Assert.NotNull(run.find(Lang.mQuickMenu[9]));
+            Assert.Null(Play.find(run.engine, Lang.mQuickMenu[0]));
+            Assert.Null(Play.find(run.engine, Lang.mQuickMenu[8]));
+            Assert.NotNull(Play.find(run.engine, Lang.mQuickMenu[9]));
         }
 
         public static void changeSettings()
         {
             using Run run = new Run();
             run.start();
-            run.clickText(Lang.setting);
+            Play.clickText(run.engine, Lang.setting);
             Assert.IsType<MsgConfig>(GameCanvas.currentDialog);
             // The check boxes of auto-pick, music and sound, then the hp threshold's field.
-            run.click("506 144");
-            run.click("506 300");
-            run.click("506 330");
-            run.click("470 178");
+            Play.click(run.engine, "506 144");
+            Play.click(run.engine, "506 300");
+            Play.click(run.engine, "506 330");
+            Play.click(run.engine, "470 178");
             run.engine.Run("key Backspace");
             run.engine.Run("key Backspace");
             run.engine.Run("type 55");
@@ -157,9 +157,9 @@ namespace Tests
             Assert.False(mSound.isMusic);
             Assert.False(mSound.isSound);
             Assert.Equal(55, MsgConfig.perHP);
-            run.clickText(Lang.setting);
-            Assert.NotNull(run.waitForText("55", 10));
-            Assert.NotNull(run.find("40"));
+            Play.clickText(run.engine, Lang.setting);
+            Assert.NotNull(Play.waitForText(run.engine, "55", 10));
+            Assert.NotNull(Play.find(run.engine, "40"));
         }
 
         public static void register()
@@ -181,19 +181,19 @@ namespace Tests
             run.engine.Run("key DownArrow");
             run.engine.Run("type pass77");
             run.engine.Run("key Return");
-            Assert.NotNull(run.waitForText("The user name player is taken.", 100));
+            Assert.NotNull(Play.waitForText(run.engine, "The user name player is taken.", 100));
             lock (run.server.world)
             {
                 Assert.True(guest.temporary);
             }
-            run.clickText(Lang.ok);
+            Play.clickText(run.engine, Lang.ok);
             run.menu(Lang.mQuickMenu[0]);
             Assert.IsType<InputDialog>(GameCanvas.subDialog);
             run.engine.Run("type hero77");
             run.engine.Run("key DownArrow");
             run.engine.Run("type pass77");
             run.engine.Run("key Return");
-            Assert.NotNull(run.waitForText("Registered as hero77.", 100));
+            Assert.NotNull(Play.waitForText(run.engine, "Registered as hero77.", 100));
             lock (run.server.world)
             {
                 Assert.Same(guest, run.server.world.account("hero77"));
@@ -208,9 +208,9 @@ namespace Tests
             // The next run offers the registered account, and it logs in to its character.
             using Run run = new Run();
             run.start();
-            run.clickText("hero77");
+            Play.clickText(run.engine, "hero77");
             Assert.True(Play.waitForScreen(run.engine, GameCanvas.selectCharScr, 600));
-            Assert.NotNull(run.waitForText("guesty", 100));
+            Assert.NotNull(Play.waitForText(run.engine, "guesty", 100));
             Assert.Equal(1, LoginScreen.typeAcc);
         }
 
@@ -221,20 +221,20 @@ namespace Tests
             run.start();
             run.enterWorld("player", "secret");
             run.menu(Lang.mQuickMenu[6]);
-            Assert.NotNull(run.find(Lang.hoithoat));
-            run.clickText(Lang.exit);
+            Assert.NotNull(Play.find(run.engine, Lang.hoithoat));
+            Play.clickText(run.engine, Lang.exit);
             Assert.True(Play.waitForScreen(run.engine, GameCanvas.loginScr, 40));
-            Assert.True(run.waitUntil(() => { lock (run.server.world) { return run.server.world.players.Count == 0; } }, 40));
+            Assert.True(Play.until(run.engine, () => { lock (run.server.world) { return run.server.world.players.Count == 0; } }, 40));
             Assert.False(run.engine.stopped);
 
             // The program ends where the code ends it: the settings' screen size notice.
-            run.clickText(Lang.setting);
+            Play.clickText(run.engine, Lang.setting);
             for (int i = 0; i < 8; i++)
             {
                 run.engine.Run("key DownArrow");
             }
             run.engine.Run("key Return");
-            run.clickText(Lang.exit);
+            Play.clickText(run.engine, Lang.exit);
             Assert.True(run.engine.stopped);
         }
 
@@ -255,17 +255,17 @@ namespace Tests
             run.enterWorld("player", "secret");
             run.menu(Lang.mQuickMenu[13]);
             Assert.Same(GameCanvas.giftloginScr, GameCanvas.currentScreen);
-            Assert.NotNull(run.find(Lang.Day + " 7"));
-            run.clickText(Lang.nhan);
-            Assert.True(run.waitUntil(() => run.find(Lang.nhan) == null, 40));
+            Assert.NotNull(Play.find(run.engine, Lang.Day + " 7"));
+            Play.clickText(run.engine, Lang.nhan);
+            Assert.True(Play.until(run.engine, () => Play.find(run.engine, Lang.nhan) == null, 40));
             lock (run.server.world)
             {
                 Assert.Equal(new[] { 0, 3 }, ch.giftsClaimed);
                 Assert.Equal(coin + gifts.gifts[3].count, ch.coin);
             }
-            run.clickText(Lang.nhanBoSung);
-            run.clickText(Lang.ok);
-            Assert.True(run.waitUntil(() => { lock (run.server.world) { return ch.giftsClaimed.Count == 3; } }, 40));
+            Play.clickText(run.engine, Lang.nhanBoSung);
+            Play.clickText(run.engine, Lang.ok);
+            Assert.True(Play.until(run.engine, () => { lock (run.server.world) { return ch.giftsClaimed.Count == 3; } }, 40));
             lock (run.server.world)
             {
                 Assert.Equal(1, ch.giftsClaimed[2]);
@@ -278,9 +278,9 @@ namespace Tests
             {
                 ch.gem = gifts.makeupCost - 1;
             }
-            run.clickText(Lang.nhanBoSung);
-            run.clickText(Lang.ok);
-            Assert.NotNull(run.waitForText("Not enough gems.", 40));
+            Play.clickText(run.engine, Lang.nhanBoSung);
+            Play.clickText(run.engine, Lang.ok);
+            Assert.NotNull(Play.waitForText(run.engine, "Not enough gems.", 40));
             lock (run.server.world)
             {
                 Assert.Equal(3, ch.giftsClaimed.Count);
@@ -299,18 +299,18 @@ namespace Tests
             Assert.Same(GameCanvas.inAppScr, GameCanvas.currentScreen);
             Assert.Equal(Lang.google_listGems.Length, InAppScr.vecInApp.size());
             Assert.Equal(Lang.google_listGems[0][0], ((Point)InAppScr.vecInApp.elementAt(0)).name);
-            run.clickText(Lang.buy);
-            Assert.NotNull(run.waitForText(Lang.notiInappFalse, 40));
+            Play.clickText(run.engine, Lang.buy);
+            Assert.NotNull(Play.waitForText(run.engine, Lang.notiInappFalse, 40));
             lock (run.server.world)
             {
                 Assert.Equal(gem, ch.gem);
             }
 
             // Paid, by the test's own call: the server adds the pack's gems.
-            run.clickText(Lang.close);
+            Play.clickText(run.engine, Lang.close);
             UnityEngine.Purchasing.SetPaidForTest(true);
-            run.clickText(Lang.buy);
-            Assert.NotNull(run.waitForText("You got 25 gems.", 40));
+            Play.clickText(run.engine, Lang.buy);
+            Assert.NotNull(Play.waitForText(run.engine, "You got 25 gems.", 40));
             lock (run.server.world)
             {
                 Assert.Equal(gem + 25, ch.gem);
@@ -333,13 +333,13 @@ namespace Tests
             Assert.Equal(35, GameScreen.player.hoatdongPoint);
             run.menu(Lang.mQuickMenu[17]);
             Assert.Same(GameCanvas.tabDailyScr, GameCanvas.currentScreen);
-            Assert.NotNull(run.find("Hunt snails"));
-            Assert.NotNull(run.find("4/10"));
-            Assert.NotNull(run.find("Guard the village"));
-            Assert.NotNull(run.find("1/1"));
+            Assert.NotNull(Play.find(run.engine, "Hunt snails"));
+            Assert.NotNull(Play.find(run.engine, "4/10"));
+            Assert.NotNull(Play.find(run.engine, "Guard the village"));
+            Assert.NotNull(Play.find(run.engine, "1/1"));
 
             // A snail killed counts for the hunt, and is a point.
-            run.click(MainTab.cmdClose.xCmd * 2 + " " + MainTab.cmdClose.yCmd * 2);
+            Play.click(run.engine, MainTab.cmdClose.xCmd * 2 + " " + MainTab.cmdClose.yCmd * 2);
             Assert.True(Play.waitForScreen(run.engine, GameCanvas.game, 10));
             for (int i = 0; i < 8 && GameScreen.player.hoatdongPoint == 35; i++)
             {
@@ -348,7 +348,7 @@ namespace Tests
             }
             Assert.Equal(36, GameScreen.player.hoatdongPoint);
             run.menu(Lang.mQuickMenu[17]);
-            Assert.NotNull(run.find("5/10"));
+            Assert.NotNull(Play.find(run.engine, "5/10"));
             lock (run.server.world)
             {
                 Assert.Equal(new[] { 5, 1 }, ch.activityCounts);
@@ -364,7 +364,7 @@ namespace Tests
             run.start();
             run.enterWorld("player", "secret");
             // Asked on entering the world, the client answers from the location service.
-            Assert.True(run.waitUntil(() => { lock (run.server.world) { return ch.latitude != null; } }, 40));
+            Assert.True(Play.until(run.engine, () => { lock (run.server.world) { return ch.latitude != null; } }, 40));
             lock (run.server.world)
             {
                 Assert.Equal("21.0285", ch.latitude);
@@ -415,41 +415,7 @@ namespace Tests
                     this.engine = new Engine();
                     this.engine.Start();
                 }
-                Assert.NotNull(this.waitForText(Lang.setting, 1200));
-            }
-
-            public string waitForText(string text, int maxFrames)
-            {
-                return Play.waitForText(this.engine, text, maxFrames);
-            }
-
-            public string find(string text)
-            {
-                return Play.find(this.engine, text);
-            }
-
-            public bool waitUntil(Func<bool> done, int maxFrames)
-            {
-                for (int i = 0; i < maxFrames && !done(); i++)
-                {
-                    this.engine.Frame();
-                }
-                return done();
-            }
-
-            /// <summary>
-            /// Clicks at the "x y" given, then lets two frames pass.
-            /// </summary>
-            public void click(string at)
-            {
-                Assert.NotNull(at);
-                this.engine.Run("click " + at);
-                this.engine.Run("wait 2");
-            }
-
-            public void clickText(string text)
-            {
-                Play.click(this.engine, this.waitForText(text, 100));
+                Assert.NotNull(Play.waitForText(this.engine, Lang.setting, 1200));
             }
 
             /// <summary>
@@ -458,15 +424,8 @@ namespace Tests
             /// </summary>
             public void enterWorld(string user, string pass)
             {
-                this.clickText(Lang.daco_TK);
-                this.engine.Run("type " + user);
-                this.clickText(Lang.password);
-                this.engine.Run("type " + pass);
-                this.clickText(Lang.ok);
-                this.clickText(user);
-                this.clickText(Lang.choose);
-                Assert.True(Play.waitForScreen(this.engine, GameCanvas.game, 600));
-                Assert.True(this.waitUntil(() => GameScreen.player != null && run(this.server) != null, 100));
+                Play.enterWorld(this.engine, user, pass);
+                Assert.True(Play.until(this.engine, () => GameScreen.player != null && run(this.server) != null, 100));
                 this.engine.Run("wait 20");
             }
 
@@ -497,8 +456,8 @@ namespace Tests
             /// </summary>
             public void menu(string entry)
             {
-                this.click("10 54");
-                Assert.True(this.waitUntil(() => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
+                Play.click(this.engine, "10 54");
+                Assert.True(Play.until(this.engine, () => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
                 int index = Array.IndexOf(Lang.mQuickMenu, entry);
                 int row = 0;
                 for (int i = 0; i < index; i++)

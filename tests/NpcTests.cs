@@ -55,21 +55,6 @@ namespace Tests
             Fresh.run(typeof(NpcTests), nameof(NpcTests.dungeon));
         }
 
-        internal static void withServer(Action<Server> body)
-        {
-            Server server = new Server(Server.DEFAULT_PORT);
-            server.Start();
-            try
-            {
-                body(server);
-            }
-            finally
-            {
-                Session_ME.gI().close();
-                server.Stop();
-            }
-        }
-
         /// <summary>
         /// A character of the account "player" standing at tile x of the start map's ground, logged
         /// in and in the world; of class 1 unless classId names another, changed further by setup.
@@ -83,14 +68,7 @@ namespace Tests
                 setup?.Invoke(made);
             }
             Engine engine = Play.start("npc-" + name);
-            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 1200));
-            engine.Run("type player");
-            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
-            engine.Run("type secret");
-            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
-            Play.click(engine, Play.waitForText(engine, "player", 100));
-            Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
-            Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+            Play.enterWorld(engine, "player", "secret");
             // The data check's waiting dialog closes once the tables are up to date.
             for (int i = 0; i < 600 && GameCanvas.currentDialog != null; i++)
             {
@@ -156,7 +134,7 @@ namespace Tests
 
         public static void talk()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "talker", 19);
                 talkTo(engine, "Elder Bao");
@@ -173,7 +151,7 @@ namespace Tests
 
         public static void dialogs()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "reader", 19);
                 int coin = character(server, "reader").coin;
@@ -221,7 +199,7 @@ namespace Tests
 
         public static void boat()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "sailor", 19);
                 int gem = character(server, "sailor").gem;
@@ -245,7 +223,7 @@ namespace Tests
 
         public static void eagle()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "rider", 19);
                 talkTo(engine, "Elder Bao");
@@ -267,7 +245,7 @@ namespace Tests
 
         public static void gate()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 // The village's gate to the field is at its tile 57.
                 Engine engine = enterWorldAt(server, "walker", 50);
@@ -302,7 +280,7 @@ namespace Tests
 
         public static void worldMap()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "traveller", 19);
                 int coin = character(server, "traveller").coin;
@@ -337,7 +315,7 @@ namespace Tests
 
         public static void dungeon()
         {
-            withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = enterWorldAt(server, "delver", 19);
                 Assert.False(clockShown());

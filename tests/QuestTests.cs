@@ -25,15 +25,6 @@ namespace Tests
             Fresh.run(typeof(QuestTests), nameof(QuestTests.cancel));
         }
 
-        private static bool until(Engine engine, Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                engine.Frame();
-            }
-            return done();
-        }
-
         /// <summary>
         /// The elder's quest menu, the quest, and the entry of what the elder says of it.
         /// </summary>
@@ -52,18 +43,9 @@ namespace Tests
         {
             bool right = GameScreen.player.x < x;
             engine.Run("down " + (right ? "RightArrow" : "LeftArrow"));
-            bool there = QuestTests.until(engine, () => right ? GameScreen.player.x >= x : GameScreen.player.x <= x, 300);
+            bool there = Play.until(engine, () => right ? GameScreen.player.x >= x : GameScreen.player.x <= x, 300);
             engine.Run("up " + (right ? "RightArrow" : "LeftArrow"));
             Assert.True(there);
-        }
-
-        /// <summary>
-        /// Taps a point given in game pixels (the screen is at zoom 2).
-        /// </summary>
-        private static void tapAt(Engine engine, int x, int y)
-        {
-            engine.Run("click " + x * 2 + " " + y * 2);
-            engine.Run("wait 3");
         }
 
         /// <summary>
@@ -73,51 +55,45 @@ namespace Tests
         private static void openQuestTab(Engine engine)
         {
             iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
-            QuestTests.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
+            Play.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
             // The menu slides in from the left edge.
-            QuestTests.until(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
+            Play.until(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
             Play.click(engine, Play.waitForText(engine, Lang.Tab_hanhtrang, 20));
-            Assert.True(QuestTests.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
+            Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
             int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
-            QuestTests.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + 4 * row + row / 2);
+            Play.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + 4 * row + row / 2);
             Assert.Same(GameCanvas.tabQuest, GameCanvas.tabAllScr.tabCurrent);
-        }
-
-        private static void closeTabs(Engine engine)
-        {
-            QuestTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
-            Assert.True(QuestTests.until(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
         }
 
         public static void takeDoAndFinish()
         {
-            NpcTests.withServer(server =>
+            Play.withServer(server =>
             {
                 // An archer, whose shot (the space bar) reaches the snail east of the elder.
                 Engine engine = NpcTests.enterWorldAt(server, "helper", 19, 2);
                 Character helper = NpcTests.character(server, "helper");
                 int coin = helper.coin;
                 QuestTests.atTheElder(engine, "Snail Trouble", "Accept");
-                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == 1, 100));
+                Assert.True(Play.until(engine, () => MainQuest.getQuest(60)?.statusQuest == 1, 100));
                 lock (server.world)
                 {
                     Assert.Contains(60, helper.quests);
                 }
                 QuestTests.openQuestTab(engine);
                 Assert.NotNull(Play.waitForText(engine, "Snail Trouble", 20));
-                QuestTests.closeTabs(engine);
+                Play.closeTabs(engine);
                 // The snail is at tile 44; the shot reaches it from tile 40.
                 QuestTests.walkTo(engine, 40 * World.TILE);
                 for (int i = 0; i < 8 && MainQuest.getQuest(60).statusQuest != 2; i++)
                 {
                     engine.Run("key Space");
-                    QuestTests.until(engine, () => MainQuest.getQuest(60).statusQuest == 2, 15);
+                    Play.until(engine, () => MainQuest.getQuest(60).statusQuest == 2, 15);
                 }
                 Assert.Equal(2, MainQuest.getQuest(60).statusQuest);
                 Assert.NotNull(Play.waitForText(engine, "Snail Trouble: done. Back to Elder Bao.", 20));
                 QuestTests.walkTo(engine, 21 * World.TILE);
                 QuestTests.atTheElder(engine, "Snail Trouble", "Finish");
-                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(60)?.statusQuest == -1, 100));
+                Assert.True(Play.until(engine, () => MainQuest.getQuest(60)?.statusQuest == -1, 100));
                 // The message wraps after its first words.
                 Assert.NotNull(Play.waitForText(engine, "Quest finished:", 20));
                 lock (server.world)
@@ -131,7 +107,7 @@ namespace Tests
 
         public static void cancel()
         {
-            NpcTests.withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = NpcTests.enterWorldAt(server, "quitter", 19, 1, c =>
                 {
@@ -148,7 +124,7 @@ namespace Tests
                 Play.click(engine, Play.find(engine, Lang.cancel));
                 // The list comes back without it under way, and closes the waiting dialog; the
                 // quest can be taken again, and has no cancel command.
-                Assert.True(QuestTests.until(engine, () => MainQuest.getQuest(61)?.statusQuest == 0 && Play.find(engine, Lang.pleaseWaiting) == null, 100));
+                Assert.True(Play.until(engine, () => MainQuest.getQuest(61)?.statusQuest == 0 && Play.find(engine, Lang.pleaseWaiting) == null, 100));
                 Assert.Equal(0, GameCanvas.tabQuest.vecMain.size());
                 Assert.Null(Play.find(engine, Lang.huy));
                 Assert.NotNull(Play.find(engine, "Mushroom Patrol"));

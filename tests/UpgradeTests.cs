@@ -270,18 +270,8 @@ namespace Tests
         private void enterWorld()
         {
             this.engine = Play.start("upgrade");
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.daco_TK, 1200));
-            this.engine.Run("type player");
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.password, 100));
-            this.engine.Run("type secret");
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.ok, 100));
-            Play.click(this.engine, Play.waitForText(this.engine, "player", 100));
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.choose, 600));
-            Assert.True(Play.waitForScreen(this.engine, GameCanvas.game, 600));
-            for (int i = 0; i < 100 && this.connection() == null; i++)
-            {
-                this.engine.Frame();
-            }
+            Play.enterWorld(this.engine, "player", "secret");
+            Play.until(this.engine, () => this.connection() != null, 100);
             this.engine.Run("wait 10");
         }
 
