@@ -333,7 +333,7 @@ namespace Tests
         {
             withServer(server =>
             {
-                Engine engine = enterWorldAt(server, "delver", 19);
+                Engine engine = enterWorldAt(server, "delver", 19, 1, c => { c.level = 99; c.mp = 600; });
                 Assert.False(clockShown());
                 talkTo(engine, "Elder Bao");
                 pick(engine, "Travel");
@@ -351,6 +351,44 @@ namespace Tests
                 Assert.Equal(seconds, info.maxtimeSecond);
                 Assert.InRange(info.timeSecond, seconds - 10, seconds);
                 Assert.Equal(70, character(server, "delver").map);
+                // The cave's boss, near the spawn, drawn from its picture: struck until it falls, it
+                // hits back, and drops coins.
+                Monster boss = server.world.maps[70].monsters.Find(m => server.world.data.monster(m.template).typeBoss == 2);
+                for (int i = 0; i < 100 && MainObject.get_Object(boss.id, 1) == null; i++)
+                {
+                    engine.Frame();
+                }
+                MonsterBoss shown = Assert.IsType<MonsterBoss>(MainObject.get_Object(boss.id, 1));
+                Func<bool> drawn = () => UnityEngine.DrawRecord.entries.Exists(e => shown.img?.img != null && e.texture == shown.img.img.image);
+                for (int i = 0; i < 100 && !drawn(); i++)
+                {
+                    engine.Frame();
+                }
+                Assert.True(drawn());
+                int hp = GameScreen.player.hp;
+                engine.Run("down RightArrow");
+                for (int i = 0; i < 100 && GameScreen.player.x < shown.x - 20; i++)
+                {
+                    engine.Frame();
+                }
+                engine.Run("up RightArrow");
+                for (int i = 0; i < 60 && !shown.isDie; i++)
+                {
+                    engine.Run("key Space");
+                    engine.Run("wait 10");
+                }
+                Assert.True(shown.isDie);
+                Assert.True(GameScreen.player.hp < hp);
+                Drop drop;
+                lock (server.world)
+                {
+                    drop = Assert.Single(server.world.maps[70].drops);
+                }
+                for (int i = 0; i < 40 && MainObject.get_Object(drop.id, 5) == null; i++)
+                {
+                    engine.Frame();
+                }
+                Assert.NotNull(MainObject.get_Object(drop.id, 5));
             });
         }
     }
