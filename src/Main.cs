@@ -37,6 +37,11 @@ public class Main : MonoBehaviour
                 GameCanvas.instance.paint(this.g);
                 break;
             case EventType.KeyDown:
+                // The device's back key comes as Escape.
+                if (e.keyCode == KeyCode.Escape)
+                {
+                    GameCanvas.currentScreen.keyBack();
+                }
                 int pressed = Main.gameKey(e);
                 if (pressed != 0)
                 {
@@ -73,7 +78,7 @@ public class Main : MonoBehaviour
 
     /// <summary>
     /// The J2ME key code that GameCanvas.mapKeyPress reads, or 0 for a key the game does not use.
-    /// Arrows are -1..-4, Return is fire (-5), F1 and F2 (or Escape) the left and right soft keys,
+    /// Arrows are -1..-4, Return is fire (-5), F1 and F2 the left and right soft keys,
     /// Tab the target change (-26); any other key gives the character it types, so w/a/s/d move
     /// and the digits are the skill keys.
     /// </summary>
@@ -94,7 +99,6 @@ public class Main : MonoBehaviour
             case KeyCode.F1:
                 return -6;
             case KeyCode.F2:
-            case KeyCode.Escape:
                 return -7;
             case KeyCode.Tab:
                 return -26;

@@ -241,6 +241,9 @@ namespace Tests
                 }
                 BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
                 Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+                // The device's back key (Escape) on the map logs out to the login screen.
+                engine.Run("key Escape");
+                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.loginScr, 20));
             }
             finally
             {
