@@ -12,11 +12,6 @@ public class CharPartInfo
     public static mPart[] parts = new mPart[0];
 
     /// <summary>
-    /// The character images: where each one lies in its big image.
-    /// </summary>
-    public static MainPartImage[] images = new MainPartImage[0];
-
-    /// <summary>
     /// Loads the part table saved by the last download, so characters can be drawn before the
     /// server's version check. Without a saved copy the table stays as it is.
     /// </summary>
@@ -74,9 +69,8 @@ public class CharPartInfo
     }
 
     /// <summary>
-    /// A count, then one record per image: its id, then x, y, width and height in its big image.
-    /// The table replaces the old one only once every record has been read; isSave then stores
-    /// its version.
+    /// A count, then one record per image: its id, then x, y, width and height in its big image,
+    /// which nothing draws from. Once every record has been read, isSave stores its version.
     /// </summary>
     public static void LoadDataCharImage(DataInputStream iss, bool isSave)
     {
@@ -88,7 +82,6 @@ public class CharPartInfo
         try
         {
             short num = iss.readShort();
-            MainPartImage[] array = new MainPartImage[num];
             for (int i = 0; i < num; i++)
             {
                 short id = iss.readShort();
@@ -96,9 +89,7 @@ public class CharPartInfo
                 short y = iss.readShort();
                 short w = iss.readShort();
                 short h = iss.readShort();
-                array[i] = new MainPartImage(id, x, y, w, h);
             }
-            CharPartInfo.images = array;
             GlobalService.gI().isDownDataDone[GlobalService.DATA_TYPE_CHAR_IMAGE] = true;
             if (isSave)
             {

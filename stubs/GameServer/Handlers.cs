@@ -352,20 +352,5 @@ namespace GameServer
             this.dungeonInfo(c, false);
             this.enterWorldQuests(c);
         }
-
-        /// <summary>
-        /// OBJ_MOVE: where the player now stands, in pixels, and how it moves.
-        /// </summary>
-        private void move(Connection c, DataInputStream r)
-        {
-            short x = r.readShort();
-            short y = r.readShort();
-            r.readByte();
-            if (c.inWorld)
-            {
-                c.character.x = x;
-                c.character.y = y;
-            }
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's UnityEngine.AudioSource (not the engine): a component that plays
-// AudioClips. Nothing is heard; it keeps what it plays and for how long, by Time.time.
+// AudioClips. Nothing is heard.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -9,13 +9,6 @@ namespace UnityEngine
         public bool loop;
 
         private float vol = 1f;
-
-        /// <summary>
-        /// Time.time at which the last clip started through Play or PlayOneShot ends.
-        /// </summary>
-        private float endTime;
-
-        private bool playing;
 
         /// <summary>
         /// 0..1; values outside are clamped, as in the engine.
@@ -33,28 +26,10 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// True from Play or PlayOneShot until Stop or until the clip has run its length (never,
-        /// while a clip started by Play loops).
-        /// </summary>
-        public bool isPlaying
-        {
-            get
-            {
-                return this.playing && ((this.loop && this.clip != null) || Time.time < this.endTime);
-            }
-        }
-
-        /// <summary>
         /// Plays clip from its start.
         /// </summary>
         public void Play()
         {
-            if (this.clip == null)
-            {
-                return;
-            }
-            this.playing = true;
-            this.endTime = Time.time + this.clip.length;
         }
 
         /// <summary>
@@ -62,12 +37,6 @@ namespace UnityEngine
         /// </summary>
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
-            if (clip == null)
-            {
-                return;
-            }
-            this.playing = true;
-            this.endTime = System.Math.Max(this.endTime, Time.time + clip.length);
         }
 
         /// <summary>
@@ -75,7 +44,6 @@ namespace UnityEngine
         /// </summary>
         public void Stop()
         {
-            this.playing = false;
         }
     }
 }

@@ -1,12 +1,8 @@
 // Stands in for the Unity engine's GameObject (not the engine): a named holder of components.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class GameObject : Object
     {
-        private readonly List<Component> components = new List<Component>();
-
         public GameObject()
         {
         }
@@ -21,20 +17,7 @@ namespace UnityEngine
             T c = new T();
             c.gameObject = this;
             c.name = this.name;
-            this.components.Add(c);
             return c;
-        }
-
-        public T GetComponent<T>() where T : Component
-        {
-            foreach (Component c in this.components)
-            {
-                if (c is T t)
-                {
-                    return t;
-                }
-            }
-            return null;
         }
     }
 }

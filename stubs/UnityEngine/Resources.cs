@@ -8,30 +8,6 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static readonly string[] imageExtensions = { ".png" };
-
-        private static readonly string[] audioExtensions = { ".wav", ".ogg", ".mp3" };
-
-        /// <summary>
-        /// The asset at path: a Texture2D for a PNG file, an AudioClip for a sound file, a
-        /// TextAsset otherwise.
-        /// </summary>
-        public static Object Load(string path)
-        {
-            foreach (string file in Resources.find(path))
-            {
-                string ext = Path.GetExtension(file).ToLowerInvariant();
-                Type type = Array.IndexOf(Resources.imageExtensions, ext) >= 0 ? typeof(Texture2D)
-                    : Array.IndexOf(Resources.audioExtensions, ext) >= 0 ? typeof(AudioClip) : typeof(TextAsset);
-                Object asset = Resources.create(file, type);
-                if (asset != null)
-                {
-                    return asset;
-                }
-            }
-            return null;
-        }
-
         /// <summary>
         /// The asset at path as a T (Texture2D, TextAsset or AudioClip); null when no file there
         /// makes one.
@@ -82,7 +58,7 @@ namespace UnityEngine
             }
             else if (type == typeof(AudioClip))
             {
-                asset = new AudioClip(name, data);
+                asset = new AudioClip(name);
             }
             if (asset != null)
             {

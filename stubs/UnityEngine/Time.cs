@@ -10,23 +10,11 @@ namespace UnityEngine
         public static float time { get; private set; }
 
         /// <summary>
-        /// Seconds the last frame took.
-        /// </summary>
-        public static float deltaTime { get; private set; }
-
-        /// <summary>
-        /// Frames begun so far.
-        /// </summary>
-        public static int frameCount { get; private set; }
-
-        /// <summary>
         /// Stand-in only: begins the next frame, seconds after the last one.
         /// </summary>
         public static void Advance(float seconds)
         {
             Time.time += seconds;
-            Time.deltaTime = seconds;
-            Time.frameCount++;
         }
     }
 }
