@@ -447,7 +447,7 @@ public class RequestPopup : AvMain
         switch (index)
         {
             case 0:
-                // The id casts below are int widenings of the short id.
+                // The id is a short: the (short) casts below keep it as it is, the (int) casts widen it.
                 GlobalService.gI().accept_pvp((short)this.id);
                 this.isRemove = true;
                 break;
