@@ -61,35 +61,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Screen pixels per game pixel.
-        /// </summary>
-        private const int ZOOM = 2;
-
-        /// <summary>
         /// The firework's potion template (data/potions.json).
         /// </summary>
         private const int FIREWORK = 5;
-
-        /// <summary>
-        /// Where the last frame drew the text, its last drawing when last is set.
-        /// </summary>
-        private static string find(Engine engine, string text, bool last = false)
-        {
-            string found = null;
-            foreach (string line in engine.Run("screen").Split('\n'))
-            {
-                string[] parts = line.TrimEnd('\r').Split(' ', 3);
-                if (parts.Length == 3 && parts[2] == text)
-                {
-                    found = parts[0] + " " + parts[1];
-                    if (!last)
-                    {
-                        break;
-                    }
-                }
-            }
-            return found;
-        }
 
         /// <summary>
         /// Taps the text once it shows (a little inside where it is drawn), then lets two frames
@@ -97,33 +71,11 @@ namespace Tests
         /// </summary>
         private static void tap(Engine engine, string text, bool last = false)
         {
-            string at = Play.waitForText(engine, text, 100);
-            if (last)
-            {
-                at = BagTests.find(engine, text, true);
-            }
+            string at = Play.waitForText(engine, text, 100, last);
             Assert.True(at != null, "no \"" + text + "\" on the screen: " + engine.Run("screen"));
             string[] xy = at.Split(' ');
             engine.Run("click " + (int.Parse(xy[0]) + 8) + " " + (int.Parse(xy[1]) + 6));
             engine.Run("wait 2");
-        }
-
-        /// <summary>
-        /// Taps a point given in game pixels.
-        /// </summary>
-        private static void tapAt(Engine engine, int x, int y)
-        {
-            engine.Run("click " + x * BagTests.ZOOM + " " + y * BagTests.ZOOM);
-            engine.Run("wait 3");
-        }
-
-        private static bool waitFor(Engine engine, Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                engine.Frame();
-            }
-            return done();
         }
 
         /// <summary>
@@ -141,16 +93,8 @@ namespace Tests
             }
             server.Start();
             Engine engine = Play.start("bag");
-            Assert.NotNull(Play.waitForText(engine, Lang.daco_TK, 1200));
-            BagTests.tap(engine, Lang.daco_TK);
-            engine.Run("type player");
-            BagTests.tap(engine, Lang.password);
-            engine.Run("type secret");
-            BagTests.tap(engine, Lang.ok);
-            BagTests.tap(engine, "player");
-            Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
-            BagTests.tap(engine, Lang.choose);
-            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && Player.vecInventory.size() > 0, 300));
+            Play.enterWorld(engine, "player", "secret");
+            Assert.True(Play.until(engine, () => GameScreen.player != null && Player.vecInventory.size() > 0, 300));
             engine.Run("wait 5");
             return engine;
         }
@@ -161,11 +105,11 @@ namespace Tests
         private static void openBag(Engine engine)
         {
             iCommand menu = PaintInfoGameScreen.cmd_QuickMenu;
-            BagTests.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
+            Play.tapAt(engine, menu.xCmd + 5, menu.yCmd + 5);
             // The menu slides in from the left edge.
-            BagTests.waitFor(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
+            Play.until(engine, () => GameCanvas.subDialog is QuickMenu q && q.xEff == 0, 30);
             BagTests.tap(engine, Lang.Tab_hanhtrang);
-            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
+            Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabAllScr, 20));
         }
 
         /// <summary>
@@ -174,7 +118,7 @@ namespace Tests
         private static void tapTab(Engine engine, int k)
         {
             int row = mImage.getImageHeight(AvMain.imgTab[0].image) / 2 - 1;
-            BagTests.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + k * row + row / 2);
+            Play.tapAt(engine, MainTab.xTab - MainTab.wTabmini / 2, MainTab.yTab + 5 + k * row + row / 2);
         }
 
         /// <summary>
@@ -183,7 +127,7 @@ namespace Tests
         internal static void tapCell(Engine engine, int i)
         {
             int pitch = MainTab.wItemCur + MainTab.w2Box;
-            BagTests.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
+            Play.tapAt(engine, MainTab.xPaintInTab + MainTab.w2Box + i % MainTab.numwItemBox * pitch + pitch / 2, MainTab.yPaintInTab + MainTab.w2Box + i / MainTab.numwItemBox * pitch + pitch / 2);
         }
 
         /// <summary>
@@ -197,7 +141,7 @@ namespace Tests
                 if (it != null && it.idTemplate == template)
                 {
                     int[] at = Tab_MyInfo.mposEquip[it.idPaintEquip];
-                    BagTests.tapAt(engine, at[0] + MainTab.wItemCur / 2, at[1] + MainTab.wItemCur / 2);
+                    Play.tapAt(engine, at[0] + MainTab.wItemCur / 2, at[1] + MainTab.wItemCur / 2);
                     return;
                 }
             }
@@ -239,11 +183,11 @@ namespace Tests
                     Assert.Same(tabs[k], GameCanvas.tabAllScr.tabCurrent);
                     Assert.NotNull(Play.waitForText(engine, titles[k], 5));
                 }
-                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
-                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+                Play.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
                 // The device's back key (Escape) on the map logs out to the login screen.
                 engine.Run("key Escape");
-                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.loginScr, 20));
+                Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.loginScr, 20));
             }
             finally
             {
@@ -268,7 +212,7 @@ namespace Tests
                 BagTests.tapCell(engine, BagTests.cellOf(0, 4));
                 BagTests.tap(engine, Lang.choose);
                 BagTests.tap(engine, Lang.use);
-                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.hp == 110, 40));
+                Assert.True(Play.until(engine, () => GameScreen.player.hp == 110, 40));
                 Assert.NotNull(Play.waitForText(engine, "Số lượng: 4", 10));
                 lock (server.world)
                 {
@@ -282,7 +226,7 @@ namespace Tests
                 BagTests.tapCell(engine, BagTests.cellOf(5, 3));
                 BagTests.tap(engine, Lang.useItem);
                 BagTests.tap(engine, Lang.useItem, true);
-                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(5, 3) < 0, 40));
+                Assert.True(Play.until(engine, () => BagTests.cellOf(5, 3) < 0, 40));
                 Assert.Equal(5, ((MainItem)Player.vecEquip.elementAt(6)).idTemplate);
                 lock (server.world)
                 {
@@ -293,11 +237,11 @@ namespace Tests
                 BagTests.tapTab(engine, 1);
                 BagTests.tapWorn(engine, Player.vecEquip, 4);
                 BagTests.tap(engine, Lang.cmdThao);
-                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(4, 3) >= 0, 40));
+                Assert.True(Play.until(engine, () => BagTests.cellOf(4, 3) >= 0, 40));
                 BagTests.tap(engine, Lang.cmdFashion);
                 BagTests.tapWorn(engine, Player.vecFashion, 6);
                 BagTests.tap(engine, Lang.cmdThao);
-                Assert.True(BagTests.waitFor(engine, () => Player.vecFashion.size() > 0 && Player.vecFashion.elementAt(0) == null, 40));
+                Assert.True(Play.until(engine, () => Player.vecFashion.size() > 0 && Player.vecFashion.elementAt(0) == null, 40));
                 lock (server.world)
                 {
                     Assert.Null(hero.equipment[1]);
@@ -311,7 +255,7 @@ namespace Tests
                 BagTests.tap(engine, Lang.choose);
                 BagTests.tap(engine, Lang.remove);
                 BagTests.tap(engine, Lang.remove, true);
-                Assert.True(BagTests.waitFor(engine, () => BagTests.cellOf(1, 4) < 0, 40));
+                Assert.True(Play.until(engine, () => BagTests.cellOf(1, 4) < 0, 40));
                 lock (server.world)
                 {
                     Assert.DoesNotContain(hero.potions, p => p.template == 1);
@@ -329,7 +273,7 @@ namespace Tests
         /// </summary>
         private static string valueBeside(Engine engine, string label)
         {
-            string at = BagTests.find(engine, label);
+            string at = Play.find(engine, label);
             Assert.True(at != null, "no \"" + label + "\" on the screen");
             int x = int.Parse(at.Split(' ')[0]);
             string y = at.Split(' ')[1];
@@ -377,16 +321,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Opens the server's shop or chest as its reaction to the pick in the NPC's menu.
-        /// </summary>
-        private static void open(Engine engine, Server server, Action<Handlers, Connection> how)
-        {
-            how(server.handlers, server.world.players[0]);
-            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
-            engine.Run("wait 3");
-        }
-
-        /// <summary>
         /// Opens the shop picked by its name in the menu of the NPC's "Shop".
         /// </summary>
         private static void shopOf(Engine engine, string shop)
@@ -394,7 +328,7 @@ namespace Tests
             NpcTests.talkTo(engine, "Elder Bao");
             NpcTests.pick(engine, "Shop");
             NpcTests.pick(engine, shop);
-            Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
+            Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
             Assert.NotNull(Play.waitForText(engine, shop, 10));
         }
 
@@ -409,7 +343,7 @@ namespace Tests
                 // A shirt for 40.
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 460, 40));
+                Assert.True(Play.until(engine, () => Player.Chestcoin == 460, 40));
                 // The cloak for 120 from the clan's fund, the only money asked: refused without a clan.
                 BagTests.tapCell(engine, 2);
                 BagTests.tap(engine, Lang.cmdBuy);
@@ -417,12 +351,12 @@ namespace Tests
                 Assert.NotNull(Play.waitForText(engine, "You are in no clan.", 40));
                 Assert.True(Player.Chestcoin == 460 && BagTests.cellOf(4, 3) >= 0 && BagTests.cellOf(7, 3) < 0);
                 // Ten health potions for 10 each.
-                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Play.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
                 BagTests.shopOf(engine, "Potions");
                 BagTests.tapCell(engine, 0);
                 BagTests.tap(engine, Lang.cmdBuy);
                 BagTests.tap(engine, "10");
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 360, 40));
+                Assert.True(Play.until(engine, () => Player.Chestcoin == 360, 40));
                 Assert.Equal(15, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(0, 4))).numPotion);
                 lock (server.world)
                 {
@@ -444,23 +378,23 @@ namespace Tests
             Server server = new Server(19187, null, null);
             try
             {
-                Engine engine = BagTests.startInWorld(server, null);
+                Engine engine = BagTests.startInWorld(server, c => c.x = 19 * World.TILE);
                 Character hero = BagTests.hero(server);
-                BagTests.open(engine, server, (h, c) => h.openShop(c, 1));
+                BagTests.shopOf(engine, "Goods");
                 BagTests.tapTab(engine, 1);
                 // The ring fetches 60.
                 BagTests.tapCell(engine, BagTests.cellOf(5, 3));
                 BagTests.tap(engine, Lang.cmdSell);
                 Assert.NotNull(Play.waitForText(engine, "Sell Copper Ring for 60 coins?", 40));
                 BagTests.tap(engine, Lang.ok, true);
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 560, 40));
+                Assert.True(Play.until(engine, () => Player.Chestcoin == 560, 40));
                 Assert.True(BagTests.cellOf(5, 3) < 0);
                 // The five mana potions, one at a time: 5 each.
                 BagTests.tapCell(engine, BagTests.cellOf(1, 4));
                 BagTests.tap(engine, Lang.cmdSell);
                 Assert.NotNull(Play.waitForText(engine, "Sell 1 Small Mana Potion for 5 coins?", 40));
                 BagTests.tap(engine, Lang.ok, true);
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 565, 40));
+                Assert.True(Play.until(engine, () => Player.Chestcoin == 565, 40));
                 Assert.Equal(4, ((MainItem)Player.vecInventory.elementAt(BagTests.cellOf(1, 4))).numPotion);
                 lock (server.world)
                 {
@@ -481,14 +415,16 @@ namespace Tests
             Server server = new Server(19187, null, null);
             try
             {
-                Engine engine = BagTests.startInWorld(server, null);
+                Engine engine = BagTests.startInWorld(server, c => c.x = 19 * World.TILE);
                 Character hero = BagTests.hero(server);
-                BagTests.open(engine, server, (h, c) => h.openChest(c));
+                NpcTests.talkTo(engine, "Elder Bao");
+                NpcTests.pick(engine, "Chest");
+                Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.tabShopScr, 40));
                 Assert.Same(GameCanvas.tabChest, GameCanvas.tabShopScr.tabCurrent);
                 BagTests.tapTab(engine, 1);
                 BagTests.tapCell(engine, BagTests.cellOf(5, 3));
                 BagTests.tap(engine, Lang.catvao);
-                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 1, 40));
+                Assert.True(Play.until(engine, () => Player.vecChest.size() == 1, 40));
                 Assert.True(BagTests.cellOf(5, 3) < 0);
                 lock (server.world)
                 {
@@ -500,7 +436,7 @@ namespace Tests
                 BagTests.tapCell(engine, 0);
                 Assert.NotNull(Play.waitForText(engine, "Copper Ring", 10));
                 BagTests.tap(engine, Lang.layra);
-                Assert.True(BagTests.waitFor(engine, () => Player.vecChest.size() == 0, 40));
+                Assert.True(Play.until(engine, () => Player.vecChest.size() == 0, 40));
                 Assert.True(BagTests.cellOf(5, 3) >= 0);
                 lock (server.world)
                 {
@@ -537,9 +473,9 @@ namespace Tests
                 {
                     row++;
                 }
-                BagTests.tapAt(engine, 147, 72 + row * 25 + 10);
+                Play.tapAt(engine, 147, 72 + row * 25 + 10);
                 BagTests.tap(engine, Lang.cmdAddSkillPoint);
-                Assert.True(BagTests.waitFor(engine, () => Player.skillPoint_active == 1, 40));
+                Assert.True(Play.until(engine, () => Player.skillPoint_active == 1, 40));
                 Assert.NotNull(Play.waitForText(engine, "1", 5));
                 lock (server.world)
                 {
@@ -549,8 +485,8 @@ namespace Tests
                 // It holds the first hotkey, which the space bar fires at the snail beside the hero:
                 // the raised level's mana (7) is spent and the snail is hit, here as on the server.
                 Assert.Equal(1001, Player.hotkeyPlayer[0].skill.idTemplate);
-                BagTests.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
-                Assert.True(BagTests.waitFor(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
+                Play.tapAt(engine, MainTab.cmdClose.xCmd + 5, MainTab.cmdClose.yCmd + 5);
+                Assert.True(Play.until(engine, () => GameCanvas.currentScreen == GameCanvas.game, 20));
                 Func<bool> hit = () =>
                 {
                     lock (server.world)
@@ -566,10 +502,10 @@ namespace Tests
                         mp = hero.mp;
                     }
                     engine.Run("key Space");
-                    BagTests.waitFor(engine, hit, 20);
+                    Play.until(engine, hit, 20);
                 }
                 MainObject shown = MainObject.get_Object(snail.id, Replies.OBJ_MONSTER);
-                Assert.True(BagTests.waitFor(engine, () => { lock (server.world) { return hit() && shown.hp == snail.hp && GameScreen.player.mp == hero.mp; } }, 40));
+                Assert.True(Play.until(engine, () => { lock (server.world) { return hit() && shown.hp == snail.hp && GameScreen.player.mp == hero.mp; } }, 40));
                 lock (server.world)
                 {
                     Assert.Equal(mp - 7, hero.mp);
@@ -602,25 +538,25 @@ namespace Tests
                 BagTests.tap(engine, Lang.kygui);
                 engine.Run("type 500");
                 BagTests.tap(engine, Lang.chatSell, true);
-                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
+                Assert.True(Play.until(engine, () => GameScreen.player.vecChatSell.size() == 1, 40));
                 BagTests.tapCell(engine, BagTests.cellOf(BagTests.FIREWORK, 4));
                 BagTests.tap(engine, Lang.kygui);
                 engine.Run("type 2");
                 // The price field: right of its label, where the count was typed in the first.
                 string count = Play.waitForText(engine, "2", 10);
-                string label = BagTests.find(engine, Lang.chatsell_inputPrice);
+                string label = Play.find(engine, Lang.chatsell_inputPrice);
                 engine.Run("click " + (int.Parse(count.Split(' ')[0]) + 4) + " " + (int.Parse(label.Split(' ')[1]) + 6));
                 engine.Run("wait 2");
                 engine.Run("type 300");
                 BagTests.tap(engine, Lang.chatSell, true);
-                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.vecChatSell.size() == 2, 40));
+                Assert.True(Play.until(engine, () => GameScreen.player.vecChatSell.size() == 2, 40));
                 // The stall's tab: the advert, then the start.
                 BagTests.tapTab(engine, GameCanvas.tabAllScr.vecTabs.size() - 1);
                 BagTests.tap(engine, Lang.loirao);
                 engine.Run("type Cheap ring");
                 BagTests.tap(engine, Lang.ok, true);
                 BagTests.tap(engine, Lang.chatSell);
-                Assert.True(BagTests.waitFor(engine, () => GameScreen.player.isChatSell, 40));
+                Assert.True(Play.until(engine, () => GameScreen.player.isChatSell, 40));
                 lock (server.world)
                 {
                     Assert.Equal("Cheap ring", hero.stallAdvert);
@@ -643,7 +579,7 @@ namespace Tests
                     buy.writer().writeByte(Handlers.KIND_ITEM);
                     buy.writer().writeShort(((MainItem)GameScreen.player.vecChatSell.elementAt(0)).idSlot);
                     other.send(buy);
-                    Assert.True(BagTests.waitFor(engine, () => Player.ChestSellcoin == 500 && GameScreen.player.vecChatSell.size() == 1, 60));
+                    Assert.True(Play.until(engine, () => Player.ChestSellcoin == 500 && GameScreen.player.vecChatSell.size() == 1, 60));
                 }
                 lock (server.world)
                 {
@@ -652,10 +588,10 @@ namespace Tests
                 }
                 // The seller stops selling, then collects the 500.
                 BagTests.tap(engine, Lang.chatsell_endSell);
-                Assert.True(BagTests.waitFor(engine, () => !GameScreen.player.isChatSell, 40));
+                Assert.True(Play.until(engine, () => !GameScreen.player.isChatSell, 40));
                 BagTests.tap(engine, Lang.choose);
                 BagTests.tap(engine, Lang.chatsell_getmoney);
-                Assert.True(BagTests.waitFor(engine, () => Player.Chestcoin == 1000, 40));
+                Assert.True(Play.until(engine, () => Player.Chestcoin == 1000, 40));
                 lock (server.world)
                 {
                     Assert.Equal(1000, hero.coin);

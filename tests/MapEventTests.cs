@@ -76,7 +76,7 @@ namespace Tests
         /// </summary>
         private void pressChallengeButton(int index)
         {
-            Assert.True(this.until(() => PaintInfoGameScreen.isPaint_PointerSkill, 160));
+            Assert.True(Play.until(this.engine, () => PaintInfoGameScreen.isPaint_PointerSkill, 160));
             this.engine.Run("key Alpha" + (index + 1));
         }
 
@@ -85,7 +85,7 @@ namespace Tests
             int kills = this.server.world.data.events.captcha.kills;
             this.enterWorld(640, 2, 1, 0, c => c.kills = kills - 1);
             this.shootUntil(() => this.snailOnScreen().hp == 0);
-            Assert.True(this.until(() => GameScreen.player.isCaptcha && GameScreen.player.objCaptcha != null, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.isCaptcha && GameScreen.player.objCaptcha != null, 40));
             Assert.NotNull(Play.waitForText(this.engine, MapPlay.bubble(Lang.captchaChat), 40));
             List<int> answer;
             int hp;
@@ -96,13 +96,13 @@ namespace Tests
             }
             // A wrong picture: the monster takes it and strikes.
             this.pressChallengeButton(Enumerable.Range(0, 4).First(i => !answer.Contains(i)));
-            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.hp < hp; } }, 100));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.hp < hp; } }, 100));
             Assert.NotNull(Play.waitForText(this.engine, MapPlay.bubble(Lang.captchaChat_fire), 60));
-            Assert.True(this.until(() => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 60));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 60));
             // The right ones, both on the ground before the monster takes them: it leaves.
             this.pressChallengeButton(answer[0]);
             this.engine.Run("key Alpha" + (answer[1] + 1));
-            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.captcha == null; } }, 100));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.captcha == null; } }, 100));
             Assert.NotNull(Play.waitForText(this.engine, MapPlay.bubble(Lang.captchaChat_end), 40));
             Assert.False(GameScreen.player.isCaptcha);
             lock (this.server.world)
@@ -119,7 +119,7 @@ namespace Tests
         {
             Func<string> button = () => this.engine.Run("screen").Split('\n').Select(l => l.TrimEnd('\r').Split(' ', 3))
                 .Where(p => p.Length == 3 && p[2] == npc && int.Parse(p[1]) < 40).Select(p => p[0] + " " + p[1]).FirstOrDefault();
-            Assert.True(this.until(() => button() != null, 200));
+            Assert.True(Play.until(this.engine, () => button() != null, 200));
             // The button slides in from the right edge.
             this.engine.Run("wait 20");
             Play.click(this.engine, button());
@@ -146,15 +146,15 @@ namespace Tests
             this.enterWorld(808, 1, 1, 0, c => c.gem = 5);
             int potions = this.smallHealthPotions();
             this.talkAndPick("Jar Keeper", "Break jars");
-            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
+            Assert.True(Play.until(this.engine, () => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
             this.pressChallengeButton(1);
-            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.gem == 4; } }, 40));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.gem == 4; } }, 40));
             lock (this.server.world)
             {
                 Assert.Equal(new List<int> { 1 }, this.hero.luckyJar.broken);
                 Assert.Equal(potions + 2, this.smallHealthPotions());
             }
-            Assert.True(this.until(() => Player.Chestgem == 4, 40));
+            Assert.True(Play.until(this.engine, () => Player.Chestgem == 4, 40));
             // The last jar: the round is over, the keeper says so and sets the jars out again.
             this.pressChallengeButton(0);
             Assert.NotNull(this.waitForAny(Lang.luckyJar_ChatDone.Select(MapPlay.bubble), 160));
@@ -164,7 +164,7 @@ namespace Tests
                 Assert.Equal(potions + 4, this.smallHealthPotions());
                 Assert.Empty(this.hero.luckyJar.broken);
             }
-            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
+            Assert.True(Play.until(this.engine, () => PaintInfoGameScreen.luckyJar != null && GameScreen.player.isJarSplitting, 40));
         }
 
         public void AJarStruckWithoutTheGemsIsRefusedAndTheJarsAreTakenAway()
@@ -172,7 +172,7 @@ namespace Tests
             this.enterWorld(808, 1, 1, 0, c => c.gem = 1);
             int potions = this.smallHealthPotions();
             this.talkAndPick("Jar Keeper", "Break jars");
-            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar != null, 40));
+            Assert.True(Play.until(this.engine, () => PaintInfoGameScreen.luckyJar != null, 40));
             lock (this.server.world)
             {
                 // The gem is spent elsewhere before the jar is struck.
@@ -180,7 +180,7 @@ namespace Tests
             }
             this.pressChallengeButton(0);
             Assert.NotNull(Play.waitForText(this.engine, "A jar costs 1 gems.", 40));
-            Assert.True(this.until(() => PaintInfoGameScreen.luckyJar == null && !GameScreen.player.isJarSplitting, 20));
+            Assert.True(Play.until(this.engine, () => PaintInfoGameScreen.luckyJar == null && !GameScreen.player.isJarSplitting, 20));
             lock (this.server.world)
             {
                 Assert.Equal(0, this.hero.gem);
@@ -195,7 +195,7 @@ namespace Tests
         private string waitForAny(IEnumerable<string> texts, int maxFrames)
         {
             string shown = null;
-            this.until(() => (shown = texts.FirstOrDefault(t => Play.find(this.engine, t) != null)) != null, maxFrames);
+            Play.until(this.engine, () => (shown = texts.FirstOrDefault(t => Play.find(this.engine, t) != null)) != null, maxFrames);
             return shown;
         }
     }

@@ -202,15 +202,6 @@ namespace Tests
             return n;
         }
 
-        private bool until(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                this.engine.Frame();
-            }
-            return done();
-        }
-
         /// <summary>
         /// Gives the account "player" a character standing at x on the village's ground, starts
         /// the program afresh, logs in, chooses the character and waits for the map.
@@ -228,14 +219,8 @@ namespace Tests
                 also?.Invoke(this.hero);
             }
             this.engine = Play.start("map");
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.daco_TK, 600));
-            this.engine.Run("type player");
-            Play.click(this.engine, Play.find(this.engine, Lang.password));
-            this.engine.Run("type secret");
-            Play.click(this.engine, Play.find(this.engine, "Ok"));
-            Play.click(this.engine, Play.waitForText(this.engine, "player", 300));
-            Play.click(this.engine, Play.waitForText(this.engine, Lang.select, 300));
-            Assert.True(this.until(() => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == this.hero.id, 300));
+            Play.enterWorld(this.engine, "player", "secret");
+            Assert.True(Play.until(this.engine, () => GameCanvas.currentScreen == GameCanvas.game && GameScreen.player != null && GameScreen.player.ID == this.hero.id, 300));
             this.engine.Run("wait 10");
         }
 
@@ -249,7 +234,7 @@ namespace Tests
             this.engine.Run("key UpArrow");
             this.engine.Run("wait 2");
             Assert.True(GameScreen.player.y < 256);
-            Assert.True(this.until(() => GameScreen.player.y == 256 && !GameScreen.player.inAir, 60));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.y == 256 && !GameScreen.player.inAir, 60));
             this.engine.Run("wait 10");
             int kept;
             lock (this.server.world)
@@ -261,7 +246,7 @@ namespace Tests
             // A move off the map is not kept: the server puts the player back (PLAYER_RESET_POINT).
             GameScreen.player.x = -40;
             GlobalService.gI().player_move(-40, 256, 0);
-            Assert.True(this.until(() => GameScreen.player.x == kept, 20));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.x == kept, 20));
             lock (this.server.world)
             {
                 Assert.Equal(kept, this.hero.x);
@@ -272,19 +257,19 @@ namespace Tests
             {
                 watcher.enterWorld(this.server, "friend", "pw", this.otherCharacter(400).id);
                 this.engine.Run("down LeftArrow");
-                bool atLadder = this.until(() => GameScreen.player.x < 5 * World.TILE - 2, 100);
+                bool atLadder = Play.until(this.engine, () => GameScreen.player.x < 5 * World.TILE - 2, 100);
                 this.engine.Run("up LeftArrow");
                 Assert.True(atLadder);
                 this.engine.Run("down UpArrow");
-                bool onLadder = this.until(() => GameScreen.player.inClimb, 20);
-                bool climbed = this.until(() => GameScreen.player.y == 12 * World.TILE && !GameScreen.player.inClimb, 100);
+                bool onLadder = Play.until(this.engine, () => GameScreen.player.inClimb, 20);
+                bool climbed = Play.until(this.engine, () => GameScreen.player.y == 12 * World.TILE && !GameScreen.player.inClimb, 100);
                 this.engine.Run("up UpArrow");
                 Assert.True(onLadder);
                 Assert.True(climbed);
                 int ladderX = 4 * World.TILE + World.TILE / 2;
                 Assert.Equal(ladderX, GameScreen.player.x);
                 Assert.NotNull(watcher.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, r => r.readByte() == Replies.OBJ_PLAYER && r.readInt() == this.hero.id && r.readShort() == ladderX && r.readShort() < 16 * World.TILE && r.readByte() == PlayerFake.IN_CLIMB));
-                Assert.True(this.until(() => { lock (this.server.world) { return this.hero.x == ladderX && this.hero.y == 12 * World.TILE; } }, 40));
+                Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.x == ladderX && this.hero.y == 12 * World.TILE; } }, 40));
             }
         }
 
@@ -320,7 +305,7 @@ namespace Tests
                 other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
                 Assert.IsType<Other_Players>(other);
                 bot.move(156, 256);
-                Assert.True(this.until(() => other.x == 156, 60));
+                Assert.True(Play.until(this.engine, () => other.x == 156, 60));
                 // It says something on the map: a bubble over it.
                 Message say = new Message(Cmd_Message.SUB_COMMAND_MAP);
                 say.writer().writeByte(Cmd_Message.PLAYER_CHAT);
@@ -339,7 +324,7 @@ namespace Tests
                 // The player menu: its entries include the inbox, beside the HUD's.
                 Assert.True(MapPlay.count(this.engine, Lang.inbox) > entries);
             }
-            Assert.True(this.until(() => GameScreen.vecplayers.getIndexOf(other) < 0, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.vecplayers.getIndexOf(other) < 0, 40));
         }
 
         private Monster snail()
@@ -375,7 +360,7 @@ namespace Tests
                 Assert.Equal(this.snail().hp, this.snailOnScreen().hp);
                 Assert.True(this.hero.hp < this.server.world.attributes(this.hero)[World.ATTR_HP]);
             }
-            Assert.True(this.until(() => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 20));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return GameScreen.player.hp == this.hero.hp; } }, 20));
         }
 
         public void TheMonsterDiesDropsAndComesBack()
@@ -384,20 +369,20 @@ namespace Tests
             this.enterWorld(690, 1);
             this.shootUntil(() => this.snailOnScreen().hp == 0);
             Assert.Equal(0, this.snailOnScreen().hp);
-            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.vecplayers.size() >= 5, 40));
             lock (this.server.world)
             {
                 Assert.Equal(2, this.server.world.maps[1].drops.Count);
                 Assert.True(this.hero.exp > 0);
             }
-            Assert.True(this.until(() => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
+            Assert.True(Play.until(this.engine, () => this.snailOnScreen().hp == this.snailOnScreen().maxHp, 100));
             // A monster that the client doesn't know comes to life: the client asks for it (MONSTER_INFO).
             lock (this.server.world)
             {
                 Monster snail = this.snail();
                 this.server.world.maps[1].monsters.Add(new Monster { id = 50, template = snail.template, x = snail.x - 2, y = snail.y, maxHp = snail.maxHp, level = snail.level, respawnAt = 1 });
             }
-            Assert.True(this.until(() => MainObject.get_Object(50, 1) != null, 100));
+            Assert.True(Play.until(this.engine, () => MainObject.get_Object(50, 1) != null, 100));
             Assert.Equal(this.snailOnScreen().maxHp, MainObject.get_Object(50, 1).hp);
         }
 
@@ -406,11 +391,11 @@ namespace Tests
             this.enterWorld(640, 2);
             int coin = this.hero.coin;
             this.shootUntil(() => this.snailOnScreen().hp == 0);
-            Assert.True(this.until(() => GameScreen.vecplayers.size() >= 5, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.vecplayers.size() >= 5, 40));
             // The drops fall and settle before the player walks over them.
             this.engine.Run("wait 30");
             this.engine.Run("down RightArrow");
-            bool picked = this.until(() => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 80);
+            bool picked = Play.until(this.engine, () => { lock (this.server.world) { return this.server.world.maps[1].drops.Count == 0; } }, 80);
             this.engine.Run("up RightArrow");
             Assert.True(picked);
             lock (this.server.world)
@@ -419,7 +404,7 @@ namespace Tests
                 Assert.Equal(6, this.hero.potions.Find(p => p.template == 0).count);
             }
             // The drops fly to the player and are gone.
-            Assert.True(this.until(() => MainObject.get_Object(1, 5) == null && MainObject.get_Object(2, 4) == null, 60));
+            Assert.True(Play.until(this.engine, () => MainObject.get_Object(1, 5) == null && MainObject.get_Object(2, 4) == null, 60));
         }
 
         public void ThePlayerDiesAndComesBackByGemThenInTheVillage()
@@ -433,7 +418,7 @@ namespace Tests
             int gems = this.hero.gem;
             this.engine.Run("wait 25");
             Play.click(this.engine, gem);
-            Assert.True(this.until(() => !GameScreen.player.isDie, 40));
+            Assert.True(Play.until(this.engine, () => !GameScreen.player.isDie, 40));
             lock (this.server.world)
             {
                 Assert.Equal(gems - 1, this.hero.gem);
@@ -445,7 +430,7 @@ namespace Tests
             Assert.NotNull(village);
             this.engine.Run("wait 25");
             Play.click(this.engine, village);
-            Assert.True(this.until(() => GameCanvas.loadmap.idMap == 1 && !GameScreen.player.isDie && GameCanvas.currentScreen == GameCanvas.game, 100));
+            Assert.True(Play.until(this.engine, () => GameCanvas.loadmap.idMap == 1 && !GameScreen.player.isDie && GameCanvas.currentScreen == GameCanvas.game, 100));
             lock (this.server.world)
             {
                 Assert.Equal(1, this.hero.map);
@@ -460,11 +445,11 @@ namespace Tests
             this.shootUntil(() => GameScreen.player.isDie);
             Assert.True(GameScreen.player.isDie);
             // The wait counts down on its button, which then wakes the player on the spot.
-            Assert.True(this.until(() => this.engine.Run("screen").Contains(" " + Lang.hoisinhtime + " ("), 100));
+            Assert.True(Play.until(this.engine, () => this.engine.Run("screen").Contains(" " + Lang.hoisinhtime + " ("), 100));
             string wake = Play.waitForText(this.engine, Lang.hoisinh, 200);
             Assert.NotNull(wake);
             Play.click(this.engine, wake);
-            Assert.True(this.until(() => !GameScreen.player.isDie, 40));
+            Assert.True(Play.until(this.engine, () => !GameScreen.player.isDie, 40));
             Assert.Equal(2, GameCanvas.loadmap.idMap);
             lock (this.server.world)
             {
@@ -482,7 +467,7 @@ namespace Tests
         private void menu(int entry)
         {
             this.engine.Run("click 10 54");
-            Assert.True(this.until(() => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
+            Assert.True(Play.until(this.engine, () => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
             for (int i = 0; i < entry; i++)
             {
                 if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
@@ -499,12 +484,12 @@ namespace Tests
             this.enterWorld(136);
             // The flags are icons without text, under the menu's caption: the third is picked.
             this.menu(10);
-            Assert.True(this.until(() => GameCanvas.menuCur.isShowMenu && Play.find(this.engine, Lang.change_pk) != null, 20));
+            Assert.True(Play.until(this.engine, () => GameCanvas.menuCur.isShowMenu && Play.find(this.engine, Lang.change_pk) != null, 20));
             Assert.Null(Play.find(this.engine, Lang.cmdThao));
             this.engine.Run("key DownArrow");
             this.engine.Run("key DownArrow");
             this.engine.Run("key Return");
-            Assert.True(this.until(() => GameScreen.player.typePK == 2, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.typePK == 2, 40));
             lock (this.server.world)
             {
                 Assert.Equal(2, this.hero.pkFlag);
@@ -514,7 +499,7 @@ namespace Tests
             string off = Play.waitForText(this.engine, Lang.cmdThao, 20);
             Assert.NotNull(off);
             Play.click(this.engine, off);
-            Assert.True(this.until(() => GameScreen.player.typePK == -1, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.typePK == -1, 40));
             lock (this.server.world)
             {
                 Assert.Equal(-1, this.hero.pkFlag);
@@ -535,24 +520,24 @@ namespace Tests
                 bot.enterWorld(this.server, "friend", "pw", buddy.id);
                 Assert.NotNull(Play.waitForText(this.engine, "Buddy", 40));
                 bot.challenge(this.hero.id, 100);
-                Assert.True(this.until(() => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));
+                Assert.True(Play.until(this.engine, () => ((RequestPopup)GameCanvas.requestPopup).vecRequest_mics.size() > 0, 40));
                 this.engine.Run("wait 20");
                 string ok = Play.find(this.engine, Lang.ok);
                 Assert.NotNull(ok);
                 Play.click(this.engine, ok);
-                Assert.True(this.until(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
+                Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.server.handlers.duels.Count == 2; } }, 40));
                 // The duel sets the two on opposite sides: the hero's blows fell Buddy, who pays
                 // the stake; the win shows and the sides are taken back.
                 MainObject other = MainObject.get_Object(buddy.id, Replies.OBJ_PLAYER);
-                Assert.True(this.until(() => GameScreen.player.setFightPk(other), 40));
+                Assert.True(Play.until(this.engine, () => GameScreen.player.setFightPk(other), 40));
                 this.shootUntil(() => { lock (this.server.world) { return this.server.handlers.duels.Count == 0; } });
-                Assert.True(this.until(() => MapPlay.shows(Effect_End.End_String_Win), 40));
+                Assert.True(Play.until(this.engine, () => MapPlay.shows(Effect_End.End_String_Win), 40));
                 lock (this.server.world)
                 {
                     Assert.Equal(coin + 100, this.hero.coin);
                     Assert.Equal(coin - 100, buddy.coin);
                 }
-                Assert.True(this.until(() => GameScreen.player.typePK == -1 && other.typePK == -1, 40));
+                Assert.True(Play.until(this.engine, () => GameScreen.player.typePK == -1 && other.typePK == -1, 40));
             }
         }
 
@@ -574,33 +559,33 @@ namespace Tests
         public void CollectingAQuestObjectPutsItsItemInTheBag()
         {
             this.enterWorld(470);
-            Assert.True(this.until(() => MainObject.get_Object(1, 7) != null, 20));
+            Assert.True(Play.until(this.engine, () => MainObject.get_Object(1, 7) != null, 20));
             MainObject herb = MainObject.get_Object(1, 7);
             string at = (herb.x - MainScreen.cameraMain.xCam) * 2 + " " + (herb.y - 8 - MainScreen.cameraMain.yCam) * 2;
             this.engine.Run("click " + at);
             this.engine.Run("wait 2");
             Assert.Same(herb, GameScreen.objFocus);
             this.engine.Run("click " + at);
-            Assert.True(this.until(() => GameScreen.player.isPaint_collectBar, 10));
-            Assert.True(this.until(() => { lock (this.server.world) { return this.hero.questItems.Exists(q => q.template == 1 && q.count == 1); } }, 100));
-            Assert.True(this.until(() => herb.isDie, 10));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.isPaint_collectBar, 10));
+            Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.questItems.Exists(q => q.template == 1 && q.count == 1); } }, 100));
+            Assert.True(Play.until(this.engine, () => herb.isDie, 10));
         }
 
         public void TheServerBuffAndTheMountShowAndTheFullBarOverpowersForAWhile()
         {
             this.enterWorld(136, 1, 1, 0, c => { c.overpower = Replies.OVERPOWER_MAX; c.mount = 0; c.potions.Add(new OwnedStack { slot = World.nextSlot(c), template = 6, count = 1 }); });
-            Assert.True(this.until(() => ServerBuff.vecBuff.size() == 1 && GameScreen.player.isMount && GameScreen.player.overpowerPoint == Replies.OVERPOWER_MAX, 20));
+            Assert.True(Play.until(this.engine, () => ServerBuff.vecBuff.size() == 1 && GameScreen.player.isMount && GameScreen.player.overpowerPoint == Replies.OVERPOWER_MAX, 20));
             iCommand overpower = PaintInfoGameScreen.cmd_Overpower;
             this.engine.Run("click " + (overpower.xCmd + 4) * 2 + " " + (overpower.yCmd + 4) * 2);
-            Assert.True(this.until(() => GameScreen.player.isOverPower, 20));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.isOverPower, 20));
             lock (this.server.world)
             {
                 Assert.Equal(0, this.hero.overpower);
             }
-            Assert.True(this.until(() => !GameScreen.player.isOverPower, 120));
+            Assert.True(Play.until(this.engine, () => !GameScreen.player.isOverPower, 120));
             // Getting off through the in-game menu's entry, which only a rider has.
             this.menu(15);
-            Assert.True(this.until(() => !GameScreen.player.isMount, 40));
+            Assert.True(Play.until(this.engine, () => !GameScreen.player.isMount, 40));
             lock (this.server.world)
             {
                 Assert.Equal(-1, this.hero.mount);
@@ -609,7 +594,7 @@ namespace Tests
             this.menu(1);
             BagTests.tapCell(this.engine, BagTests.cellOf(6, 4));
             Play.click(this.engine, Play.waitForText(this.engine, Lang.use, 20));
-            Assert.True(this.until(() => GameScreen.player.isMount, 40));
+            Assert.True(Play.until(this.engine, () => GameScreen.player.isMount, 40));
             lock (this.server.world)
             {
                 Assert.Equal(0, this.hero.mount);

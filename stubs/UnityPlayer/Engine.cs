@@ -49,7 +49,6 @@ namespace UnityPlayer
             }
             // A late frame moves the schedule on instead of rushing the frames it missed.
             this.due = Math.Max(this.due, this.clock.ElapsedMilliseconds) + 1000 / rate;
-            Time.Advance(1f / rate);
             this.call(this.main.Update);
             DrawRecord.NewFrame();
             this.send(new Event { type = EventType.Repaint });
