@@ -603,7 +603,7 @@ public class MainObject
 
     public short hoatdongPoint;
 
-    public short overpowerMax;
+    public short overpowerMax = 1;
 
     public short overpowerPoint;
 

@@ -869,7 +869,7 @@ public class PaintInfoGameScreen : AvMain
 				{
 					g.setColor(color_yellow_lemon);
 				}
-				// This divides by overpowerMax, so overpowerMax must be nonzero here.
+				// overpowerMax is 1 (MainObject) until the server's -124 sets it, so the division holds.
 				num3 = GameScreen.player.overpowerPaint * num2 / GameScreen.player.overpowerMax;
 				if (num3 <= 0)
 				{

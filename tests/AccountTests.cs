@@ -154,6 +154,7 @@ namespace Tests
                 // until it falls; the story then takes over and opens the world.
                 MainObject rival = null;
                 string held = null;
+                bool hud = false;
                 for (int i = 0; i < 1000 && (rival == null || rival.hp > 0); i++)
                 {
                     rival = GameScreen.objFocus ?? rival;
@@ -175,11 +176,14 @@ namespace Tests
                         held = toward;
                     }
                     engine.Run(rival != null && toward == null ? "key Alpha" + (1 + (i % 5)) : "wait 1");
+                    hud |= UnityEngine.DrawRecord.entries.Exists(e => e.texture == AvMain.imgHpBar_0.image);
                 }
                 if (held != null)
                 {
                     engine.Run("up " + held);
                 }
+                // The fight's HUD drew in full, its hp bar too, before the world's info came.
+                Assert.True(hud);
                 Assert.True(rival != null && rival.hp <= 0, "the fight stalled: player at " + GameScreen.player?.x + ", rival " + (rival == null ? "none" : rival.x + " hp " + rival.hp));
                 Assert.True(Play.waitForScreen(engine, GameCanvas.game, 1500), "still on " + GameCanvas.currentScreen + " at step " + scene.step);
                 Assert.NotNull(Play.waitForText(engine, "hero", 200));
