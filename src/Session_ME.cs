@@ -19,6 +19,8 @@ public class Session_ME : ISession
 
     private readonly Queue<Action<IMessageHandler>> events = new Queue<Action<IMessageHandler>>();
 
+    private readonly Queue<byte[]> unsent = new Queue<byte[]>();
+
     private IMessageHandler handler;
 
     private TcpClient client;
@@ -80,8 +82,9 @@ public class Session_ME : ISession
     }
 
     /// <summary>
-    /// Writes the message at once. A message sent while not connected is dropped. A failed write
-    /// closes the socket, and the reader then reports onDisconnected.
+    /// Writes the message at once; one sent while connecting waits and goes out first once the
+    /// socket opens. A message sent while neither is dropped. A failed write closes the socket,
+    /// and the reader then reports onDisconnected.
     /// </summary>
     public void sendMessage(Message m)
     {
@@ -102,6 +105,10 @@ public class Session_ME : ISession
         {
             if (!this.connected)
             {
+                if (this.connecting)
+                {
+                    this.unsent.Enqueue(frame);
+                }
                 return;
             }
             c = this.client;
@@ -123,7 +130,7 @@ public class Session_ME : ISession
 
     /// <summary>
     /// Closes the connection without reporting onDisconnected, and drops every event not yet
-    /// handed on.
+    /// handed on and every message not yet sent.
     /// </summary>
     public void close()
     {
@@ -139,6 +146,7 @@ public class Session_ME : ISession
             this.client = null;
             this.stream = null;
             this.events.Clear();
+            this.unsent.Clear();
         }
     }
 
@@ -204,6 +212,7 @@ public class Session_ME : ISession
                 if (gen == this.generation)
                 {
                     this.connecting = false;
+                    this.unsent.Clear();
                     this.events.Enqueue(x => x.onConnectionFail());
                 }
             }
@@ -222,6 +231,21 @@ public class Session_ME : ISession
             this.connected = true;
             this.connecting = false;
             this.events.Enqueue(x => x.onConnectOK());
+            // What was sent while connecting goes out here, under the lock, so that nothing sent
+            // later can pass it.
+            try
+            {
+                foreach (byte[] frame in this.unsent)
+                {
+                    s.Write(frame, 0, frame.Length);
+                }
+            }
+            catch (Exception e)
+            {
+                mSystem.printlnErr("Session_ME: send failed: " + e.Message);
+                c.Close();
+            }
+            this.unsent.Clear();
         }
         byte[] head = new byte[3];
         try

@@ -206,6 +206,30 @@ namespace Tests
                 Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
                 Assert.NotNull(AccountTests.inWorld(server, "alice"));
                 Assert.Equal("alice", GameScreen.player.name);
+                // Out through the in-game menu's exit and its dialog, then in again: the login goes
+                // out while the new connection opens, and still reaches the server. Whether the
+                // socket opens before the login is sent is a race, so five rounds.
+                for (int round = 0; round < 5; round++)
+                {
+                    engine.Run("click 10 54");
+                    for (int i = 0; i < 40 && !(GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0); i++)
+                    {
+                        engine.Frame();
+                    }
+                    // Five rows down is the exit (Lang.mQuickMenu[6]): a guest's register row is not shown.
+                    for (int i = 0; i < 5; i++)
+                    {
+                        engine.Run("key DownArrow");
+                    }
+                    engine.Run("key Return");
+                    Play.click(engine, Play.waitForText(engine, Lang.exit, 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.loginScr, 40));
+                    Play.click(engine, Play.waitForText(engine, "player", 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 200), "the login of round " + round + " was lost");
+                    Play.click(engine, Play.waitForText(engine, Lang.choose, 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                    Assert.NotNull(AccountTests.inWorld(server, "alice"));
+                }
             });
         }
 

@@ -75,14 +75,27 @@ namespace Tests
         public void SessionSendsFramedMessageAndHandsRepliesToHandlerOnUpdate()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
+            listener.Start(0);
             Session_ME session = Session_ME.gI();
             try
             {
                 int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                // A connection not yet taken fills the listener's queue, so the session's connect
+                // waits until it is taken.
+                using TcpClient filler = new TcpClient();
+                filler.Connect(IPAddress.Loopback, port);
                 Recorder handler = new Recorder();
                 session.setHandler(handler);
                 session.connect("127.0.0.1", port);
+                // Sent while the socket opens: it goes out once it is open.
+                Message m = new Message((sbyte)-3);
+                m.writer().writeByte(7);
+                m.writer().writeShort(-2);
+                m.writer().writeInt(123456789);
+                m.writer().writeUTF("Xin chào");
+                m.writer().writeBoolean(true);
+                session.sendMessage(m);
+                listener.AcceptTcpClient().Close();
                 for (int i = 0; i < 3000 && !listener.Pending(); i++)
                 {
                     Thread.Sleep(10);
@@ -94,14 +107,6 @@ namespace Tests
                 PlatformTests.pump(session, () => handler.connectOK || handler.connectFail);
                 Assert.True(handler.connectOK);
                 Assert.True(session.isConnected());
-
-                Message m = new Message((sbyte)-3);
-                m.writer().writeByte(7);
-                m.writer().writeShort(-2);
-                m.writer().writeInt(123456789);
-                m.writer().writeUTF("Xin chào");
-                m.writer().writeBoolean(true);
-                session.sendMessage(m);
 
                 byte[] head = new byte[3];
                 ns.ReadExactly(head, 0, 3);
