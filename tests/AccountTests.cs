@@ -154,6 +154,7 @@ namespace Tests
                 // until it falls; the story then takes over and opens the world.
                 MainObject rival = null;
                 string held = null;
+                bool hud = false;
                 for (int i = 0; i < 1000 && (rival == null || rival.hp > 0); i++)
                 {
                     rival = GameScreen.objFocus ?? rival;
@@ -175,11 +176,14 @@ namespace Tests
                         held = toward;
                     }
                     engine.Run(rival != null && toward == null ? "key Alpha" + (1 + (i % 5)) : "wait 1");
+                    hud |= UnityEngine.DrawRecord.entries.Exists(e => e.texture == AvMain.imgHpBar_0.image);
                 }
                 if (held != null)
                 {
                     engine.Run("up " + held);
                 }
+                // The fight's HUD drew in full, its hp bar too, before the world's info came.
+                Assert.True(hud);
                 Assert.True(rival != null && rival.hp <= 0, "the fight stalled: player at " + GameScreen.player?.x + ", rival " + (rival == null ? "none" : rival.x + " hp " + rival.hp));
                 Assert.True(Play.waitForScreen(engine, GameCanvas.game, 1500), "still on " + GameCanvas.currentScreen + " at step " + scene.step);
                 Assert.NotNull(Play.waitForText(engine, "hero", 200));
@@ -202,6 +206,30 @@ namespace Tests
                 Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
                 Assert.NotNull(AccountTests.inWorld(server, "alice"));
                 Assert.Equal("alice", GameScreen.player.name);
+                // Out through the in-game menu's exit and its dialog, then in again: the login goes
+                // out while the new connection opens, and still reaches the server. Whether the
+                // socket opens before the login is sent is a race, so five rounds.
+                for (int round = 0; round < 5; round++)
+                {
+                    engine.Run("click 10 54");
+                    for (int i = 0; i < 40 && !(GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0); i++)
+                    {
+                        engine.Frame();
+                    }
+                    // Five rows down is the exit (Lang.mQuickMenu[6]): a guest's register row is not shown.
+                    for (int i = 0; i < 5; i++)
+                    {
+                        engine.Run("key DownArrow");
+                    }
+                    engine.Run("key Return");
+                    Play.click(engine, Play.waitForText(engine, Lang.exit, 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.loginScr, 40));
+                    Play.click(engine, Play.waitForText(engine, "player", 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 200), "the login of round " + round + " was lost");
+                    Play.click(engine, Play.waitForText(engine, Lang.choose, 100));
+                    Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                    Assert.NotNull(AccountTests.inWorld(server, "alice"));
+                }
             });
         }
 
