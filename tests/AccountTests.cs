@@ -51,7 +51,7 @@ namespace Tests
 
         public static void start()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = AccountTests.startToLogin("account-start");
                 Assert.Same(GameCanvas.loginScr, GameCanvas.currentScreen);
@@ -64,7 +64,7 @@ namespace Tests
 
         public static void newPlay()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = AccountTests.startToLogin("account-newplay");
                 Play.click(engine, Play.waitForText(engine, Lang.choimoi, 100));
@@ -80,10 +80,10 @@ namespace Tests
 
         public static void logInWithPassword()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = AccountTests.startToLogin("account-login");
-                AccountTests.logIn(engine, "player", "wrong");
+                Play.logIn(engine, "player", "wrong");
                 Assert.NotNull(Play.waitForText(engine, "Wrong user name or password.", 300));
                 Assert.Same(GameCanvas.loginScr, GameCanvas.currentScreen);
                 // Close the notice, open the form again and put the right password in.
@@ -104,7 +104,7 @@ namespace Tests
 
         public static void createCharacter()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 Engine engine = AccountTests.startToLogin("account-create");
                 Play.click(engine, Play.waitForText(engine, Lang.choimoi, 100));
@@ -195,11 +195,11 @@ namespace Tests
 
         public static void selectCharacter()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 AccountTests.giveCharacter(server, "player", "alice", 3);
                 Engine engine = AccountTests.startToLogin("account-select");
-                AccountTests.logIn(engine, "player", "secret");
+                Play.logIn(engine, "player", "secret");
                 Assert.True(Play.waitForScreen(engine, GameCanvas.selectCharScr, 600));
                 Assert.NotNull(Play.waitForText(engine, "alice", 100));
                 Play.click(engine, Play.waitForText(engine, Lang.choose, 100));
@@ -211,17 +211,7 @@ namespace Tests
                 // socket opens before the login is sent is a race, so five rounds.
                 for (int round = 0; round < 5; round++)
                 {
-                    engine.Run("click 10 54");
-                    for (int i = 0; i < 40 && !(GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0); i++)
-                    {
-                        engine.Frame();
-                    }
-                    // Five rows down is the exit (Lang.mQuickMenu[6]): a guest's register row is not shown.
-                    for (int i = 0; i < 5; i++)
-                    {
-                        engine.Run("key DownArrow");
-                    }
-                    engine.Run("key Return");
+                    Play.menu(engine, Lang.mQuickMenu[6]);
                     Play.click(engine, Play.waitForText(engine, Lang.exit, 100));
                     Assert.True(Play.waitForScreen(engine, GameCanvas.loginScr, 40));
                     Play.click(engine, Play.waitForText(engine, "player", 100));
@@ -235,13 +225,11 @@ namespace Tests
 
         public static void enterWorld()
         {
-            AccountTests.withServer(server =>
+            Play.withServer(server =>
             {
                 AccountTests.giveCharacter(server, "player", "bob", 1);
                 Engine engine = AccountTests.startToLogin("account-world");
-                AccountTests.logIn(engine, "player", "secret");
-                Play.click(engine, Play.waitForText(engine, Lang.choose, 600));
-                Assert.True(Play.waitForScreen(engine, GameCanvas.game, 600));
+                Play.enterWorld(engine, "player", "secret");
                 Assert.NotNull(Play.waitForText(engine, "bob", 200));
                 Character bob = AccountTests.inWorld(server, "bob");
                 MapData map = server.world.data.map(bob.map);
@@ -260,25 +248,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the body with a server of the test's own on the client's port, then closes the
-        /// client's connection and stops the server.
-        /// </summary>
-        private static void withServer(Action<Server> body)
-        {
-            Server server = new Server(Server.DEFAULT_PORT);
-            server.Start();
-            try
-            {
-                body(server);
-            }
-            finally
-            {
-                Session_ME.gI().close();
-                server.Stop();
-            }
-        }
-
-        /// <summary>
         /// Starts the program and waits for the login screen's buttons.
         /// </summary>
         private static Engine startToLogin(string name)
@@ -286,20 +255,6 @@ namespace Tests
             Engine engine = Play.start(name);
             Assert.NotNull(Play.waitForText(engine, Lang.daco_TK, 1200));
             return engine;
-        }
-
-        /// <summary>
-        /// From the login screen: "have an account", the name (the form opens on it), the
-        /// password, Ok, then the button that now carries the name.
-        /// </summary>
-        private static void logIn(Engine engine, string user, string password)
-        {
-            Play.click(engine, Play.waitForText(engine, Lang.daco_TK, 100));
-            engine.Run("type " + user);
-            Play.click(engine, Play.waitForText(engine, Lang.password, 100));
-            engine.Run("type " + password);
-            Play.click(engine, Play.waitForText(engine, Lang.ok, 100));
-            Play.click(engine, Play.waitForText(engine, user, 100));
         }
 
         private static void giveCharacter(Server server, string user, string name, int classId)

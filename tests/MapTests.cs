@@ -459,31 +459,11 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// Opens the in-game menu with its HUD button and picks the entry by keys, counting the
-        /// rows shown before it (registering only for a guest, the clan in one, getting off
-        /// mounted).
-        /// </summary>
-        private void menu(int entry)
-        {
-            this.engine.Run("click 10 54");
-            Assert.True(Play.until(this.engine, () => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
-            for (int i = 0; i < entry; i++)
-            {
-                if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
-                {
-                    this.engine.Run("key DownArrow");
-                }
-            }
-            this.engine.Run("key Return");
-            this.engine.Run("wait 5");
-        }
-
         public void APkFlagIsPickedAndTakenOffThroughTheMenu()
         {
             this.enterWorld(136);
             // The flags are icons without text, under the menu's caption: the third is picked.
-            this.menu(10);
+            Play.menu(this.engine, Lang.mQuickMenu[10]);
             Assert.True(Play.until(this.engine, () => GameCanvas.menuCur.isShowMenu && Play.find(this.engine, Lang.change_pk) != null, 20));
             Assert.Null(Play.find(this.engine, Lang.cmdThao));
             this.engine.Run("key DownArrow");
@@ -495,7 +475,7 @@ namespace Tests
                 Assert.Equal(2, this.hero.pkFlag);
             }
             // With a flag up, the menu offers to take it off.
-            this.menu(10);
+            Play.menu(this.engine, Lang.mQuickMenu[10]);
             string off = Play.waitForText(this.engine, Lang.cmdThao, 20);
             Assert.NotNull(off);
             Play.click(this.engine, off);
@@ -584,14 +564,14 @@ namespace Tests
             }
             Assert.True(Play.until(this.engine, () => !GameScreen.player.isOverPower, 120));
             // Getting off through the in-game menu's entry, which only a rider has.
-            this.menu(15);
+            Play.menu(this.engine, Lang.mQuickMenu[15]);
             Assert.True(Play.until(this.engine, () => !GameScreen.player.isMount, 40));
             lock (this.server.world)
             {
                 Assert.Equal(-1, this.hero.mount);
             }
             // Back on through the bag: the horse whistle (a mount potion, the shop's) is used up.
-            this.menu(1);
+            Play.menu(this.engine, Lang.mQuickMenu[1]);
             BagTests.tapCell(this.engine, BagTests.cellOf(6, 4));
             Play.click(this.engine, Play.waitForText(this.engine, Lang.use, 20));
             Assert.True(Play.until(this.engine, () => GameScreen.player.isMount, 40));

@@ -110,7 +110,7 @@ namespace Tests
                 {
                     continue;
                 }
-                run.menu(Lang.mQuickMenu[i]);
+                Play.menu(run.engine, Lang.mQuickMenu[i]);
                 Assert.True(Play.until(run.engine, opened[i], 40), Lang.mQuickMenu[i]);
                 // Back to the game for the next entry.
                 GameCanvas.currentDialog = null;
@@ -175,7 +175,7 @@ namespace Tests
             run.enterWorld(guest.user, guest.password);
             Assert.Equal(LoginScreen.typeACC_ao, LoginScreen.typeAcc);
             // A name that is taken is refused, and the account stays a guest's.
-            run.menu(Lang.mQuickMenu[0]);
+            Play.menu(run.engine, Lang.mQuickMenu[0]);
             Assert.IsType<InputDialog>(GameCanvas.subDialog);
             run.engine.Run("type player");
             run.engine.Run("key DownArrow");
@@ -187,7 +187,7 @@ namespace Tests
                 Assert.True(guest.temporary);
             }
             Play.clickText(run.engine, Lang.ok);
-            run.menu(Lang.mQuickMenu[0]);
+            Play.menu(run.engine, Lang.mQuickMenu[0]);
             Assert.IsType<InputDialog>(GameCanvas.subDialog);
             run.engine.Run("type hero77");
             run.engine.Run("key DownArrow");
@@ -220,7 +220,7 @@ namespace Tests
             run.makeCharacter("player", "leaver");
             run.start();
             run.enterWorld("player", "secret");
-            run.menu(Lang.mQuickMenu[6]);
+            Play.menu(run.engine, Lang.mQuickMenu[6]);
             Assert.NotNull(Play.find(run.engine, Lang.hoithoat));
             Play.clickText(run.engine, Lang.exit);
             Assert.True(Play.waitForScreen(run.engine, GameCanvas.loginScr, 40));
@@ -253,7 +253,7 @@ namespace Tests
             MenuFile gifts = run.server.world.data.menu;
             run.start();
             run.enterWorld("player", "secret");
-            run.menu(Lang.mQuickMenu[13]);
+            Play.menu(run.engine, Lang.mQuickMenu[13]);
             Assert.Same(GameCanvas.giftloginScr, GameCanvas.currentScreen);
             Assert.NotNull(Play.find(run.engine, Lang.Day + " 7"));
             Play.clickText(run.engine, Lang.nhan);
@@ -295,7 +295,7 @@ namespace Tests
             int gem = ch.gem;
             run.start();
             run.enterWorld("player", "secret");
-            run.menu(Lang.mQuickMenu[14]);
+            Play.menu(run.engine, Lang.mQuickMenu[14]);
             Assert.Same(GameCanvas.inAppScr, GameCanvas.currentScreen);
             Assert.Equal(Lang.google_listGems.Length, InAppScr.vecInApp.size());
             Assert.Equal(Lang.google_listGems[0][0], ((Point)InAppScr.vecInApp.elementAt(0)).name);
@@ -331,7 +331,7 @@ namespace Tests
             run.start();
             run.enterWorld("player", "secret");
             Assert.Equal(35, GameScreen.player.hoatdongPoint);
-            run.menu(Lang.mQuickMenu[17]);
+            Play.menu(run.engine, Lang.mQuickMenu[17]);
             Assert.Same(GameCanvas.tabDailyScr, GameCanvas.currentScreen);
             Assert.NotNull(Play.find(run.engine, "Hunt snails"));
             Assert.NotNull(Play.find(run.engine, "4/10"));
@@ -347,7 +347,7 @@ namespace Tests
                 run.engine.Run("wait 15");
             }
             Assert.Equal(36, GameScreen.player.hoatdongPoint);
-            run.menu(Lang.mQuickMenu[17]);
+            Play.menu(run.engine, Lang.mQuickMenu[17]);
             Assert.NotNull(Play.find(run.engine, "5/10"));
             lock (run.server.world)
             {
@@ -371,7 +371,7 @@ namespace Tests
                 Assert.Equal("105.8542", ch.longitude);
             }
             WorldMap.idMap_canMove = null;
-            run.menu(Lang.mQuickMenu[12]);
+            Play.menu(run.engine, Lang.mQuickMenu[12]);
             Assert.True(Play.waitForScreen(run.engine, GameCanvas.worldmap, 40));
             Assert.Equal(run.server.world.data.menu.flute.Select(x => (short)x), WorldMap.idMap_canMove);
         }
@@ -447,32 +447,6 @@ namespace Tests
                     Assert.Null(this.server.world.createCharacter(this.server.world.account(user), name, 1, out Character made));
                     return made;
                 }
-            }
-
-            /// <summary>
-            /// Opens the in-game menu with its HUD button and picks the entry by keys, counting
-            /// the rows shown before it (registering only for a guest, the clan in one, dismount
-            /// mounted).
-            /// </summary>
-            public void menu(string entry)
-            {
-                Play.click(this.engine, "10 54");
-                Assert.True(Play.until(this.engine, () => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
-                int index = Array.IndexOf(Lang.mQuickMenu, entry);
-                int row = 0;
-                for (int i = 0; i < index; i++)
-                {
-                    if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
-                    {
-                        row++;
-                    }
-                }
-                for (int i = 0; i < row; i++)
-                {
-                    this.engine.Run("key DownArrow");
-                }
-                this.engine.Run("key Return");
-                this.engine.Run("wait 10");
             }
         }
     }

@@ -154,6 +154,32 @@ namespace Tests
         }
 
         /// <summary>
+        /// Opens the in-game menu with its HUD button and picks the entry by keys, counting
+        /// the rows shown before it (registering only for a guest, the clan in one, dismount
+        /// mounted).
+        /// </summary>
+        public static void menu(Engine engine, string entry)
+        {
+            Play.click(engine, "10 54");
+            Assert.True(Play.until(engine, () => GameCanvas.subDialog == GameCanvas.quickmenu && GameCanvas.quickmenu.xEff == 0, 40));
+            int index = Array.IndexOf(Lang.mQuickMenu, entry);
+            int row = 0;
+            for (int i = 0; i < index; i++)
+            {
+                if ((i != 0 || LoginScreen.typeAcc == LoginScreen.typeACC_ao) && (i != 8 || GameScreen.player.clan != null) && (i != 15 || GameScreen.player.isMount))
+                {
+                    row++;
+                }
+            }
+            for (int i = 0; i < row; i++)
+            {
+                engine.Run("key DownArrow");
+            }
+            engine.Run("key Return");
+            engine.Run("wait 10");
+        }
+
+        /// <summary>
         /// Runs the body with a server of the test's own on the client's port, then closes the
         /// client's connection and stops the server.
         /// </summary>
