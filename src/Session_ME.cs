@@ -116,15 +116,24 @@ public class Session_ME : ISession
         }
         lock (this.sendLock)
         {
-            try
-            {
-                s.Write(frame, 0, frame.Length);
-            }
-            catch (Exception e)
-            {
-                mSystem.printlnErr("Session_ME: send failed: " + e.Message);
-                c.Close();
-            }
+            Session_ME.write(c, s, frame);
+        }
+    }
+
+    /// <summary>
+    /// Writes one frame; a failed write closes the socket, and the reader then reports
+    /// onDisconnected.
+    /// </summary>
+    private static void write(TcpClient c, NetworkStream s, byte[] frame)
+    {
+        try
+        {
+            s.Write(frame, 0, frame.Length);
+        }
+        catch (Exception e)
+        {
+            mSystem.printlnErr("Session_ME: send failed: " + e.Message);
+            c.Close();
         }
     }
 
@@ -233,17 +242,9 @@ public class Session_ME : ISession
             this.events.Enqueue(x => x.onConnectOK());
             // What was sent while connecting goes out here, under the lock, so that nothing sent
             // later can pass it.
-            try
+            foreach (byte[] frame in this.unsent)
             {
-                foreach (byte[] frame in this.unsent)
-                {
-                    s.Write(frame, 0, frame.Length);
-                }
-            }
-            catch (Exception e)
-            {
-                mSystem.printlnErr("Session_ME: send failed: " + e.Message);
-                c.Close();
+                Session_ME.write(c, s, frame);
             }
             this.unsent.Clear();
         }

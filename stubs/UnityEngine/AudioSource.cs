@@ -26,21 +26,21 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Plays clip from its start.
+        /// Plays clip from its start (nothing is heard here).
         /// </summary>
         public void Play()
         {
         }
 
         /// <summary>
-        /// Plays clip once, at volume times volumeScale, alongside whatever this source plays.
+        /// Plays clip once, at volume times volumeScale (nothing is heard here).
         /// </summary>
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
         }
 
         /// <summary>
-        /// Stops everything this source plays.
+        /// Stops everything this source plays (nothing plays here).
         /// </summary>
         public void Stop()
         {
