@@ -996,6 +996,7 @@ public class AnimateEffect : MainEffect
 		if (p.y >= p.y2 && p.vy > 0)
 		{
 			p.vy = (p.vx = 0);
+			p.y = p.y2;
 		}
 	}
 
@@ -1372,8 +1373,11 @@ public class AnimateEffect : MainEffect
 					else
 					{
 						this.SquirrelJump(p);
-						// Gravity for the jump, added one unit per tick after SquirrelJump.
-						p.vy++;
+						// Gravity for the jump, added one unit per tick after SquirrelJump while airborne.
+						if (p.vy != 0 || p.y != p.y2)
+						{
+							p.vy++;
+						}
 					}
 				}
 				break;
