@@ -250,6 +250,10 @@ public class ChatDetail
         {
             ChatDetail chatDetail = new ChatDetail(idChat, num, typeChat, idObjChat, nameObjChat, color, 2, 0, 0, -1);
             GameScreen.player.clan.vecChat.addElement(chatDetail);
+            if (GameScreen.player.clan.vecChat.size() > ChatDetail.max)
+            {
+                GameScreen.player.clan.vecChat.removeElementAt(0);
+            }
         }
         else
         {
