@@ -32,7 +32,7 @@ public class DelaySkill
                 // The frame index grows as value falls. With limit 10000, value 7000 gives 4 - 3 =
                 // 1 and value 500 gives 4. An index outside 0..5, such as from value above limit,
                 // skips the frame but still draws the number.
-                int num = 4 - this.value / (this.limit / 5);
+                int num = 4 - this.value / System.Math.Max(1, this.limit / 5);
                 if (num >= 0 && num <= 5)
                 {
                     g.drawRegion(frameImage.imgFrame, frameImage.frameWidth / 2 - w / 2, frameImage.frameWidth / 2 - w / 2 + num * frameImage.frameHeight, w, w, 0, x, y, 0);
