@@ -623,6 +623,7 @@ public class EagleTeleport {
                 GlobalMessageHandler.isStopReadMess = false;
                 GameScreen.isMoveCamera = true;
             }
+            return;
         }
         if (isMe)
         {
