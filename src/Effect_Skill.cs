@@ -3900,6 +3900,9 @@ public class Effect_Skill : MainEffect {
         for (int i = 0; i < vec_ObjBeFire.size(); i++) {
             Object_Effect_Skill objEff = (Object_Effect_Skill) vec_ObjBeFire.elementAt(i);
             MainObject obj = MainObject.get_Object(objEff.id, objEff.typeObj);
+            if (obj == null) {
+                continue;
+            }
             int yN = ((obj.y + obj.dy) - obj.h) - fraImgEff.frameHeight;
             if (y > yN) {
                 y = yN;
@@ -4512,7 +4515,7 @@ public class Effect_Skill : MainEffect {
     }
 
     private void upd_boss_ngua_gioAoe() {
-        if (objFire != null || objFire.returnAction() == true) {
+        if (objFire != null && !objFire.returnAction()) {
             for (int i = 0; i < VecEff.size(); i++) {
                 Point wind = (Point) VecEff.elementAt(i);
                 // Tiles start animating as the charging firer passes them.
