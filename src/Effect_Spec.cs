@@ -408,7 +408,7 @@ public class Effect_Spec : MainEffect{
 	}
 
 	public short getTimeEff(){
-		return (short)(timeEff - (GameCanvas.timeNow - timeBegin));
+		return (short)(timeEff - (GameCanvas.timeNow - timeBegin) / 100);
 	}
 
 	/// <summary>
@@ -1700,10 +1700,11 @@ public class Effect_Spec : MainEffect{
 	#region khibay
 	void upd_atk_khoicucdoc(){
 		GameScreen.addEffectEnd(34,0,obj_BeFire.x,obj_BeFire.y + obj_BeFire.dy - 5,obj_BeFire,0,0,1000);
-		// The entry at each index is used without a null check, so every index of vec_ObjBeFire
-		// must resolve to a live object.
+		// Entries of vec_ObjBeFire that no longer resolve to an object are skipped.
 		for (int i = 0; i < vec_ObjBeFire.size(); i++) {
 			MainObject objBef = Object_Effect_Skill.getMainObj(vec_ObjBeFire,i);
+			if(objBef == null)
+				continue;
 			GameScreen.addEffectEnd(23,objBef.x,objBef.y + objBef.dy - objBef.h/2,0,0);
 		}
 		removeEff();
@@ -1960,6 +1961,7 @@ public class Effect_Spec : MainEffect{
 
 					VecEff.removeElement(objEF);
 					i--;
+					continue;
 				}
 			}
 
