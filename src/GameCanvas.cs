@@ -243,7 +243,7 @@ public class GameCanvas : MotherCanvas, IActionListener
         langServer = new int[array.Length - 1];
         if (isFrist)
         {
-            IndexServer = (sbyte)(array.Length - 1);
+            IndexServer = (sbyte)(array.Length - 2);
         }
         for (int i = 0; i < array.Length - 1; i++)
         {
