@@ -153,7 +153,7 @@ public class GameMidlet : MIDlet, IActionListener
 
     public static string SubStr(string str, int begin, int end)
     {
-        return str.Substring(begin, end - 1);
+        return str.Substring(begin, end - begin);
     }
 
     public static string format(string strformat, string str)
