@@ -77,7 +77,10 @@ public class GameScreen : MainScreen{
 		this.setPosCmd();
 		GameCanvas.clearAll();
 		GameScreen.setObjFocus(null);
-		MainScreen.cameraMain.setCameraWithLim(player.x - MotherCanvas.hw, player.y - MotherCanvas.hh);
+		if (player != null)
+		{
+			MainScreen.cameraMain.setCameraWithLim(player.x - MotherCanvas.hw, player.y - MotherCanvas.hh);
+		}
 		if (player != null && player.Lv >= 5 && LoginScreen.typeAcc == 0)
 		{
 			GameCanvas.serverMess.addVecMess(Lang.noti_reg_ao, player, false);
@@ -159,9 +162,12 @@ public class GameScreen : MainScreen{
 			}
 			break;
 		case 8:
-			GlobalService.gI().chatsell_openshop(GameScreen.objFocus.ID);
-			GameCanvas.end_Dialog("GameScr commandPointer 8");
-			GameCanvas.Start_Waiting_DiaLog(Lang.pleaseWaiting, false);
+			if (GameScreen.objFocus != null)
+			{
+				GlobalService.gI().chatsell_openshop(GameScreen.objFocus.ID);
+				GameCanvas.end_Dialog("GameScr commandPointer 8");
+				GameCanvas.Start_Waiting_DiaLog(Lang.pleaseWaiting, false);
+			}
 			break;
 		case 9:
 			this.setMenuPVP();
@@ -855,7 +861,10 @@ public class GameScreen : MainScreen{
 		{
 			Object_Effect_Skill obj = (Object_Effect_Skill)eff.vec_ObjBeFire.elementAt(0);
 			MainObject mainObject = MainObject.get_Object_vec(obj.id, obj.typeObj, vec);
-			mainObject.addEffectSpec(eff, obj.hpLost, obj.hpCur);
+			if (mainObject != null)
+			{
+				mainObject.addEffectSpec(eff, obj.hpLost, obj.hpCur);
+			}
 		}
 		else
 		{
