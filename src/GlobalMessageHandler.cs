@@ -65,14 +65,14 @@ public class GlobalMessageHandler : Cmd_Message, IMessageHandler
 
     /// <summary>
     /// Replays held messages in arrival order. i-- then i++ keeps i at 0, so each pass handles the
-    /// head and removes it until the queue is empty. If a handler sets the pause again, onMessage
-    /// re-queues the message at the tail, and the loop keeps cycling over the queue.
+    /// head and removes it until the queue is empty. If a handler sets the pause again, the loop
+    /// stops and the remaining messages stay queued.
     /// </summary>
     public void updateStopReadMessage()
     {
         if (!isStopReadMess)
         {
-            for (int i = 0; i < vecWait.size(); i--, i++)
+            for (int i = 0; i < vecWait.size() && !isStopReadMess; i--, i++)
             {
                 Message msg = (Message)vecWait.elementAt(i);
                 // This goes back through onMessage, so the pause check is repeated for each held
