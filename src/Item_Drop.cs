@@ -82,8 +82,8 @@ public class Item_Drop : MainObject
 			{
 				// The name holds the amount. The coin count is amount/100 clamped to 1..10, so 350
 				// gives 3 coins and adds 9 to the width. Text that is not a number, or a value
-				// beyond the short range, lands in the catch.
-				long num = short.Parse(name);
+				// beyond the long range, lands in the catch.
+				long num = long.Parse(name);
 				int num2 = (int)(num / 100L);
 				if (num2 <= 0)
 				{
@@ -398,7 +398,7 @@ public class Item_Drop : MainObject
 			{
 				MainImage mainImage = null;
 				mainImage = getImageDakham();
-				if (mainImage.img != null)
+				if (mainImage != null && mainImage.img != null)
 				{
 					// The hit box takes the image's size once the image has loaded.
 					if (h != mImage.getImageHeight(mainImage.img.image))
