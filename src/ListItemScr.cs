@@ -163,9 +163,12 @@ public class ListItemScr : MainScreen
 				itemGem = gemMainNew;
 				vecItem = vecItemNew;
 				// idSelect is kept from before the refresh, so this indexes the new list with the
-				// old position; it must still be inside the new size, and -1 (the stone itself
-				// selected) reaches elementAt as is.
-				itemCur= (MainItem)vecItem.elementAt(idSelect);
+				// old position, limited to the new size; -1 (the stone itself selected) keeps
+				// the stone as the current item.
+				if (idSelect > vecItem.size () - 1) {
+					idSelect = vecItem.size () - 1;
+				}
+				itemCur= idSelect < 0 ? itemGem : (MainItem)vecItem.elementAt(idSelect);
 				int hH2= vecItem.size()*(hItem+w2cmd)-hDia+hPlus;
 				// A changed item count needs a new ListNew so its scroll limits are rebuilt; with
 				// the same count only the camera maximum is refreshed and the scroll position is
