@@ -609,7 +609,6 @@ public class ListPlayerScr : MainScreen
 		g.setClip(xp, yp, ww, h);
 		int px = xp + 1;
 		int py = yp + 1;
-		Player.rank_LV = 1;
 		AvMain.paintIconRank(g, Player.rank_LV, px, py);
 		mFont.small_white.drawString(g, Player.rank_curRank + "", px + 20, py + 5, 0);
 		paint_RankBar(g, xp + (ww - w) / 2, py + 18, w);
@@ -626,7 +625,6 @@ public class ListPlayerScr : MainScreen
 		AvMain.paint_MainTab(g, xp, yp, ww, h, -1, 0,0, true);
 		g.setClip(xp, yp, ww, h);
 		String countMin = CRes.getTimeCountDown(Player.ticket_TimeStartCount, Player.ticket_second, false, false);
-		countMin = "7h59m";
 		mFont.small_white.drawString(g, countMin, xp + ww / 2, yp + 5, 2);
         if(AvMain.imgTicket != null && AvMain.imgTicket.image != null) g.drawImage(AvMain.imgTicket, xp + ww / 2 - 9, yp + 15, 0);
         else AvMain.imgTicket = mImage.createImage("/interface/i_ticket.png");
@@ -636,7 +634,6 @@ public class ListPlayerScr : MainScreen
 
 	public void paint_RankBar(mGraphics g, int xp, int yp, int wBar)
 	{
-		Player.setRankInfo(false, 2000, 2, 200, 400, 40, 4);
 		// This prevents division by zero in the bar width and percentage below.
 		if(Player.rank_nextPoint <= 0) Player.rank_nextPoint = 1;
 		int wTo = 0;
