@@ -658,7 +658,7 @@ public class LoginScreen : MainScreen
 			}
 			else if (GameCanvas.keyMove(0))
 			{
-				if (x < nPosServer - 1)
+				if (x < nPosServer - 1 && GameCanvas.IndexServer < vecCmd.size() - 1)
 					GameCanvas.IndexServer++;
 				GameCanvas.clearKeyMove(0);
 			}
@@ -670,9 +670,9 @@ public class LoginScreen : MainScreen
 			}
 			else if (GameCanvas.keyMove(3))
 			{
-				// With an odd server count the last lone button is unreachable with the down key,
-				// since integer division drops the partial row.
-				if (y < vecCmd.size() / nPosServer - 1)
+				// Moves down a row only when a button exists directly below, so a partial last row
+				// is still reachable.
+				if (GameCanvas.IndexServer + nPosServer < vecCmd.size())
 					GameCanvas.IndexServer += (sbyte)nPosServer;
 				GameCanvas.clearKeyMove(3);
 			}
