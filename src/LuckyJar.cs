@@ -246,12 +246,18 @@ public class LuckyJar
 							// and 3 free inventory slots to replay.
 							if (Player.Chestgem < 1)
 							{
-								this.objNPC.addChat(Lang.luckyJar_ChatErr[0], null, 0);
+								if (this.objNPC != null)
+								{
+									this.objNPC.addChat(Lang.luckyJar_ChatErr[0], null, 0);
+								}
 								this.removeLuckyJar();
 							}
 							else if (Player.maxInventory - Player.vecInventory.size() < 3)
 							{
-								this.objNPC.addChat(Lang.luckyJar_ChatErr[1], null, 0);
+								if (this.objNPC != null)
+								{
+									this.objNPC.addChat(Lang.luckyJar_ChatErr[1], null, 0);
+								}
 								this.removeLuckyJar();
 							}
 							else
