@@ -564,7 +564,7 @@ public class MainItem
 
     /// <summary>
     /// isPer picks the scale. 0 prints the value as is. 1 is tenths shown as a percent, so 125
-    /// becomes "12,5%". 2 is hundredths, so 1205 becomes "12,5%". 10 is tenths of a second, so 35
+    /// becomes "12,5%". 2 is hundredths, so 1205 becomes "12,05%". 10 is tenths of a second, so 35
     /// becomes "3,5s". Any other value gives an empty string.
     /// </summary>
     public static string strGetPercent(int value, sbyte isPer)
@@ -575,7 +575,7 @@ public class MainItem
       else if ((int) isPer == 1)
         str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (object) (CRes.abs(value) % 10) : "") + "%";
       else if ((int) isPer == 2)
-        str = str + (value / 100) + (CRes.abs(value) % 100 > 0 ? "," + (object) (CRes.abs(value) % 100) : "") + "%";
+        str = str + (value / 100) + (CRes.abs(value) % 100 > 0 ? "," + (CRes.abs(value) % 100).ToString("00") : "") + "%";
       else if ((int) isPer == 10)
         str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (object) (CRes.abs(value) % 10) : "") + "s";
       return str;
