@@ -493,7 +493,7 @@ public class MainObjQuest : MainObject
 		// removed once x or y goes below -20.
 		if (iwait > 100)
 		{
-			x = GameScreen.vxWind;
+			x += GameScreen.vxWind;
 			if (iwait % 2 == 0)
 			{
 				y--;
