@@ -188,7 +188,7 @@ public class MsgDialog : MainDialog
 		xDia = MotherCanvas.hw - wDia / 2;
 		// Uses the dialog height to place it near the middle of the screen rather than above the
 		// bottom command bar as setinfo does.
-		yDia = MotherCanvas.hh - (GameCanvas.hCommand - hDia) / 2 - 5;
+		yDia = MotherCanvas.hh - (GameCanvas.hCommand + hDia) / 2 - 5;
 		// Centres the row of buttons: each button takes (cmdMenuW + w2cmd) / 2 on either side of
 		// the middle. With one 60-wide button and a 10 gap that is 35, so the button starts 30
 		// left of centre.
