@@ -1954,9 +1954,9 @@ public class Player:MainObject
 				break;
 			}
 		}
-		// The later searches only run once an earlier one has already claimed the list, so the low
-		// layer and the special effects are searched only after a high-layer match.
-		if(!check)
+		// The later searches only run while no earlier one has claimed the list, so the low layer
+		// and the special effects are searched only when the high layer has no match.
+		if(check)
 		{
 			for (int j = 0; j < EffectManager.lowEffects.size(); j++)
 			{
@@ -1971,7 +1971,7 @@ public class Player:MainObject
 				}
 			}
 		}
-		if(!check)
+		if(check)
 		{
 			for (int j = 0; j < vecEffects_spec.size(); j++)
 			{
