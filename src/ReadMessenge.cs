@@ -5112,7 +5112,7 @@ public class ReadMessenge : AvMain
 						pl.rankShow = rankN;
 						pl.nameRankShow = rank;
 						vecPL.addElement(pl);
-						if (GameScreen.player.clan != null && pl.clan.ID == GameScreen.player.clan.ID)
+						if (GameScreen.player.clan != null && pl.clan != null && pl.clan.ID == GameScreen.player.clan.ID)
 						{
 							tamPl = pl;
 						}
