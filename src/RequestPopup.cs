@@ -420,7 +420,7 @@ public class RequestPopup : AvMain
         }
         if (mVector.size() > 0)
         {
-            for (int i = 0; i < mVector.size(); i++)
+            for (int i = mVector.size() - 1; i >= 0; i--)
             {
                 RequestPopup requestPopup = (RequestPopup)mVector.elementAt(i);
                 if (requestPopup.type == type)
