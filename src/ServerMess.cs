@@ -314,6 +314,7 @@ public class ServerMess
     public void removeFairy()
     {
         this.removeText();
+        this.vecMess.removeAllElements();
         this.isPaintFairy = false;
         this.isAddFairy = true;
     }
@@ -321,6 +322,9 @@ public class ServerMess
     public void removeText()
     {
         this.isShowText = false;
-        this.vecMess.removeAllElements();
+        if (this.vecMess.size() > 0)
+        {
+            this.vecMess.removeElementAt(0);
+        }
     }
 }
