@@ -69,6 +69,11 @@ public class TabScreen : MainScreen
 	public void addVecTab(mVector vec)
 	{
 		vecTabs = vec;
+		if (idSelect >= vecTabs.size() && vecTabs.size() > 0)
+		{
+			idSelect = vecTabs.size() - 1;
+			tabCurrent = (MainTab)vecTabs.elementAt(idSelect);
+		}
 		// Keeps the current tab when the list is replaced; only picks the first tab if none was
 		// chosen yet.
 		if (tabCurrent == null && vecTabs.size() > 0)
