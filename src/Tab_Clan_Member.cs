@@ -428,9 +428,8 @@ public class Tab_Clan_Member : MainTab
 			}
 			break;
 		case 8:
-			// Reads objCur unguarded; it relies on the selection still being the member named in
-			// the dialog.
-			GlobalService.gI().Clan_CMD(14, string.Empty, objCur.id, -1);
+			// The member id rides in subIndex, so the selection may change while the dialog is open.
+			GlobalService.gI().Clan_CMD(14, string.Empty, subIndex, -1);
 			GameCanvas.end_Dialog("Tab_Clan_Member commandPointer 8");
 			break;
 		case 9:
