@@ -257,7 +257,7 @@ public class Tab_Daily_Week : MainTab
 			setListTabInfo(weekInfo.contentPaint.Length * GameCanvas.hText, 0);
 		}
 		// The info box anchor depends on ySelect, so getCurNew must run first.
-		int param = ySelect + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hWeek + hWeek / 2;
+		int param = ySelect - list.cmx + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hWeek + hWeek / 2;
 		setPosInfo(xSelect + hWeek + hWeek / 2, param);
 	}
 }
