@@ -166,7 +166,7 @@ public class Tab_InvenSell : MainTab {
 	public void update_cmx_autochat()
 	{
 		// An empty advertising line doesn't scroll, so its offset stays where it was.
-		bool flag = this.objSell.strSellChat.Equals(string.Empty);
+		bool flag = this.objSell == null || this.objSell.strSellChat.Equals(string.Empty);
 		if (!flag)
 		{
 			// The space reserved on the right has to match paint: the coin icon plus the yellow
@@ -219,7 +219,7 @@ public class Tab_InvenSell : MainTab {
 			int xs = MainTab.xPaintInTab + MainTab.wPaintInTab - 2 - ws;
 			AvMain.paintIconString(g, string.Empty + Player.ChestSellcoin, mFont.small_yellow, AvMain.fra_Money, 1, 0, xs, ys, 0, 0, null);
 		}
-		bool flag2 = !this.objSell.strSellChat.Equals(string.Empty);
+		bool flag2 = this.objSell != null && !this.objSell.strSellChat.Equals(string.Empty);
 		if (flag2)
 		{
 			int ws2 = mFont.pixel_white.getWidth(Lang.loirao + ": ");
