@@ -243,7 +243,7 @@ public class Tab_MyInfo : MainTab
                 }
                 else if (GameCanvas.keyMove(0))
                 {
-                    if (indexW < numwEquip - 1)
+                    if (indexW < numwEquip - 1 && mainSelect < maxNumEquip - 1)
                     {
                         mainSelect++;
                     }
@@ -263,9 +263,9 @@ public class Tab_MyInfo : MainTab
                     isMoveItem = true;
                 } else if (GameCanvas.keyMove(3))
                 {
-                    // Down is limited by the row count, not the slot count, so on a partly filled
-                    // last row mainSelect can land past the last real slot.
-                    if (indexH < numhEquip - 1)
+                    // Down is limited by both the row count and the slot count, so on a partly
+                    // filled last row mainSelect cannot land past the last real slot.
+                    if (indexH < numhEquip - 1 && mainSelect + numwEquip < maxNumEquip)
                     {
                         mainSelect += numwEquip;
                     }
