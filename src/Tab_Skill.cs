@@ -196,7 +196,12 @@ public class Tab_Skill : MainTab
 			isSetList = false;
 		}
 		mVector mVector = this.set_vecSkill();
-		// Index -1, or an index past the end of the focused list, leaves skillCur null.
+		// Index -1, or an index past the end of the focused list, leaves skillCur null and
+		// unbinds the item commands.
+		if (this.mainSelect < 0 || (int)this.mainSelect >= mVector.size())
+		{
+			this.setPosCmd(null);
+		}
 		if (this.mainSelect >= 0 && (int)this.mainSelect < mVector.size())
 		{
 			this.resetInfoList(0);
