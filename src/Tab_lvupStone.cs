@@ -1270,6 +1270,7 @@ public class Tab_lvupStone : MainTab
 					{
 						setItemMain(select_0, null);
 						getvecItem();
+						getTiLeThanhCong();
 					}
 				}
 				bool flag2 = true;
@@ -1818,7 +1819,7 @@ public class Tab_lvupStone : MainTab
 		}
 		tickAuto++;
 		// After reset, updAuto waits 40 ticks, then refills the slots from inventory, matching on
-		// template. A gem stack must hold more than nStone for a refill.
+		// template. A gem stack must hold at least nStone for a refill.
 		if (tickAuto > 40 && !checkItem)
 		{
 			bool flag = false;
@@ -1832,7 +1833,7 @@ public class Tab_lvupStone : MainTab
 					MainItem mainItem = (MainItem)vecItem.elementAt(num);
 					if (mainItem != null)
 					{
-						if (!flag && Potion.isPotionStone(mainItem.typePotion) && mainItem.idTemplate == idTemplateStone && mainItem.numPotion > nStone)
+						if (!flag && Potion.isPotionStone(mainItem.typePotion) && mainItem.idTemplate == idTemplateStone && mainItem.numPotion >= nStone)
 						{
 							flag = true;
 							// Gems are always placed into slots 0 to nStone-1, in that order.
