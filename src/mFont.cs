@@ -956,6 +956,10 @@ public class mFont {
 					if (num < 0)
 					{
 						num = text.Length - 1;
+						if (num > 0)
+						{
+							i--;
+						}
 					}
 					// Substring(0, num) drops the space at the cut. Example: "ab cd" overflowing
 					// at 'd' gives num = 2, emits "ab", and moves i back so the loop resumes at
