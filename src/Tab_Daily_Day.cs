@@ -279,7 +279,7 @@ public class Tab_Daily_Day : MainTab
 		}
 		// Info panel is placed below and right of the selected row, offset by one and a half rows
 		// plus the focus image height.
-		int param = ySelect + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hDaily + hDaily / 2;
+		int param = ySelect - list.cmx + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hDaily + hDaily / 2;
 		setPosInfo(xSelect + hDaily + hDaily / 2, param);
 	}
 }

@@ -383,7 +383,7 @@ public class Tab_Quest : MainTab {
         if (questCur != null) {
             setListTabInfo(questCur.contentPaint.Length * GameCanvas.hText + questCur.gethVecItem(MainTab.wInfo, true), 0);
         }
-        setPosInfo(xSelect + hQuest + hQuest / 2, ySelect + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hQuest + hQuest / 2);
+        setPosInfo(xSelect + hQuest + hQuest / 2, ySelect - list.cmx + mImage.getImageHeight(AvMain.imgFocus_rec.image) + hQuest + hQuest / 2);
 
     }
     public override void commandPointer(int index, int subIndex) {
