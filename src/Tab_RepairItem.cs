@@ -299,12 +299,11 @@ public class Tab_RepairItem : MainTab {
                     GameCanvas.currentScreen.setTypeTab(1);
                 }
             }
-            // Grid cell under the touch, with list.cmx added back so the scroll is accounted for;
-            // touches right of the last column can spill into the next row's index.
+            // Grid cell under the touch, with list.cmx added back so the scroll is accounted for.
             int number_1 = (GameCanvas.px[0] - xPaintInTab) / (wItem + MainTab.w2Box)
                 + ((GameCanvas.py[0] - (yVec) + list.cmx) / (wItem + MainTab.w2Box)) * MAXnumwBox;
             int size_1 = vecItem.size();
-            if (number_1 >= 0 && number_1 < size_1) {
+            if (number_1 >= 0 && number_1 < size_1 && GameCanvas.py[0] - yVec + list.cmx >= 0 && GameCanvas.px[0] - xPaintInTab >= 0 && (GameCanvas.px[0] - xPaintInTab) / (wItem + MainTab.w2Box) < MAXnumwBox) {
                 mainSelect = 1;//vec
                 if (select_1 == number_1) {
                 } else {
