@@ -334,7 +334,9 @@ public class WorldMap : MainScreen
 		this.vecCmd.addElement(this.cmdBack);
 		this.cmdMove.setPosBtn(MotherCanvas.hw - iCommand.wButtonCmd - 5, this.ypanel + this.hpanel - iCommand.hButtonCmd - 5, iCommand.wButtonCmd, iCommand.hButtonCmd, this.cmdMove.caption);
 		this.cmdBack.setPosBtn(MotherCanvas.hw + 5, this.ypanel + this.hpanel - iCommand.hButtonCmd - 5, iCommand.wButtonCmd, iCommand.hButtonCmd, this.cmdBack.caption);
-		this.idPoint_tam = this.idPoint;
+		// No marker counts as chosen yet, so the first one under the cursor, map 0's too, sets the
+		// panel and the buttons.
+		this.idPoint_tam = -1;
 	}
 
 	/// <summary>
