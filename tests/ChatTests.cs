@@ -111,6 +111,23 @@ namespace Tests
             return bob.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.PLAYER_CHAT, r => r.readByte() == type);
         }
 
+        /// <summary>
+        /// The texts that the last frame drew and that are pieces of the word, top to bottom, joined.
+        /// </summary>
+        private static string drawnPieces(Engine engine, string word)
+        {
+            System.Collections.Generic.SortedDictionary<int, string> lines = new System.Collections.Generic.SortedDictionary<int, string>();
+            foreach (string line in engine.Run("screen").Split('\n'))
+            {
+                string[] parts = line.TrimEnd('\r').Split(' ', 3);
+                if (parts.Length == 3 && parts[2].Length > 0 && word.Contains(parts[2]))
+                {
+                    lines[int.Parse(parts[1])] = parts[2];
+                }
+            }
+            return string.Concat(lines.Values);
+        }
+
         public static void mapAndWorldChat()
         {
             ChatTests.withPlayers((engine, bob, server, alice, bobCharacter) =>
@@ -124,6 +141,10 @@ namespace Tests
                 Assert.Equal("hello", heard.readUTF());
                 bob.chat("hi Alice", 0, null);
                 Assert.NotNull(Play.waitForText(engine, "hi Alice", 40));
+                // A word too long for one line of the bubble wraps with none of its letters lost.
+                string word = string.Concat(System.Linq.Enumerable.Repeat("abcdefghij", 6));
+                bob.chat(word, 0, null);
+                Assert.True(Play.until(engine, () => ChatTests.drawnPieces(engine, word) == word, 100));
 
                 // World chat costs a gem.
                 int gem;
