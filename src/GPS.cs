@@ -13,7 +13,7 @@ public class GPS
     {
         get
         {
-            return Location.latitude.ToString(CultureInfo.InvariantCulture);
+            return Input.location.lastData.latitude.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -24,7 +24,7 @@ public class GPS
     {
         get
         {
-            return Location.longitude.ToString(CultureInfo.InvariantCulture);
+            return Input.location.lastData.longitude.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

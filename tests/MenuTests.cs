@@ -359,8 +359,7 @@ namespace Tests
         {
             using Run run = new Run();
             Character ch = run.makeCharacter("player", "flyer");
-            UnityEngine.Location.latitude = 21.0285f;
-            UnityEngine.Location.longitude = 105.8542f;
+            UnityEngine.Input.location.lastData = new UnityEngine.LocationInfo { latitude = 21.0285f, longitude = 105.8542f };
             run.start();
             run.enterWorld("player", "secret");
             // Asked on entering the world, the client answers from the location service.
