@@ -646,8 +646,8 @@ public class Effect_Skill : MainEffect {
             // isEff is true only when the local player fires while the game screen is current.
             // removeEff then skips AddNumAndEffPlus for the list, so the per-hit paths must show
             // the damage instead.
-            if ((object) objFire == (object) GameScreen.player) {
-                if ((object) GameCanvas.currentScreen == (object) GameCanvas.game) {
+            if (objFire == GameScreen.player) {
+                if (GameCanvas.currentScreen == GameCanvas.game) {
                     isEff = true;
                 } else {
                     isEff = false;
@@ -708,7 +708,7 @@ public class Effect_Skill : MainEffect {
             if (objFire != null) {
                 MainObject objInMap = GameScreen.findCharInMap(objFire.ID, objFire.typeObject);
                 if (objInMap != null && GameScreen.player != null) {
-                    if ((object) objInMap != (object) GameScreen.player) {
+                    if (objInMap != GameScreen.player) {
                         if (!GameScreen.setIsInScreen(objInMap.x - objInMap.w / 2, objInMap.y - objInMap.h, objInMap.w, objInMap.h)) {
                             if (!objInMap.isNotSetScreen) {
                                 is_paint = false;
@@ -3193,7 +3193,7 @@ public class Effect_Skill : MainEffect {
                 if (objFire.me) {
                     // On the character-creation screen the player's attack makes up 10..20 damage
                     // so the preview shows numbers.
-                    if ((object) GameCanvas.currentScreen == (object) GameCanvas.createCharScr) {
+                    if (GameCanvas.currentScreen == GameCanvas.createCharScr) {
                         objEff.hpLost = CRes.random(10, 20);
                         objEff.hpCur = obj_BeFire.hp - objEff.hpLost;
                     }
@@ -3334,7 +3334,7 @@ public class Effect_Skill : MainEffect {
                     string num = string.Empty + objEff.hpLost;
                     // Numbers are shown when the local player fired or was hit, or whenever
                     // low-graphics mode is off. A zero loss is never shown.
-                    if ((((object) objFire == (object) GameScreen.player) || ((object) obj == (object) GameScreen.player) ||
+                    if (((objFire == GameScreen.player) || (obj == GameScreen.player) ||
                             (!GameMidlet.lowGraphic)) &&
                             (objEff.hpLost != 0)) {
                         GameScreen.addEffectNum(num, obj.x, obj.y + obj.dy - obj.h, color_num);
@@ -3481,7 +3481,7 @@ public class Effect_Skill : MainEffect {
             // height is extrapolated along the aim line.
             toX = x + ((dir_nguoc == 2) ? -(rangeSkill) : rangeSkill);
         }
-        create_Arrow(15, (MainObject) null);
+        create_Arrow(15, null);
         fMove = 7;
     }
 
@@ -3501,7 +3501,7 @@ public class Effect_Skill : MainEffect {
             blade.toX = blade.x + ((dir_nguoc == 0) ? (rangeSkill) : (-rangeSkill));
             blade.toY = blade.y;
             blade.v = 15;
-            create_Arrow(blade.v, (MainObject) null, true, blade);
+            create_Arrow(blade.v, null, true, blade);
             if (i == 1) {
                 blade.fSmall = 5;
                 blade.vy = -1;
@@ -3611,7 +3611,7 @@ public class Effect_Skill : MainEffect {
                 blade.toY = blade.y;
             }
             blade.v = 14;
-            create_Arrow(blade.v, (MainObject) null, true, blade);
+            create_Arrow(blade.v, null, true, blade);
             blade.dir = dir_nguoc;
             blade.isChange = true;
             blade.isPaint = true;
@@ -3715,7 +3715,7 @@ public class Effect_Skill : MainEffect {
             toY = toY - obj_BeFire.h / 2;
             toX = obj_BeFire.x + ((dir_nguoc == 2) ? -(rangeSkill) : rangeSkill);
         }
-        create_Arrow(15, (MainObject) null);
+        create_Arrow(15, null);
         fMove = 2;
         x1000 = obj_BeFire.x;
         y1000 = (obj_BeFire.y + obj_BeFire.dy) - 2;
@@ -4714,7 +4714,7 @@ public class Effect_Skill : MainEffect {
         // of the target point.
         x1000 = x = objFire.x;
         y1000 = y = objFire.y - objFire.h + 90;
-        create_Arrow(vMax, (MainObject) null);
+        create_Arrow(vMax, null);
         frame = 0;
         fMove = 5;
         n_frame_paint = 4;
@@ -4736,7 +4736,7 @@ public class Effect_Skill : MainEffect {
                 x = x1000;
                 y = y1000;
                 toX = xEffBegin + CRes.random_Am_0(10);
-                create_Arrow(vMax, (MainObject) null);
+                create_Arrow(vMax, null);
             }
         }
     }
@@ -4762,7 +4762,7 @@ public class Effect_Skill : MainEffect {
             }
             meteor.toX = x + dxRandom;
             meteor.toY = y;
-            create_Arrow(meteor.vMax, (MainObject) null, false, meteor);
+            create_Arrow(meteor.vMax, null, false, meteor);
             meteor.fRe = fRemove;
             VecEff.addElement(meteor);
         }
@@ -4849,7 +4849,7 @@ public class Effect_Skill : MainEffect {
             toY = toY - obj_BeFire.h / 2;
             toX = obj_BeFire.x + (dir_nguoc == 2 ? -rangeSkill : rangeSkill);
         }
-        create_Arrow(15, (MainObject) null);
+        create_Arrow(15, null);
         fMove = 2;
         // The wolf lands on the side of the target away from its facing direction.
         if (dir == 0) {

@@ -1223,7 +1223,7 @@ public class Effect_Spec : MainEffect{
 		}
 		ftam = 0;
 		vMax = 7;
-		create_Arrow(vMax, (MainObject)null);
+		create_Arrow(vMax, null);
 	}
 	/// <summary>
 	/// The blade flies 10 tiles in a straight line and hits every listed target whose box overlaps
@@ -1930,7 +1930,7 @@ public class Effect_Spec : MainEffect{
 				i*-CRes.random(20,21) + dis);
 			p.toY = (int)(obj_BeFire.y);
 
-			create_Arrow(p.vMax, (MainObject)null, false, p);
+			create_Arrow(p.vMax, null, false, p);
 			p.fRe = fRemove;
 			VecEff.addElement(p);
 		}

@@ -811,7 +811,7 @@ public class GameScreen : MainScreen{
 		for (int i = 0; i < GameScreen.vecplayers.size(); i++)
 		{
 			MainObject mainObject = (MainObject)GameScreen.vecplayers.elementAt(i);
-			if ((object)mainObject != (object)GameScreen.player)
+			if (mainObject != GameScreen.player)
 			{
 				GameScreen.vecplayers.removeElement(mainObject);
 				i--;

@@ -161,7 +161,7 @@ public class LoadingScreen : MainScreen
 		// removeObj() runs first so the runner and monsters are out of the GameScreen player list
 		// before the next screen shows.
 		this.lastScreen.Show();
-		if ((object)this.lastScreen == (object)GameCanvas.game)
+		if (this.lastScreen == GameCanvas.game)
 		{
 			LoadMap.PlayMusicLang();
 		}

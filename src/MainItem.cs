@@ -136,7 +136,7 @@ public class MainItem
     /// </summary>
     public virtual MainImage getImage()
     {
-      MainImage mainImage = (MainImage) null;
+      MainImage mainImage = null;
       try
       {
         // An image set through setImgPaint takes priority over the icon tables, so idIcon is
@@ -168,7 +168,7 @@ public class MainItem
     /// </summary>
     public virtual MainImage getImageDakham()
     {
-      MainImage mainImage = (MainImage) null;
+      MainImage mainImage = null;
       try
       {
         if ((int) this.idIcon_DaKham > 0)
@@ -283,9 +283,9 @@ public class MainItem
       else
         AvMain.paintLoadImg(g, -1, x, y, 3);
       if ((int) this.typeObject == 3)
-        AvMain.setTextColor(color, 0).drawString(g, "Lv." + (object) this.lv_upGradeItem, x + MainTab.wItemCur / 2 - 2, y + MainTab.wItemCur / 2 - 9 - 2, 1);
+        AvMain.setTextColor(color, 0).drawString(g, "Lv." + this.lv_upGradeItem, x + MainTab.wItemCur / 2 - 2, y + MainTab.wItemCur / 2 - 9 - 2, 1);
       else if ((int) this.numPotion > 0)
-        AvMain.setTextColor(color, 0).drawString(g, "" + (object) this.numPotion, x + MainTab.wItemCur / 2 - 2, y + MainTab.wItemCur / 2 - 9 - 2, 1);
+        AvMain.setTextColor(color, 0).drawString(g, "" + this.numPotion, x + MainTab.wItemCur / 2 - 2, y + MainTab.wItemCur / 2 - 9 - 2, 1);
       if ((int) this.lv_upGradeItem <= 0)
         return;
       sbyte colorUpgradeItem = AvMain.getColor_Item_Upgrade((short) this.lv_upGradeItem);
@@ -404,7 +404,7 @@ public class MainItem
       iCommand iCommand = new iCommand(InputDialog.cmdSendCoinChatSell_Potion.caption, InputDialog.cmdSendCoinChatSell_Potion.indexMenu, idSlot);
       GameCanvas.subDialog = GameCanvas.Start_Input_Dialog(new TField[2]
       {
-        new TField(Lang.NumItem + " <=" + (object) num, TField.INPUT_TYPE_NUMERIC),
+        new TField(Lang.NumItem + " <=" + num, TField.INPUT_TYPE_NUMERIC),
         new TField(Lang.chatsell_inputPrice, TField.INPUT_TYPE_NUMERIC)
       }, Lang.chatSell, (iCommand) iCommand, "*" + Lang.price + " (" + Lang.chatsell_rangePrice + " " + Lang.xu + ")");
     }
@@ -415,24 +415,24 @@ public class MainItem
 
     public virtual mVector getActionInven(sbyte typeShop)
     {
-      return (mVector) null;
+      return null;
     }
 
     public virtual mVector getActionEquip(int typeItem)
     {
-      return (mVector) null;
+      return null;
     }
 
     public virtual mVector getActionShop(sbyte typeShop)
     {
-      return (mVector) null;
+      return null;
     }
 
     public static mVector getInfoSS(MainItem itemSet)
     {
       mVector vec = new mVector("main item getInfoSS");
       if (itemSet == null)
-        return (mVector) null;
+        return null;
       return vec;
     }
 
@@ -463,7 +463,7 @@ public class MainItem
             Player.outOf_auto_mp_hp(e);
             Hotkey.outOf_Potion(e);
           }
-          vec.removeElement((object) e);
+          vec.removeElement(e);
           --index;
         }
       }
@@ -478,7 +478,7 @@ public class MainItem
         if ((int) mainItem.typeObject == (int) typeObject && (int) mainItem.idTemplate == (int) idTemplate && ((int) idSlot != -1 && (int) mainItem.idSlot == (int) idSlot))
           return mainItem;
       }
-      return (MainItem) null;
+      return null;
     }
 
     public static MainItem getItem_ID_Vec(sbyte typeObject, short idSlot, mVector vec)
@@ -489,7 +489,7 @@ public class MainItem
         if ((int) mainItem.typeObject == (int) typeObject && (int) mainItem.idSlot == (int) idSlot)
           return mainItem;
       }
-      return (MainItem) null;
+      return null;
     }
 
     /// <summary>
@@ -573,11 +573,11 @@ public class MainItem
       if ((int) isPer == 0)
         str += value;
       else if ((int) isPer == 1)
-        str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (object) (CRes.abs(value) % 10) : "") + "%";
+        str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (CRes.abs(value) % 10) : "") + "%";
       else if ((int) isPer == 2)
         str = str + (value / 100) + (CRes.abs(value) % 100 > 0 ? "," + (CRes.abs(value) % 100).ToString("00") : "") + "%";
       else if ((int) isPer == 10)
-        str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (object) (CRes.abs(value) % 10) : "") + "s";
+        str = str + (value / 10) + (CRes.abs(value) % 10 > 0 ? "," + (CRes.abs(value) % 10) : "") + "s";
       return str;
     }
 
@@ -598,7 +598,7 @@ public class MainItem
     public void addInfo_Attributes(short id, int value, int align)
     {
       string str = MainItem.mNameAttributes[(int) id].zip_name + " ";
-      this.vecInfo.addElement((object) new infoShow((int) id, value, str, MainItem.mNameAttributes[(int) id].color, align, (sbyte) 0));
+      this.vecInfo.addElement(new infoShow((int) id, value, str, MainItem.mNameAttributes[(int) id].color, align, (sbyte) 0));
       this.updateHInfo();
     }
 
@@ -628,13 +628,13 @@ public class MainItem
 
     public void addInfo_value(int value, string str, string subStr_value, sbyte color, int align)
     {
-      this.vecInfo.addElement((object) new infoShow(-1, value, str, subStr_value, color, align, (FrameImage) null, 1, 0, (sbyte) 0));
+      this.vecInfo.addElement(new infoShow(-1, value, str, subStr_value, color, align, (FrameImage) null, 1, 0, (sbyte) 0));
       this.updateHInfo();
     }
 
     public void addInfo(string str, sbyte color, int align)
     {
-      this.vecInfo.addElement((object) new infoShow(-1, 0, str, color, align, (sbyte) 0));
+      this.vecInfo.addElement(new infoShow(-1, 0, str, color, align, (sbyte) 0));
       this.updateHInfo();
     }
 
@@ -643,9 +643,9 @@ public class MainItem
       FrameImage fraMoney = AvMain.fra_Money;
       // The price always goes at the top of the tooltip, with any discount line right below it at
       // index 1.
-      this.vecInfo.insertElementAt((object) new infoShow((int) type, str, color, align, fraMoney, 1, (int) typeMonney, (sbyte) 3), 0);
+      this.vecInfo.insertElementAt(new infoShow((int) type, str, color, align, fraMoney, 1, (int) typeMonney, (sbyte) 3), 0);
       if (discounted > 0)
-        this.vecInfo.insertElementAt((object) new infoShow(-1, discounted, Lang.discounted, "", color, 3, fraMoney, 1, (int) typeMonney, (sbyte) 0), 1);
+        this.vecInfo.insertElementAt(new infoShow(-1, discounted, Lang.discounted, "", color, 3, fraMoney, 1, (int) typeMonney, (sbyte) 0), 1);
       this.updateHInfo();
     }
 
@@ -659,7 +659,7 @@ public class MainItem
       {
         infoShow object1 = (infoShow) this.vecInfo.elementAt(index);
         if (object1 != null && object1.id == -10)
-          this.vecInfo.removeElement((object) object1);
+          this.vecInfo.removeElement(object1);
       }
     }
 
@@ -721,7 +721,7 @@ public class MainItem
       // In a shop, the quantity line is hidden for single items.
       if (isShop && (int) this.numPotion <= 1)
         return;
-      this.addInfo(Lang.NumItem + ": " + (object) this.numPotion, (sbyte) 0, 0);
+      this.addInfo(Lang.NumItem + ": " + this.numPotion, (sbyte) 0, 0);
     }
 
     public void setArrEff(MainInfoItem[] mInfoItem, MainInfoEff[] mEffItem, MainInfoItem[] mAffItem)
@@ -743,7 +743,7 @@ public class MainItem
       for (int index = 0; index < info1.Length; ++index)
         this.addInfo(info1[index], (sbyte) 0, 0);
       if (!this.isShop || (int) this.numPotion > 1)
-        this.addInfo(Lang.NumItem + ": " + (object) this.numPotion, (sbyte) 0, 0);
+        this.addInfo(Lang.NumItem + ": " + this.numPotion, (sbyte) 0, 0);
       // Without attribute data the tooltip stops after the description and the quantity.
       if (mInfoItem == null)
         return;
@@ -766,7 +766,7 @@ public class MainItem
           str = "";
           col = (int) this.lv_require <= (int) GameScreen.player.Lv ? (sbyte) 4 : (sbyte) 6;
         }
-        this.addInfo(str + Lang.Lv + "." + (object) this.lv_require, col, 0);
+        this.addInfo(str + Lang.Lv + "." + this.lv_require, col, 0);
       }
       if ((int) this.valueUse > 0 && Potion.isPotionStone((sbyte) this.typePotion))
         this.addInfo(Lang.Cost + " " + this.valueUse + " " + Lang.enchant_point + ".", (sbyte) 6, 0);
@@ -807,7 +807,7 @@ public class MainItem
           str = "";
           col = (int) this.lv_require <= (int) GameScreen.player.Lv ? (sbyte) 4 : (sbyte) 6;
         }
-        this.addInfo(str + Lang.Lv + "." + (object) this.lv_require, col, 0);
+        this.addInfo(str + Lang.Lv + "." + this.lv_require, col, 0);
       }
       if (mInfoItem != null)
       {
@@ -819,7 +819,7 @@ public class MainItem
       if (!this.isCanTrade)
         this.addInfo("(" + Lang.bound + ")", (sbyte) 6, 1);
       if ((int) this.enchantPointMax > 0)
-        this.addInfo(Lang.enchant + ":" + (object) this.enchantPoint + "/" + (object) this.enchantPointMax, (sbyte) 5, 1);
+        this.addInfo(Lang.enchant + ":" + this.enchantPoint + "/" + this.enchantPointMax, (sbyte) 5, 1);
       if (this.dayExpired.Equals(""))
         return;
       this.addInfo(Lang.dayExpired + ": " + this.dayExpired, (sbyte) 6, 1);
@@ -861,21 +861,21 @@ public class MainItem
         if (mainItem != null && (int) mainItem.typeObject == 3 && (int) mainItem.enchantPointMax > 0)
         {
           if ((int) this.typePotion == 14)
-            vec.addElement((object) mainItem);
+            vec.addElement(mainItem);
           else if ((int) this.typePotion == 11)
           {
             if ((int) mainItem.typeItem == 3)
-              vec.addElement((object) mainItem);
+              vec.addElement(mainItem);
           }
           else if ((int) this.typePotion == 12)
           {
             if ((int) mainItem.typeItem == 1 || (int) mainItem.typeItem == 4)
-              vec.addElement((object) mainItem);
+              vec.addElement(mainItem);
           }
           else if ((int) this.typePotion == 13)
           {
             if ((int) mainItem.typeItem == 6 || (int) mainItem.typeItem == 7)
-              vec.addElement((object) mainItem);
+              vec.addElement(mainItem);
           }
         }
       }
@@ -889,7 +889,7 @@ public class MainItem
     public static MainItem setItemtoItem(MainItem it, short num)
     {
       if (it == null)
-        return (MainItem) null;
+        return null;
       short num1 = num;
       // setArrEff has to run before setInfoPotion so the copy keeps the arrays the tooltip was
       // built from.
@@ -917,7 +917,7 @@ public class MainItem
         return (MainItem) obj;
       }
       if ((int) it.typeObject != 6)
-        return (MainItem) null;
+        return null;
       QuestItem questItem = new QuestItem((sbyte) 6, it.idTemplate, it.idSlot);
       if ((int) num1 <= 0)
         num1 = it.numPotion;
