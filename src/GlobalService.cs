@@ -121,9 +121,9 @@ public class GlobalService : Cmd_Message
 
 	private static long timemove_2;
 
-	private int yy;
+	private int yLastSent;
 
-	private int xx;
+	private int xLastSent;
 
 	private int ii;
 
@@ -198,7 +198,7 @@ public class GlobalService : Cmd_Message
 			}
 			catch (Exception)
 			{
-				Debug.LogError((object)" err sizeMax");
+				Debug.LogError(" err sizeMax");
 			}
 			try
 			{
@@ -213,7 +213,7 @@ public class GlobalService : Cmd_Message
 			}
 			catch (Exception)
 			{
-				Debug.LogError((object)" err size_monney_upgrade_item");
+				Debug.LogError(" err size_monney_upgrade_item");
 			}
 			// Set only after the required sections parsed. If an earlier read throws, the flag
 			// stays false and a later retry happens.
@@ -279,7 +279,7 @@ public class GlobalService : Cmd_Message
 
 	public void device_info()
 	{
-		init(-116);
+		init(DEVICE_INFO);
 		try
 		{
 			m.writer().writeByte(mGraphics.zoomLevel);
@@ -291,7 +291,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd DEVICE_INFO -116:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd DEVICE_INFO -116:" + ex.ToString());
 		}
 		send();
 	}
@@ -315,14 +315,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd Login:cmd " + type + "  :" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd Login:cmd " + type + "  :" + ex.ToString());
 		}
 		send();
 	}
 
 	public void register(string user, string pass)
 	{
-		init(6);
+		init(REGISTER);
 		try
 		{
 			m.writer().writeUTF(user);
@@ -330,14 +330,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd REGISTER 6:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd REGISTER 6:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void createChar(string nameChar, sbyte classChar)
 	{
-		init(-126);
+		init(CREATE_CHAR);
 		try
 		{
 			// Leading byte 0 marks the create step. createChar_done sends byte 1 on the same
@@ -348,21 +348,21 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CREATE_CHAR -126:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CREATE_CHAR -126:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void createChar_done()
 	{
-		init(-126);
+		init(CREATE_CHAR);
 		try
 		{
 			m.writer().writeByte(1);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CREATE_CHAR -126:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CREATE_CHAR -126:" + ex.ToString());
 		}
 		send();
 	}
@@ -371,13 +371,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(12);
+			m = message_SubCommand_Global(GLOBAL_JOIN_MAP);
 			m.writer().writeShort(idMap);
 			m.writer().writeByte(zone);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_JOIN_MAP 12:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_JOIN_MAP 12:" + ex.ToString());
 		}
 		send();
 	}
@@ -386,18 +386,18 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(3);
+			m = message_SubCommand_Map(OBJ_MOVE);
 			m.writer().writeShort(x);
 			m.writer().writeShort(y);
 			m.writer().writeByte(typemove);
-			// Keeps the last position sent so other code in this class can compare against it.
+			// Keeps the last position sent.
 			// timemove_2 records when the move was sent.
-			yy = y;
-			xx = x;
+			yLastSent = y;
+			xLastSent = x;
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd OBJ_MOVE 3:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd OBJ_MOVE 3:" + ex.ToString());
 		}
 		timemove_2 = GameCanvas.timeNow;
 		send();
@@ -407,11 +407,11 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(5);
+			m = message_SubCommand_Map(ACCEP_CHANGE_MAP);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd ACCEP_CHANGE_MAP 5:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd ACCEP_CHANGE_MAP 5:" + ex.ToString());
 		}
 		send();
 	}
@@ -452,7 +452,7 @@ public class GlobalService : Cmd_Message
 
 	public void request_MonsterData(sbyte type, short id)
 	{
-		init(-121);
+		init(LOAD_MONSTER_DATA);
 		try
 		{
 			m.writer().writeByte(type);
@@ -460,7 +460,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd LOAD_MONSTER_DATA  -121:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd LOAD_MONSTER_DATA  -121:" + ex.ToString());
 		}
 		send();
 	}
@@ -487,7 +487,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PLAYER_ATTACK:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PLAYER_ATTACK:" + ex.ToString());
 		}
 		send();
 	}
@@ -496,12 +496,12 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(23);
+			m = message_SubCommand_Map(NOTIFY_RESPAWN);
 			m.writer().writeByte(type);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd NOTIFY_RESPAWN:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd NOTIFY_RESPAWN:" + ex.ToString());
 		}
 		send();
 	}
@@ -518,7 +518,7 @@ public class GlobalService : Cmd_Message
 			}
 			else
 			{
-				m = message_SubCommand_Global(2);
+				m = message_SubCommand_Global(GLOBAL_PLAYER_INVENTORY);
 			}
 			// Action byte 2 means remove, and useItem sends 3. Items go through
 			// MainItem.setServerType before the type is sent.
@@ -529,7 +529,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 remove_Item:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 remove_Item:" + ex.ToString());
 		}
 		send();
 	}
@@ -538,7 +538,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(4);
+			m = message_SubCommand_Global(GLOBAL_SELL_ITEM);
 			m.writer().writeByte(typeinven);
 			// The second byte is 0 for a sell request and 1 for a confirmed sell (see sellItem).
 			// The third byte is the item kind: 2 for an item, 1 for a potion.
@@ -548,7 +548,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 request_sellItem:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 request_sellItem:" + ex.ToString());
 		}
 		send();
 	}
@@ -557,7 +557,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(4);
+			m = message_SubCommand_Global(GLOBAL_SELL_ITEM);
 			m.writer().writeByte(typeinven);
 			m.writer().writeByte(0);
 			m.writer().writeByte(1);
@@ -566,7 +566,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 request_sellPotion:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 request_sellPotion:" + ex.ToString());
 		}
 		send();
 	}
@@ -575,7 +575,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(4);
+			m = message_SubCommand_Global(GLOBAL_SELL_ITEM);
 			m.writer().writeByte(typeinven);
 			m.writer().writeByte(1);
 			sbyte b = MainItem.setServerType(typeItem);
@@ -585,7 +585,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 sellItem:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_SELL_ITEM 4 sellItem:" + ex.ToString());
 		}
 		send();
 	}
@@ -600,7 +600,7 @@ public class GlobalService : Cmd_Message
 			}
 			else
 			{
-				m = message_SubCommand_Global(2);
+				m = message_SubCommand_Global(GLOBAL_PLAYER_INVENTORY);
 			}
 			m.writer().writeByte(3);
 			m.writer().writeByte(0);
@@ -610,7 +610,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 useItem:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 useItem:" + ex.ToString());
 		}
 		send();
 	}
@@ -625,7 +625,7 @@ public class GlobalService : Cmd_Message
 			}
 			else
 			{
-				m = message_SubCommand_Global(2);
+				m = message_SubCommand_Global(GLOBAL_PLAYER_INVENTORY);
 			}
 			m.writer().writeByte(3);
 			m.writer().writeByte(0);
@@ -636,7 +636,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 usePotion:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 usePotion:" + ex.ToString());
 		}
 		send();
 	}
@@ -645,14 +645,14 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(2);
+			m = message_SubCommand_Global(GLOBAL_PLAYER_INVENTORY);
 			m.writer().writeByte(3);
 			m.writer().writeByte(1);
 			m.writer().writeByte(id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 unEquipItem:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 unEquipItem:" + ex.ToString());
 		}
 		send();
 	}
@@ -661,7 +661,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(2);
+			m = message_SubCommand_Global(GLOBAL_PLAYER_INVENTORY);
 			m.writer().writeByte(3);
 			m.writer().writeByte(2);
 			m.writer().writeByte(id);
@@ -669,7 +669,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 unEquipFashion:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_INVENTORY 2 unEquipFashion:" + ex.ToString());
 		}
 		send();
 	}
@@ -684,7 +684,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd giaotiepNPC 21:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd giaotiepNPC 21:" + ex.ToString());
 		}
 		send();
 	}
@@ -700,7 +700,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd giaotiepNPC 20:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd giaotiepNPC 20:" + ex.ToString());
 		}
 		send();
 	}
@@ -713,7 +713,7 @@ public class GlobalService : Cmd_Message
 			// afterwards with whatever m already held.
 			if (!PaintInfoGameScreen.cheatUI(text))
 			{
-				m = message_SubCommand_Map(7);
+				m = message_SubCommand_Map(PLAYER_CHAT);
 				m.writer().writeUTF(text);
 				m.writer().writeByte(type);
 				mSystem.println("--chat:" + type + ":" + text);
@@ -754,7 +754,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PLAYER_CHAT 7:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PLAYER_CHAT 7:" + ex.ToString());
 		}
 		send();
 	}
@@ -763,13 +763,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(11);
+			m = message_SubCommand_Global(GLOBAL_OPEN_SHOP);
 			m.writer().writeShort(idShop);
 			m.writer().writeShort(id_item);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ex.ToString());
 		}
 		send();
 	}
@@ -778,14 +778,14 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(11);
+			m = message_SubCommand_Global(GLOBAL_OPEN_SHOP);
 			m.writer().writeShort(idShop);
 			m.writer().writeShort(id_item);
 			m.writer().writeByte(typemoney);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ex.ToString());
 		}
 		send();
 	}
@@ -794,27 +794,27 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(11);
+			m = message_SubCommand_Global(GLOBAL_OPEN_SHOP);
 			m.writer().writeShort(idShop);
 			m.writer().writeShort(id_item);
 			m.writer().writeInt(num);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_OPEN_SHOP 5:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void request_version_data()
 	{
-		init(-10);
+		init(CHECK_VERSION_GAME_DATA);
 		try
 		{
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CHECK_VERSION_GAME_DATA -10:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CHECK_VERSION_GAME_DATA -10:" + ex.ToString());
 		}
 		send();
 	}
@@ -828,7 +828,7 @@ public class GlobalService : Cmd_Message
 			gI().isDownDataDone[type] = true;
 			return;
 		}
-		init(-11);
+		init(GET_DATA);
 		try
 		{
 			m.writer().writeByte(type);
@@ -841,7 +841,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr(string.Concat(type, "Err send cmd GET_DATA -11:", ((object)ex).ToString()));
+			mSystem.printlnErr(string.Concat(type, "Err send cmd GET_DATA -11:", ex.ToString()));
 		}
 		send();
 	}
@@ -864,7 +864,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd get_DATA_Skill -11:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd get_DATA_Skill -11:" + ex.ToString());
 		}
 		send();
 	}
@@ -879,7 +879,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd get_DATA_BOSS -11:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd get_DATA_BOSS -11:" + ex.ToString());
 		}
 		send();
 	}
@@ -888,13 +888,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(12);
+			m = message_SubCommand_Map(DROP_ITEM);
 			m.writer().writeByte(0);
 			m.writer().writeShort(id_item);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd DROP_ITEM 12:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd DROP_ITEM 12:" + ex.ToString());
 		}
 		send();
 	}
@@ -903,13 +903,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(8);
+			m = message_SubCommand_Global(GLOBAL_UPGRADE_SKILL);
 			m.writer().writeByte(typeUpdate);
 			m.writer().writeShort(idSkill);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_UPGRADE_SKILL 8:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_UPGRADE_SKILL 8:" + ex.ToString());
 		}
 		send();
 	}
@@ -918,13 +918,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(17);
+			m = message_SubCommand_Global(GLOBAL_QUEST);
 			m.writer().writeByte(action);
 			m.writer().writeShort(id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_QUEST 17:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_QUEST 17:" + ex.ToString());
 		}
 		send();
 	}
@@ -933,27 +933,27 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(25);
+			m = message_SubCommand_Map(PLAYER_FLAG);
 			m.writer().writeByte(0);
 			m.writer().writeByte(typePk);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PLAYER_FLAG 25:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PLAYER_FLAG 25:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void selectChar(int id)
 	{
-		init(-12);
+		init(CHAR_LIST);
 		try
 		{
 			m.writer().writeInt(id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CHAR_LIST -12:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CHAR_LIST -12:" + ex.ToString());
 		}
 		send();
 	}
@@ -970,7 +970,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd request_pvp 25:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd request_pvp 25:" + ex.ToString());
 		}
 		send();
 	}
@@ -986,7 +986,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd accept_pvp 25:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd accept_pvp 25:" + ex.ToString());
 		}
 		send();
 	}
@@ -1002,7 +1002,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd cancel_pvp 25:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd cancel_pvp 25:" + ex.ToString());
 		}
 		send();
 	}
@@ -1011,13 +1011,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(13);
+			m = message_SubCommand_Global(GLOBAL_LIST_MAP);
 			m.writer().writeShort(idMap);
 			m.writer().writeByte(indexServer);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_LIST_MAP 13:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_LIST_MAP 13:" + ex.ToString());
 		}
 		send();
 	}
@@ -1036,7 +1036,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd INPUT_DIALOG -117:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd INPUT_DIALOG -117:" + ex.ToString());
 		}
 		send();
 	}
@@ -1045,13 +1045,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(28);
+			m = message_SubCommand_Map(PLAYER_PICK_OBJ);
 			m.writer().writeByte(type);
 			m.writer().writeInt(id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PLAYER_PICK_OBJ 28:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PLAYER_PICK_OBJ 28:" + ex.ToString());
 		}
 		send();
 	}
@@ -1064,7 +1064,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd request_infoDie 28:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd request_infoDie 28:" + ex.ToString());
 		}
 		send();
 	}
@@ -1079,7 +1079,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd Choice_Dialog_server -9:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd Choice_Dialog_server -9:" + ex.ToString());
 		}
 		send();
 	}
@@ -1093,7 +1093,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd send_Captcha -8:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd send_Captcha -8:" + ex.ToString());
 		}
 		send();
 	}
@@ -1106,7 +1106,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd testGetqua 7:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd testGetqua 7:" + ex.ToString());
 		}
 		send();
 	}
@@ -1119,7 +1119,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd activeOverpower 30:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd activeOverpower 30:" + ex.ToString());
 		}
 		send();
 	}
@@ -1128,13 +1128,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(31);
+			m = message_SubCommand_Global(GLOBAL_ENCHANT_STONE);
 			m.writer().writeShort(idGem);
 			m.writer().writeShort(idItem);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_ENCHANT_STONE:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_ENCHANT_STONE:" + ex.ToString());
 		}
 		send();
 	}
@@ -1148,7 +1148,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd request_info 33:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd request_info 33:" + ex.ToString());
 		}
 		send();
 	}
@@ -1165,7 +1165,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_removeItem 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_removeItem 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1180,7 +1180,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_startsell 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_startsell 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1194,7 +1194,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_endsell 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_endsell 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1208,7 +1208,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_getMoney 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_getMoney 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1227,7 +1227,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_buyitem 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_buyitem 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1243,7 +1243,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_additem 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_additem 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1261,7 +1261,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_additem 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_additem 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1276,7 +1276,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CHATSELL_OPENSHOP 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CHATSELL_OPENSHOP 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1290,7 +1290,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd chatsell_checkmoney 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd chatsell_checkmoney 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1314,7 +1314,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd list_player_dialog 32:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd list_player_dialog 32:" + ex.ToString());
 		}
 		send();
 	}
@@ -1361,7 +1361,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd Clan_CMD 28:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd Clan_CMD 28:" + ex.ToString());
 		}
 		send();
 	}
@@ -1370,13 +1370,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(2);
+			m = message_SubCommand_Map(OTHER_PLAYER_INFO);
 			m.writer().writeByte(typeObj);
 			m.writer().writeInt(id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd OTHER_PLAYER_INFO 2:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd OTHER_PLAYER_INFO 2:" + ex.ToString());
 		}
 		send();
 	}
@@ -1385,13 +1385,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(34);
+			m = message_SubCommand_Map(MONSTER_INFO);
 			// The id is narrowed to short, so ids outside the short range wrap.
 			m.writer().writeShort((short)id);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd MONSTER_INFO 34:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd MONSTER_INFO 34:" + ex.ToString());
 		}
 		send();
 	}
@@ -1400,13 +1400,13 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(32);
+			m = message_SubCommand_Global(GLOBAL_LIST_PLAYER_DIALOG);
 			m.writer().writeByte(idMenu);
 			m.writer().writeByte(idcmd);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_LIST_PLAYER_DIALOG 32:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_LIST_PLAYER_DIALOG 32:" + ex.ToString());
 		}
 		send();
 	}
@@ -1415,7 +1415,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(36);
+			m = message_SubCommand_Global(GLOBAL_PLAYER_CHEST);
 			m.writer().writeByte(typeAction);
 			sbyte b = MainItem.setServerType(typeItem);
 			m.writer().writeByte(b);
@@ -1424,14 +1424,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_CHEST 36  TYPE:" + typeAction + " :" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PLAYER_CHEST 36  TYPE:" + typeAction + " :" + ex.ToString());
 		}
 		send();
 	}
 
 	public void GetTemplate(sbyte type, short idTemplate)
 	{
-		init(7);
+		init(CMD_GET_TEMPLATE);
 		try
 		{
 			m.writer().writeByte(type);
@@ -1439,14 +1439,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CMD_GET_TEMPLATE 7  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CMD_GET_TEMPLATE 7  " + ex.ToString());
 		}
 		send();
 	}
 
 	public void notify_mess(sbyte type, short id, sbyte cmd)
 	{
-		init(-120);
+		init(NOTIFY_MESSAGE);
 		try
 		{
 			m.writer().writeByte(type);
@@ -1455,7 +1455,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd NOTIFY_MESSAGE -120  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd NOTIFY_MESSAGE -120  " + ex.ToString());
 		}
 		send();
 	}
@@ -1479,14 +1479,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd CMD_LUCKYJAR 35  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd CMD_LUCKYJAR 35  " + ex.ToString());
 		}
 		send();
 	}
 
 	public void kiemduyet(string name, string namsinh, string cmnd, string ngaycap, string noicap, string diachi, string sdt)
 	{
-		init(-118);
+		init(KIEM_DUYET);
 		try
 		{
 			m.writer().writeUTF(name);
@@ -1499,7 +1499,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd KIEM_DUYET -118  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd KIEM_DUYET -118  " + ex.ToString());
 		}
 		send();
 	}
@@ -1513,7 +1513,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd bentau 36  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd bentau 36  " + ex.ToString());
 		}
 		send();
 	}
@@ -1522,7 +1522,7 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(37);
+			m = message_SubCommand_Global(GLOBAL_LIST_FRIEND);
 			m.writer().writeByte(typeAction);
 			// Only friend actions 23 and 24 carry a player id.
 			if (typeAction == 23 || typeAction == 24)
@@ -1533,7 +1533,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_LIST_FRIEND 37  TYPE:" + typeAction + " :" + id + "  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_LIST_FRIEND 37  TYPE:" + typeAction + " :" + id + "  " + ex.ToString());
 		}
 		send();
 	}
@@ -1542,12 +1542,12 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Map(37);
+			m = message_SubCommand_Map(MOUNT);
 			m.writer().writeByte(1);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd MOUNT 37  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd MOUNT 37  " + ex.ToString());
 		}
 		send();
 	}
@@ -1556,11 +1556,11 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(41);
+			m = message_SubCommand_Global(GLOBAL_SAOTHAN);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_SAOTHAN 41  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_SAOTHAN 41  " + ex.ToString());
 		}
 		send();
 	}
@@ -1569,27 +1569,27 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(40);
+			m = message_SubCommand_Global(GLOBAL_CHAT_SYSTEM);
 			m.writer().writeByte(ChatDetail.TYPE_CHAT_SYSTEM_NHANQUA);
 			m.writer().writeShort(idChat);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_CHAT_SYSTEM 40  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_CHAT_SYSTEM 40  " + ex.ToString());
 		}
 		send();
 	}
 
 	public void nhanquahangngay(sbyte type)
 	{
-		init(-112);
+		init(NHANQUAHANGNGAY);
 		try
 		{
 			m.writer().writeByte(type);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd NHANQUAHANGNGAY -112  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd NHANQUAHANGNGAY -112  " + ex.ToString());
 		}
 		send();
 	}
@@ -1654,7 +1654,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd UPGRADE_STONE -111  " + type + " " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd UPGRADE_STONE -111  " + type + " " + ex.ToString());
 		}
 		send();
 	}
@@ -1663,20 +1663,20 @@ public class GlobalService : Cmd_Message
 	{
 		try
 		{
-			m = message_SubCommand_Global(35);
+			m = message_SubCommand_Global(GLOBAL_PHUBANG_INFO);
 			m.writer().writeByte(typePhuBan);
 			m.writer().writeByte(action);
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GLOBAL_PHUBANG_INFO 35  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GLOBAL_PHUBANG_INFO 35  " + ex.ToString());
 		}
 		send();
 	}
 
 	public void sendGPS()
 	{
-		init(8);
+		init(GPS);
 		try
 		{
 			m.writer().writeUTF(GameMidlet.longitude);
@@ -1684,14 +1684,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd GPS 35  " + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd GPS 35  " + ex.ToString());
 		}
 		send();
 	}
 
 	public void inapp_andr(string productId, string token, string orderID)
 	{
-		init(9);
+		init(PURCHASE_MESSAGE);
 		try
 		{
 			m.writer().writeUTF(productId);
@@ -1700,14 +1700,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PURCHASE_MESSAGE 9 andr:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PURCHASE_MESSAGE 9 andr:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void inapp_ios(sbyte type, string receipt, string transaction)
 	{
-		init(9);
+		init(PURCHASE_MESSAGE);
 		try
 		{
 			m.writer().writeByte(type);
@@ -1716,14 +1716,14 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd PURCHASE_MESSAGE 9 ios:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd PURCHASE_MESSAGE 9 ios:" + ex.ToString());
 		}
 		send();
 	}
 
 	public void request_dataEffectAuto(short id)
 	{
-		init(10);
+		init(EFFECT_AUTO);
 		try
 		{
 			m.writer().writeByte(1);
@@ -1733,7 +1733,7 @@ public class GlobalService : Cmd_Message
 		}
 		catch (Exception ex)
 		{
-			mSystem.printlnErr("Err send cmd EFFECT_AUTO 10:" + ((object)ex).ToString());
+			mSystem.printlnErr("Err send cmd EFFECT_AUTO 10:" + ex.ToString());
 		}
 		send();
 	}
