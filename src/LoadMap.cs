@@ -951,7 +951,7 @@ public class LoadMap
     public void paintChangeMapPoint(mGraphics g)
     {
         // Exit portals are drawn only on the main game screen.
-        if ((object)GameCanvas.currentScreen != (object)GameCanvas.game)
+        if (GameCanvas.currentScreen != GameCanvas.game)
         {
             return;
         }
@@ -1486,23 +1486,23 @@ public class LoadMap
 
     public bool isWater(int x, int y)
     {
-        return this.getTile(x, y) == 3;
+        return this.getTile(x, y) == T_MAP_Water;
     }
 
     public bool isBlock(int x, int y)
     {
-        // Water (3) and empty (0) are the only types that are not blocking.
-        return this.getTile(x, y) == 1 || this.getTile(x, y) == 2 || this.getTile(x, y) == 4 || this.getTile(x, y) == 5;
+        // Water and empty are the only types that are not blocking.
+        return this.getTile(x, y) == T_MAP_Block_Top || this.getTile(x, y) == T_MAP_Block_Top_Left_Right || this.getTile(x, y) == T_MAP_Ladder || this.getTile(x, y) == T_MAP_Block_All;
     }
 
     public bool isBlockTop(int x, int y)
     {
-        return this.getTile(x, y) == 1;
+        return this.getTile(x, y) == T_MAP_Block_Top;
     }
 
     public static bool checkBlockTop(int t)
     {
-        return t == 1;
+        return t == T_MAP_Block_Top;
     }
 
     public static bool checkBlock(int t)

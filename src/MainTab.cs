@@ -670,7 +670,7 @@ public class MainTab : AvMain {
             if (GameCanvas.currentScreen == GameCanvas.tabShopScr) {
                 if (GameCanvas.tabShopScr.tabCurrent.isShowHanhTrang) {
                     GameCanvas.tabInven.setTypeInven(0);
-                    GameCanvas.tabAllScr.idSelect = 0;
+                    GameCanvas.tabAllScr.idSelect = Tab_All_Screen.INVENTORY;
                     GameCanvas.tabAllScr.Show(GameCanvas.game);
                 } else {
                     GameCanvas.tabShopScr.lastScreen.Show(GameCanvas.tabShopScr.lastScreen);
