@@ -195,13 +195,13 @@ public class ListPlayerScr : MainScreen
 
 	public void getItemCurNew(bool isSetList) {
 		resetInfoList(0);
-		// aa is the selected row's top offset inside the dialog, and bb is the lowest offset at
-		// which a full row still shows at the current camera.
-		int aa = hPlus + this.idSelect * (hItem + w2cmd);
-		int bb = this.hDia + this.list.cmx - (hItem + w2cmd);
+		// rowTop is the selected row's top offset inside the dialog, and lowestRowTop is the lowest
+		// offset at which a full row still shows at the current camera.
+		int rowTop = hPlus + this.idSelect * (hItem + w2cmd);
+		int lowestRowTop = this.hDia + this.list.cmx - (hItem + w2cmd);
 		// The list is scrolled only when the selected row falls below the view or above its top
 		// edge. The incoming isSetList value is ignored.
-		if (aa > bb || aa - hPlus < this.list.cmx) {
+		if (rowTop > lowestRowTop || rowTop - hPlus < this.list.cmx) {
 			isSetList = true;
 		} else {
 			isSetList = false;
@@ -492,16 +492,16 @@ public class ListPlayerScr : MainScreen
 					if (idSelect != i)
 					{
 						g.setColor(color_black);
-						string rrr = (i + 1) + "";
+						string rankText = (i + 1) + "";
 						// A positive numRank from the server replaces the row position as the
 						// number shown.
-						if (obj.numRank > 0) rrr = obj.numRank + "";
-						int www = mFont.num_skill_blue.getWidth(rrr) + 2;
+						if (obj.numRank > 0) rankText = obj.numRank + "";
+						int badgeWidth = mFont.num_skill_blue.getWidth(rankText) + 2;
 						// The badge is at least 16 pixels wide, so one-digit numbers stay
 						// centered.
-						if (www < 16) www = 16;
-						g.fillRect(xb, yy, www, mFont.num_skill_blue.getHeight());
-						mFont.num_skill_blue.drawString(g, rrr, xb + www/2-1, yy, 2);
+						if (badgeWidth < 16) badgeWidth = 16;
+						g.fillRect(xb, yy, badgeWidth, mFont.num_skill_blue.getHeight());
+						mFont.num_skill_blue.drawString(g, rankText, xb + badgeWidth/2-1, yy, 2);
 					}
 				}
 			}
@@ -546,9 +546,9 @@ public class ListPlayerScr : MainScreen
 			}
 			else if(obj.clan != null)
 			{
-				int cc = xb + wb / 2; 
+				int xCenter = xb + wb / 2; 
 				int xRight = xb + wb - 5;
-				setTextColor(0, 2).drawString_border(g, obj.clan.name, cc, yp + 2, 2, setTextColor(7, 2));
+				setTextColor(0, 2).drawString_border(g, obj.clan.name, xCenter, yp + 2, 2, setTextColor(7, 2));
 				setTextColor(0, 2).drawString_border(g, obj.clan.shortName, xb + 5,yp + GameCanvas.hText + 6, 0, setTextColor(7, 2));
 				setTextColor(0, 2).drawString_border(g, obj.clan.slogan,xRight ,yp + GameCanvas.hText + 9, 1, setTextColor(7, 2));
 			}
@@ -572,9 +572,9 @@ public class ListPlayerScr : MainScreen
 		{
 			if(subType == 0 && obj.clan != null)
 			{
-				int cc = xb + wb / 2; 
+				int xCenter = xb + wb / 2; 
 				int xRight = xb + wb - 5;
-				setTextColor(0, 2).drawString_border(g, obj.clan.name, cc, yp + 2, 2, setTextColor(7, 2));
+				setTextColor(0, 2).drawString_border(g, obj.clan.name, xCenter, yp + 2, 2, setTextColor(7, 2));
 				setTextColor(obj.clan.colorName, 2).drawString_border(g, obj.clan.shortName, xb + 5,yp + GameCanvas.hText + 9, 0, setTextColor(7, 2));
 				if(obj.typeRankShow == 0)
 				{
@@ -592,8 +592,8 @@ public class ListPlayerScr : MainScreen
 		} 
 		else if (type == 20)
 		{
-			int cc = xb + wb / 2;
-			setTextColor(0, 2).drawString_border(g, obj.name, cc, yp + 2, 2, setTextColor(7, 2));
+			int xCenter = xb + wb / 2;
+			setTextColor(0, 2).drawString_border(g, obj.name, xCenter, yp + 2, 2, setTextColor(7, 2));
 			setTextColor(obj.colorName, 2).drawString_border(g, Lang.Lv + "." + obj.Lv, xb + 5, yp + GameCanvas.hText + 6, 0, setTextColor(7, 2));
 		}
 		

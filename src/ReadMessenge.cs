@@ -646,23 +646,23 @@ public class ReadMessenge : AvMain
 		{
 			while (msg.reader().available() > 0)
 			{
-				sbyte aa = msg.reader().readByte();
+				sbyte typeObject = msg.reader().readByte();
 				int id = msg.reader().readInt();
 				short x = msg.reader().readShort();
 				short y = msg.reader().readShort();
 				sbyte typemove = msg.reader().readByte();
-				MainObject main = MainObject.get_Object(id, aa);
+				MainObject main = MainObject.get_Object(id, typeObject);
 				// Unknown objects are asked for from the server, type 1 as a monster, others as a
 				// character.
 				if (main == null)
 				{
-					if (aa == 1)
+					if (typeObject == 1)
 					{
 						GlobalService.gI().monster_info(id);
 					}
 					else
 					{
-						GlobalService.gI().char_info(aa, id);
+						GlobalService.gI().char_info(typeObject, id);
 					}
 				}
 				else
@@ -971,7 +971,7 @@ public class ReadMessenge : AvMain
 			string iconname = msg.reader().readUTF();
 			sbyte[] tempData = new sbyte[msg.reader().available()];
 			msg.reader().read(ref tempData);
-			if (ObjectData.setIdOK((int)0))
+			if (ObjectData.setIdOK(0))
 			{
 				SaveImageRMS.vecSaveImagePath.addElement(new idSaveImage(iconname, tempData));
 			}
@@ -2897,7 +2897,7 @@ public class ReadMessenge : AvMain
 						return;
 					}
 					itemMap.obj_focus = mOwner;
-					itemMap.setvy(-(int)10);
+					itemMap.setvy(-10);
 				}
                 itemMap.isPick = true;
             }
@@ -3693,7 +3693,7 @@ public class ReadMessenge : AvMain
 					sbyte addx = msg.reader().readByte();
 					short idefc = 147;
 
-					GameScreen.addEffectEnd((int)idefc, 0, MainScreen.cameraMain.xCam + MotherCanvas.hw, MainScreen.cameraMain.yCam + MotherCanvas.h / 3, (MainObject)null, 0, 0, (int)addx);
+					GameScreen.addEffectEnd((int)idefc, 0, MainScreen.cameraMain.xCam + MotherCanvas.hw, MainScreen.cameraMain.yCam + MotherCanvas.h / 3, null, 0, 0, (int)addx);
 				}
                 else if (typePvP == SUB_THACHDAU_RESUILT)
                 {
