@@ -30,20 +30,17 @@ public class QuestItem : MainItem
 
 	public override mVector getActionInven(sbyte type)
 	{
-		mVector result = new mVector("questitem getActionInven");
-		return result;
+		return new mVector("questitem getActionInven");
 	}
 
 	public override mVector getActionShop(sbyte typeShop)
 	{
-		mVector result = new mVector("questitem getActionShop");
-		return result;
+		return new mVector("questitem getActionShop");
 	}
 
 	public mVector getActionChest()
 	{
-		mVector result = new mVector("questitem getActionChest");
-		return result;
+		return new mVector("questitem getActionChest");
 	}
 
 	public override void paint(mGraphics g, int x, int y, int wItem, bool isPaintbg, bool isPaintnum)
