@@ -620,6 +620,16 @@ public class MainTab : AvMain {
     }
     public virtual void setPosInfo() {
     }
+    /// <summary>
+    /// Whether the touch lies on a grid whose cells (wCell wide, columns to a row) start at xGrid,
+    /// yGrid, scrolled by cmy: not above it, not left of it, not right of its last column. Division
+    /// truncates toward zero, so a touch just above or left would fall in row or column 0, and one
+    /// right of the last column in the next row.
+    /// </summary>
+    public static bool isPointInGrid(int xGrid, int yGrid, int cmy, int wCell, int columns) {
+        int dx = GameCanvas.px[0] - xGrid;
+        return GameCanvas.py[0] - yGrid + cmy >= 0 && dx >= 0 && dx / wCell < columns;
+    }
     public void setPosInfo(int xbe, int ybe) {
         if (isPaint_Tab_InfoItem) {
             return;

@@ -303,7 +303,7 @@ public class Tab_RepairItem : MainTab {
             int number_1 = (GameCanvas.px[0] - xPaintInTab) / (wItem + MainTab.w2Box)
                 + ((GameCanvas.py[0] - (yVec) + list.cmx) / (wItem + MainTab.w2Box)) * MAXnumwBox;
             int size_1 = vecItem.size();
-            if (number_1 >= 0 && number_1 < size_1 && GameCanvas.py[0] - yVec + list.cmx >= 0 && GameCanvas.px[0] - xPaintInTab >= 0 && (GameCanvas.px[0] - xPaintInTab) / (wItem + MainTab.w2Box) < MAXnumwBox) {
+            if (number_1 >= 0 && number_1 < size_1 && isPointInGrid(xPaintInTab, yVec, list.cmx, wItem + MainTab.w2Box, MAXnumwBox)) {
                 mainSelect = 1;//vec
                 if (select_1 == number_1) {
                 } else {

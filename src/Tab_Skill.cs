@@ -198,10 +198,6 @@ public class Tab_Skill : MainTab
 		mVector mVector = this.set_vecSkill();
 		// Index -1, or an index past the end of the focused list, leaves skillCur null and
 		// unbinds the item commands.
-		if (this.mainSelect < 0 || (int)this.mainSelect >= mVector.size())
-		{
-			this.setPosCmd(null);
-		}
 		if (this.mainSelect >= 0 && (int)this.mainSelect < mVector.size())
 		{
 			this.resetInfoList(0);
@@ -221,6 +217,10 @@ public class Tab_Skill : MainTab
 					this.setPosCmd(this.getMenuActionItem());
 				}
 			}
+		}
+		else
+		{
+			this.setPosCmd(null);
 		}
 	}
 

@@ -863,7 +863,7 @@ public class Tab_lvupItem : MainTab {
 			// range check.
 			int num = (GameCanvas.px[0] - MainTab.xPaintInTab) / (this.wItem + MainTab.w2Box) + (GameCanvas.py[0] - (this.yMoney + this.hBar + MainTab.w2Box + this.w2c) + this.list.cmx) / (this.wItem + MainTab.w2Box) * this.MAXnumwBox;
 			int num2 = this.vecItem.size();
-			if (num >= 0 && num < num2 && GameCanvas.py[0] - (this.yMoney + this.hBar + MainTab.w2Box + this.w2c) + this.list.cmx >= 0 && GameCanvas.px[0] - MainTab.xPaintInTab >= 0 && (GameCanvas.px[0] - MainTab.xPaintInTab) / (this.wItem + MainTab.w2Box) < this.MAXnumwBox)
+			if (num >= 0 && num < num2 && MainTab.isPointInGrid(MainTab.xPaintInTab, this.yMoney + this.hBar + MainTab.w2Box + this.w2c, this.list.cmx, this.wItem + MainTab.w2Box, this.MAXnumwBox))
 			{
 				base.mainSelect = 1;
 				if (this.select_1 != num)

@@ -919,7 +919,7 @@ public class Tab_lvupStone : MainTab
 		// vecItem.size() and are ignored.
 		int num = (GameCanvas.px[0] - MainTab.xPaintInTab) / (wItem + MainTab.w2Box) + (GameCanvas.py[0] - (yMoney + hBar + MainTab.w2Box + w2c) + list.cmx) / (wItem + MainTab.w2Box) * MAXnumwBox;
 		int num2 = vecItem.size();
-		if (num >= 0 && num < num2 && GameCanvas.py[0] - (yMoney + hBar + MainTab.w2Box + w2c) + list.cmx >= 0 && GameCanvas.px[0] - MainTab.xPaintInTab >= 0 && (GameCanvas.px[0] - MainTab.xPaintInTab) / (wItem + MainTab.w2Box) < MAXnumwBox)
+		if (num >= 0 && num < num2 && MainTab.isPointInGrid(MainTab.xPaintInTab, yMoney + hBar + MainTab.w2Box + w2c, list.cmx, wItem + MainTab.w2Box, MAXnumwBox))
 		{
 			mainSelect = 1;
 			if (select_1 != num)

@@ -363,7 +363,7 @@ public class Tab_splitStone : MainTab
 			// cells.
 			int num = (GameCanvas.px[0] - MainTab.xPaintInTab) / (this.wItem + MainTab.w2Box) + (GameCanvas.py[0] - this.yVec + this.list.cmx) / (this.wItem + MainTab.w2Box) * this.MAXnumwBox;
 			int num2 = this.vecItem.size();
-			if (num >= 0 && num < num2 && GameCanvas.py[0] - this.yVec + this.list.cmx >= 0 && GameCanvas.px[0] - MainTab.xPaintInTab >= 0 && (GameCanvas.px[0] - MainTab.xPaintInTab) / (this.wItem + MainTab.w2Box) < this.MAXnumwBox)
+			if (num >= 0 && num < num2 && MainTab.isPointInGrid(MainTab.xPaintInTab, this.yVec, this.list.cmx, this.wItem + MainTab.w2Box, this.MAXnumwBox))
 			{
 				this.mainSelect = 1;
 				if (this.select_1 != num)
