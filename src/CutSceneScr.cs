@@ -311,8 +311,8 @@ public class CutSceneScr : MainScreen
 		// Switches paint to the black info screen at once, so the restored map is never drawn
 		// behind scene actors.
 		isfillBack = true;
-		GameCanvas.loadmap.load_ItemMap(mLastItemMap);
 		GameCanvas.loadmap.loadmap(mLastMapLoad, isBenTau);
+		GameCanvas.loadmap.load_ItemMap(mLastItemMap);
 		MapBackGround.loadBg(typeLastBg, 80);
 		GameCanvas.serverMess.removeFairy();
 		vecplayers.removeAllElements();

@@ -57,19 +57,19 @@ public class Fish {
         // draw makes speedY negative, so the school drifts upward in screen space.
         speedY = CRes.random(1, 4) * (CRes.random(10) % 2 == 0 ? -1 : 1);
         // This maps the requested side and the vertical sign to one of four drawRegion transforms.
-        // An argument of 0 gives 0 or 3, and anything else gives 2 or 1. With speedY <= 0 the
-        // result is 0 or 2, otherwise 3 or 1. paint reuses this code both for sprite orientation
+        // An argument of 0 gives 0 or 1, and anything else gives 2 or 3. With speedY <= 0 the
+        // result is 0 or 2, otherwise 1 or 3. paint reuses this code both for sprite orientation
         // and for the sign of the horizontal step.
         if (transform == 0) {
             if (speedY <= 0) {
                 this.transform = 0;
             } else {
-                this.transform = 3;
+                this.transform = 1;
             }
         } else if (speedY <= 0) {
             this.transform = 2;
         } else {
-            this.transform = 1;
+            this.transform = 3;
         }
     }
 

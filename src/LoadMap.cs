@@ -739,9 +739,6 @@ public class LoadMap
 
     public void loadmap(int idMap, int idHardTile, sbyte isBenTau)
     {
-        // Items are loaded before the tiles, but readmap then recreates mapType, which discards
-        // the blocking that the items set.
-        GameCanvas.loadmap.load_ItemMap(idMap);
         string name = "/map/map" + idMap;
         try
         {
@@ -752,6 +749,8 @@ public class LoadMap
             mSystem.printlnErr(ex.StackTrace);
             mSystem.printlnErr("Err load map");
         }
+        // Items are loaded after the tiles, as readmap recreates mapType, where the items block.
+        GameCanvas.loadmap.load_ItemMap(idMap);
     }
 
     public void loadmap(string filename, int idHardTile, sbyte isBenTau)

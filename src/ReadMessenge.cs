@@ -805,8 +805,8 @@ public class ReadMessenge : AvMain
 					GameScreen.player.objCaptcha.y = GameScreen.player.y;
 				}
 			}
-			GameCanvas.loadmap.load_ItemMap(arrItemMap);
 			GameCanvas.loadmap.loadmap(arrTileMap, typeMap);
+			GameCanvas.loadmap.load_ItemMap(arrItemMap);
 			GameCanvas.loadmap.addVecBoat();
 			MapBackGround.loadBg(idBg, (sbyte)80);
 			EffectManager.vAnimateEffect.removeAll();

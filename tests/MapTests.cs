@@ -271,6 +271,13 @@ namespace Tests
                 Assert.NotNull(watcher.waitFor(Cmd_Message.SUB_COMMAND_MAP, Cmd_Message.OBJ_MOVE, r => r.readByte() == Replies.OBJ_PLAYER && r.readInt() == this.hero.id && r.readShort() == ladderX && r.readShort() < 16 * World.TILE && r.readByte() == PlayerFake.IN_CLIMB));
                 Assert.True(Play.until(this.engine, () => { lock (this.server.world) { return this.hero.x == ladderX && this.hero.y == 12 * World.TILE; } }, 40));
             }
+            // On the ledge, a crate (tile column 1, row 11) blocks the way left: the player stops
+            // at it and stays on the ledge.
+            this.engine.Run("down LeftArrow");
+            this.engine.Run("wait 40");
+            this.engine.Run("up LeftArrow");
+            Assert.True(GameScreen.player.x >= 2 * World.TILE);
+            Assert.Equal(12 * World.TILE, GameScreen.player.y);
         }
 
         /// <summary>
